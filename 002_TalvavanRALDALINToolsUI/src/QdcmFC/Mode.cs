@@ -1,0 +1,244 @@
+using System.Collections.Generic;
+
+using Talvavan.RALDALIN.Tools.Framework;
+
+
+namespace Talvavan.RALDALIN.Tools.UI.QdcmFC
+{
+	/// <summary>
+	/// Sub-block that routes display-mode intents (list, save, rename, delete, load, write to
+	/// target) to virtual operations a subclass supplies.
+	/// </summary>
+	internal class Mode : SubBlock
+	{
+		public Mode()
+		{
+			base.Name = "Mode";
+		}
+
+		protected override void RegisterHandlers()
+		{
+			SetIntentHandler("GET_MODE_LIST", HandleModeList);
+			SetFCIntentHandler("MODE_SAVE", HandleModeSave);
+			SetIntentHandler("MODE_DELETE", HandleModeDelete);
+			SetIntentHandler("MODE_RENAME", HandleModeUpdate);
+			SetFCIntentHandler("MODE_LOAD", HandleModeLoad);
+			SetFCIntentHandler("MODE_SAVE_TO_TARGET", HandleSaveToTarget);
+		}
+
+		protected override void RegisterDataTypes()
+		{
+			SetDataType("MODE_SAVE", new string[] { "name", "string - name of the mode.",  "id", "integer - ID of the mode."});
+		}
+
+		private void HandleModeList(Intent intent)
+		{
+			if (null == intent)
+				return;
+
+			List<string> data = GetModeList();
+			intent.SetData("list", data);
+		}
+
+		/// <summary>
+		/// Name and non-negative ID are checked before SaveMode runs; a missing "render_intent"
+		/// defaults to "Standard" and "allow_merge" to true.
+		/// </summary>
+		private void HandleModeSave(Intent intent)
+		{
+			if (null == intent)
+				return;
+
+			string name = intent.GetData<string>("name", string.Empty);
+			string render_intent = intent.GetData<string>("render_intent", "Standard");
+			bool allow_merge = intent.GetData<bool>("allow_merge", true);
+			int id = intent.GetData<int>("id", -1);
+
+			// Only an absent or exactly empty name is rejected; whitespace or a null stored value
+			// passes this check.
+			if (string.Empty == name)
+			{
+				intent.SetData("error", "Empty Name");
+				intent.Status = IntentStatus.ERROR;
+				return;
+			}
+			// The default of -1 means a request without "id" always fails here.
+			if (id < 0)
+			{
+				intent.SetData("error", "Invalid ID");
+				intent.Status = IntentStatus.ERROR;
+				return;
+			}
+
+			// A nonzero code sets ERROR first, then HandleModeError maps the code to a message.
+			uint error = SaveMode(name, id, render_intent, allow_merge);
+
+			if (0 != error)
+			{
+				intent.Status = IntentStatus.ERROR;
+				HandleModeError(intent, error);
+			}
+			else
+			{
+				intent.Status = IntentStatus.COMPLETED;
+			}
+		}
+
+		private void HandleModeDelete(Intent intent)
+		{
+			if (null == intent)
+				return;
+
+			string name = intent.GetData<string>("name", string.Empty);
+
+			if (string.Empty == name)
+			{
+				intent.SetData("error", "Empty Name");
+				intent.Status = IntentStatus.ERROR;
+				return;
+			}
+
+			// No status is set on this path, so success is left to DeleteMode or the caller.
+			DeleteMode(name);
+		}
+
+		private void HandleModeUpdate(Intent intent)
+		{
+			if (null == intent)
+				return;
+
+			string old_name = intent.GetData<string>("old_name", string.Empty);
+			if (string.Empty == old_name)
+			{
+				intent.SetData("error", "Empty Name");
+				intent.Status = IntentStatus.ERROR;
+				return;
+			}
+
+			string new_name = intent.GetData<string>("new_name", string.Empty);
+			if (string.Empty == new_name)
+			{
+				intent.SetData("error", "Empty Name");
+				intent.Status = IntentStatus.ERROR;
+				return;
+			}
+
+			// Unlike save, the render intent default here is lowercase "standard".
+			string render_intent = intent.GetData<string>("render_intent", "standard");
+			bool allow_merge = intent.GetData<bool>("allow_merge", true);
+			int id = intent.GetData<int>("id", -1);
+			if (id < 0)
+			{
+				intent.SetData("error", "Invalid ID");
+				intent.Status = IntentStatus.ERROR;
+				return;
+			}
+
+			uint error = RenameMode(old_name, new_name, render_intent, id, allow_merge);
+
+			if (0 != error)
+			{
+				intent.Status = IntentStatus.ERROR;
+				HandleModeError(intent, error);
+			}
+			else
+			{
+				intent.Status = IntentStatus.COMPLETED;
+			}
+		}
+
+		/// <summary>
+		/// Codes 4 and 5 get specific messages and any other nonzero code gets a generic one; code
+		/// 0 writes an empty "error" entry.
+		/// </summary>
+		protected virtual void HandleModeError(Intent intent, uint error)
+		{
+			string message = string.Empty;
+
+			switch (error)
+			{
+				case 4:	// QMODE_STATUS_FAIL_NAME_EXISTS
+					message = "Mode exists. Please enter a new mode name";
+					break;
+				case 5: // QMODE_STATUS_FAIL_ID_EXISTS
+					message = "ID is in use. Please enter a new ID";
+					break;
+				case 0:	// QMODE_STATUS_SUCCESS
+					break;
+				default:
+					message = "Unable to save this mode.";
+					break;
+			}
+			intent.SetData("error", message);
+		}
+
+		private void HandleModeLoad(Intent intent)
+		{
+			if (null == intent)
+				return;
+
+			string name = intent.GetData<string>("name", string.Empty);
+
+			if (string.Empty == name)
+			{
+				intent.SetData("error", "Empty Name");
+				intent.Status = IntentStatus.ERROR;
+				return;
+			}
+
+			// As with delete, a nonempty name sets no status here.
+			LoadMode(name);
+		}
+
+		private void HandleSaveToTarget(Intent intent)
+		{
+			if (null == intent)
+				return;
+
+			// A "list" of any other type reads as null and is rejected as "No Data"; "default"
+			// falls back to index 0.
+			List<string> list = intent.GetData("list") as List<string>;
+			int _default = intent.GetData<int>("default", 0);
+
+			if (null == list)
+			{
+				intent.SetData("error", "No Data");
+				intent.Status = IntentStatus.ERROR;
+				return;
+			}
+
+			SaveToTarget(list, _default);
+		}
+
+		/// <summary>
+		/// Base versions do nothing: the list is null and save and rename return 0, which reads as
+		/// success.
+		/// </summary>
+		protected virtual List<string> GetModeList()
+		{
+			return null;
+		}
+
+		protected virtual uint SaveMode(string name, int id, string render_intent, bool allow_merge)
+		{
+			return 0;
+		}
+
+		protected virtual void LoadMode(string name)
+		{
+		}
+
+		protected virtual uint RenameMode(string old_name, string new_name, string render_intent, int id, bool allow_merge)
+		{
+			return 0;
+		}
+
+		protected virtual void DeleteMode(string name)
+		{
+		}
+
+		protected virtual void SaveToTarget(List<string> list, int index)
+		{
+		}
+	}
+}

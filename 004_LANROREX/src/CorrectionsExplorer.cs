@@ -1,0 +1,9 @@
+namespace LANROREX
+{
+    /// <summary>
+    /// Declares no fields or methods of its own.
+    /// </summary>
+    public class CorrectionsExplorer
+    {
+    }   
+}

@@ -1,0 +1,42 @@
+using System;
+using System.Windows.Forms;
+using QDCMTYPES;
+
+namespace LANROREX
+{
+    /// <summary>
+    /// DITHERutils is used to temporarily hold hard coded values that need to be present for api that has yet to be written.
+    /// This is mainly used to house Dither configurations that need to be used before the API has been written.
+    /// </summary>
+    public class DITHERUtils
+    {
+
+        /// <summary>
+        /// Every correction type not listed falls through to the GM configuration, so a new enum
+        /// value silently gets that behaviour.
+        /// </summary>
+        public static QDCMTYPES.DITHERCONFIG GetPanelDitherConfigFromCorrection(QDCMTYPES.Correction correction, String displayFolder)
+        {
+            switch (correction)
+            {
+                // These three share the default configuration, and displayFolder is not used for
+                // them.
+                case QDCMTYPES.Correction.DS_2_0:
+                case Correction.DS_2_4:
+                case Correction.DS_2_4_BPC:
+                {
+                        return Module1.GetDITHERCONFIGDefault();
+                }
+                case QDCMTYPES.Correction.WPC_OLED:
+                {
+                    return Module1.GetDITHERCONFIGforWPC_OLEDCorrection(QDCMTYPES.Correction.WPC_OLED,displayFolder);
+                }
+
+            }
+
+            return Module1.GetDITHERCONFIGforGMCorrection(correction, displayFolder);
+        }
+
+    }
+
+}

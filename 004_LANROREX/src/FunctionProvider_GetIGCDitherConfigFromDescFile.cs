@@ -1,0 +1,7 @@
+namespace LANROREX {
+/// <summary>
+/// Holds no members yet.
+/// </summary>
+internal class FunctionProvider_GetIGCDitherConfigFromDescFile{
+}
+}

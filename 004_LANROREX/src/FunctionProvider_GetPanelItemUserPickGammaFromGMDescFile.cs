@@ -1,0 +1,7 @@
+namespace LANROREX {
+/// <summary>
+/// Holds no members yet.
+/// </summary>
+public class FunctionProvider_GetPanelItemUserPickGammaFromGMDescFile{
+}
+}

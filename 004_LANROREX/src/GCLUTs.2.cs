@@ -1,0 +1,203 @@
+using System;
+
+
+namespace LANROREX
+{
+    public partial class GCLUTs
+    {
+        /// <summary>
+        /// These are static, so every GCLUTs instance reads the same tables. A table left null
+        /// makes the getters return null for its curve.
+        /// </summary>
+        private static UInt16[] __entriesLinear = null;
+        private static UInt16[] __entriesRec709 = null;
+        private static UInt16[] __entriesPcInternetFor8bitRounding = null;
+        private static UInt16[] __entriesPcInternetFor10bitRounding = null;
+
+        private static UInt16[] __entries2p2For8bitRounding = null;
+        private static UInt16[] __entries2p2For10bitRounding = null;
+
+        private static UInt16[] __entries1_OVER_1p9 = null;
+        private static UInt16[] __entries1_OVER_1p15 = null;
+        private static UInt16[] __entries1_OVER_2p0 = null;
+        private static UInt16[] __entries1_OVER_2p1 = null;
+
+        private static UInt16[] __entries1p15 = null;
+        private static UInt16[] __entries1p25 = null;
+
+        private static UInt16[] __entries1_OVER_1p3 = null;
+        private static UInt16[] __entries1_OVER_1p8 = null;
+
+        private static UInt16[] __entriesRec709WithDither = null;
+        private static UInt16[] __entriesRec709NoDither = null;
+
+        private static UInt16[] __entriesPcInternetWithDither = null;
+        private static UInt16[] __entriesPcInternetNoDither = null;
+
+        private static UInt16[] __entries2p2WithDither = null;
+        private static UInt16[] __entries2p2NoDither = null;
+
+        /// <summary>
+        /// Returns a copy of the table for the chosen curve. BT.709, sRGB and 2.2 also depend on
+        /// rounding and ditherStrength. All other curves ignore both.
+        /// </summary>
+        public UInt16[] GetGCLUTEntriesFor(QDCMTYPES.UserPickGamma eUserPickGamma, QDCMTYPES.GC_ROUNDING rounding, UInt32 ditherStrength)
+        {
+            UInt16[] gclutEntriesForThisGamma = null;
+
+            switch (eUserPickGamma)
+            {
+                case QDCMTYPES.UserPickGamma.PT_LINEAR:
+                    gclutEntriesForThisGamma  = __entriesLinear;
+                    break;
+
+                case QDCMTYPES.UserPickGamma.PT_BT709:
+                    // Rounding off, or a dither strength of exactly 8, selects the no-dither
+                    // table. Any other strength with rounding on selects the dithered one. The
+                    // sRGB and 2.2 cases below use the same rule.
+                    if(rounding == QDCMTYPES.GC_ROUNDING.GC_ROUNDING_OFF || ditherStrength == 8)
+                        gclutEntriesForThisGamma = __entriesRec709NoDither;   
+                    else
+                        gclutEntriesForThisGamma = __entriesRec709WithDither;
+                    break;
+
+                case QDCMTYPES.UserPickGamma.PT_SRGB_EXACT:
+                    if (rounding == QDCMTYPES.GC_ROUNDING.GC_ROUNDING_OFF || ditherStrength == 8)
+                        gclutEntriesForThisGamma = __entriesPcInternetNoDither;
+                    else
+                        gclutEntriesForThisGamma = __entriesPcInternetWithDither;
+                    break;
+
+                case QDCMTYPES.UserPickGamma.PT_2p2:
+                    if (rounding == QDCMTYPES.GC_ROUNDING.GC_ROUNDING_OFF || ditherStrength == 8)
+                        gclutEntriesForThisGamma = __entries2p2NoDither;
+                    else
+                        gclutEntriesForThisGamma = __entries2p2WithDither;
+
+                    break;
+
+                // The inverse and fixed-power curves have one table each, so rounding is ignored.
+                case QDCMTYPES.UserPickGamma.PT_INVERSE_1p15:
+                    gclutEntriesForThisGamma = __entries1_OVER_1p15;
+                    break;
+
+                case QDCMTYPES.UserPickGamma.PT_INVERSE_1p3:
+                    gclutEntriesForThisGamma = __entries1_OVER_1p3;
+                    break;
+
+                case QDCMTYPES.UserPickGamma.PT_INVERSE_1p8:
+                    gclutEntriesForThisGamma = __entries1_OVER_1p8;
+                    break;
+                case QDCMTYPES.UserPickGamma.PT_INVERSE_1p9:
+                    gclutEntriesForThisGamma = __entries1_OVER_1p9;
+                    break;
+                case QDCMTYPES.UserPickGamma.PT_INVERSE_2p0:
+                    gclutEntriesForThisGamma = __entries1_OVER_2p0;
+                    break;
+                case QDCMTYPES.UserPickGamma.PT_INVERSE_2p1:
+                    gclutEntriesForThisGamma = __entries1_OVER_2p1;
+                    break;
+                case QDCMTYPES.UserPickGamma.PT_GAMMA_1p15:
+                    gclutEntriesForThisGamma = __entries1p15;
+                    break;
+                case QDCMTYPES.UserPickGamma.PT_GAMMA_1p25:
+                    gclutEntriesForThisGamma = __entries1p25;
+                    break;
+
+
+                default:
+                    // An unsupported curve asserts and then falls through with a null result, so
+                    // callers must handle null.
+                    DBG.Assert(false, "\n\nUnsupported UserPickGamma\n\n");
+                    break;
+            };
+
+            // Callers get their own copy, so edits to the result never reach the shared static
+            // table. The elements are UInt16 values, so the clone shares nothing with it. A table
+            // field that is still null is returned as null.
+            if (gclutEntriesForThisGamma != null)
+                gclutEntriesForThisGamma = (UInt16[])gclutEntriesForThisGamma.Clone();
+
+            return gclutEntriesForThisGamma;
+        }
+
+        /// <summary>
+        /// Like the dither overload, but only sRGB and 2.2 vary, and only with rounding.
+        /// </summary>
+        public UInt16[] GetGCLUTEntriesFor(QDCMTYPES.UserPickGamma eUserPickGamma, QDCMTYPES.GC_ROUNDING rounding)
+        {
+            UInt16[] gclutEntriesForThisGamma = null;
+
+            switch (eUserPickGamma)
+            {
+                case QDCMTYPES.UserPickGamma.PT_LINEAR:
+                    gclutEntriesForThisGamma = __entriesLinear;
+                    break;
+
+                case QDCMTYPES.UserPickGamma.PT_BT709:
+                    // BT.709 has a single table in this overload, so rounding has no effect here.
+                    gclutEntriesForThisGamma = __entriesRec709;
+                    break;
+
+                case QDCMTYPES.UserPickGamma.PT_SRGB_EXACT:
+                    // Only GC_ROUNDING_10bit selects the 10-bit table. Every other rounding value,
+                    // including off, gets the 8-bit table.
+                    if (rounding == QDCMTYPES.GC_ROUNDING.GC_ROUNDING_10bit)
+                        gclutEntriesForThisGamma = __entriesPcInternetFor10bitRounding;
+                    else
+                        gclutEntriesForThisGamma = __entriesPcInternetFor8bitRounding;
+                    break;
+
+                case QDCMTYPES.UserPickGamma.PT_2p2:
+                    if (rounding == QDCMTYPES.GC_ROUNDING.GC_ROUNDING_10bit)
+                        gclutEntriesForThisGamma = __entries2p2For10bitRounding;
+                    else
+                        gclutEntriesForThisGamma= __entries2p2For8bitRounding;
+
+                    break;
+
+                case QDCMTYPES.UserPickGamma.PT_INVERSE_1p15:
+                    gclutEntriesForThisGamma = __entries1_OVER_1p15;
+                    break;
+
+                case QDCMTYPES.UserPickGamma.PT_INVERSE_1p3:
+                    gclutEntriesForThisGamma = __entries1_OVER_1p3;
+                    break;
+
+                case QDCMTYPES.UserPickGamma.PT_INVERSE_1p8:
+                    gclutEntriesForThisGamma = __entries1_OVER_1p8;
+                    break;
+                case QDCMTYPES.UserPickGamma.PT_INVERSE_1p9:
+                    gclutEntriesForThisGamma = __entries1_OVER_1p9;
+                    break;
+                case QDCMTYPES.UserPickGamma.PT_INVERSE_2p0:
+                    gclutEntriesForThisGamma = __entries1_OVER_2p0;
+                    break;
+                case QDCMTYPES.UserPickGamma.PT_INVERSE_2p1:
+                    gclutEntriesForThisGamma = __entries1_OVER_2p1;
+                    break;
+                case QDCMTYPES.UserPickGamma.PT_GAMMA_1p15:
+                    gclutEntriesForThisGamma = __entries1p15;
+                    break;
+                case QDCMTYPES.UserPickGamma.PT_GAMMA_1p25:
+                    gclutEntriesForThisGamma = __entries1p25;
+                    break;
+
+
+                default:
+                    DBG.Assert(false, "\n\nUnsupported UserPickGamma\n\n");
+                    break;
+            };
+
+            if (gclutEntriesForThisGamma != null)
+                gclutEntriesForThisGamma = (UInt16[])gclutEntriesForThisGamma.Clone();
+
+            return gclutEntriesForThisGamma;
+        }
+
+    }
+
+
+
+
+}

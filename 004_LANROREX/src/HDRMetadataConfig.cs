@@ -1,0 +1,222 @@
+using System;
+using System.IO;
+using System.Xml;
+using QDCMTYPES;
+
+namespace LANROREX
+{
+    class HDRMetadataConfig
+    {
+        public double masteringDisplayMinLuminance; //expressed in nits
+        public double masteringDisplayMaxLuminance;
+        public double targetDisplayMinLuminance;
+        public double targetDisplayMaxLuminance;
+        public float version;
+        /// <summary>
+        /// panel_pcc is readonly: the reference is created once in each constructor, but its
+        /// coefficients can still be changed through it.
+        /// </summary>
+        public readonly QDCMTYPES.PCCM panel_pcc;
+        public string panel_color_mode;
+        public double panel_max_luminance;
+        public double panel_min_luminance;
+        public double nominal_peak_luminance;
+        public double SDR_peak_luminance;
+        public string output_gamma_space;
+        public double output_gamma_value;
+        public ushort[,] tone_map;
+        public ushort[] sampling_grid_r;
+        public ushort[] sampling_grid_g;
+        public ushort[] sampling_grid_b;
+        public string dspp_sampling_grid_type;
+        public UInt32 dspp_sampling_grid_size;
+
+        public HDRMetadataConfig(double masteringMinY, double masteringMaxY, double targetMinY, double targetMaxY, float version)
+        {
+            masteringDisplayMinLuminance = masteringMinY;
+            masteringDisplayMaxLuminance = masteringMaxY;
+            targetDisplayMinLuminance = targetMinY;
+            targetDisplayMaxLuminance = targetMaxY;
+            this.version = version;
+            this.panel_pcc = new QDCMTYPES.PCCM();
+        }
+
+        /// <summary>
+        /// These defaults are mastering 0 to 10000 nits, target 0 to 540 nits and version 2.0. The
+        /// panel_* and output fields stay null or zero until they are set.
+        /// </summary>
+        public HDRMetadataConfig()
+        {
+            masteringDisplayMinLuminance = 0;
+            masteringDisplayMaxLuminance = 10000;
+            targetDisplayMinLuminance = 0;
+            targetDisplayMaxLuminance = 540;
+            version = 2.0f;
+            this.panel_pcc = new QDCMTYPES.PCCM();
+        }
+
+        /// <summary>
+        /// This is a shared 17-point grid. It rises from 0 to 3697 and is never referenced by
+        /// writeHDRConfigToFile, which uses the per-channel arrays instead.
+        /// </summary>
+        public static ushort[] sampling_grid = new ushort[17] { 0, 248, 492, 741, 1017, 1233, 1546, 1806, 1930, 
+                                                                2054, 2178, 2302, 2426, 2550, 2675, 3203, 3697 }; //this is a static field
+        /// <summary>
+        /// Writes the settings as XML, then, unless skipEncryption is set, replaces the file with
+        /// the output of Module1.ehp. The result of Module1.ehp is returned; true is returned when
+        /// encryption is skipped.
+        /// </summary>
+        public bool writeHDRConfigToFile(string file, bool skipEncryption)
+        {
+            // Create an XmlWriter with the desired settings.  
+            XmlWriter w = XmlWriter.Create(file);
+            // The hdr_lib version attribute is written with one decimal place, so 2.0f becomes
+            // "2.0".
+            String HDRLibVer = String.Format("{0,0:f1}",this.version);
+            // QDCM_version is a fixed value formatted with two decimals, giving "6.16". It does
+            // not depend on any field.
+            String VersionStr = String.Format("{0,0:f2}", 6.16);
+
+            // The root (root with only a version attribute, No namespace)  
+            w.WriteStartElement("hdr_lib");
+            w.WriteAttributeString("version", HDRLibVer);
+
+            // The elements that hold panel info  
+            w.WriteElementString("QDCM_version", VersionStr);            
+            w.WriteElementString("panel_color_mode", this.panel_color_mode);
+            // Convert.ToString uses the current culture, so a locale with a comma decimal
+            // separator writes values such as "2,2" instead of "2.2".
+            w.WriteElementString("panel_max_luminance", System.Convert.ToString(this.panel_max_luminance));
+            w.WriteElementString("panel_min_luminance", System.Convert.ToString(this.panel_min_luminance));
+            w.WriteElementString("nominal_peak_luminance", System.Convert.ToString(this.nominal_peak_luminance));
+            w.WriteElementString("SDR_peak_luminance", System.Convert.ToString(this.SDR_peak_luminance));
+            // The gamma space and value are nested under output_gamma_space as the "space" and
+            // "val" elements.
+            w.WriteStartElement("output_gamma_space");  //Start of output_gamma_space
+            w.WriteElementString("space", System.Convert.ToString(this.output_gamma_space));
+            w.WriteElementString("val", System.Convert.ToString(this.output_gamma_value));
+            w.WriteEndElement();//End of Gamma
+            w.WriteStartElement("panel_pcc");
+            //in panel_pcc             
+            //Write out panel_pcc here
+            //red
+            w.WriteStartElement("r");
+            // Each PCC channel writes eleven coefficients in the same fixed order: c, r, g, b, rg,
+            // gb, rb, rr, gg, bb, rgb.
+            w.WriteElementString("c", System.Convert.ToString(panel_pcc.r.c));
+            w.WriteElementString("r", System.Convert.ToString(panel_pcc.r.r));
+            w.WriteElementString("g", System.Convert.ToString(panel_pcc.r.g));
+            w.WriteElementString("b", System.Convert.ToString(panel_pcc.r.b));
+            w.WriteElementString("rg", System.Convert.ToString(panel_pcc.r.rg));
+            w.WriteElementString("gb", System.Convert.ToString(panel_pcc.r.gb));
+            w.WriteElementString("rb", System.Convert.ToString(panel_pcc.r.rb));
+            w.WriteElementString("rr", System.Convert.ToString(panel_pcc.r.rr));
+            w.WriteElementString("gg", System.Convert.ToString(panel_pcc.r.gg));
+            w.WriteElementString("bb", System.Convert.ToString(panel_pcc.r.bb));
+            w.WriteElementString("rgb", System.Convert.ToString(panel_pcc.r.rgb)); 
+            w.WriteEndElement();
+            //green
+            w.WriteStartElement("g");
+            w.WriteElementString("c", System.Convert.ToString(panel_pcc.g.c));
+            w.WriteElementString("r", System.Convert.ToString(panel_pcc.g.r));
+            w.WriteElementString("g", System.Convert.ToString(panel_pcc.g.g));
+            w.WriteElementString("b", System.Convert.ToString(panel_pcc.g.b));
+            w.WriteElementString("rg", System.Convert.ToString(panel_pcc.g.rg));
+            w.WriteElementString("gb", System.Convert.ToString(panel_pcc.g.gb));
+            w.WriteElementString("rb", System.Convert.ToString(panel_pcc.g.rb));
+            w.WriteElementString("rr", System.Convert.ToString(panel_pcc.g.rr));
+            w.WriteElementString("gg", System.Convert.ToString(panel_pcc.g.gg));
+            w.WriteElementString("bb", System.Convert.ToString(panel_pcc.g.bb));
+            w.WriteElementString("rgb", System.Convert.ToString(panel_pcc.g.rgb)); 
+            w.WriteEndElement();
+            //blue            
+            w.WriteStartElement("b");
+            w.WriteElementString("c", System.Convert.ToString(panel_pcc.b.c));
+            w.WriteElementString("r", System.Convert.ToString(panel_pcc.b.r));
+            w.WriteElementString("g", System.Convert.ToString(panel_pcc.b.g));
+            w.WriteElementString("b", System.Convert.ToString(panel_pcc.b.b));
+            w.WriteElementString("rg", System.Convert.ToString(panel_pcc.b.rg));
+            w.WriteElementString("gb", System.Convert.ToString(panel_pcc.b.gb));
+            w.WriteElementString("rb", System.Convert.ToString(panel_pcc.b.rb));
+            w.WriteElementString("rr", System.Convert.ToString(panel_pcc.b.rr));
+            w.WriteElementString("gg", System.Convert.ToString(panel_pcc.b.gg));
+            w.WriteElementString("bb", System.Convert.ToString(panel_pcc.b.bb));
+            w.WriteElementString("rgb", System.Convert.ToString(panel_pcc.b.rgb));
+            w.WriteEndElement();
+            w.WriteEndElement();//End of PCC
+
+            // Write out tone map points.
+            w.WriteStartElement("tone_map");
+            w.WriteStartElement("points");
+            // tone_map is a two-column array, so Length/2 gives the number of rows. A 10x2 array
+            // has Length 20 and writes 10 x/y pairs. This only holds while the second dimension is
+            // exactly 2.
+            for(int index = 0; index < (tone_map.Length/2); ++index)
+            {
+                // The ushort values are widened to uint before conversion, so they are written as
+                // plain decimal numbers.
+                w.WriteElementString("x", System.Convert.ToString((uint)tone_map[index, 0]));
+                w.WriteElementString("y", System.Convert.ToString((uint)tone_map[index, 1]));
+            }
+            w.WriteEndElement();
+            w.WriteEndElement();
+
+            // Write out sampling grid for red/green/blue independently
+            w.WriteStartElement("sampling_grid");
+            // Red sampling grid
+            w.WriteStartElement("red");
+            // sampling_grid_r, sampling_grid_g, sampling_grid_b and tone_map are never assigned in
+            // this class. They must be set before this call, or the loops throw.
+            foreach (ushort curr_p in sampling_grid_r)
+            {
+                w.WriteElementString("p", System.Convert.ToString((uint)curr_p));
+            }
+            w.WriteEndElement();
+            // Green sampling grid
+            w.WriteStartElement("green");
+            foreach (ushort curr_p in sampling_grid_g)
+            {
+                w.WriteElementString("p", System.Convert.ToString((uint)curr_p));
+            }
+            w.WriteEndElement();
+            // Blue sampling grid
+            w.WriteStartElement("blue");
+            foreach (ushort curr_p in sampling_grid_b)
+            {
+                w.WriteElementString("p", System.Convert.ToString((uint)curr_p));
+            }
+            w.WriteEndElement();
+            w.WriteEndElement();
+
+            // Write out DSPP sampling grid.
+            w.WriteStartElement("dspp_sampling_grid");
+            w.WriteElementString("type", System.Convert.ToString(dspp_sampling_grid_type));
+            w.WriteElementString("size", System.Convert.ToString(dspp_sampling_grid_size));
+            w.WriteEndElement();  
+           
+            // This closes the hdr_lib root. Every WriteStartElement above needs a matching
+            // WriteEndElement before Flush, or the document is left unbalanced.
+            w.WriteEndElement();
+            w.Flush();
+            w.Close();
+            
+            if (skipEncryption)
+            {
+                return true;
+            }
+            else
+            {
+                //Read the file contents, therafter delete the file and preform QSEE encryption, where a new file is written back in
+                StreamReader myStreamReader = File.OpenText(file);
+                string content = myStreamReader.ReadToEnd();
+                myStreamReader.Close();
+                // The content is held in memory before the delete, so ehp can write its output to
+                // the same path.
+                File.Delete(file);
+                // The plain XML file has already been deleted at this point, so if ehp fails only
+                // its return value reports it and no readable copy is left on disk.
+                return Module1.ehp(content, file, true);
+            }
+        }
+    }
+}
