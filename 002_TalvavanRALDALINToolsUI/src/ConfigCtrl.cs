@@ -1,4 +1,3 @@
-using QDCMEx;
 using System;
 using System.Windows.Forms;
 using Talvavan.RALDALIN.Tools.Framework;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
-using Talvavan.RALDALIN.Framework.UI;
 using Talvavan.RALDALIN.Tools.Framework;
 
 namespace Talvavan.RALDALIN.Tools.UI

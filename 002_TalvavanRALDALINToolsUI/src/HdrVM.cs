@@ -6,7 +6,6 @@ using System.Text;
 using System.Windows;
 using System.Xml.Linq;
 using Talvavan.RALDALIN.Tools.Framework;
-using Talvavan.RALDALIN.Tools.UI.Views;
 
 namespace Talvavan.RALDALIN.Tools.UI
 {

@@ -2,7 +2,6 @@ namespace Talvavan.RALDALIN.Tools.UI
 {
     using System.Windows.Forms;
     using System.IO;
-    using RALNOZA.Color.QDConvert.UI;
 
     /// <summary>
     /// Html report form

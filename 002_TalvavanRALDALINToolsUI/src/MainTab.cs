@@ -260,6 +260,11 @@ namespace Talvavan.RALDALIN.Tools.UI
         /// </summary>
         public void LoadPage(Control ctrl, String name)
         {
+            // As in LoadWorkflow, the visible page of the old workflow gets LeaveView; with no
+            // workflow current, later index changes leave this page alone.
+            Index = -1;
+            mCurrent = null;
+
             InitTabs();
             this.AddPage(ctrl, name);
             Index = 0;
@@ -564,7 +569,7 @@ namespace Talvavan.RALDALIN.Tools.UI
             }
             else
             {
-                WorkflowPanelView page = intent.GetData("view") as WorkflowPanelView;
+                IWorkflowView page = intent.GetData("view") as IWorkflowView;
                 if (page == null) return;
                 if (tabMain.SelectedTab == null) return;
 

@@ -1,5 +1,4 @@
 using System;
-using Talvavan.RALDALIN.MessageHelper;
 
 namespace Talvavan.RALDALIN.Tools.UI
 {

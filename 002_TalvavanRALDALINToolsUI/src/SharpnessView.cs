@@ -3,14 +3,7 @@ using System.Drawing;
 using System.Linq;
 using System.Xml.Linq;
 using System.Windows.Forms;
-using Talvavan.RALDALIN.Framework.Log;
-
-using Talvavan.RALDALIN.Framework.UI;
-using Talvavan.RALDALIN.Framework.DataJacket;
-using Talvavan.RALDALIN.Framework.Configuration;
-using Talvavan.RALDALIN.Framework.Service;
 using Talvavan.RALDALIN.Tools.Framework;
-using QDCMISDev_UI;
 
 namespace Talvavan.RALDALIN.Tools.UI
 {

@@ -2,7 +2,7 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Collections.Generic;
-using Talvavan.RALDALIN.Tools.UI.StartForm;
+using StartForm;
 
 namespace Talvavan.RALDALIN.Tools.UI
 {
@@ -44,7 +44,7 @@ namespace Talvavan.RALDALIN.Tools.UI
 
         private void InitializeComponent()
         {
-            this.tabMain = new Talvavan.RALDALIN.Tools.UI.StartForm.TabControlEx();
+            this.tabMain = new TabControlEx();
             this.SuspendLayout();
             // 
             // tabMain

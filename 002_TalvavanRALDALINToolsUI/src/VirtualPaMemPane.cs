@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Runtime.InteropServices;
-using Talvavan.RALDALIN.QDCMFC;
 
 namespace Talvavan.RALDALIN.Tools.UI
 {

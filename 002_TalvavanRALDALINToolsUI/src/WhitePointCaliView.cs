@@ -1,5 +1,4 @@
 using System;
-using Talvavan.RALDALIN.VM;
 
 namespace Talvavan.RALDALIN.Tools.UI
 {

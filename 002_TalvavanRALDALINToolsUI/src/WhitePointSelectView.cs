@@ -5,19 +5,8 @@ using System.Windows.Forms;
 using System.IO;
 using System.Xml.XPath;
 using System.Xml.Linq;
-using QDCMFC;
 using System.Timers;
-using Talvavan.RALDALIN.DCMEX;
 using Talvavan.RALDALIN.Tools.Framework;
-using BitmapProcess;
-using Talvavan.RALDALIN.Tools.AL;
-using Talvavan.RALDALIN.Tools.QDCMFC;
-using Talvavan.RALDALIN.Tools.QDCMFC.DataModel;
-using Talvavan.RALDALIN.Tools.QDCMFC.Bitmap;
-using Talvavan.RALDALIN.Tools.QDCMFC.Analysis;
-using Talvavan.RALDALIN.Tools.QDCMFC.Comm;
-using Talvavan.RALDALIN.Tools.QDCMFC.Pattern;
-using Talvavan.RALDALIN.Tools.QDCMFC.TestItem;
 using System.Globalization;
 
 namespace Talvavan.RALDALIN.Tools.UI

@@ -1,0 +1,26 @@
+using Talvavan.RALDALIN.Tools.Framework;
+
+namespace Talvavan.RALDALIN.Tools.UI
+{
+    /// <summary>
+    /// The program's options, a key/value configuration built once at start.
+    /// </summary>
+    internal sealed class AppOptions : Config
+    {
+        private static AppOptions sInstance = null;
+
+        private AppOptions()
+        {
+        }
+
+        public static AppOptions Get()
+        {
+            if (sInstance == null)
+            {
+                sInstance = new AppOptions();
+            }
+
+            return sInstance;
+        }
+    }
+}

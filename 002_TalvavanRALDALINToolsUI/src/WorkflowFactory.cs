@@ -1,0 +1,108 @@
+using System;
+using System.Collections.Generic;
+
+namespace Talvavan.RALDALIN.Tools.UI
+{
+    /// <summary>
+    /// Builds the program's workflows and keeps the workflow items that activities register.
+    /// A view joins a workflow with one AddItem line in BuildWorkflows.
+    /// </summary>
+    internal sealed class WorkflowFactory
+    {
+        private static WorkflowFactory sInstance = null;
+        private readonly List<Workflow> mList = new List<Workflow>();
+        private readonly List<WorkflowItem> mExtensions = new List<WorkflowItem>();
+
+        private WorkflowFactory()
+        {
+            BuildWorkflows();
+        }
+
+        public static WorkflowFactory Get()
+        {
+            if (sInstance == null)
+            {
+                sInstance = new WorkflowFactory();
+            }
+
+            return sInstance;
+        }
+
+        /// <summary>
+        /// The workflow the main tab runs; null while it shows a page of no workflow.
+        /// </summary>
+        public Workflow CurrentWorkflow { get; set; }
+
+        public List<Workflow> GetWorkflowList()
+        {
+            return mList;
+        }
+
+        public Workflow GetWorkflow(string id)
+        {
+            return mList.Find(x => x.ID == id);
+        }
+
+        /// <summary>
+        /// A view registered in Group "WorkflowItem" joins the workflows of its category.
+        /// </summary>
+        public void AddExtension(WorkflowItem item)
+        {
+            mExtensions.Add(item);
+            WorkflowCategory category = ToCategory(item.Category);
+            foreach (Workflow flow in mList.FindAll(x => x.Category == category))
+            {
+                flow.AddItem(item);
+            }
+        }
+
+        public List<WorkflowItem> GetExtensions(WorkflowCategory category)
+        {
+            return mExtensions.FindAll(x => ToCategory(x.Category) == category);
+        }
+
+        /// <summary>
+        /// Activities name the tuning category "Tune"; a name that is no category is filed under
+        /// Calibration, as the workflow list does.
+        /// </summary>
+        private static WorkflowCategory ToCategory(string name)
+        {
+            WorkflowCategory category;
+            if (name == "Tune")
+            {
+                return WorkflowCategory.Tuning;
+            }
+            return Enum.TryParse(name, out category) ? category : WorkflowCategory.Calibration;
+        }
+
+        private Workflow Add(string id, string name, WorkflowCategory category)
+        {
+            Workflow flow = new Workflow(id, name, category);
+            mList.Add(flow);
+            return flow;
+        }
+
+        private void BuildWorkflows()
+        {
+            Workflow flow = null;
+
+            // Probe, target white point, calibration, report.
+            flow = Add("WORKFLOW_WHITE_POINT", "White Point", WorkflowCategory.Calibration);
+
+            // Probe, panel configuration, target white point, calibration, gamut report.
+            flow = Add("WORKFLOW_SRGB_GAMUT_MAPPING_3DLUT", "sRGB Gamut Mapping (3D LUT)", WorkflowCategory.Calibration);
+            flow = Add("WORKFLOW_P3_GAMUT_MAPPING", "P3 Gamut Mapping", WorkflowCategory.Calibration);
+            flow = Add("WORKFLOW_GAMUT_MAPPING_CUSTOM", "Custom Gamut Mapping", WorkflowCategory.Calibration);
+
+            // Probe, panel configuration, HDR calibration, tone map, validation, report.
+            flow = Add("WORKFLOW_HDR", "HDR", WorkflowCategory.Calibration);
+
+            // Tuning options, then the views the plug-ins register in category "Tune".
+            flow = Add("WORKFLOW_TUNING", "Tuning", WorkflowCategory.Tuning);
+            flow.AddItem(typeof(TuneOptionsView), "Tuning");
+
+            // Probe, panel configuration, measurement, colour error, report.
+            flow = Add("WORKFLOW_COLOR_ERROR_ESTIMATION", "Color Error Estimation", WorkflowCategory.Validation);
+        }
+    }
+}

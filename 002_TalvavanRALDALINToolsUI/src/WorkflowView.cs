@@ -1,0 +1,93 @@
+using System.Drawing;
+using System.Windows.Forms;
+using System.Xml.Linq;
+
+namespace Talvavan.RALDALIN.Tools.UI
+{
+    /// <summary>
+    /// Base of the workflow views: a title bar over two panels, A on the left and B filling the
+    /// rest, and helpers that keep a view's settings as child elements of its settings node.
+    /// </summary>
+    public class WorkflowView : WorkflowPanelView
+    {
+        protected Panel panelTitle;
+        protected Label txtTitle;
+        protected Panel panelA;
+        protected Panel panelB;
+
+        public WorkflowView()
+        {
+            InitializeComponent();
+        }
+
+        protected void SaveItem(XElement xnode, string name, object value)
+        {
+            XmlFunc.Save(xnode, name, value);
+        }
+
+        protected string LoadItem(XElement xnode, string name)
+        {
+            return XmlFunc.LoadValue(xnode, name);
+        }
+
+        protected int LoadInt(XElement xnode, string name, int def = 0)
+        {
+            return XmlFunc.LoadInt(xnode, name, def);
+        }
+
+        private void InitializeComponent()
+        {
+            this.panelTitle = new Panel();
+            this.txtTitle = new Label();
+            this.panelA = new Panel();
+            this.panelB = new Panel();
+            this.panelTitle.SuspendLayout();
+            this.SuspendLayout();
+            // 
+            // panelTitle
+            // 
+            this.panelTitle.Controls.Add(this.txtTitle);
+            this.panelTitle.Dock = DockStyle.Top;
+            this.panelTitle.Location = new Point(0, 0);
+            this.panelTitle.Name = "panelTitle";
+            this.panelTitle.Size = new Size(1000, 60);
+            this.panelTitle.TabIndex = 0;
+            // 
+            // txtTitle
+            // 
+            this.txtTitle.Font = new Font("Microsoft Sans Serif", 18F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
+            this.txtTitle.ForeColor = Color.White;
+            this.txtTitle.Location = new Point(10, 8);
+            this.txtTitle.Name = "txtTitle";
+            this.txtTitle.Size = new Size(400, 44);
+            this.txtTitle.TabIndex = 0;
+            this.txtTitle.TextAlign = ContentAlignment.MiddleLeft;
+            // 
+            // panelA
+            // 
+            this.panelA.Dock = DockStyle.Left;
+            this.panelA.Location = new Point(0, 60);
+            this.panelA.Name = "panelA";
+            this.panelA.Size = new Size(0, 590);
+            this.panelA.TabIndex = 1;
+            // 
+            // panelB
+            // 
+            this.panelB.Dock = DockStyle.Fill;
+            this.panelB.Location = new Point(0, 60);
+            this.panelB.Name = "panelB";
+            this.panelB.Size = new Size(1000, 590);
+            this.panelB.TabIndex = 2;
+            // 
+            // WorkflowView
+            // 
+            this.Controls.Add(this.panelB);
+            this.Controls.Add(this.panelA);
+            this.Controls.Add(this.panelTitle);
+            this.Name = "WorkflowView";
+            this.Size = new Size(1000, 650);
+            this.panelTitle.ResumeLayout(false);
+            this.ResumeLayout(false);
+        }
+    }
+}

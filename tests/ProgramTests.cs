@@ -1,0 +1,171 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using System.Xml.Linq;
+using Talvavan.RALDALIN.Tools.Framework;
+using Talvavan.RALDALIN.Tools.UI;
+using Xunit;
+
+namespace Talvavan.RALDALIN.Tools.Tests
+{
+    /// <summary>
+    /// Starts the program once, as Program.Main does, on a UI thread of its own, waits for its
+    /// main window, and closes the window when the tests are done.
+    /// </summary>
+    public sealed class ProgramFixture : IDisposable
+    {
+        internal readonly MainForm Window;
+
+        public ProgramFixture()
+        {
+            var ui = new Thread(() => typeof(MainForm).Assembly.EntryPoint.Invoke(null, new object[] { new string[0] }));
+            ui.SetApartmentState(ApartmentState.STA);
+            ui.IsBackground = true;
+            ui.Start();
+            for (int i = 0; i < 300 && Window == null; i++)
+            {
+                Thread.Sleep(100);
+                Window = Application.OpenForms.OfType<MainForm>().FirstOrDefault(f => f.Visible);
+            }
+        }
+
+        public void Dispose()
+        {
+            if (Window != null) Window.Invoke(new Action(Window.Close));
+        }
+    }
+
+    public class ProgramTests : IClassFixture<ProgramFixture>
+    {
+        private static MainForm sWindow;
+
+        public ProgramTests(ProgramFixture program)
+        {
+            sWindow = program.Window;
+        }
+
+        private static MainForm Window()
+        {
+            Assert.NotNull(sWindow);
+            return sWindow;
+        }
+
+        private static T OnUi<T>(Func<T> work)
+        {
+            return (T)Window().Invoke(work);
+        }
+
+        private static void Click(Control root, string name)
+        {
+            ((Button)root.Controls.Find(name, true)[0]).PerformClick();
+        }
+
+        private static Button WorkflowButton(string text)
+        {
+            return FindAll(TabWorkflow.Get()).OfType<Button>().First(b => b.Text == text);
+        }
+
+        private static Control[] FindAll(Control root)
+        {
+            return root.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(FindAll(c))).ToArray();
+        }
+
+        /// <summary>A step that keeps one number as its setting.</summary>
+        private sealed class StepView : WorkflowView
+        {
+            public int Value;
+            public int Entered;
+
+            public override void EnterView() { Entered++; }
+
+            public override void SaveSetting(XElement xnode) { SaveItem(xnode, Name, Value); }
+
+            public override bool LoadSetting(XElement xnode)
+            {
+                Value = LoadInt(xnode, Name, -1);
+                return Value >= 0;
+            }
+        }
+
+        private sealed class StepActivity : Activity
+        {
+            public readonly StepView A = new StepView { Name = "StepA" };
+            public readonly StepView B = new StepView { Name = "StepB" };
+
+            protected override void OnRegisterView()
+            {
+                Register("Step A", "WorkflowItem", "Tune", A);
+                Register("Step B", "WorkflowItem", "Tune", B);
+                Register("Step Tool", "Tools", "Tools", new StepView());
+            }
+
+            private void Register(string text, string group, string category, Control view)
+            {
+                var desc = new ViewDescriptor(text) { Group = group, View = view };
+                desc.SetValue("category", category);
+                RegisterView(desc);
+            }
+        }
+
+        [Fact]
+        public void StartShowsTheMainWindowWithTheWorkflowList()
+        {
+            MainForm window = Window();
+            string[] groups = OnUi(() => FindAll(TabWorkflow.Get()).OfType<Label>().Select(l => l.Text).ToArray());
+            bool hosted = OnUi(() => window.Visible && MainTab.Get().TopLevelControl == window);
+
+            Assert.True(hosted);
+            Assert.Equal(new[] { "Calibration", "Tuning", "Validation" }, groups);
+        }
+
+        [Fact]
+        public void WorkflowStepsNextBackFinishAndItsSettingsLoadBack()
+        {
+            MainForm window = Window();
+            MainTab tab = MainTab.Get();
+            var act = new StepActivity();
+            string file = Path.Combine(Path.GetTempPath(), "workflow-settings-test.xml");
+
+            // The activity's views join the Tuning workflow and the Tools menu.
+            OnUi(() => { act.Initialize(); return 0; });
+            Assert.Contains(OnUi(() => window.MainMenuStrip.Items.Cast<ToolStripMenuItem>().SelectMany(m => m.DropDownItems.Cast<ToolStripItem>()).Select(i => i.Text).ToArray()), t => t == "Step Tool");
+
+            // Options page, then A, B: Next, Next (Finish shows), Back, Next, Finish goes home.
+            string[] trace = OnUi(() =>
+            {
+                WorkflowButton("Tuning").PerformClick();
+                var steps = new System.Collections.Generic.List<string> { tab.Index.ToString() };
+                Click(tab, "btnNext"); steps.Add(tab.Index + ":" + act.A.Entered);
+                Click(tab, "btnNext"); steps.Add(tab.Index + ":" + act.B.Entered + ":" + tab.Controls.Find("btnNext", true)[0].Text);
+                Click(tab, "btnBack"); steps.Add(tab.Index + ":" + act.A.Entered);
+                Click(tab, "btnNext"); Click(tab, "btnNext");
+                steps.Add(TabWorkflow.Get().Parent.Visible.ToString());
+                return steps.ToArray();
+            });
+            Assert.Equal(new[] { "0", "1:1", "2:1:Finish", "1:2", "True" }, trace);
+
+            // Only A chosen, A set to 42, saved on A's page; after a change the file brings both back.
+            int[] loaded = OnUi(() =>
+            {
+                WorkflowButton("Tuning").PerformClick();
+                FindAll(tab).OfType<CheckedListBox>().First().SetItemChecked(1, false);
+                Click(tab, "btnNext");
+                act.A.Value = 42;
+                var save = new Intent("SAVE_WORKFLOW_SETTING");
+                save.SetData("filename", file);
+                save.Run();
+
+                act.A.Value = 0;
+                Intent.Run("MAIN_HOMEPAGE");
+                var load = new Intent("LOAD_WORKFLOW_SETTING");
+                load.SetData("filename", file);
+                load.Run();
+                return new[] { tab.Index, WorkflowFactory.Get().CurrentWorkflow.List.Count, act.A.Value };
+            });
+            Assert.Equal(new[] { 1, 2, 42 }, loaded);
+            Assert.Equal("WORKFLOW_TUNING", XDocument.Load(file).Root.Element("id").Value);
+        }
+    }
+}
