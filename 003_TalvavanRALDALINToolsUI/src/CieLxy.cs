@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using Talvavan.RALDALIN.Tools.CIE;
 using System.Drawing.Drawing2D;
 using System.ComponentModel;
-using Talvavan.RALDALIN.Common.Impact;
 using System.Collections.Generic;
 
 namespace Talvavan.RALDALIN.Tools.UI

@@ -13,6 +13,7 @@ namespace Talvavan.RALDALIN.Tools.UI
     {
         Rectangle = 1,
         Dot = 2,
+        Cross = 3,
         DashLine = 10,
         SolidLine = 11,
     }

@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 
-using Talvavan.RALDALIN.Tools.Controls;
 using Talvavan.RALDALIN.Tools.CIE;
 
 
