@@ -30,11 +30,11 @@ namespace Talvavan.RALDALIN.Tools.UI
         {
 			this.mainTab = new StartForm.TabControlEx();
 			this.tabHW = new System.Windows.Forms.TabPage();
-			this.btnGetHDRBlob = new StartForm.FlatButton();
-			this.btnGet3DLut = new StartForm.FlatButton();
-			this.btnGetPCCM = new StartForm.FlatButton();
-			this.btnGetPGLut = new StartForm.FlatButton();
-			this.btnGetGameBlob = new StartForm.FlatButton();
+			this.btnGetHDRBlob = new FlatButton();
+			this.btnGet3DLut = new FlatButton();
+			this.btnGetPCCM = new FlatButton();
+			this.btnGetPGLut = new FlatButton();
+			this.btnGetGameBlob = new FlatButton();
 			this.mainPanel.SuspendLayout();
 			this.mainTab.SuspendLayout();
 			this.tabHW.SuspendLayout();

@@ -2,7 +2,7 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Collections.Generic;
-using Talvavan.RALDALIN.Tools.UI.StartForm;
+using StartForm;
 
 namespace Talvavan.RALDALIN.Tools.UI
 {
