@@ -51,7 +51,7 @@ namespace Talvavan.RALDALIN.Tools.UI
         /// <summary>
         /// CIEDE2000 with kL = kC = kH = 1; each colour is {L, a, b}.
         /// </summary>
-        static double DE2000(double[] in1, double[] in2)
+        internal static double DE2000(double[] in1, double[] in2)
         {
             const double degreesPerRadian = 57.29577950560105;
             const double radiansPerDegree = 0.017453292522222223;
