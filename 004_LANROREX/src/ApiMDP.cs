@@ -4,10 +4,10 @@ using System.Drawing;
 using System.Runtime.InteropServices;
 
 using MODES_ORIGIN = QDCMTYPES.MODES_ORIGIN;
-using SW_FEATURE = SW_features.SW_FEATURE;
-using MDP_FEATURE = MDP_features.MDP_FEATURE;
-using ApiVersion = C_Api_Versions.ApiVersion;
-using MdpFeatureVersion = C_MDP_Feature_Versions.MdpFeatureVersion;
+using SW_FEATURE = LANROREX.SW_FEATURE;
+using MDP_FEATURE = LANROREX.MDP_FEATURE;
+using ApiVersion = LANROREX.ApiVersion;
+using MdpFeatureVersion = LANROREX.MdpFeatureVersion;
 
 namespace LANROREX
 {

@@ -4,7 +4,7 @@ using System.IO;
 
 namespace LANROREX
 {
-    public class CorrectionEngager
+    public partial class CorrectionEngager
     {
         /// <summary>
         /// Builds every table for a correction from the panel's asset folder and uploads them to

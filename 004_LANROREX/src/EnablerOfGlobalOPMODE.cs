@@ -5,7 +5,6 @@ namespace LANROREX
 	using System.Windows.Forms;
 	using System.Runtime.InteropServices;
 
-	using DBG = Assist.DBG;
     /// <summary>
     /// Thin pass-through over the device API: each Enable/IsEnabled pair forwards unchanged to the
     /// matching call on _device, with no caching or validation here.

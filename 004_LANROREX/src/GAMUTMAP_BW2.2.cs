@@ -3,7 +3,6 @@ namespace LANROREX
     #region Class Profiles
     public partial class GAMUTMAP_BW2
     {
-        private static ushort[] __gm_17x17x17;
         /// <summary>
         /// Returns the shared array itself, so caller writes change it for everyone.
         /// </summary>

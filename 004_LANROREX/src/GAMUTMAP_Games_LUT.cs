@@ -3,7 +3,6 @@ namespace LANROREX
 {
     public partial class GAMUTMAP_Games
     {
-        static ushort[] __gm_17x17x17;
         /// <summary>
         /// Returns the shared static array itself, so caller writes affect every instance.
         /// </summary>

@@ -2,7 +2,6 @@ namespace LANROREX
 {
 	public partial class GAMUTMAP_Vibrant1
 	{
-		private static ushort[] __gm_17x17x17;
 
 		public ushort[] GetLUT()
 		{

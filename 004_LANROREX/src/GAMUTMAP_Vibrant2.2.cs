@@ -2,7 +2,6 @@ namespace LANROREX
 {
     public partial class GAMUTMAP_Vibrant2
     {
-        private static ushort[] __gm_17x17x17;
         /// <summary>
         /// Returns the shared array itself, so callers that write into it change the table for
         /// every later caller.

@@ -6,38 +6,6 @@ namespace LANROREX
     public partial class GCLUTs
     {
         /// <summary>
-        /// These are static, so every GCLUTs instance reads the same tables. A table left null
-        /// makes the getters return null for its curve.
-        /// </summary>
-        private static UInt16[] __entriesLinear = null;
-        private static UInt16[] __entriesRec709 = null;
-        private static UInt16[] __entriesPcInternetFor8bitRounding = null;
-        private static UInt16[] __entriesPcInternetFor10bitRounding = null;
-
-        private static UInt16[] __entries2p2For8bitRounding = null;
-        private static UInt16[] __entries2p2For10bitRounding = null;
-
-        private static UInt16[] __entries1_OVER_1p9 = null;
-        private static UInt16[] __entries1_OVER_1p15 = null;
-        private static UInt16[] __entries1_OVER_2p0 = null;
-        private static UInt16[] __entries1_OVER_2p1 = null;
-
-        private static UInt16[] __entries1p15 = null;
-        private static UInt16[] __entries1p25 = null;
-
-        private static UInt16[] __entries1_OVER_1p3 = null;
-        private static UInt16[] __entries1_OVER_1p8 = null;
-
-        private static UInt16[] __entriesRec709WithDither = null;
-        private static UInt16[] __entriesRec709NoDither = null;
-
-        private static UInt16[] __entriesPcInternetWithDither = null;
-        private static UInt16[] __entriesPcInternetNoDither = null;
-
-        private static UInt16[] __entries2p2WithDither = null;
-        private static UInt16[] __entries2p2NoDither = null;
-
-        /// <summary>
         /// Returns a copy of the table for the chosen curve. BT.709, sRGB and 2.2 also depend on
         /// rounding and ditherStrength. All other curves ignore both.
         /// </summary>

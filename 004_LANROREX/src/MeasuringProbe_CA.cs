@@ -1,4 +1,3 @@
-using QDCM.Properties;
 using System;
 using System.IO.Ports;
 using System.Collections.Generic;

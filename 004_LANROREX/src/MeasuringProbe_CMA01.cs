@@ -1,4 +1,3 @@
-using QDCM.Properties;
 using System;
 using System.Collections.Generic;
 using System.Runtime.ExceptionServices;

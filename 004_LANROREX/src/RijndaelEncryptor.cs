@@ -1,5 +1,6 @@
 using System;
 using System.Diagnostics.CodeAnalysis;
+using System.IO;
 using System.Security.Cryptography;
 using System.Runtime.ExceptionServices;
 
@@ -36,6 +37,26 @@ namespace LANROREX {
         /// Clears the rijndael object containing our key,
         /// preventing further use of the key.
         /// </summary>
+        public byte[] Encrypt(String plain) {
+            using (ICryptoTransform encryptor = __rijndaelAlgorithmAccessor.CreateEncryptor())
+            using (MemoryStream ms = new MemoryStream()) {
+                using (CryptoStream cs = new CryptoStream(ms, encryptor, CryptoStreamMode.Write))
+                using (StreamWriter sw = new StreamWriter(cs)) {
+                    sw.Write(plain);
+                }
+                return ms.ToArray();
+            }
+        }
+
+        public String Decrypt(byte[] encrypted) {
+            using (ICryptoTransform decryptor = __rijndaelAlgorithmAccessor.CreateDecryptor())
+            using (MemoryStream ms = new MemoryStream(encrypted))
+            using (CryptoStream cs = new CryptoStream(ms, decryptor, CryptoStreamMode.Read))
+            using (StreamReader sr = new StreamReader(cs)) {
+                return sr.ReadToEnd();
+            }
+        }
+
         private void Clean() {
             this.__rijndaelAlgorithmAccessor.Clear();
         }

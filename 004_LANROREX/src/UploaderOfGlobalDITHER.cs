@@ -4,31 +4,6 @@ using System.Collections.Generic;
 
 namespace LANROREX
 {
-    /// <summary>
-    /// Contract for the first dither hardware version: per-channel depths, a temporal setting, the
-    /// dither matrix and an enable flag, with per-display traces.
-    /// </summary>
-    interface IUploaderOfGlobalDITHER   
-    {
-        //generic
-        void UploadGlobalDITHER(List<ICallTrace> callTraces);
-        void UploadGlobalDITHER(
-            List<uint> displayIds,
-            uint g_y_depth,
-            uint r_cr_depth,
-            uint b_cb_depth,
-            uint temporalEnable,
-            uint[] matrix,
-            bool enable
-            );
-
-        //deal with call traces
-        ICallTrace GetGlobalDITHERcallTrace(uint displayId);
-        Dictionary<uint, ICallTrace> GetGlobalDITHERcallTraces();
-        ICallTrace CreateGlobalDITHERblankCallTrace(uint displayId);
-
-    }
-
     partial class UploaderOfGlobalDITHER : BaseUploaderOfGlobalCapability, IUploaderOfGlobalDITHER
     {
         //generic

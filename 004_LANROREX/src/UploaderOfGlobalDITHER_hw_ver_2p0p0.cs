@@ -4,30 +4,6 @@ using System.Collections.Generic;
 
 namespace LANROREX
 {
-    /// <summary>
-    /// Contract for the second dither hardware version. It is the same as the first version plus a
-    /// dither mode.
-    /// </summary>
-    interface IUploaderOfGlobalDITHER_hw_ver_2p0p0   
-    {
-        //generic
-        void UploadGlobalDITHER_hw_ver_2p0p0(List<ICallTrace> callTraces);
-        void UploadGlobalDITHER_hw_ver_2p0p0(
-            List<uint> displayIds,
-            uint g_y_depth,
-            uint r_cr_depth,
-            uint b_cb_depth,
-            uint temporalEnable,
-            uint[] matrix,
-            bool enable,
-            QDCMTYPES.DITHER_MODE ditherMode);
-
-        //deal with call traces
-        ICallTrace GetGlobalDITHER_hw_ver_2p0p0callTrace(uint displayId);
-        Dictionary<uint, ICallTrace> GetGlobalDITHER_hw_ver_2p0p0callTraces();
-        ICallTrace CreateGlobalDITHER_hw_ver_2p0p0blankCallTrace(uint displayId);
-    }
-
     partial class UploaderOfGlobalDITHER_hw_ver_2p0p0 : BaseUploaderOfGlobalCapability, IUploaderOfGlobalDITHER_hw_ver_2p0p0
     {
         //generic

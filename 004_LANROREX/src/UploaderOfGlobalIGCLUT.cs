@@ -5,7 +5,6 @@ namespace LANROREX
 	using System.Windows.Forms;
 	using System.Runtime.InteropServices;
 
-	using DBG = Assist.DBG;
 	using IOU = Assist.IOU;
     internal partial class UploaderOfGlobalIGCLUT : BaseUploaderOfGlobalCapability, IUploaderOfGlobalIGCLUT
     {

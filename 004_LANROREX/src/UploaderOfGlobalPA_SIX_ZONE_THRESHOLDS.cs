@@ -4,33 +4,6 @@ using System.Collections.Generic;
 
 namespace LANROREX
 {
-    /// <summary>
-    /// Contract for recording and uploading six-zone saturation and value thresholds, keeping one
-    /// call trace per display.
-    /// </summary>
-    interface IUploaderOfGlobalPA_SIX_ZONE_THRESHOLDS 
-    {
-        //generic
-        void UploadGlobalPA_SIX_ZONE_THRESHOLDS(List<ICallTrace> callTrace);
-        /// <summary>
-        /// Uploads one set of thresholds to every listed display and records a trace for each of
-        /// them.
-        /// </summary>
-        void UploadGlobalPA_SIX_ZONE_THRESHOLDS(
-            List<uint> diplayIds,
-            PA_SIX_ZONE_THRESHOLDS thresholds);
-
-        //deal with call traces
-        ICallTrace GetGlobalPA_SIX_ZONE_THRESHOLDScallTrace(uint diplayId);
-        Dictionary<uint, ICallTrace> GetGlobalPA_SIX_ZONE_THRESHOLDScallTraces();
-        /// <summary>
-        /// Returns a trace that holds only the display id, for FromString to fill in or for a
-        /// replay to use.
-        /// </summary>
-        ICallTrace CreateGlobalPA_SIX_ZONE_THRESHOLDSblankCallTrace(uint diplayId);
-
-    }
-
     partial class UploaderOfGlobalPA_SIX_ZONE_THRESHOLDS : BaseUploaderOfGlobalCapability, IUploaderOfGlobalPA_SIX_ZONE_THRESHOLDS
     {
         //generic

@@ -5,42 +5,6 @@ using System.Linq;
 
 namespace LANROREX
 {
-    /// <summary>
-    /// Contract for the colour-correction matrix: checking and reading matrix files, uploading with
-    /// an optional disable step, and keeping per-display traces.
-    /// </summary>
-    interface IUploaderOfGlobalPCCM   
-    {
-        //generic
-        bool CanUploadGlobalPCCMfrom(string filePCCM);
-        /// <summary>
-        /// Fills the given matrix from the file. The result tells whether the file could be used.
-        /// </summary>
-        bool PopulatePCCMFromFile(string filePCCM, QDCMTYPES.PCCM pccm);
-        void UploadGlobalPCCM(List<ICallTrace> callTraces);
-        /// <summary>
-        /// disableBeforeUpload is passed to the device as given and is stored in each display's
-        /// trace so a replay repeats it.
-        /// </summary>
-        void UploadGlobalPCCM(List<uint> displayIds, QDCMTYPES.PCCM pccm, bool disableBeforeUpload);
-        /// <summary>
-        /// Returns the matrix recorded for the display by this uploader, not one read back from the
-        /// device. It is null if nothing was recorded.
-        /// </summary>
-        QDCMTYPES.PCCM RevealUploadedGlobalPCCM(uint displayId);
-
-        //deal with call traces
-        ICallTrace GetGlobalPCCMcallTrace(uint displayId);
-        Dictionary<uint, ICallTrace> GetGlobalPCCMcallTraces();
-        ICallTrace CreateGlobalPCCMblankCallTrace(uint displayId);
-
-        /// <summary>
-        /// Reads the matrix from the device itself, unlike RevealUploadedGlobalPCCM, which reads
-        /// the recorded trace.
-        /// </summary>
-        QDCMTYPES.PCCM GetGlobalPCCM(uint displayId);
-    }
-
     partial class UploaderOfGlobalPCCM : BaseUploaderOfGlobalCapability, IUploaderOfGlobalPCCM
     {
         //generic
