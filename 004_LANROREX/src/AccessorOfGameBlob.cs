@@ -8,6 +8,18 @@ namespace LANROREX
 		// Class CallTrace, A.K.A. BlobType0, as in QDCM callTrace semantics:
 		public partial class CallTrace : BaseCallTrace
 		{
+			public CallTrace(UInt32 displayId)
+			{
+				_displayId = displayId;
+			}
+
+			public CallTrace(UInt32 displayId, String blob, Boolean enable)
+			{
+				_displayId = displayId;
+				_blob = blob;
+				_enable = enable;
+			}
+
 			private UInt32 _displayId;
 			private Boolean _enable;
 			private String _blob;

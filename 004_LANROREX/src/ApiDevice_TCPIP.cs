@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 
 using QDCMTYPES;
-using QDCM.MDPDataModels;
+using LANROREX.MDPDataModels;
 
 namespace LANROREX
 {

@@ -8,7 +8,7 @@ using System.Xml.Linq;
 using System.Xml;
 using QDCMTYPES;
 using static QDCMTYPES.Utils;
-using static LANROREX.DCCM;
+using DCCM;
 using static LANROREX.PathBldr;
 namespace LANROREX
 {
@@ -454,7 +454,7 @@ namespace LANROREX
 				case Correction.Display_P3_ST_2084_HDR10_500:
 				case Correction.Display_P3_ST_2084_HDR10_1000:
 					// get Ver associated with the MDP and set dynamic range and color gamut
-					HDRCalibrationSwVer hdrVer = GetHDRCalibrationSwVer(FolderAssociator.GetMdpHwVerAssociatedWith(__deviceFolder));
+					HDRCalibrationSwVer hdrVer = Module1.GetHdrCalibrationSwVersion(FolderAssociator.GetMdpHwVerAssociatedWith(__deviceFolder));
 					// HDR calibration versions other than 1 and 2 give UNKNOWN dynamic range, but
 					// the gamut is still WIDE.
 					if (hdrVer == HDRCalibrationSwVer.VERSION_1)

@@ -95,7 +95,7 @@ internal partial class Module1 {
         case (QDCMTYPES.Correction)9:
             // The OLED table is copied only when the helper returns a path. A null result leaves
             // the current white-point file as it is.
-            string oledLut = efg(LANROREX.PathFileBldr.WhitePointLut_OLED(displayFolder), false);
+            string oledLut = LANROREX.Utils.GetTextFromFile(LANROREX.PathFileBldr.WhitePointLut_OLED(displayFolder), false);
             if (oledLut != null) {
                 ehp(oledLut, LANROREX.PathFileBldr.WhitePointLut(displayFolder), true);
             }

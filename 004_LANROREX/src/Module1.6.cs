@@ -411,23 +411,23 @@ internal partial class Module1
 		string result;
 		if (System.IO.Path.GetExtension(file) == "." + eue())
 		{
-			result = etp(file, withMessages);
+			result = LANROREX.FileUtils.GetStringFromFile(file, withMessages);
 		}
 		else
 		{
-			result = eff(file, withMessages);
+			result = LANROREX.FileUtils.GetStringFromFile(file, withMessages);
 		}
 		return result;
 	}
 
 	internal static string ConvertToTxt(string fileTxt, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool withMessages)
 	{
-		return efi(fileTxt, ".txt", withMessages);
+		return LANROREX.FileUtils.GetStrFromFile(fileTxt, ".txt");
 	}
 
 	internal static string ConvertToHtml(string fileTxt, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool withMessages)
 	{
-		return efi(fileTxt, ".html", withMessages);
+		return LANROREX.FileUtils.GetStrFromFile(fileTxt, ".html");
 	}
 
 	/// <summary>

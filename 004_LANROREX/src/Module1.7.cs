@@ -165,9 +165,9 @@ using LANROREX;
             {
                 measurements[i] = new ColorMeasurement_RGBXYZ();
             }
-            Module1.eck(xyzMeasurementData, measurements, (uint)sizeMeasurementData);
+            Module1.FromXyzMeasurements(xyzMeasurementData, measurements, (uint)sizeMeasurementData);
             DCCM.RESULT result = Module1.eje(calibConfig, probe, contextPipe, measurements, observer);
-            Module1.ecj(measurements, xyzMeasurementData, (uint)sizeMeasurementData);
+            Module1.ToXyzMeasurements(measurements, xyzMeasurementData, (uint)sizeMeasurementData);
             return result;
         }
 
@@ -254,11 +254,11 @@ using LANROREX;
                 }
             }
 
-            double[,] xyzData = NumericalUtils.TransposeMatrix(NumericalUtils.MultiplyMatrices(ColorUtils.GetConversionCoeffs(QDCMTYPES.Gamut.BT2100_SMPTE_ST_2084).RGBtoXYZ_3x3, NumericalUtils.TransposeMatrix(Module1.ebx(linearRGB))));
-            double[] toneMappedLum = ColorUtils.ComputeToneMappedLuminance(Module1.ecc(xyzData), normToneMappingLUT);
-            ColorData_XYZ[] adjustedXYZ = ColorUtils.AdjustChrominanceForToneMappedLuminance(Module1.ecc(xyzData), toneMappedLum);
+            double[,] xyzData = NumericalUtils.TransposeMatrix(NumericalUtils.MultiplyMatrices(ColorUtils.GetConversionCoeffs(QDCMTYPES.Gamut.BT2100_SMPTE_ST_2084).RGBtoXYZ_3x3, NumericalUtils.TransposeMatrix(Module1.ToArray2D(linearRGB))));
+            double[] toneMappedLum = ColorUtils.ComputeToneMappedLuminance(Module1.ToXyzArray(xyzData), normToneMappingLUT);
+            ColorData_XYZ[] adjustedXYZ = ColorUtils.AdjustChrominanceForToneMappedLuminance(Module1.ToXyzArray(xyzData), toneMappedLum);
             ConversionCoeffsRGBXYZ conversionCoeffs = ColorUtils.GetConversionCoeffs(QDCMTYPES.Gamut.DCI_P3_SMPTE_RP_431_2_2011);
-            ColorData_RGB[] targetRGB = ColorUtils.ManageOOGOORdata(Module1.eca(NumericalUtils.TransposeMatrix(NumericalUtils.MultiplyMatrices(conversionCoeffs.XYZtoRGB_3x3, NumericalUtils.TransposeMatrix(Module1.ebx(adjustedXYZ))))), conversionCoeffs, ManagementStrategyForOOGOOR.CHOP);
+            ColorData_RGB[] targetRGB = ColorUtils.ManageOOGOORdata(Module1.ToRgbArray(NumericalUtils.TransposeMatrix(NumericalUtils.MultiplyMatrices(conversionCoeffs.XYZtoRGB_3x3, NumericalUtils.TransposeMatrix(Module1.ToArray2D(adjustedXYZ))))), conversionCoeffs, ManagementStrategyForOOGOOR.CHOP);
             ColorData_RGB[] outputRGB;
             if (isHwPCCenabled)
             {
@@ -273,7 +273,7 @@ using LANROREX;
             }
             else
             {
-                ColorData_RGB[] panelRGB = ColorUtils.ManageOOGOORdata(Module1.eca(NumericalUtils.MultiplyMatrices(ColorUtils.GetPolynomialStructure(panelPCC.GetLength(1), Module1.ebx(targetRGB)), NumericalUtils.TransposeMatrix(panelPCC))), conversionCoeffs, ManagementStrategyForOOGOOR.CHOP);
+                ColorData_RGB[] panelRGB = ColorUtils.ManageOOGOORdata(Module1.ToRgbArray(NumericalUtils.MultiplyMatrices(ColorUtils.GetPolynomialStructure(panelPCC.GetLength(1), Module1.ToArray2D(targetRGB)), NumericalUtils.TransposeMatrix(panelPCC))), conversionCoeffs, ManagementStrategyForOOGOOR.CHOP);
                 panelRGB[0] = new ColorData_RGB(0.0, 0.0, 0.0);
                 // Panel gamma is re-applied only for the three standard curves listed. Any other
                 // choice leaves the output linear.
@@ -290,7 +290,7 @@ using LANROREX;
                     }
                 }
             }
-            return ColorUtils.NormalizeGamutMapLUT(Module1.efs(lutInput, outputRGB), 4096.0);
+            return ColorUtils.NormalizeGamutMapLUT(Module1.CreateGamutMapLUT(lutInput, outputRGB), 4096.0);
         }
 
         /// <summary>
@@ -302,10 +302,10 @@ using LANROREX;
             ColorData_RGB[] lutInput = ColorUtils.GenerateGamutMapLUTinputFromNodes(gamutMapNodes, 4096.0);
             ColorData_RGB[] linearRGB = ColorUtils.ApplyInverseGammaCorrection(lutInput, QDCMTYPES.UserPickGamma.DCI_DEFAULT_2_6);
             ConversionCoeffsRGBXYZ conversionCoeffs = ColorUtils.GetConversionCoeffs(QDCMTYPES.Gamut.DCI_P3_SMPTE_RP_431_2_2011);
-            double[,] xyzData = NumericalUtils.TransposeMatrix(NumericalUtils.MultiplyMatrices(conversionCoeffs.RGBtoXYZ_3x3, NumericalUtils.TransposeMatrix(Module1.ebx(linearRGB))));
-            double[] toneMappedLum = ColorUtils.ComputeToneMappedLuminance(Module1.ecc(xyzData), normToneMappingLUT);
-            ColorData_XYZ[] adjustedXYZ = ColorUtils.AdjustChrominanceForToneMappedLuminance(Module1.ecc(xyzData), toneMappedLum);
-            ColorData_RGB[] targetRGB = ColorUtils.ManageOOGOORdata(Module1.eca(NumericalUtils.TransposeMatrix(NumericalUtils.MultiplyMatrices(conversionCoeffs.XYZtoRGB_3x3, NumericalUtils.TransposeMatrix(Module1.ebx(adjustedXYZ))))), conversionCoeffs, ManagementStrategyForOOGOOR.CHOP);
+            double[,] xyzData = NumericalUtils.TransposeMatrix(NumericalUtils.MultiplyMatrices(conversionCoeffs.RGBtoXYZ_3x3, NumericalUtils.TransposeMatrix(Module1.ToArray2D(linearRGB))));
+            double[] toneMappedLum = ColorUtils.ComputeToneMappedLuminance(Module1.ToXyzArray(xyzData), normToneMappingLUT);
+            ColorData_XYZ[] adjustedXYZ = ColorUtils.AdjustChrominanceForToneMappedLuminance(Module1.ToXyzArray(xyzData), toneMappedLum);
+            ColorData_RGB[] targetRGB = ColorUtils.ManageOOGOORdata(Module1.ToRgbArray(NumericalUtils.TransposeMatrix(NumericalUtils.MultiplyMatrices(conversionCoeffs.XYZtoRGB_3x3, NumericalUtils.TransposeMatrix(Module1.ToArray2D(adjustedXYZ))))), conversionCoeffs, ManagementStrategyForOOGOOR.CHOP);
             ColorData_RGB[] outputRGB;
             if (isHwPCCenabled)
             {
@@ -318,7 +318,7 @@ using LANROREX;
             }
             else
             {
-                ColorData_RGB[] panelRGB = ColorUtils.ManageOOGOORdata(Module1.eca(NumericalUtils.MultiplyMatrices(ColorUtils.GetPolynomialStructure(panelPCC.GetLength(1), Module1.ebx(targetRGB)), NumericalUtils.TransposeMatrix(panelPCC))), conversionCoeffs, ManagementStrategyForOOGOOR.CHOP);
+                ColorData_RGB[] panelRGB = ColorUtils.ManageOOGOORdata(Module1.ToRgbArray(NumericalUtils.MultiplyMatrices(ColorUtils.GetPolynomialStructure(panelPCC.GetLength(1), Module1.ToArray2D(targetRGB)), NumericalUtils.TransposeMatrix(panelPCC))), conversionCoeffs, ManagementStrategyForOOGOOR.CHOP);
                 panelRGB[0] = new ColorData_RGB(0.0, 0.0, 0.0);
                 if (isPGCembedded && (panelGamma == UserPickCalibPanelGamma.SDTV_REC601 || panelGamma == UserPickCalibPanelGamma.HDTV_REC709 || panelGamma == UserPickCalibPanelGamma.PC_INTERNET_SRGB))
                 {
@@ -333,7 +333,7 @@ using LANROREX;
                     }
                 }
             }
-            return ColorUtils.NormalizeGamutMapLUT(Module1.efs(lutInput, outputRGB), 4096.0);
+            return ColorUtils.NormalizeGamutMapLUT(Module1.CreateGamutMapLUT(lutInput, outputRGB), 4096.0);
         }
 
         /// <summary>
@@ -356,12 +356,12 @@ using LANROREX;
             gamutConversion[2, 1] = -0.019597890069;
             gamutConversion[2, 2] = 1.016777188107;
             ConversionCoeffsRGBXYZ conversionCoeffs = ColorUtils.GetConversionCoeffs(QDCMTYPES.Gamut.DCI_P3_DC_ONLY_ITUR_BT2020);
-            ColorData_RGB[] convertedRGB = ColorUtils.ManageOOGOORdata(Module1.eca(NumericalUtils.TransposeMatrix(NumericalUtils.MultiplyMatrices(gamutConversion, NumericalUtils.TransposeMatrix(Module1.ebx(linearRGB))))), conversionCoeffs, ManagementStrategyForOOGOOR.CHOP);
-            double[,] xyzData = NumericalUtils.TransposeMatrix(NumericalUtils.MultiplyMatrices(conversionCoeffs.RGBtoXYZ_3x3, NumericalUtils.TransposeMatrix(Module1.ebx(convertedRGB))));
-            double[] toneMappedLum = ColorUtils.ComputeToneMappedLuminance(Module1.ecc(xyzData), normToneMappingLUT);
-            ColorData_XYZ[] adjustedXYZ = ColorUtils.AdjustChrominanceForToneMappedLuminance(Module1.ecc(xyzData), toneMappedLum);
-            double[,] inputCArrayRGB = NumericalUtils.TransposeMatrix(NumericalUtils.MultiplyMatrices(conversionCoeffs.XYZtoRGB_3x3, NumericalUtils.TransposeMatrix(Module1.ebx(adjustedXYZ))));
-            ColorData_RGB[] panelRGB = ColorUtils.ManageOOGOORdata(Module1.eca(NumericalUtils.MultiplyMatrices(ColorUtils.GetPolynomialStructure(panelPCC.GetLength(1), inputCArrayRGB), NumericalUtils.TransposeMatrix(panelPCC))), conversionCoeffs, ManagementStrategyForOOGOOR.OOG_CHOP_OOR_CLIP);
+            ColorData_RGB[] convertedRGB = ColorUtils.ManageOOGOORdata(Module1.ToRgbArray(NumericalUtils.TransposeMatrix(NumericalUtils.MultiplyMatrices(gamutConversion, NumericalUtils.TransposeMatrix(Module1.ToArray2D(linearRGB))))), conversionCoeffs, ManagementStrategyForOOGOOR.CHOP);
+            double[,] xyzData = NumericalUtils.TransposeMatrix(NumericalUtils.MultiplyMatrices(conversionCoeffs.RGBtoXYZ_3x3, NumericalUtils.TransposeMatrix(Module1.ToArray2D(convertedRGB))));
+            double[] toneMappedLum = ColorUtils.ComputeToneMappedLuminance(Module1.ToXyzArray(xyzData), normToneMappingLUT);
+            ColorData_XYZ[] adjustedXYZ = ColorUtils.AdjustChrominanceForToneMappedLuminance(Module1.ToXyzArray(xyzData), toneMappedLum);
+            double[,] inputCArrayRGB = NumericalUtils.TransposeMatrix(NumericalUtils.MultiplyMatrices(conversionCoeffs.XYZtoRGB_3x3, NumericalUtils.TransposeMatrix(Module1.ToArray2D(adjustedXYZ))));
+            ColorData_RGB[] panelRGB = ColorUtils.ManageOOGOORdata(Module1.ToRgbArray(NumericalUtils.MultiplyMatrices(ColorUtils.GetPolynomialStructure(panelPCC.GetLength(1), inputCArrayRGB), NumericalUtils.TransposeMatrix(panelPCC))), conversionCoeffs, ManagementStrategyForOOGOOR.OOG_CHOP_OOR_CLIP);
             panelRGB[0] = new ColorData_RGB(0.0, 0.0, 0.0);
             ColorData_RGB[] outputRGB;
             if (isPGCembedded && (panelGamma == UserPickCalibPanelGamma.SDTV_REC601 || panelGamma == UserPickCalibPanelGamma.HDTV_REC709 || panelGamma == UserPickCalibPanelGamma.PC_INTERNET_SRGB))
@@ -376,7 +376,7 @@ using LANROREX;
                     outputRGB[i] = new ColorData_RGB(panelRGB[i]);
                 }
             }
-            return ColorUtils.NormalizeGamutMapLUT(Module1.efs(baseRGBarr, outputRGB), 4096.0);
+            return ColorUtils.NormalizeGamutMapLUT(Module1.CreateGamutMapLUT(baseRGBarr, outputRGB), 4096.0);
         }
 
         /// <summary>
@@ -448,7 +448,7 @@ using LANROREX;
             bool flag = true;
             int num = outputRGBforGrayNodesInGMLUT.Length;
             // Output codes are on a 0..4095 scale and are normalised to 0..1 here.
-            double[,] matrix = NumericalUtils.ScaleMatrix(Module1.ebx(outputRGBforGrayNodesInGMLUT), 1.0 / 4095.0);
+            double[,] matrix = NumericalUtils.ScaleMatrix(Module1.ToArray2D(outputRGBforGrayNodesInGMLUT), 1.0 / 4095.0);
             // When panel gamma is embedded in the 3D LUT, the codes are gamma-encoded and must be
             // linearised before the matrix step.
             if (calibrationConfig.embedPGCinHDR3DLUT == flag)
@@ -482,7 +482,7 @@ using LANROREX;
                 {
                     return null;
                 }
-                panelRGB = Module1.ebx(ColorUtils.ManageOOGOORdata(Module1.eca(NumericalUtils.MultiplyMatrices(ColorUtils.GetPolynomialStructure(pcc.GetLength(1), matrix), NumericalUtils.TransposeMatrix(pcc))), conversionCoeffs, ManagementStrategyForOOGOOR.OOG_CHOP_OOR_CLIP));
+                panelRGB = Module1.ToArray2D(ColorUtils.ManageOOGOORdata(Module1.ToRgbArray(NumericalUtils.MultiplyMatrices(ColorUtils.GetPolynomialStructure(pcc.GetLength(1), matrix), NumericalUtils.TransposeMatrix(pcc))), conversionCoeffs, ManagementStrategyForOOGOOR.OOG_CHOP_OOR_CLIP));
             }
             double[,] xyzData = NumericalUtils.TransposeMatrix(NumericalUtils.MultiplyMatrices(conversionCoeffs.RGBtoXYZ_3x3, NumericalUtils.TransposeMatrix(panelRGB)));
             double[,] grayEntries = new double[num, 2];

@@ -130,8 +130,8 @@ internal partial class Module1
         }
         else if(calibIntent == LANROREX.GamutCalibrationIntent.CPLE)
         {
-            pccMatrix = LANROREX.ColorUtils.GeneratePCCmatrix(20, ebx(normMeasuredXYZ), ebx(inputLinearRGB));
-            linearXYZ = LANROREX.NumericalUtils.TransposeMatrix(LANROREX.NumericalUtils.MultiplyMatrices(wpAdaptedCoeffs.RGBtoXYZ_3x3, LANROREX.NumericalUtils.TransposeMatrix(ebx(inputLinearRGB))));
+            pccMatrix = LANROREX.ColorUtils.GeneratePCCmatrix(20, ToArray2D(normMeasuredXYZ), ToArray2D(inputLinearRGB));
+            linearXYZ = LANROREX.NumericalUtils.TransposeMatrix(LANROREX.NumericalUtils.MultiplyMatrices(wpAdaptedCoeffs.RGBtoXYZ_3x3, LANROREX.NumericalUtils.TransposeMatrix(ToArray2D(inputLinearRGB))));
             count = inputLinearRGB.Length;
             chromaticities = new LANROREX.ColorData_xy[count];
             index = 0;
@@ -388,7 +388,7 @@ internal partial class Module1
         {
             return null;
         }
-        expansionMatrix = LANROREX.ColorUtils.GeneratePCCmatrix(11, ebx(gamutExpansionInfo.expansionDataSrc), ebx(gamutExpansionInfo.expansionDataDst));
+        expansionMatrix = LANROREX.ColorUtils.GeneratePCCmatrix(11, ToArray2D(gamutExpansionInfo.expansionDataSrc), ToArray2D(gamutExpansionInfo.expansionDataDst));
         gridRGB = new LANROREX.ColorData_RGB[4913];
         entry = 0;
         blue = 0;
@@ -413,11 +413,11 @@ internal partial class Module1
             blue = blue + 1;
         }
         while(blue < 17);
-        convertedGrid = LANROREX.NumericalUtils.TransposeMatrix(LANROREX.NumericalUtils.MultiplyMatrices(gamutConversion, LANROREX.NumericalUtils.TransposeMatrix(ebx(gridRGB))));
+        convertedGrid = LANROREX.NumericalUtils.TransposeMatrix(LANROREX.NumericalUtils.MultiplyMatrices(gamutConversion, LANROREX.NumericalUtils.TransposeMatrix(ToArray2D(gridRGB))));
         expandedData = LANROREX.NumericalUtils.TransposeMatrix(LANROREX.NumericalUtils.MultiplyMatrices(expansionMatrix, LANROREX.NumericalUtils.TransposeMatrix(LANROREX.ColorUtils.GetPolynomialStructure(11, convertedGrid))));
         polynomialOrder = panelCalibMatrix.GetLength(1);
-        mappedRGB = LANROREX.ColorUtils.ManageOOGOORdata(eca(LANROREX.NumericalUtils.TransposeMatrix(LANROREX.NumericalUtils.MultiplyMatrices(panelCalibMatrix, LANROREX.NumericalUtils.TransposeMatrix(LANROREX.ColorUtils.GetPolynomialStructure(polynomialOrder, expandedData))))), customCoeffs, LANROREX.ManagementStrategyForOOGOOR.CHOP);
-        return efs(gridRGB, mappedRGB);
+        mappedRGB = LANROREX.ColorUtils.ManageOOGOORdata(ToRgbArray(LANROREX.NumericalUtils.TransposeMatrix(LANROREX.NumericalUtils.MultiplyMatrices(panelCalibMatrix, LANROREX.NumericalUtils.TransposeMatrix(LANROREX.ColorUtils.GetPolynomialStructure(polynomialOrder, expandedData))))), customCoeffs, LANROREX.ManagementStrategyForOOGOOR.CHOP);
+        return CreateGamutMapLUT(gridRGB, mappedRGB);
     }
 
     internal static string GetCalibrationResultText(DCCM.RESULT result)

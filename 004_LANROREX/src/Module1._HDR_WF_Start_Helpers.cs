@@ -129,15 +129,15 @@ internal partial class Module1
     internal static void ehk(string message)
     {
         LANROREX.ErrorList.Instance().Add(message);
-        eto(message);
+        LANROREX.Utils.ShowMessage(message);
     }
     internal static void ehl(string message)
     {
-        eto(message);
+        LANROREX.Utils.ShowMessage(message);
     }
     internal static void ehm(string message)
     {
-        eto(message);
+        LANROREX.Utils.ShowMessage(message);
     }
     internal static bool ehn(string text, string pathFile, bool withMessages)
     {
@@ -391,12 +391,12 @@ internal partial class Module1
         // uploaded, yet success is still returned.
         if (contextPipe.HasGlobalDither() == flag)
         {
-            uint[] lUTData = efc();
+            uint[] lUTData = GetDitherPattern();
             contextPipe.UploadGlobalDITHER((int)ditherConfig.redStrength, (int)ditherConfig.greenStrength, (int)ditherConfig.blueStrength, (int)ditherConfig.temporalEnable, lUTData, ditherConfig.enable);
         }
         else if (contextPipe.HasGlobalDitherWithLumaMode() == flag)
         {
-            uint[] lUTData2 = efc();
+            uint[] lUTData2 = GetDitherPattern();
             contextPipe.UploadGlobalDITHER_hw_ver_2p0p0((int)ditherConfig.redStrength, (int)ditherConfig.greenStrength, (int)ditherConfig.blueStrength, (int)ditherConfig.temporalEnable, lUTData2, ditherConfig.enable, ditherConfig.ditherMode);
         }
         return DCCM.RESULT.SUCCESS;
@@ -438,7 +438,7 @@ internal partial class Module1
       '\n'
     };
         LANROREX.GamutMapLUTEntry[] array2 = new LANROREX.GamutMapLUTEntry[numLUTentries];
-        string text = efi(filenameGamutMapLUT, ".txt", false);
+        string text = LANROREX.FileUtils.GetStrFromFile(filenameGamutMapLUT, ".txt");
         bool flag = text == null;
         LANROREX.GamutMapLUTEntry[] result;
         if (flag)
@@ -496,7 +496,7 @@ internal partial class Module1
       '\r',
       '\n'
     };
-        string text = efj(filenamePCCM, 0, false);
+        string text = LANROREX.LANROREXFileUtils2.ReadLineFromFile(filenamePCCM, 0, false);
         bool flag = text == null;
         double[,] result;
         if (flag)
@@ -537,7 +537,7 @@ internal partial class Module1
             {
                 // Each row is read separately by index 0 to 2, and every row must match the column
                 // count taken above or the whole read fails with null.
-                text = efj(filenamePCCM, (short)idx, false);
+                text = LANROREX.LANROREXFileUtils2.ReadLineFromFile(filenamePCCM, (short)idx, false);
                 bool flag2 = text == null;
                 if (flag2)
                 {
@@ -789,7 +789,7 @@ internal partial class Module1
         string pccfileName;
 
         string strDeviceFolder = LANROREX.PathBldr.DeviceFolderFromDisplayFolder(strDisplayFolder);
-        DCCM.HDRCalibrationSwVer mdpHwVerAssociated = enw(LANROREX.FolderAssociator.GetMdpHwVerAssociatedWith(strDeviceFolder));
+        DCCM.HDRCalibrationSwVer mdpHwVerAssociated = GetHdrCalibrationSwVersion(LANROREX.FolderAssociator.GetMdpHwVerAssociatedWith(strDeviceFolder));
 
         pccfileName = evs(strDisplayFolder, folderIndex, DCCM.ConfigurationHelper.GetDefaultPolynomialOrderForVirtualPCC(mdpHwVerAssociated));
         hrdConfigFileName = evu(strDisplayFolder, folderIndex);

@@ -1,5 +1,4 @@
 using System;
-using DBGMSG;
 
 namespace LANROREX
 {

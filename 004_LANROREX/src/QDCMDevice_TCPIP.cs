@@ -3,7 +3,7 @@ using System.Diagnostics;
 using System.Reflection;
 
 using QDCMTYPES;
-using QDCM.MDPDataModels;
+using LANROREX.MDPDataModels;
 
 namespace LANROREX
 {

@@ -57,6 +57,23 @@ namespace LANROREX
 
         public partial class CallTrace : BaseCallTrace
         {
+            public CallTrace(uint displayId)
+            {
+                _displayId = displayId;
+                _matrix = new uint[DITHER_defaults.CreateArray().Length];
+            }
+
+            public CallTrace(uint displayId, uint g_y_depth, uint r_cr_depth, uint b_cb_depth, uint temporalEnable, uint[] matrix, bool enable)
+            {
+                _displayId = displayId;
+                _g_y_depth = g_y_depth;
+                _r_cr_depth = r_cr_depth;
+                _b_cb_depth = b_cb_depth;
+                _temporalEnable = temporalEnable;
+                _matrix = matrix;
+                _enable = enable;
+            }
+
             public override void UploadSelf(IApiDevice device)
             {
                 List<uint> displayIds = new List<uint>();

@@ -16,6 +16,20 @@ namespace LANROREX
         public const int LISTSIZE_COARSE = 2197;
 
         private partial class CallTrace : BaseCallTrace {
+            public CallTrace(uint displayId)
+            {
+                _displayId = displayId;
+                _entries = new GAMUTMAPEntry[LISTSIZE];
+                _entries_coarse = new GAMUTMAPEntry[LISTSIZE_COARSE];
+            }
+
+            public CallTrace(uint displayId, GAMUTMAPEntry[] entries, GAMUTMAPEntry[] entries_coarse)
+            {
+                _displayId = displayId;
+                _entries = entries;
+                _entries_coarse = entries_coarse;
+            }
+
             uint _displayId;
             GAMUTMAPEntry[] _entries;
             GAMUTMAPEntry[] _entries_coarse;

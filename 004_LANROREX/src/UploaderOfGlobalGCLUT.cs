@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using LANROREX;
 using QDCMTYPES;
@@ -15,6 +16,23 @@ namespace LANROREX
         public static int LUTSIZE = 1024;
 
         public partial class CallTrace : BaseCallTrace {
+            public CallTrace(uint displayId)
+            {
+                _displayId = displayId;
+                _valsR = new ushort[LUTSIZE];
+                _valsG = new ushort[LUTSIZE];
+                _valsB = new ushort[LUTSIZE];
+            }
+
+            public CallTrace(uint displayId, ushort[] valsR, ushort[] valsG, ushort[] valsB, GC_ROUNDING rounding)
+            {
+                _displayId = displayId;
+                _valsR = valsR;
+                _valsG = valsG;
+                _valsB = valsB;
+                _rounding = rounding;
+            }
+
             uint _displayId;
             ushort[] _valsR, _valsG, _valsB;
             GC_ROUNDING _rounding;
@@ -97,6 +115,35 @@ namespace LANROREX
                 return ret;
             }
 
+            /// <summary>
+            /// Reads back what ToString writes. A rounding of 8 is ROUND_10_BITS_TO_8_BITS and any
+            /// other depth DO_NOT_ROUND. Fails unless each channel holds LUTSIZE values.
+            /// </summary>
+            public override bool FromString(string plain) {
+                string[] lines = plain.Split(new char[] { '\n' }, StringSplitOptions.RemoveEmptyEntries);
+                List<ushort> red = new List<ushort>(), green = new List<ushort>(), blue = new List<ushort>();
+                List<ushort> target = null;
+                bool readDisplayId = false, readRounding = false;
+                foreach (string line in lines) {
+                    if (line == "DISPLAY ID") { readDisplayId = true; readRounding = false; target = null; }
+                    else if (line == "RED BEGIN") { target = red; }
+                    else if (line == "GREEN BEGIN") { target = green; }
+                    else if (line == "BLUE BEGIN") { target = blue; }
+                    else if (line == "RED END" || line == "GREEN END" || line == "BLUE END") { target = null; }
+                    else if (line == "ROUNDING") { readDisplayId = false; readRounding = true; target = null; }
+                    else if (target != null) { target.Add(Convert.ToUInt16(line, 10)); }
+                    else if (readDisplayId) { _displayId = Convert.ToUInt32(line, 10); }
+                    else if (readRounding) { _rounding = (Convert.ToInt32(line, 10) == 8) ? GC_ROUNDING.ROUND_10_BITS_TO_8_BITS : GC_ROUNDING.DO_NOT_ROUND; }
+                }
+                if (red.Count != LUTSIZE || green.Count != LUTSIZE || blue.Count != LUTSIZE) {
+                    return false;
+                }
+                _valsR = red.ToArray();
+                _valsG = green.ToArray();
+                _valsB = blue.ToArray();
+                return true;
+            }
+
             public override uint GetDisplayId()
             {
                 return _displayId;
@@ -143,7 +190,7 @@ namespace LANROREX
                 // Each file is read into a LUTSIZE buffer, with 1023 passed alongside. The reads
                 // stop at the first failure, so nothing is recorded or uploaded unless all three
                 // succeed.
-                if (Module1.dbj(valsR, fileR, 1023) && Module1.dbj(valsG, fileG, 1023) && Module1.dbj(valsB, fileB, 1023)) {
+                if (Utils.GCLUTFile2Array(valsR, fileR, 1023) && Utils.GCLUTFile2Array(valsG, fileG, 1023) && Utils.GCLUTFile2Array(valsB, fileB, 1023)) {
                     UploadGlobalGCLUT(displayIds, valsR, valsG, valsB, rounding);
                     return true;
                 }
@@ -189,7 +236,7 @@ namespace LANROREX
                 var valsR = new ushort[UploaderOfGlobalGCLUT.LUTSIZE];
                 var valsG = new ushort[UploaderOfGlobalGCLUT.LUTSIZE];
                 var valsB = new ushort[UploaderOfGlobalGCLUT.LUTSIZE];
-                return Module1.dbj(valsR, fileR, 1023) && Module1.dbj(valsG, fileG, 1023) && Module1.dbj(valsB, fileB, 1023);
+                return Utils.GCLUTFile2Array(valsR, fileR, 1023) && Utils.GCLUTFile2Array(valsG, fileG, 1023) && Utils.GCLUTFile2Array(valsB, fileB, 1023);
             }
             else {
                 return false;
@@ -227,7 +274,7 @@ namespace LANROREX
                 // Caller-supplied buffers are filled in place. A null buffer returns false rather
                 // than being allocated here.
                 if (valsR != null && valsG != null && valsB != null) {
-                    return Module1.dbj(valsR, fileR, 1023) && Module1.dbj(valsG, fileG, 1023) && Module1.dbj(valsB, fileB, 1023);
+                    return Utils.GCLUTFile2Array(valsR, fileR, 1023) && Utils.GCLUTFile2Array(valsG, fileG, 1023) && Utils.GCLUTFile2Array(valsB, fileB, 1023);
                 }
                 else {
                     return false;

@@ -5,7 +5,6 @@ namespace LANROREX
 	using System.Windows.Forms;
 	using System.Runtime.InteropServices;
 
-	using IOU = Assist.IOU;
     internal partial class UploaderOfGlobalIGCLUT : BaseUploaderOfGlobalCapability, IUploaderOfGlobalIGCLUT
     {
 	    /// <summary>
@@ -26,6 +25,22 @@ namespace LANROREX
 			
         public partial class CallTrace : BaseCallTrace
 		{
+            public CallTrace(uint displayId)
+            {
+                _displayId = displayId;
+                _valsR = new ushort[LUTSIZE];
+                _valsG = new ushort[LUTSIZE];
+                _valsB = new ushort[LUTSIZE];
+            }
+
+            public CallTrace(uint displayId, ushort[] valsR, ushort[] valsG, ushort[] valsB)
+            {
+                _displayId = displayId;
+                _valsR = valsR;
+                _valsG = valsG;
+                _valsB = valsB;
+            }
+
             private System.UInt32 _displayId;
             private System.UInt16[] _valsR;
             private System.UInt16[] _valsG;
@@ -211,7 +226,7 @@ namespace LANROREX
 
 			// Any one missing file aborts before loading, so no channel is uploaded partially.
 			if (!System.IO.File.Exists(fileR) || !System.IO.File.Exists(fileG) || !System.IO.File.Exists(fileB)) { DBG.Assert(false, "One of the following is missing:\n\n" + fileR + "\n\n" + fileG + "\n\n" + fileB + "\n\n\n\n"); return false; }
-            if (false == IOU.LoadFrom(valsR, fileR) || false == IOU.LoadFrom(valsG, fileG) || false == IOU.LoadFrom(valsB, fileB)) { return false; }
+            if (false == Utils.GCLUTFile2Array(valsR, fileR, valsR.Length - 1) || false == Utils.GCLUTFile2Array(valsG, fileG, valsG.Length - 1) || false == Utils.GCLUTFile2Array(valsB, fileB, valsB.Length - 1)) { return false; }
 
             // File uploads always disable the stage before writing the table.
             UploadGlobalIGCLUT(displayIds, valsR, valsG, valsB, true);

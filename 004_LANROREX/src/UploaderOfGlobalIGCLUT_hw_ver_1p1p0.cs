@@ -62,7 +62,7 @@ namespace LANROREX
             }
             // The channels are read in order and the first failure stops the rest, so a table
             // already read may be left filled in but unused.
-            if (!IGCLUTReader._dbl(valsR, fileR, 255) || !IGCLUTReader._dbl(valsG, fileG, 255) || !IGCLUTReader._dbl(valsB, fileB, 255))
+            if (!Utils.GCLUTFile2Array(valsR, fileR, 255) || !Utils.GCLUTFile2Array(valsG, fileG, 255) || !Utils.GCLUTFile2Array(valsB, fileB, 255))
             {
                 return false;
             }
@@ -129,6 +129,23 @@ namespace LANROREX
 
         public partial class CallTrace : BaseCallTrace
         {
+            public CallTrace(uint displayId)
+            {
+                _displayId = displayId;
+                _valsR = new ushort[LUTSIZE];
+                _valsG = new ushort[LUTSIZE];
+                _valsB = new ushort[LUTSIZE];
+            }
+
+            public CallTrace(uint displayId, ushort[] valsR, ushort[] valsG, ushort[] valsB, uint ditherStrength)
+            {
+                _displayId = displayId;
+                _valsR = valsR;
+                _valsG = valsG;
+                _valsB = valsB;
+                _ditherStrength = ditherStrength;
+            }
+
             private uint _displayId;
 
             private ushort[] _valsR;

@@ -55,7 +55,7 @@ namespace LANROREX
                 return false;
             }
             // The reader gets 256 while the arrays hold 257 values.
-            if (!IGCLUTReader._dbm(valsR, fileR, 256) || !IGCLUTReader._dbm(valsG, fileG, 256) || !IGCLUTReader._dbm(valsB, fileB, 256))
+            if (!Utils.GCLUTFile2Array(valsR, fileR, 256) || !Utils.GCLUTFile2Array(valsG, fileG, 256) || !Utils.GCLUTFile2Array(valsB, fileB, 256))
             {
                 return false;
             }
@@ -115,6 +115,24 @@ namespace LANROREX
 
         public partial class CallTrace : BaseCallTrace
         {
+            public CallTrace(uint displayId)
+            {
+                _displayId = displayId;
+                _valsR = new ushort[LUTSIZE];
+                _valsG = new ushort[LUTSIZE];
+                _valsB = new ushort[LUTSIZE];
+            }
+
+            public CallTrace(uint displayId, ushort[] valsR, ushort[] valsG, ushort[] valsB, uint ditherStrength, bool ditherEnable)
+            {
+                _displayId = displayId;
+                _valsR = valsR;
+                _valsG = valsG;
+                _valsB = valsB;
+                _ditherStrength = ditherStrength;
+                _ditherEnable = ditherEnable;
+            }
+
             private uint _displayId;
 
             private ushort[] _valsR;

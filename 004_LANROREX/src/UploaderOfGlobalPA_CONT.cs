@@ -87,6 +87,17 @@ namespace LANROREX
         //------------------------------------------------------------------------------
         public partial class CallTrace : BaseCallTrace
         {
+            public CallTrace(uint displayId)
+            {
+                _displayId = displayId;
+            }
+
+            public CallTrace(uint displayId, float cont)
+            {
+                _displayId = displayId;
+                _cont = cont;
+            }
+
             private uint    _displayId;
             private float   _cont;
             //------------------------------------------------------------------------------

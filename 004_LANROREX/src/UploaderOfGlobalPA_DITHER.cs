@@ -52,6 +52,21 @@ namespace LANROREX
 		#region Internal classes
 		public partial class CallTrace : BaseCallTrace
 		{
+			public CallTrace(uint displayId)
+			{
+				_displayId = displayId;
+				_matrix = new uint[DITHER_defaults.CreateArray().Length];
+			}
+
+			public CallTrace(uint displayId, uint strength, uint offsetEn, uint[] matrix, uint enable)
+			{
+				_displayId = displayId;
+				_strength = strength;
+				_offsetEn = offsetEn;
+				_matrix = matrix;
+				_enable = enable;
+			}
+
 			private uint _displayId;
 			private uint _enable;
 			private uint _strength;

@@ -53,6 +53,17 @@ namespace LANROREX
 
         public partial class CallTrace : BaseCallTrace
         {
+            public CallTrace(uint displayId)
+            {
+                _displayId = displayId;
+            }
+
+            public CallTrace(uint displayId, short hue)
+            {
+                _displayId = displayId;
+                _hue = hue;
+            }
+
             private uint _displayId;
 
             private short _hue;

@@ -8,6 +8,18 @@ namespace LANROREX
     {
         public partial class CallTrace : BaseCallTrace
         {
+            public CallTrace(uint displayId)
+            {
+                _displayId = displayId;
+                _memColorAdjs = DefaultAdjustments.CreateMemColAdjs()["GREENERY"];
+            }
+
+            public CallTrace(uint displayId, PA_MEM_COL_ADJS memColorAdjs)
+            {
+                _displayId = displayId;
+                _memColorAdjs = memColorAdjs;
+            }
+
             private UInt32 _displayId;
             private PA_MEM_COL_ADJS _memColorAdjs;
 

@@ -46,6 +46,18 @@ namespace LANROREX
 
         public partial class CallTrace : BaseCallTrace
         {
+            public CallTrace(uint displayId)
+            {
+                _displayId = displayId;
+                _memColorAdjs = DefaultAdjustments.CreateMemColAdjs()["SKIN"];
+            }
+
+            public CallTrace(uint displayId, PA_MEM_COL_ADJS memColorAdjs)
+            {
+                _displayId = displayId;
+                _memColorAdjs = memColorAdjs;
+            }
+
             private uint _displayId;
             private PA_MEM_COL_ADJS _memColorAdjs;
             /// <summary>

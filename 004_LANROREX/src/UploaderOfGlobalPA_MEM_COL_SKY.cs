@@ -59,6 +59,18 @@ namespace LANROREX
 
         public partial class CallTrace : BaseCallTrace
         {
+            public CallTrace(uint displayId)
+            {
+                _displayId = displayId;
+                _memColorAdjs = DefaultAdjustments.CreateMemColAdjs()["SKY"];
+            }
+
+            public CallTrace(uint displayId, QDCMTYPES.PA_MEM_COL_ADJS memColorAdjs)
+            {
+                _displayId = displayId;
+                _memColorAdjs = memColorAdjs;
+            }
+
             private UInt32 _displayId;
             private QDCMTYPES.PA_MEM_COL_ADJS _memColorAdjs;
 

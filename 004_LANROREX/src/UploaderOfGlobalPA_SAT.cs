@@ -100,6 +100,18 @@ namespace LANROREX
         //------------------------------------------------------------------------------
         public partial class CallTrace : BaseCallTrace
         {
+            public CallTrace(uint displayId)
+            {
+                _displayId = displayId;
+            }
+
+            public CallTrace(uint displayId, float sat, float satThresh)
+            {
+                _displayId = displayId;
+                _sat = sat;
+                _satThresh = satThresh;
+            }
+
             private uint    _displayId;
             private float   _sat;
             private float   _satThresh;

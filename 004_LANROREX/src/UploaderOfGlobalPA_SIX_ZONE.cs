@@ -55,6 +55,23 @@ namespace LANROREX
 
         public partial class CallTrace : BaseCallTrace
         {
+            public CallTrace(uint displayId)
+            {
+                _displayId = displayId;
+                _pHueCurve = new int[CURVESIZE];
+                _pSatCurve = new int[CURVESIZE];
+                _pValCurve = new int[CURVESIZE];
+            }
+
+            public CallTrace(uint displayId, bool enable, int[] pHueCurve, int[] pSatCurve, int[] pValCurve)
+            {
+                _displayId = displayId;
+                _enable = enable;
+                _pHueCurve = pHueCurve;
+                _pSatCurve = pSatCurve;
+                _pValCurve = pValCurve;
+            }
+
             private UInt32 _displayId;
             private bool _enable;
             private int[] _pHueCurve;

@@ -56,6 +56,17 @@ namespace LANROREX
 
         public partial class CallTrace : BaseCallTrace
         {
+            public CallTrace(uint displayId)
+            {
+                _displayId = displayId;
+            }
+
+            public CallTrace(uint displayId, PA_SIX_ZONE_THRESHOLDS thresholds)
+            {
+                _displayId = displayId;
+                _thresholds = thresholds;
+            }
+
             /// <summary>
             /// Replays only this trace's display, by wrapping its id in a one-element list for the
             /// device call.
@@ -120,6 +131,55 @@ namespace LANROREX
                 rplain += string.Format("{0,0:D}\n", valedgeright);
                 rplain += "SIX_ZONE_THRESHOLDS_END\n";
                 return rplain;
+            }
+
+            /// <summary>
+            /// Reads back what ToString writes: the display id, then the ten values between the
+            /// BEGIN and END markers in the same order. An edge flag of 1 is ENABLED.
+            /// </summary>
+            public override bool FromString(string plain)
+            {
+                string[] lines = plain.Split(new char[] { '\n' }, StringSplitOptions.RemoveEmptyEntries);
+                List<UInt16> vals = new List<UInt16>();
+                bool readDisplayId = false;
+                bool readThresholds = false;
+                foreach (string line in lines)
+                {
+                    if (line == "DISPLAY ID")
+                    {
+                        readDisplayId = true;
+                        readThresholds = false;
+                    }
+                    else if (line == "SIX_ZONE_THRESHOLDS_BEGIN")
+                    {
+                        readDisplayId = false;
+                        readThresholds = true;
+                    }
+                    else if (line == "SIX_ZONE_THRESHOLDS_END")
+                    {
+                        readThresholds = false;
+                    }
+                    else if (readDisplayId)
+                    {
+                        _displayId = Convert.ToUInt32(line, 10);
+                    }
+                    else if (readThresholds)
+                    {
+                        vals.Add(Convert.ToUInt16(line, 10));
+                    }
+                }
+                if (vals.Count != 10)
+                {
+                    return false;
+                }
+                _thresholds = new PA_SIX_ZONE_THRESHOLDS(vals[0], vals[1], vals[2], vals[3], vals[4], vals[5],
+                    ToEdge(vals[6]), ToEdge(vals[8]), ToEdge(vals[7]), ToEdge(vals[9]));
+                return true;
+            }
+
+            private static QDCMTYPES.TRAPEZOID_EDGE ToEdge(UInt16 flag)
+            {
+                return (flag == 1) ? QDCMTYPES.TRAPEZOID_EDGE.ENABLED : QDCMTYPES.TRAPEZOID_EDGE.SLOPE;
             }
             #endregion
 

@@ -86,6 +86,17 @@ namespace LANROREX
         //------------------------------------------------------------------------------
         public partial class CallTrace : BaseCallTrace
         {
+            public CallTrace(uint displayId)
+            {
+                _displayId = displayId;
+            }
+
+            public CallTrace(uint displayId, float val)
+            {
+                _displayId = displayId;
+                _val = val;
+            }
+
             private uint    _displayId;
             private float   _val;
             //------------------------------------------------------------------------------

@@ -128,6 +128,18 @@ namespace LANROREX
 
         public partial class CallTrace : BaseCallTrace
         {
+            public CallTrace(uint displayId)
+            {
+                _displayId = displayId;
+            }
+
+            public CallTrace(uint displayId, QDCMTYPES.PCCM pccm, bool disableBeforeUpload)
+            {
+                _displayId = displayId;
+                _pccm = pccm;
+                _disableBeforeUpload = disableBeforeUpload;
+            }
+
             /// <summary>
             /// Replays this trace on its own display only, with the stored disable flag.
             /// </summary>

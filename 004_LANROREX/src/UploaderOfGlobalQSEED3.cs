@@ -57,6 +57,18 @@ namespace LANROREX
 		#region Internal classes
 		public partial class CallTrace : BaseCallTrace
 		{
+			public CallTrace(uint displayId)
+			{
+				_displayId = displayId;
+				_cfg = new QSEED3Config();
+			}
+
+			public CallTrace(uint displayId, QSEED3Config cfg)
+			{
+				_displayId = displayId;
+				_cfg = cfg;
+			}
+
 			private uint _displayId;
 			private QSEED3Config _cfg;
 			

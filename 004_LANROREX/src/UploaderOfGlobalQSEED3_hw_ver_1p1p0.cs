@@ -52,6 +52,19 @@ namespace LANROREX
 		#region Internal classes
 		public partial class CallTrace : BaseCallTrace
 		{
+			public CallTrace(uint displayId)
+			{
+				_displayId = displayId;
+				_cfg = new QSEED3Config();
+			}
+
+			public CallTrace(uint displayId, QSEED3Config cfg, uint deBlend)
+			{
+				_displayId = displayId;
+				_cfg = cfg;
+				_deBlend = deBlend;
+			}
+
 			private uint _displayId;
 			private QSEED3Config _cfg;
 			

@@ -593,7 +593,7 @@ internal partial struct rgbcolour
     }
 }
 
-internal partial struct Tone_Info
+public partial struct Tone_Info
 {
     internal Tone_Info(int iters, colour_functions tone, int brightness) : this()
     {

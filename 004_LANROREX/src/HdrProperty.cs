@@ -1,0 +1,6 @@
+/// <summary>
+/// The HDR property a payload carries (Module1.ejf writes it at offset 4).
+/// </summary>
+internal enum HdrProperty
+{
+}

@@ -1,0 +1,64 @@
+using System;
+using System.IO;
+using System.Windows.Forms;
+
+namespace LANROREX
+{
+    /// <summary>
+    /// Small services of the mode manager and the LUT uploaders: messages to the user, the tool's
+    /// text files, and LUT files.
+    /// </summary>
+    public class Utils
+    {
+        public static void ShowMessage(string message)
+        {
+            DBG.Log(message);
+            MessageBox.Show(message);
+        }
+
+        /// <summary>
+        /// Saves the text the way Module1.ehp saves every text file of the tool (encrypted).
+        /// </summary>
+        public static bool SaveStringAsFile(string text, string pathFile, bool withMessages)
+        {
+            return Module1.ehp(text, pathFile, withMessages);
+        }
+
+        /// <summary>
+        /// Reads back a text file saved by SaveStringAsFile; null when there is none.
+        /// </summary>
+        public static string GetTextFromFile(string pathFile, bool withMessages)
+        {
+            return Module1.efi(pathFile, Path.GetExtension(pathFile), withMessages);
+        }
+
+        /// <summary>
+        /// Reads a LUT file into vals[0..lastIndex]: whitespace-separated integers, one entry each,
+        /// in index order. False when the file is missing, holds fewer values or a value that is
+        /// not a 16-bit number.
+        /// </summary>
+        public static bool GCLUTFile2Array(ushort[] vals, string file, int lastIndex)
+        {
+            string text = FileUtils.GetStrFromFile(file, Path.GetExtension(file));
+            if (text == null || vals == null || vals.Length <= lastIndex)
+            {
+                return false;
+            }
+            string[] tokens = text.Split(new char[] { ' ', '\t', '\r', '\n', ',' }, StringSplitOptions.RemoveEmptyEntries);
+            if (tokens.Length <= lastIndex)
+            {
+                return false;
+            }
+            for (int i = 0; i <= lastIndex; i++)
+            {
+                ushort val;
+                if (!ushort.TryParse(tokens[i], out val))
+                {
+                    return false;
+                }
+                vals[i] = val;
+            }
+            return true;
+        }
+    }
+}
