@@ -94,6 +94,63 @@ namespace LANROREX
             return __multiDeviceSupport;
         }
 
+        /// <summary>
+        /// Runs "adb &lt;command&gt;" through the host shell (cmd.exe), so host-side redirections in
+        /// the command work. forDevice addresses the selected device (-s id) when multi-device
+        /// support is on. With returnOutput the standard output is returned, else "".
+        /// </summary>
+        private static string ExecuteADBCommand(string command, bool forDevice, bool returnOutput)
+        {
+            string arguments = command;
+            if (forDevice && __multiDeviceSupport && !string.IsNullOrEmpty(__deviceId))
+            {
+                arguments = "-s " + __deviceId + " " + command;
+            }
+            var proc = new System.Diagnostics.Process();
+            proc.StartInfo = new System.Diagnostics.ProcessStartInfo("cmd.exe", "/C adb " + arguments)
+            {
+                CreateNoWindow = true,
+                UseShellExecute = false,
+                RedirectStandardOutput = true,
+                RedirectStandardError = true
+            };
+            try
+            {
+                proc.Start();
+            }
+            catch (System.ComponentModel.Win32Exception e)
+            {
+                DBG.Log(SystemLogLevel.Error, "ADB", "Cannot run adb: " + e.Message);
+                return "Error: " + e.Message;
+            }
+            System.Threading.Tasks.Task<string> error = proc.StandardError.ReadToEndAsync();
+            string output = proc.StandardOutput.ReadToEnd();
+            proc.WaitForExit();
+            DBG.Log(SystemLogLevel.Debug, "ADB", "adb " + arguments + "\n" + output + error.Result);
+            return returnOutput ? output + error.Result : "";
+        }
+
+        /// <summary>
+        /// True when "adb devices" lists a device ready for use (the selected one in multi-device
+        /// mode).
+        /// </summary>
+        private static bool IsDeviceConnected()
+        {
+            string output = ExecuteADBCommand("devices", false, true);
+            foreach (string line in output.Split(new char[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries))
+            {
+                string[] fields = line.Split(new char[] { '\t', ' ' }, StringSplitOptions.RemoveEmptyEntries);
+                if (fields.Length == 2 && fields[1] == "device")
+                {
+                    if (!__multiDeviceSupport || string.IsNullOrEmpty(__deviceId) || fields[0] == __deviceId)
+                    {
+                        return true;
+                    }
+                }
+            }
+            return false;
+        }
+
         public static void SetDeviceId(string id)
         {
             __deviceId = id;

@@ -223,7 +223,7 @@ namespace LANROREX
         {
             switch (capability)
             {
-                case HWCapability.DITHER:
+                case HWCapability.DITH:
                     {
                         IUploaderOfGlobalDITHER uploaderGlbDITHER = __upldrGlbDITHER;
                         if (uploaderGlbDITHER != null)
@@ -244,17 +244,17 @@ namespace LANROREX
                         DBG.Assert(false, "ApiMDP::UploadGlobalCallTraces() : Missing code");
                     }
                     break;
-                case HWCapability.GCLUT:
+                case HWCapability.GC:
                     // Single-version blocks are called without a null check. The caller must only
                     // pass a capability the device reports in GetGlobalHWCapabilities.
                     __upldrGlbGCLUT.UploadGlobalGCLUT(callTraces);
                     break;
-                case HWCapability.GAMUTMAP:
+                case HWCapability.GM:
                     __upldrGlbGAMUTMAP.UploadGlobalGAMUTMAP(callTraces);
                     break;
                 // Three IGC LUT versions are tried in order: the plain uploader, then 1.1.0, then
                 // 2.0.0.
-                case HWCapability.IGCLUT:
+                case HWCapability.IGC:
                     {
                         IUploaderOfGlobalIGCLUT uploaderGlbIGCLUT = __upldrGlbIGCLUT;
                         if (uploaderGlbIGCLUT != null)
@@ -304,11 +304,11 @@ namespace LANROREX
                 case HWCapability.PA_SIX_ZONE_THRESHOLDS:
                     __upldrGlbSixZoneThresholds.UploadGlobalPA_SIX_ZONE_THRESHOLDS(callTraces);
                     break;
-                case HWCapability.PCCM:
+                case HWCapability.PCC:
                     __upldrGlbPCCM.UploadGlobalPCCM(callTraces);
                     break;
                 // QSEED3 has a plain uploader and a 1.1.0 uploader, tried in that order.
-                case HWCapability.QSEED3:
+                case HWCapability.QSEED:
                     {
                         IUploaderOfGlobalQSEED3 uploaderQSEED3 = __upldrGlbQSEED3;
                         if (uploaderQSEED3 != null)
@@ -325,7 +325,7 @@ namespace LANROREX
                         DBG.Assert(false, "ApiMDP::UploadGlobalCallTraces() : Missing code");
                     }
                     break;
-                case HWCapability.PA_DITHER:
+                case HWCapability.PA_DITH:
                     __upldrGlbPA_DITHER.UploadGlobalPA_DITHER(callTraces);
                     break;
                 // The game blob goes through the game blob accessor, not an uploader. It is
@@ -388,7 +388,7 @@ namespace LANROREX
         {
             switch (capability)
             {
-                case HWCapability.DITHER:
+                case HWCapability.DITH:
                     {
                         IUploaderOfGlobalDITHER uploaderGlbDITHER = __upldrGlbDITHER;
                         if (uploaderGlbDITHER != null)
@@ -399,11 +399,11 @@ namespace LANROREX
                         DBG.Assert(false, "ApiMDP::GetGlobalCallTrace() : Missing code");
                         return null;
                     }
-                case HWCapability.GCLUT:
+                case HWCapability.GC:
                     return __upldrGlbGCLUT.GetGlobalGCLUTcallTrace(displayId);
-                case HWCapability.GAMUTMAP:
+                case HWCapability.GM:
                     return __upldrGlbGAMUTMAP.GetGlobalGAMUTMAPcallTrace(displayId);
-                case HWCapability.IGCLUT:
+                case HWCapability.IGC:
                     {
                         IUploaderOfGlobalIGCLUT uploaderGlbIGCLUT = __upldrGlbIGCLUT;
                         if (uploaderGlbIGCLUT != null)
@@ -435,9 +435,9 @@ namespace LANROREX
                     return __upldrGlbSixZone.GetGlobalPA_SIX_ZONEcallTrace(displayId);
                 case HWCapability.PA_SIX_ZONE_THRESHOLDS:
                     return __upldrGlbSixZoneThresholds.GetGlobalPA_SIX_ZONE_THRESHOLDScallTrace(displayId);
-                case HWCapability.PCCM:
+                case HWCapability.PCC:
                     return __upldrGlbPCCM.GetGlobalPCCMcallTrace(displayId);
-                case HWCapability.QSEED3:
+                case HWCapability.QSEED:
                     {
                         IUploaderOfGlobalQSEED3 uploaderGlbQSEED3 = __upldrGlbQSEED3;
                         if (uploaderGlbQSEED3 != null)
@@ -448,7 +448,7 @@ namespace LANROREX
                         DBG.Assert(false, "ApiMDP::GetGlobalCallTrace() : Missing code");
                         return null;
                     }
-                case HWCapability.PA_DITHER:
+                case HWCapability.PA_DITH:
                     return __upldrGlbPA_DITHER.GetGlobalPA_DITHERcallTrace(displayId);
                 case HWCapability.GAME_BLOB:
                     {
@@ -473,7 +473,7 @@ namespace LANROREX
         {
             switch (capability)
             {
-                case HWCapability.DITHER:
+                case HWCapability.DITH:
                     {
                         IUploaderOfGlobalDITHER uploaderGlbDITHER = __upldrGlbDITHER;
                         if (uploaderGlbDITHER != null)
@@ -484,11 +484,11 @@ namespace LANROREX
                         DBG.Assert(false, "ApiMDP::GetGlobalCallTraces() : Missing code");
                         return null;
                     }
-                case HWCapability.GCLUT:
+                case HWCapability.GC:
                     return __upldrGlbGCLUT.GetGlobalGCLUTcallTraces();
-                case HWCapability.GAMUTMAP:
+                case HWCapability.GM:
                     return __upldrGlbGAMUTMAP.GetGlobalGAMUTMAPcallTraces();
-                case HWCapability.IGCLUT:
+                case HWCapability.IGC:
                     {
                         IUploaderOfGlobalIGCLUT uploaderGlbIGCLUT = __upldrGlbIGCLUT;
                         if (uploaderGlbIGCLUT != null)
@@ -520,9 +520,9 @@ namespace LANROREX
                     return __upldrGlbSixZone.GetGlobalPA_SIX_ZONEcallTraces();
                 case HWCapability.PA_SIX_ZONE_THRESHOLDS:
                     return __upldrGlbSixZoneThresholds.GetGlobalPA_SIX_ZONE_THRESHOLDScallTraces();
-                case HWCapability.PCCM:
+                case HWCapability.PCC:
                     return __upldrGlbPCCM.GetGlobalPCCMcallTraces();
-                case HWCapability.QSEED3:
+                case HWCapability.QSEED:
                     {
                         IUploaderOfGlobalQSEED3 uploaderGlbQSEED3 = __upldrGlbQSEED3;
                         if (uploaderGlbQSEED3 != null)
@@ -533,7 +533,7 @@ namespace LANROREX
                         DBG.Assert(false, "ApiMDP::GetGlobalCallTraces() : Missing code");
                         return null;
                     }
-                case HWCapability.PA_DITHER:
+                case HWCapability.PA_DITH:
                     return __upldrGlbPA_DITHER.GetGlobalPA_DITHERcallTraces();
                 case HWCapability.GAME_BLOB:
                     {
@@ -559,7 +559,7 @@ namespace LANROREX
         {
             switch (capability)
             {
-                case HWCapability.DITHER:
+                case HWCapability.DITH:
                     {
                         IUploaderOfGlobalDITHER uploaderGlbDITHER = __upldrGlbDITHER;
                         if (uploaderGlbDITHER != null)
@@ -570,11 +570,11 @@ namespace LANROREX
                         DBG.Assert(false, "ApiMDP::CreateGlobalBlankCallTrace() : Missing code");
                         return null;
                     }
-                case HWCapability.GCLUT:
+                case HWCapability.GC:
                     return __upldrGlbGCLUT.CreateGlobalGCLUTblankCallTrace(displayId);
-                case HWCapability.GAMUTMAP:
+                case HWCapability.GM:
                     return __upldrGlbGAMUTMAP.CreateGlobalGAMUTMAPblankCallTrace(displayId);
-                case HWCapability.IGCLUT:
+                case HWCapability.IGC:
                     {
                         IUploaderOfGlobalIGCLUT uploaderGlbIGCLUT = __upldrGlbIGCLUT;
                         if (uploaderGlbIGCLUT != null)
@@ -606,9 +606,9 @@ namespace LANROREX
                     return __upldrGlbSixZone.CreateGlobalPA_SIX_ZONEblankCallTrace(displayId);
                 case HWCapability.PA_SIX_ZONE_THRESHOLDS:
                     return __upldrGlbSixZoneThresholds.CreateGlobalPA_SIX_ZONE_THRESHOLDSblankCallTrace(displayId);
-                case HWCapability.PCCM:
+                case HWCapability.PCC:
                     return __upldrGlbPCCM.CreateGlobalPCCMblankCallTrace(displayId);
-                case HWCapability.QSEED3:
+                case HWCapability.QSEED:
                     {
                         IUploaderOfGlobalQSEED3 uploaderGlbQSEED3 = __upldrGlbQSEED3;
                         if (uploaderGlbQSEED3 != null)
@@ -619,7 +619,7 @@ namespace LANROREX
                         DBG.Assert(false, "ApiMDP::CreateGlobalBlankCallTrace() : Missing code");
                         return null;
                     }
-                case HWCapability.PA_DITHER:
+                case HWCapability.PA_DITH:
                     return __upldrGlbPA_DITHER.CreateGlobalPA_DITHERblankCallTrace(displayId);
                 case HWCapability.GAME_BLOB:
                     {

@@ -51,5 +51,22 @@ namespace LANROREX
         {
             return op_Equality(other);
         }
+
+        /// <summary>
+        /// Orders by major, then minor, then step: negative when this version is older than other,
+        /// 0 when equal, positive when newer.
+        /// </summary>
+        public int CompareTo(ApiVersion other)
+        {
+            if (major != other.major)
+            {
+                return major.CompareTo(other.major);
+            }
+            if (minor != other.minor)
+            {
+                return minor.CompareTo(other.minor);
+            }
+            return step.CompareTo(other.step);
+        }
     }
 }

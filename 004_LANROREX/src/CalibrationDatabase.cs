@@ -178,7 +178,7 @@ namespace LANROREX
 					return "HDR1";
 				case CalibMode.WIDE_GAMUT_MAPPING_HDR_MODE_2:
 					return "HDR2";
-				case CalibMode.WIDE_GAMUT_MAPPING_CUSTOM:
+				case CalibMode.WIDE_GAMUT_MAPPING_CUSTOM_PRIMARY:
 					return "CUSTOM";
 				default:
 					DBG.Assert(true);
@@ -209,11 +209,11 @@ namespace LANROREX
 			}
 			if(txt == "CUSTOM")
 			{
-				return CalibMode.WIDE_GAMUT_MAPPING_CUSTOM;
+				return CalibMode.WIDE_GAMUT_MAPPING_CUSTOM_PRIMARY;
 			}
 			else
 			{
-				return CalibMode.WIDE_GAMUT_MAPPING_NONE;
+				return CalibMode.UNDEFINED;
 			}
 		}
  
@@ -257,7 +257,7 @@ namespace LANROREX
 		    {
 		        case CalibMode.WIDE_GAMUT_MAPPING_sRGB:
 		        case CalibMode.WIDE_GAMUT_MAPPING_P3:
-                case CalibMode.WIDE_GAMUT_MAPPING_CUSTOM:
+                case CalibMode.WIDE_GAMUT_MAPPING_CUSTOM_PRIMARY:
 		            return ((data.gm_calibration_measurements != null) && ((calibration_measurements)data.gm_calibration_measurements).size != 0);
 		        case CalibMode.WIDE_GAMUT_MAPPING_HDR_MODE_1:
 		        case CalibMode.WIDE_GAMUT_MAPPING_HDR_MODE_2:
@@ -278,7 +278,7 @@ namespace LANROREX
 		    {
 		        case CalibMode.WIDE_GAMUT_MAPPING_sRGB:
 		        case CalibMode.WIDE_GAMUT_MAPPING_P3:
-                case CalibMode.WIDE_GAMUT_MAPPING_CUSTOM:
+                case CalibMode.WIDE_GAMUT_MAPPING_CUSTOM_PRIMARY:
 		            return (((gm_data_option)data.gm_data_options[optionIndex]).gm_validation_measurements != null) && (((gm_data_option)data.gm_data_options[optionIndex]).gm_validation_measurements.Length != 0);
 		        case CalibMode.WIDE_GAMUT_MAPPING_HDR_MODE_1:
 		        case CalibMode.WIDE_GAMUT_MAPPING_HDR_MODE_2:
@@ -300,7 +300,7 @@ namespace LANROREX
 			{
 				case CalibMode.WIDE_GAMUT_MAPPING_sRGB:
 				case CalibMode.WIDE_GAMUT_MAPPING_P3:
-                case CalibMode.WIDE_GAMUT_MAPPING_CUSTOM:
+                case CalibMode.WIDE_GAMUT_MAPPING_CUSTOM_PRIMARY:
 					if (data.gm_data_options == null) return false;
 					// The count is cast to UInt16, so the loop assumes fewer than 65536 options.
 					UInt16 numOptions = (UInt16)data.gm_data_options.Length;
@@ -350,7 +350,7 @@ namespace LANROREX
 			{
 				case CalibMode.WIDE_GAMUT_MAPPING_sRGB:
 				case CalibMode.WIDE_GAMUT_MAPPING_P3:
-                case CalibMode.WIDE_GAMUT_MAPPING_CUSTOM:
+                case CalibMode.WIDE_GAMUT_MAPPING_CUSTOM_PRIMARY:
 					return (data.panel_gamma_luts != null) && (data.panel_gamma_luts.entriesR.Length != 0);
 				case CalibMode.WIDE_GAMUT_MAPPING_HDR_MODE_2:
 					return (data.hdr_panel_gamma_luts != null) && (data.hdr_panel_gamma_luts.entriesR.Length != 0);
@@ -402,7 +402,7 @@ namespace LANROREX
 			{
 				case CalibMode.WIDE_GAMUT_MAPPING_sRGB:
 				case CalibMode.WIDE_GAMUT_MAPPING_P3:
-                case CalibMode.WIDE_GAMUT_MAPPING_CUSTOM:
+                case CalibMode.WIDE_GAMUT_MAPPING_CUSTOM_PRIMARY:
 					if (data.gm_data_options == null) return -1;
 					UInt16 numOptions = (UInt16)data.gm_data_options.Length;
 					for (UInt16 i = 0; i < numOptions; i++)
@@ -460,7 +460,7 @@ namespace LANROREX
 				{
 					case CalibMode.WIDE_GAMUT_MAPPING_sRGB:
 					case CalibMode.WIDE_GAMUT_MAPPING_P3:
-                    case CalibMode.WIDE_GAMUT_MAPPING_CUSTOM:
+                    case CalibMode.WIDE_GAMUT_MAPPING_CUSTOM_PRIMARY:
 						return calib_data.hasGmEntries(calibMode, dataOption);
 					case CalibMode.WIDE_GAMUT_MAPPING_HDR_MODE_1:
 						return calib_data.hasGmEntries(calibMode, dataOption) && calib_data.hasHdrConfigXml(calibMode, dataOption);

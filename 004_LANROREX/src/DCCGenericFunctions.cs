@@ -940,7 +940,7 @@ namespace LANROREX
 		}
 
 		/// <summary>
-		/// Limits out-of-range RGB per sample according to manage_type. EDGE and NO_MANAGEMENT copy
+		/// Limits out-of-range RGB per sample according to manage_type. BYPASS (and any other strategy) copies
 		/// the input unchanged. CHOP clamps each channel to [0,1]. MANAGED_HARDCLIP lifts negative
 		/// triples and then scales the triple down so its largest channel is 1.
 		/// </summary>
@@ -958,7 +958,7 @@ namespace LANROREX
 
 				do
 				{
-					if (manage_type == ManagementStrategyForOOGOOR.EDGE)
+					if (manage_type == ManagementStrategyForOOGOOR.BYPASS)
 					{
 						managed_rgb_out_ptr[0] = rgb_in_ptr[0];
 

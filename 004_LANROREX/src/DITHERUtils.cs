@@ -25,16 +25,16 @@ namespace LANROREX
                 case Correction.DS_2_4:
                 case Correction.DS_2_4_BPC:
                 {
-                        return Module1.GetDITHERCONFIGDefault();
+                        return FunctionProvider_GetDITHERCONFIGForCorrection.GetDefaultDITHERCONFIG();
                 }
                 case QDCMTYPES.Correction.WPC_OLED:
                 {
-                    return Module1.GetDITHERCONFIGforWPC_OLEDCorrection(QDCMTYPES.Correction.WPC_OLED,displayFolder);
+                    return FunctionProvider_GetDITHERCONFIGForCorrection.GetDITHERCONFIGforWPC_OLEDCorrection(QDCMTYPES.Correction.WPC_OLED,displayFolder);
                 }
 
             }
 
-            return Module1.GetDITHERCONFIGforGMCorrection(correction, displayFolder);
+            return FunctionProvider_GetDITHERCONFIGForCorrection.GetDITHERCONFIGforGMCorrection(correction, displayFolder);
         }
 
     }

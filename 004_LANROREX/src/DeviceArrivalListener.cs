@@ -88,6 +88,19 @@ namespace LANROREX
             __timer.Tick += new EventHandler(timer_Tick);
         }
 
+        /// <summary>
+        /// Runs once the delay after a arrival has passed: stops the timer and notifies every
+        /// handler. Handlers may add or remove themselves while being notified.
+        /// </summary>
+        private void timer_Tick(object sender, EventArgs e)
+        {
+            __timer.Enabled = false;
+            foreach (DeviceArrivedHandler handler in new List<DeviceArrivedHandler>(__handlers.Values))
+            {
+                handler();
+            }
+        }
+
         protected override void WndProc(ref Message msg)
         {
             // Listen for operating system messages

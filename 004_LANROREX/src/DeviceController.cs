@@ -72,6 +72,26 @@ namespace LANROREX
             }
         }
 
+        // Show a picture on device
+        public static SHOW_PICTURE_RESULT ShowPicture(string pathFilePicture)
+        {
+            if (!File.Exists(pathFilePicture))
+            {
+                return SHOW_PICTURE_RESULT.FAILURE_CANNOT_FIND_PICTURE_FILE;
+            }
+
+            ADB.RunCommand("push \"" + pathFilePicture + "\" /sdcard/Pictures");
+
+            var answer = ADB.RunCommand("shell am start -a android.intent.action.VIEW -d " + QuoteForShell("file:///sdcard/Pictures/" + Path.GetFileName(pathFilePicture)) + " -t image/*");
+
+            if (!answer.Contains("Error") && !String.IsNullOrEmpty(answer))
+            {
+                return SHOW_PICTURE_RESULT.SUCCESS;
+            }
+            DBG.Log("Cannot show picture /sdcard/Pictures/" + Path.GetFileName(pathFilePicture) + " on device");
+            return SHOW_PICTURE_RESULT.FAILURE_CANNOT_LAUNCH_ADB;
+        }
+
         // Delete the given video on device
         public static PLAY_VIDEO_RESULT DeleteVideo(string video)
         {
@@ -127,6 +147,21 @@ namespace LANROREX
             commandSequence.Add(command);
 
             return SendAdbCommandSequence(commandSequence);
+        }
+
+        // Send commands to the device one after the other; stops at the first that reports an error
+        private static bool SendAdbCommandSequence(List<string> commandSequence)
+        {
+            foreach (string command in commandSequence)
+            {
+                var answer = ADB.RunCommand(command);
+                if (answer.Contains("Error") || answer.Contains("error"))
+                {
+                    DBG.Log("Command failed on device: " + command + "\n" + answer);
+                    return false;
+                }
+            }
+            return true;
         }
 
         // Quote a value so the device shell takes it as one literal argument

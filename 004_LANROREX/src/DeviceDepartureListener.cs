@@ -81,6 +81,19 @@ namespace LANROREX
             __timer.Tick += new EventHandler(timer_Tick);
         }
 
+        /// <summary>
+        /// Runs once the delay after a departure has passed: stops the timer and notifies every
+        /// handler. Handlers may add or remove themselves while being notified.
+        /// </summary>
+        private void timer_Tick(object sender, EventArgs e)
+        {
+            __timer.Enabled = false;
+            foreach (DeviceDepartedHandler handler in new List<DeviceDepartedHandler>(__handlers.Values))
+            {
+                handler();
+            }
+        }
+
         protected override void WndProc(ref Message msg)
         {
             // Listen for operating system messages

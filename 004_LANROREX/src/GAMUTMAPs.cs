@@ -26,9 +26,34 @@ namespace LANROREX
         static GAMUTMAPEntry[] __gmColorInvert_17x17x17;
 
         // static constructor
+        // Only the tables whose names say what they hold are built: the identity maps on the
+        // 9x9x9 and 17x17x17 grids and the colour inversion. The other tables are not in the
+        // source and stay null.
         static GAMUTMAPs()
         {
-                
+            __gmUnity = new GAMUTMAPEntry[729];
+            uint i = 0;
+            for (uint b = 0; b <= 0x1000; b += 0x200)
+                for (uint g = 0; g <= 0x1000; g += 0x200)
+                    for (uint r = 0; r <= 0x1000; r += 0x200, ++i)
+                    {
+                        __gmUnity[i].@in.r = r;
+                        __gmUnity[i].@out.r = r;
+                        __gmUnity[i].@in.g = g;
+                        __gmUnity[i].@out.g = g;
+                        __gmUnity[i].@in.b = b;
+                        __gmUnity[i].@out.b = b;
+                    }
+
+            __gmUnity_17x17x17 = new GAMUTMAPs().gen_3dLUT(UserPickGM.kIdentity_17x17x17);
+
+            __gmColorInvert_17x17x17 = new GAMUTMAPs().gen_3dLUT(UserPickGM.kIdentity_17x17x17);
+            for (i = 0; i < __gmColorInvert_17x17x17.Length; ++i)
+            {
+                __gmColorInvert_17x17x17[i].@out.r = 0x1000 - __gmColorInvert_17x17x17[i].@in.r;
+                __gmColorInvert_17x17x17[i].@out.g = 0x1000 - __gmColorInvert_17x17x17[i].@in.g;
+                __gmColorInvert_17x17x17[i].@out.b = 0x1000 - __gmColorInvert_17x17x17[i].@in.b;
+            }
         }
 
         /// <summary>

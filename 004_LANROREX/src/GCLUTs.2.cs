@@ -13,6 +13,11 @@ namespace LANROREX
         {
             UInt16[] gclutEntriesForThisGamma = null;
 
+            if (!__initializedStatics)
+            {
+                InitializeStatics();
+            }
+
             switch (eUserPickGamma)
             {
                 case QDCMTYPES.UserPickGamma.PT_LINEAR:
@@ -95,6 +100,11 @@ namespace LANROREX
         public UInt16[] GetGCLUTEntriesFor(QDCMTYPES.UserPickGamma eUserPickGamma, QDCMTYPES.GC_ROUNDING rounding)
         {
             UInt16[] gclutEntriesForThisGamma = null;
+
+            if (!__initializedStatics)
+            {
+                InitializeStatics();
+            }
 
             switch (eUserPickGamma)
             {

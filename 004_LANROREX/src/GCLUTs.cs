@@ -1,3 +1,5 @@
+using System;
+
 namespace LANROREX
 {
     public partial class GCLUTs
@@ -277,11 +279,59 @@ namespace LANROREX
         }
 
         /// <summary>
-        /// Every public getter checks this flag before reading its table, so no table field is read
-        /// until InitializeStatics has been called at least once. Only the getters shown here test
-        /// the flag; reading a private table field directly elsewhere in the class skips that step.
+        /// Every getter, and GetGCLUTEntriesFor, checks this flag before reading a table, so no
+        /// table field is read until InitializeStatics has been called at least once.
         /// </summary>
         private static bool __initializedStatics;
+
+        /// <summary>
+        /// Builds every table: 1024 entries on the 10-bit scale (0 to 1023), each the named curve
+        /// applied to the entry's position in 0..1. Linear is the identity; Rec709 the BT.709
+        /// transfer function; PcInternet the sRGB one; 2p2 the power 1/2.2; 1_OVER_x the power 1/x
+        /// and 1px the power x. The 8-bit (NoDither) variants are rounded to the nearest of the 256
+        /// 8-bit levels, the 10-bit (WithDither) ones to the nearest 10-bit level.
+        /// </summary>
+        private static void InitializeStatics()
+        {
+            Func<double, double> rec709 = v => v < 0.018 ? 4.5 * v : 1.099 * Math.Pow(v, 0.45) - 0.099;
+            Func<double, double> srgb = v => v <= 0.0031308 ? 12.92 * v : 1.055 * Math.Pow(v, 1.0 / 2.4) - 0.055;
+            Func<double, double> twoPointTwo = v => Math.Pow(v, 1.0 / 2.2);
+
+            __entriesLinear = BuildTable(v => v, false);
+            __entriesRec709 = BuildTable(rec709, false);
+            __entriesRec709WithDither = BuildTable(rec709, false);
+            __entriesRec709NoDither = BuildTable(rec709, true);
+            __entriesPcInternetFor8bitRounding = BuildTable(srgb, true);
+            __entriesPcInternetFor10bitRounding = BuildTable(srgb, false);
+            __entriesPcInternetWithDither = BuildTable(srgb, false);
+            __entriesPcInternetNoDither = BuildTable(srgb, true);
+            __entries2p2For8bitRounding = BuildTable(twoPointTwo, true);
+            __entries2p2For10bitRounding = BuildTable(twoPointTwo, false);
+            __entries2p2WithDither = BuildTable(twoPointTwo, false);
+            __entries2p2NoDither = BuildTable(twoPointTwo, true);
+            __entries1_OVER_1p15 = BuildTable(v => Math.Pow(v, 1.0 / 1.15), false);
+            __entries1_OVER_1p3 = BuildTable(v => Math.Pow(v, 1.0 / 1.3), false);
+            __entries1_OVER_1p8 = BuildTable(v => Math.Pow(v, 1.0 / 1.8), false);
+            __entries1_OVER_1p9 = BuildTable(v => Math.Pow(v, 1.0 / 1.9), false);
+            __entries1_OVER_2p0 = BuildTable(v => Math.Pow(v, 1.0 / 2.0), false);
+            __entries1_OVER_2p1 = BuildTable(v => Math.Pow(v, 1.0 / 2.1), false);
+            __entries1p15 = BuildTable(v => Math.Pow(v, 1.15), false);
+            __entries1p25 = BuildTable(v => Math.Pow(v, 1.25), false);
+            __entries1p3 = BuildTable(v => Math.Pow(v, 1.3), false);
+            __initializedStatics = true;
+        }
+
+        private static ushort[] BuildTable(Func<double, double> curve, bool roundTo8bit)
+        {
+            ushort[] table = new ushort[1024];
+            for (int i = 0; i < table.Length; i++)
+            {
+                double v = curve(i / 1023.0);
+                v = Math.Min(1.0, Math.Max(0.0, v));
+                table[i] = roundTo8bit ? (ushort)Math.Round(Math.Round(v * 255.0) * 1023.0 / 255.0) : (ushort)Math.Round(v * 1023.0);
+            }
+            return table;
+        }
 
         /// <summary>
         /// Each field below is returned by exactly one public getter of matching name. A field's

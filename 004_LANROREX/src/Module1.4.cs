@@ -1387,19 +1387,4 @@ internal partial class Module1
 		return (std.di*)(*(int*)_Tuple);
 	}
 
-	/// <summary>
-	/// Copies one measured colour into the engine record. refDatum receives three consecutive
-	/// doubles: R at byte 0, G at byte 8 and B at byte 16. With R=0.5, G=0.25 and B=1.0, record
-	/// bytes 0-23 hold those values in that order.
-	/// </summary>
-	internal unsafe static void ebs(LANROREX.ColorData_RGB rgbDatum, refData* refDatum)
-	{
-		// Both the colour object and the record pointer are required, and the check runs before
-		// any write into refDatum.
-		bool arg = rgbDatum != null && refDatum != null;
-		LANROREX.DBG.Assert(arg, "Empty handle or pointer");
-		*(double*)refDatum = rgbDatum.R;
-		*(double*)((IntPtr)refDatum + 8) = rgbDatum.G;
-		*(double*)((IntPtr)refDatum + 16) = rgbDatum.B;
-	}
 }

@@ -16,11 +16,27 @@ internal partial class Module1
 		refData* refDatum = refDataArray;
 		for (uint index = 0u; index < sizeRefDataArray; index++)
 		{
-			ToRefDatum(rgbDataArray[(int)index], refDatum);
+			ebs(rgbDataArray[(int)index], refDatum);
 			// Steps by 24 bytes, the size of three doubles per native entry, instead of relying on
 			// sizeof(refData).
 			refDatum = (refData*)((byte*)refDatum + 24);
 		}
+	}
+
+	/// <summary>
+	/// Copies one measured colour into the engine record. refDatum receives three consecutive
+	/// doubles: R at byte 0, G at byte 8 and B at byte 16. With R=0.5, G=0.25 and B=1.0, record
+	/// bytes 0-23 hold those values in that order.
+	/// </summary>
+	internal unsafe static void ebs(ColorData_RGB rgbDatum, refData* refDatum)
+	{
+		// Both the colour object and the record pointer are required, and the check runs before
+		// any write into refDatum.
+		bool arg = rgbDatum != null && refDatum != null;
+		LANROREX.DBG.Assert(arg, "Empty handle or pointer");
+		*(double*)refDatum = rgbDatum.R;
+		*(double*)((IntPtr)refDatum + 8) = rgbDatum.G;
+		*(double*)((IntPtr)refDatum + 16) = rgbDatum.B;
 	}
 
 	/// <summary>

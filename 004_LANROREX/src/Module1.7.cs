@@ -16,7 +16,7 @@ using LANROREX;
                 DBG.Assert(false, "Null device ptr");
                 return DCCM.RESULT.EMPTY_DATA_POINTER;
             }
-            QDCMTYPES.Correction correction = Module1.eey(calibMode, dataOption);
+            QDCMTYPES.Correction correction = Module1.GetCorrection(calibMode, dataOption);
             string configPath = Module1.evu(strFolder, correction);
             if (configPath == null)
             {
@@ -476,7 +476,7 @@ using LANROREX;
             }
             else
             {
-                QDCMTYPES.Correction correction = Module1.eey(calibrationConfig.eCalibMode, calibrationConfig.dataAppendAndConstraintOption);
+                QDCMTYPES.Correction correction = Module1.GetCorrection(calibrationConfig.eCalibMode, calibrationConfig.dataAppendAndConstraintOption);
                 double[,] pcc = Module1.eil(Module1.evr(calibrationConfig.strDisplayFolder, correction, DCCM.ConfigurationHelper.GetDefaultPolynomialOrderForVirtualPCC(hdrCalibSwVer)));
                 if (pcc == null)
                 {

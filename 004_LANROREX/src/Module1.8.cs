@@ -485,9 +485,9 @@ internal partial class Module1
 
         // The output folder follows the calibration mode and data option, so each correction type
         // keeps its own copy of this file.
-        Correction targetFolder = ToTargetFolder(calibrationConfig.eCalibMode, calibrationConfig.dataAppendAndConstraintOption);
+        Correction targetFolder = GetCorrection(calibrationConfig.eCalibMode, calibrationConfig.dataAppendAndConstraintOption);
 
-        resStreamnameLocal = calibrationConfig.strDisplayFolder + "\\" + getTargetFolder(targetFolder) + "\\" + "NativeRGBWforVaryingCoverage.txt";
+        resStreamnameLocal = calibrationConfig.strDisplayFolder + "\\" + LANROREX.PathFileBldr.CorrectionToString(targetFolder) + "\\" + "NativeRGBWforVaryingCoverage.txt";
 
         // A failed write is reported as an observer-points read/write error, even though the
         // measurements succeeded.

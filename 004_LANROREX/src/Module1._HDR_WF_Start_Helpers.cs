@@ -784,7 +784,7 @@ internal partial class Module1
             hDRMetadataConfig.tone_map[i, 0] = (ushort)codedTMLUT[i, 0];
             hDRMetadataConfig.tone_map[i, 1] = (ushort)codedTMLUT[i, 1];
         }
-        Correction folderIndex = eey(calibMode, dataOption);
+        Correction folderIndex = GetCorrection(calibMode, dataOption);
         string hrdConfigFileName;
         string pccfileName;
 

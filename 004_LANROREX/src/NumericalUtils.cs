@@ -206,11 +206,11 @@ namespace LANROREX
                 {
                     // Which side counts as inside is decided by Module1.IsInsideSide. Clip vertex
                     // order must match that convention, or everything is clipped away.
-                    if (Module1.IsInsideSide(inputList[i], clipSide))
+                    if (Module1.IsPointRightOfBoundary(inputList[i], clipSide))
                     {
                         // Entering the inside half-plane: the crossing point is added before the
                         // inside vertex.
-                        if (!Module1.IsInsideSide(s, clipSide))
+                        if (!Module1.IsPointRightOfBoundary(s, clipSide))
                         {
                             overlapSide = new CartesianPoint2D[2];
                             overlapSide[0] = new CartesianPoint2D(s);
@@ -220,7 +220,7 @@ namespace LANROREX
                         }
                         outputList.Add(inputList[i]);
                     }
-                    else if (Module1.IsInsideSide(s, clipSide))
+                    else if (Module1.IsPointRightOfBoundary(s, clipSide))
                     {
                         overlapSide = new CartesianPoint2D[2];
                         overlapSide[0] = new CartesianPoint2D(s);

@@ -184,7 +184,7 @@ namespace LANROREX
         [return: MarshalAs(UnmanagedType.U1)]
         public virtual bool PopulateGAMUTMAPfrom(string file, GAMUTMAPEntry[] entries, GAMUTMAPEntry[] entries_coarse)
         {
-            return Module1.dbh(file, entries, entries_coarse, true);
+            return GammaMapFileUtils.GammaMapFileUtils.UpdateGMfromFileWithCoarse(file, entries, entries_coarse, true);
         }
 
         public virtual void UploadGlobalGAMUTMAP(List<ICallTrace> callTraces)

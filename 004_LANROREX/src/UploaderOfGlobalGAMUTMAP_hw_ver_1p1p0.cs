@@ -206,7 +206,7 @@ namespace LANROREX
         [return: MarshalAs(UnmanagedType.U1)]
         public virtual bool PopulateGAMUTMAPfrom(string file, GAMUTMAPEntry[] entries, GAMUTMAPEntry[] entries_coarse)
         {
-            return Module1.dbi(file, entries, entries_coarse, true);
+            return GammaMapFileUtils.GammaMapFileUtils.UpdateGMfromFile17x17x17WithCoarse(file, entries, entries_coarse, true);
         }
 
         public virtual void UploadGlobalGAMUTMAP(List<ICallTrace> callTraces)

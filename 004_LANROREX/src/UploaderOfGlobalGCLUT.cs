@@ -248,6 +248,15 @@ namespace LANROREX
         }
 
         /// <summary>
+        /// The roundings a call trace of this table can record: none, or 10-bit values rounded to
+        /// 8 bits.
+        /// </summary>
+        public virtual GC_ROUNDING[] GetAvailableGC_ROUNDINGs()
+        {
+            return new GC_ROUNDING[] { GC_ROUNDING.DO_NOT_ROUND, GC_ROUNDING.ROUND_10_BITS_TO_8_BITS };
+        }
+
+        /// <summary>
         /// Always returns DO_NOT_ROUND. Beforehand it asserts that the device reports one of API
         /// versions 1.0.0, 1.0.1 or 1.0.2 for the IGC/GC feature.
         /// </summary>

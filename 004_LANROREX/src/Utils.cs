@@ -29,7 +29,7 @@ namespace LANROREX
         /// </summary>
         public static string GetTextFromFile(string pathFile, bool withMessages)
         {
-            return Module1.efi(pathFile, Path.GetExtension(pathFile), withMessages);
+            return FileUtils.GetStrFromFile(pathFile, Path.GetExtension(pathFile));
         }
 
         /// <summary>

@@ -106,31 +106,31 @@ namespace LANROREX {
 		{
 			String file = displayFolder + "\\" + "ReferenceRGB_XYZ_";
 			switch (mode) {
-			case CalibMode.GLOBAL_GAMUT_MAPPING_MODE_3_OLED:
+			case CalibMode.WIDE_GAMUT_MAPPING_sRGB_MODE_3_OLED:
 				file += "GM_Mode_3_OLED";
 				break;
-			case CalibMode.GLOBAL_GAMUT_MAPPING_MODE_1:
+			case CalibMode.WIDE_GAMUT_MAPPING_sRGB_MODE_1:
 				file += "GM_Mode_1";
 				break;
-			case CalibMode.GLOBAL_GAMUT_MAPPING_MODE_2:
+			case CalibMode.WIDE_GAMUT_MAPPING_sRGB_MODE_2:
 				file += "GM_Mode_2";
 				break;
-			case CalibMode.GLOBAL_GAMUT_MAPPING_MODE_3_LCD:
+			case CalibMode.WIDE_GAMUT_MAPPING_sRGB_MODE_3_LCD:
 				file += "GM_Mode_3_LCD";
 				break;
-			case CalibMode.GLOBAL_GAMUT_MAPPING_MODE_4:
+			case CalibMode.WIDE_GAMUT_MAPPING_sRGB_MODE_4:
 				file += "GM_Mode_4";
 				break;
-			case CalibMode.GLOBAL_GAMUT_MAPPING_MODE_5:
+			case CalibMode.WIDE_GAMUT_MAPPING_sRGB_MODE_5:
 				file += "GM_Mode_5";
 				break;
-			case CalibMode.GLOBAL_GAMUT_MAPPING_SRGB:
+			case CalibMode.WIDE_GAMUT_MAPPING_sRGB:
 				file += "GM_sRGB";
 				break;
-			case CalibMode.GLOBAL_GAMUT_MAPPING_P3:
+			case CalibMode.WIDE_GAMUT_MAPPING_P3:
 				file += "GM_P3";
 				break;
-			case CalibMode.GLOBAL_GAMUT_MAPPING_NTSC:
+			case CalibMode.WIDE_GAMUT_MAPPING_NTSC:
 				file += "GM_NTSC";
 				break;
 			case CalibMode.WIDE_GAMUT_MAPPING_HDR_MODE_1:
@@ -138,7 +138,7 @@ namespace LANROREX {
 			case CalibMode.WIDE_GAMUT_MAPPING_HDR_MODE_3:
 				file += "GM_HDR";
 				break;
-			case CalibMode.GLOBAL_GAMUT_MAPPING_CUSTOM_PRIMARY:
+			case CalibMode.WIDE_GAMUT_MAPPING_CUSTOM_PRIMARY:
 				file += "GM_Custom_Primary";
 				break;
 			default:
@@ -168,6 +168,15 @@ namespace LANROREX {
 			// One subfolder per correction, named by CorrectionToString.
 			String file = displayFolder + "\\" + CorrectionToString(correction) + "\\" + FileNameBldr.CalibrationFile();
 			return file;
+		}
+
+		/// <summary>
+		/// The name of a correction's subfolder: the correction's member name, the same text
+		/// QDCMTYPES.StringToCorrectionMapper maps back to the correction.
+		/// </summary>
+		public static String CorrectionToString(QDCMTYPES.Correction correction)
+		{
+			return correction.ToString();
 		}
 
 		public static String CalibrationHTML(String displayFolder, String file)

@@ -1,0 +1,180 @@
+using System;
+using System.IO;
+using System.Runtime.InteropServices;
+using System.Security.Cryptography;
+
+/// <summary>
+/// Members the other Module1 files and the core call by these names: assertion reports, the
+/// tool's text-file writer, the C runtime's allocation and FILE calls, and the reference-counted
+/// vector and random-device helpers of the numerical code.
+/// </summary>
+internal unsafe partial class Module1
+{
+    /// <summary>
+    /// Number of colour channels (R, G, B) of the per-primary arrays.
+    /// </summary>
+    internal static int bij = 3;
+
+    /// <summary>
+    /// Reports a failed assertion (DBG.Assert) as an error in the system log; the caller goes on.
+    /// </summary>
+    internal static void Crash(string message)
+    {
+        LANROREX.DBG.Log(LANROREX.SystemLogLevel.Error, "Assert", message);
+    }
+
+    /// <summary>
+    /// The extension the tool's text files are stored under, without the dot ("encrypted").
+    /// </summary>
+    internal static string eue()
+    {
+        return LANROREX.FileNameBldr.StringFileTxtExtension().TrimStart('.');
+    }
+
+    /// <summary>
+    /// Writes a text file of the tool: encrypted, as folder\core.eue(); an empty extension keeps
+    /// the core as the whole name (see ehp).
+    /// </summary>
+    internal static bool ehq(string text, string folder, string fileNameCore, string fileNameExtension, bool withMessages)
+    {
+        string fileName = fileNameExtension == "" ? fileNameCore : fileNameCore + "." + eue();
+        return ehr(RijndaelEncryptorBytes(text), folder, fileName, withMessages);
+    }
+
+    /// <summary>
+    /// Writes a plain text file folder\core.extension.
+    /// </summary>
+    internal static bool ehn(string text, string folder, string fileNameCore, string fileNameExtension, bool withMessages)
+    {
+        string fileName = fileNameExtension == "" ? fileNameCore : fileNameCore + "." + fileNameExtension;
+        return ehr(System.Text.Encoding.UTF8.GetBytes(text), folder, fileName, withMessages);
+    }
+
+    private static byte[] RijndaelEncryptorBytes(string text)
+    {
+        return LANROREX.RijndaelEncryptor.Instance().Encrypt(text);
+    }
+
+    private static bool ehr(byte[] content, string folder, string fileName, bool withMessages)
+    {
+        try
+        {
+            if (!string.IsNullOrEmpty(folder) && !Directory.Exists(folder))
+            {
+                Directory.CreateDirectory(folder);
+            }
+            File.WriteAllBytes(Path.Combine(folder, fileName), content);
+            return true;
+        }
+        catch (Exception e)
+        {
+            if (withMessages)
+            {
+                ehk("Could not save " + Path.Combine(folder, fileName) + "\n\n" + e.Message);
+            }
+            return false;
+        }
+    }
+
+    // C runtime allocation (malloc/free, operator new/delete).
+    internal static void* eyj(uint size)
+    {
+        return Marshal.AllocHGlobal(new IntPtr((long)size)).ToPointer();
+    }
+
+    internal static void eyi(void* memory)
+    {
+        if (memory != null)
+        {
+            Marshal.FreeHGlobal(new IntPtr(memory));
+        }
+    }
+
+    internal static void* @new(uint size)
+    {
+        return eyj(size);
+    }
+
+    internal static void delete(void* memory, uint size)
+    {
+        eyi(memory);
+    }
+
+    // C runtime FILE access.
+    [DllImport("msvcrt.dll", CallingConvention = CallingConvention.Cdecl)]
+    internal static extern int fgetc(_iobuf* file);
+
+    [DllImport("msvcrt.dll", CallingConvention = CallingConvention.Cdecl)]
+    internal static extern int fputc(int character, _iobuf* file);
+
+    [DllImport("msvcrt.dll", CallingConvention = CallingConvention.Cdecl)]
+    internal static extern int ungetc(int character, _iobuf* file);
+
+    // Reference-counted vectors of the numerical code: word 0 holds the data, word 1 the count.
+    private static void ReleaseRefVector(void** fields)
+    {
+        int* refCount = (int*)fields[1];
+        if (refCount != null)
+        {
+            (*refCount)--;
+            if (*refCount < 1)
+            {
+                eyi(fields[0]);
+                delete(refCount, 4u);
+            }
+        }
+        fields[0] = null;
+        fields[1] = null;
+    }
+
+    private static void AssignRefVector(void** target, void** source)
+    {
+        if (target == source)
+        {
+            return;
+        }
+        if (source[1] != null)
+        {
+            (*(int*)source[1])++;
+        }
+        ReleaseRefVector(target);
+        target[0] = source[0];
+        target[1] = source[1];
+    }
+
+    internal static void eec(TNT.abb* vector) { ReleaseRefVector((void**)vector); }
+
+    internal static void eeh(TNT.abc* vector) { ReleaseRefVector((void**)vector); }
+
+    internal static void ees(TNT.abe* vector) { ReleaseRefVector((void**)vector); }
+
+    internal static void een(TNT.abc* target, TNT.abc* source) { AssignRefVector((void**)target, (void**)source); }
+
+    internal static void eev(TNT.abe* target, TNT.abe* source) { AssignRefVector((void**)target, (void**)source); }
+
+    /// <summary>
+    /// A vector asked to grow beyond what 32-bit sizes can hold.
+    /// </summary>
+    internal static void ctp()
+    {
+        throw new OutOfMemoryException("vector<T> too long");
+    }
+
+    internal static int* ctw(std.li* vector, uint count)
+    {
+        return (int*)eyj(count * 4u);
+    }
+
+    /// <summary>
+    /// One value of the non-deterministic random device.
+    /// </summary>
+    internal static uint fak()
+    {
+        byte[] bytes = new byte[4];
+        using (RandomNumberGenerator generator = RandomNumberGenerator.Create())
+        {
+            generator.GetBytes(bytes);
+        }
+        return BitConverter.ToUInt32(bytes, 0);
+    }
+}
