@@ -63,6 +63,69 @@ namespace LANROREX
         private Dictionary<uint, FeatureSupport_QSEED3> __qseed3FeatureSupport;
         private List<HWCapability> __globalCapabilities;
 
+        /// <summary>
+        /// Takes one handler per hardware block, in the order FactoryOfApiMDP passes them; a block
+        /// the device lacks comes as null. The global capabilities are the blocks that have a
+        /// handler.
+        /// </summary>
+        public ApiMDP(IApiDevice apiDevice, string marketingName, IEnablerOfGlobalOPMODE enablerOfGlbOPMODE,
+            IUploaderOfGlobalIGCLUT upldrGlbIGCLUT, IUploaderOfGlobalIGCLUT_hw_ver_1p1p0 upldrGlbIGCLUT_hw_ver_1p1p0, IUploaderOfGlobalIGCLUT_hw_ver_2p0p0 upldrGlbIGCLUT_hw_ver_2p0p0,
+            IUploaderOfGlobalPA_HUE upldrGlbPA_HUE, IUploaderOfGlobalPA_SAT upldrGlbPA_SAT, IUploaderOfGlobalPA_CONT upldrGlbPA_CONT, IUploaderOfGlobalPA_VAL upldrGlbPA_VAL,
+            IUploaderOfGlobalPA_MEM_COL_FOL upldrGlbMemColFol, IUploaderOfGlobalPA_MEM_COL_SKIN upldrGlbMemColSkin, IUploaderOfGlobalPA_MEM_COL_SKY upldrGlbMemColSky,
+            IUploaderOfGlobalPA_SIX_ZONE upldrGlbSixZone, IUploaderOfGlobalPA_SIX_ZONE_THRESHOLDS upldrGlbSixZoneThresholds,
+            IUploaderOfGlobalPCCM upldrGlbPCCM, IUploaderOfGlobalDITHER upldrGlbDITHER, IUploaderOfGlobalDITHER_hw_ver_2p0p0 upldrGlbDITHER_hw_ver_2p0p0,
+            IUploaderOfGlobalPA_DITHER upldrGlbPA_DITHER, IUploaderOfGlobalQSEED3 upldrGlbQSEED3, IUploaderOfGlobalQSEED3_hw_ver_1p1p0 upldrGlbQSEED3_hw_ver_1p1p0,
+            IUploaderOfGlobalGCLUT upldrGlbGCLUT, IUploaderOfGlobalGAMUTMAP upldrGlbGAMUTMAP,
+            IAccessorOfOutputFrame accessorOutFrame, IAccessorOfHDRInfo accessorHDRInfo, IAccessorOfGameBlob accessorGameBlob)
+        {
+            __apiDevice = apiDevice;
+            __marketingName = marketingName;
+            __enablerOfGlbOPMODE = enablerOfGlbOPMODE;
+            __upldrGlbIGCLUT = upldrGlbIGCLUT;
+            __upldrGlbIGCLUT_hw_ver_1p1p0 = upldrGlbIGCLUT_hw_ver_1p1p0;
+            __upldrGlbIGCLUT_hw_ver_2p0p0 = upldrGlbIGCLUT_hw_ver_2p0p0;
+            __upldrGlbPA_HUE = upldrGlbPA_HUE;
+            __upldrGlbPA_SAT = upldrGlbPA_SAT;
+            __upldrGlbPA_CONT = upldrGlbPA_CONT;
+            __upldrGlbPA_VAL = upldrGlbPA_VAL;
+            __upldrGlbMemColFol = upldrGlbMemColFol;
+            __upldrGlbMemColSkin = upldrGlbMemColSkin;
+            __upldrGlbMemColSky = upldrGlbMemColSky;
+            __upldrGlbSixZone = upldrGlbSixZone;
+            __upldrGlbSixZoneThresholds = upldrGlbSixZoneThresholds;
+            __upldrGlbPCCM = upldrGlbPCCM;
+            __upldrGlbDITHER = upldrGlbDITHER;
+            __upldrGlbDITHER_hw_ver_2p0p0 = upldrGlbDITHER_hw_ver_2p0p0;
+            __upldrGlbPA_DITHER = upldrGlbPA_DITHER;
+            __upldrGlbQSEED3 = upldrGlbQSEED3;
+            __upldrGlbQSEED3_hw_ver_1p1p0 = upldrGlbQSEED3_hw_ver_1p1p0;
+            __upldrGlbGCLUT = upldrGlbGCLUT;
+            __upldrGlbGAMUTMAP = upldrGlbGAMUTMAP;
+            __accessorOutFrame = accessorOutFrame;
+            __accessorHDRInfo = accessorHDRInfo;
+            __accessorGameBlob = accessorGameBlob;
+            __qseed3FeatureSupport = new Dictionary<uint, FeatureSupport_QSEED3>();
+
+            __globalCapabilities = new List<HWCapability>();
+            if (upldrGlbIGCLUT != null || upldrGlbIGCLUT_hw_ver_1p1p0 != null || upldrGlbIGCLUT_hw_ver_2p0p0 != null) __globalCapabilities.Add(HWCapability.IGC);
+            if (upldrGlbPA_HUE != null) __globalCapabilities.Add(HWCapability.PA_HUE);
+            if (upldrGlbPA_SAT != null) __globalCapabilities.Add(HWCapability.PA_SAT);
+            if (upldrGlbPA_CONT != null) __globalCapabilities.Add(HWCapability.PA_CONT);
+            if (upldrGlbPA_VAL != null) __globalCapabilities.Add(HWCapability.PA_VAL);
+            if (upldrGlbMemColFol != null) __globalCapabilities.Add(HWCapability.PA_MEM_COL_FOL);
+            if (upldrGlbMemColSkin != null) __globalCapabilities.Add(HWCapability.PA_MEM_COL_SKIN);
+            if (upldrGlbMemColSky != null) __globalCapabilities.Add(HWCapability.PA_MEM_COL_SKY);
+            if (upldrGlbSixZone != null) __globalCapabilities.Add(HWCapability.PA_SIX_ZONE);
+            if (upldrGlbSixZoneThresholds != null) __globalCapabilities.Add(HWCapability.PA_SIX_ZONE_THRESHOLDS);
+            if (upldrGlbPCCM != null) __globalCapabilities.Add(HWCapability.PCC);
+            if (upldrGlbDITHER != null || upldrGlbDITHER_hw_ver_2p0p0 != null) __globalCapabilities.Add(HWCapability.DITH);
+            if (upldrGlbPA_DITHER != null) __globalCapabilities.Add(HWCapability.PA_DITH);
+            if (upldrGlbQSEED3 != null || upldrGlbQSEED3_hw_ver_1p1p0 != null) __globalCapabilities.Add(HWCapability.QSEED);
+            if (upldrGlbGCLUT != null) __globalCapabilities.Add(HWCapability.GC);
+            if (upldrGlbGAMUTMAP != null) __globalCapabilities.Add(HWCapability.GM);
+            if (accessorGameBlob != null) __globalCapabilities.Add(HWCapability.GAME_BLOB);
+        }
+
         public virtual string GetMarketingName()
         {
             return __marketingName;
@@ -771,7 +834,7 @@ namespace LANROREX
                 // Same probe for the 1.1.0 block, with a deBlend of 0. Success maps to
                 // PRESENT_hw_ver_1p1p0, so callers can tell which upload path applies.
                 FeatureSupport_QSEED3 present_hw_ver_11x = UploadGlobalQSEED3_hw_ver_1p1p0(displayIds, new QDCMTYPES.QSEED3Config(), 0) != false ?
-                    FeatureSupport_QSEED3.PRESENT_hw_ver_1p1p0 : FeatureSupport_QSEED3.ABSENT;
+                    FeatureSupport_QSEED3.PRESENT_WITH_DE_BLEND : FeatureSupport_QSEED3.ABSENT;
                 __qseed3FeatureSupport[dispplayId] = present_hw_ver_11x;
                 return __qseed3FeatureSupport[dispplayId];
             }
@@ -826,6 +889,22 @@ namespace LANROREX
             {
                 DBG.Assert(false, "ApiMDP::GetFeatureSupport_PCC() : Missing code");
                 return FeatureSupport_PCC.ABSENT;
+            }
+        }
+        /// <summary>
+        /// Game blob support comes from the software API version; only 1.0.0 is recognised.
+        /// </summary>
+        public virtual FeatureSupport_GAME_BLOB GetFeatureSupport_GAME_BLOB()
+        {
+            ApiVersion gameBlobApi = __apiDevice.GetApisVersions()[SW_FEATURE.GAME_BLOB_API];
+            if (gameBlobApi == new ApiVersion(0, 0, 0))
+                return FeatureSupport_GAME_BLOB.ABSENT;
+            else if (gameBlobApi == new ApiVersion(1, 0, 0))
+                return FeatureSupport_GAME_BLOB.PRESENT;
+            else
+            {
+                DBG.Assert(false, "ApiMDP::GetFeatureSupport_GAME_BLOB() : Missing code");
+                return FeatureSupport_GAME_BLOB.ABSENT;
             }
         }
         /// <summary>

@@ -50,6 +50,29 @@ namespace LANROREX
             return !op_Equality(other);
         }
 
+        /// <summary>
+        /// Versions compare by value: equal major, minor and step.
+        /// </summary>
+        public static BOOL operator ==(MdpFeatureVersion a, MdpFeatureVersion b)
+        {
+            return ReferenceEquals(a, null) ? ReferenceEquals(b, null) : a.op_Equality(b);
+        }
+
+        public static BOOL operator !=(MdpFeatureVersion a, MdpFeatureVersion b)
+        {
+            return !(a == b);
+        }
+
+        public override BOOL Equals(object obj)
+        {
+            return op_Equality(obj as MdpFeatureVersion);
+        }
+
+        public override int GetHashCode()
+        {
+            return (major << 24) | (minor << 16) | step;
+        }
+
         public BOOL IsEqualTo(MdpFeatureVersion other)
         {
             return op_Equality(other);

@@ -20,6 +20,44 @@ namespace LANROREX
         [return: MarshalAs(UnmanagedType.U1)] static bool IsWatchingForRepeatedColor() { return s__watchingForRepeatedColor; }
         static void SetLastMeasuredXYZ(ColorData_XYZ val) { s__lastMeasuredXYZ = val; }
         static ColorData_XYZ GetLastMeasuredXYZ() { return s__lastMeasuredXYZ; }
+
+        /// <summary>
+        /// Measures through the probe's DoMeasureXYZ, trying up to maxAttempts times until the
+        /// probe accepts a reading (1). While watching for a repeated colour, a reading equal to the
+        /// previous one counts as stale (the display has not changed yet) and is measured again.
+        /// A probe that simulates measurements gets its reading computed from the tone: the tone's
+        /// colour at its brightness, converted to XYZ by Module1.ejc.
+        /// </summary>
+        public static unsafe int ExecuteDoMeasureXYZ(IMeasuringProbe probe, Tone_Info* pToneInfo, Probe_Output* pResult, int maxAttempts)
+        {
+            int result = 0;
+            for (int attempt = 0; attempt < maxAttempts; attempt++)
+            {
+                result = probe.DoMeasureXYZ(pToneInfo, pResult);
+                if (result != 1)
+                {
+                    continue;
+                }
+                if (probe.DoesSimulateMeasurements() != 0 && pToneInfo != null)
+                {
+                    rgbcolour tone = new rgbcolour((ToneRamp)pToneInfo->tone, (ushort)pToneInfo->brightness);
+                    Module1.ejc(pResult, tone.R, tone.G, tone.B);
+                }
+                ColorData_XYZ measured = new ColorData_XYZ(pResult->XYZ.X, pResult->XYZ.Y, pResult->XYZ.Z);
+                ColorData_XYZ last = GetLastMeasuredXYZ();
+                if (IsWatchingForRepeatedColor() && last != null && last.X == measured.X && last.Y == measured.Y && last.Z == measured.Z)
+                {
+                    result = 0;
+                    continue;
+                }
+                if (IsWatchingForRepeatedColor())
+                {
+                    SetLastMeasuredXYZ(measured);
+                }
+                return result;
+            }
+            return result;
+        }
     }
 
 } //ns LANROREX

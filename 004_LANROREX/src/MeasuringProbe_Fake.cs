@@ -5,8 +5,8 @@ using System.Collections.Generic;
 namespace LANROREX
 {
     /// <summary>
-    /// Simulated probe: every call reports success and every reading is zero, so the calibration
-    /// flow can run without hardware.
+    /// Simulated probe: every call reports success, and MeasurementExecutor computes each reading
+    /// from the tone asked for, so the calibration flow can run without hardware.
     /// </summary>
     class MeasuringProbe_Fake: IMeasuringProbe
     {
