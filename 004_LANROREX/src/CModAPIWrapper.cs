@@ -181,7 +181,10 @@ namespace LANROREX
         SDTV_REC601,
         HDTV_REC709_WPC,
         PC_INTERNET_SRGB_WPC,
-        SDTV_REC601_WPC
+        SDTV_REC601_WPC,
+        GAMMA_22,
+        GAMMA_24,
+        GAMMA_26
     }
 
     /// <summary>

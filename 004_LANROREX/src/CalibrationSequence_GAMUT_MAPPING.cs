@@ -6,46 +6,6 @@ using QDCMTYPES;
 namespace LANROREX
 {
 	/// <summary>
-	/// Predicted XYZ with its DE00 value. The constructor copies the XYZ, so editing the source
-	/// triple later leaves the prediction unchanged.
-	/// </summary>
-	public class XYZandDE00Prediction
-	{
-		public XYZandDE00Prediction(ColorData_XYZ dataXYZ, double de00)
-		{
-			predictedXYZ = new ColorData_XYZ(dataXYZ);
-			predictedDE00 = de00;
-		}
-
-		public XYZandDE00Prediction()
-		{
-			predictedXYZ = new ColorData_XYZ();
-			predictedDE00 = 0.0;
-		}
-
-		public ColorData_XYZ predictedXYZ;
-		public double predictedDE00;
-	}
-
-	/// <summary>
-	/// A source color paired with its prediction. The prediction starts as zero XYZ and zero DE00
-	/// until filled in.
-	/// </summary>
-	public class ColorPredictionAndDE00
-	{
-		public ColorPredictionAndDE00(ColorData_RGB srcRGB)
-		{
-			sourceRGB = new ColorData_RGB(srcRGB);
-			predictedXYZ = new ColorData_XYZ();
-			predictedDE00 = 0.0;
-		}
-
-		public ColorData_RGB sourceRGB;
-		public ColorData_XYZ predictedXYZ;
-		public double predictedDE00;
-	}
-
-	/// <summary>
 	/// Gamut-mapping sequence. Its prediction caches are keyed by calibration mode.
 	/// </summary>
 	public class CalibrationSequence_GAMUT_MAPPING : ICalibrationSequence

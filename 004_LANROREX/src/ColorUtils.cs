@@ -724,7 +724,7 @@ namespace LANROREX
                 // Example: 8-bit patches give maxGrayscale 255, and the full-white patch found
                 // below is the one at code 255.
                 double maxGrayscale = (Math.Pow(2, colorPatchBitDepth) - 1);
-                ColorData_XYZ nativeWhite = ColorDataHelpers.GetWhiteMeasurementXYZ(measurementData, (int)maxGrayscale);
+                ColorData_XYZ nativeWhite = Module1.FindWhitePoint(measurementData, (int)maxGrayscale);
                 if (nativeWhite == null)
                 {
                     return null;
@@ -1080,7 +1080,7 @@ namespace LANROREX
             if (dataRGB != null && convCoeffs != null)
             {
                 return NumericalUtils.TransposeMatrix(NumericalUtils.MultiplyMatrices(convCoeffs.RGBtoXYZ_3x3
-                                       , NumericalUtils.TransposeMatrix(ColorDataHelpers.ToMatrix(dataRGB)))).ConvertToXYZ();
+                                       , NumericalUtils.TransposeMatrix(Module1.ToArray2D(dataRGB)))).ConvertToXYZ();
             }
             else
             {
@@ -1094,7 +1094,7 @@ namespace LANROREX
             if (dataXYZ != null && convCoeffs != null)
             {
                 return NumericalUtils.TransposeMatrix(NumericalUtils.MultiplyMatrices(convCoeffs.XYZtoRGB_3x3
-                                       , NumericalUtils.TransposeMatrix(ColorDataHelpers.ToMatrix(dataXYZ)))).ConvertToRGB();
+                                       , NumericalUtils.TransposeMatrix(Module1.ToArray2D(dataXYZ)))).ConvertToRGB();
             }
             else
             {
@@ -1336,7 +1336,7 @@ namespace LANROREX
                 // The BT.2020 matrix turns PQ-decoded linear RGB (1.0 = 10000 nits) into XYZ on
                 // the same scale.
                 double[,] XYZspace_PQ = NumericalUtils.TransposeMatrix(NumericalUtils.MultiplyMatrices(
-                                GetConversionCoeffs(Gamut.BT2020).RGBtoXYZ_3x3, NumericalUtils.TransposeMatrix(ColorDataHelpers.ToMatrix(HDR10_linear))));
+                                GetConversionCoeffs(Gamut.BT2020).RGBtoXYZ_3x3, NumericalUtils.TransposeMatrix(Module1.ToArray2D(HDR10_linear))));
 
                 // The LUT comes back in peak-relative units, so the Y it is looked up with and its
                 // output are compared on that scale.
@@ -1355,7 +1355,7 @@ namespace LANROREX
                                                    ManageOOGOORdata(
                                                         NumericalUtils.TransposeMatrix(
                                                             NumericalUtils.MultiplyMatrices(P3_REC601_CoeffsMat.XYZtoRGB_3x3, NumericalUtils.TransposeMatrix(
-                                                            ColorDataHelpers.ToMatrix(toneMappedXYZ)))).ConvertToRGB(), P3_REC601_CoeffsMat, ManagementStrategyForOOGOOR.CHOP)
+                                                            Module1.ToArray2D(toneMappedXYZ)))).ConvertToRGB(), P3_REC601_CoeffsMat, ManagementStrategyForOOGOOR.CHOP)
                                                     , UserPickGamma.GAMMA_22);
 
                 double maxValForOutData = Math.Pow(2.0, outDataBitdepth) - 1.0;
@@ -1516,6 +1516,20 @@ namespace LANROREX
         }
 
         /// <summary>
+        /// Fits a 3 x polyOrder polynomial colour-correction matrix by least squares, so that
+        /// GetPolynomialStructure(polyOrder, independentData) times its transpose best matches
+        /// dependentData (both n x 3, one colour per row).
+        /// </summary>
+        public static double[,] GeneratePCCmatrix(int polyOrder, double[,] independentData, double[,] dependentData)
+        {
+            double[,] structure = GetPolynomialStructure(polyOrder, independentData);
+            double[,] structureT = NumericalUtils.TransposeMatrix(structure);
+            double[,] normal = NumericalUtils.InverseMatrix(NumericalUtils.MultiplyMatrices(structureT, structure));
+            double[,] coefficientsT = NumericalUtils.MultiplyMatrices(normal, NumericalUtils.MultiplyMatrices(structureT, dependentData));
+            return NumericalUtils.TransposeMatrix(coefficientsT);
+        }
+
+        /// <summary>
         /// Builds a 3 x polyOrder coefficient matrix holding only the linear R, G and B diagonal
         /// terms. polyOrder must be at least 3.
         /// </summary>
@@ -1599,10 +1613,10 @@ namespace LANROREX
                 }
 
                 ColorData_RGB[] dataPerPCC = NumericalUtils.MultiplyMatrices(
-                                            GetPolynomialStructure(matrixPCC.GetLength(0), ColorDataHelpers.ToMatrix(inputGamutLUT))
+                                            GetPolynomialStructure(matrixPCC.GetLength(0), Module1.ToArray2D(inputGamutLUT))
                                             , matrixPCC).ConvertToRGB();
 
-                return ColorDataHelpers.CreateGamutMapLUT(inputGamutLUT, dataPerPCC);
+                return Module1.CreateGamutMapLUT(inputGamutLUT, dataPerPCC);
             }
             else
             {
@@ -1639,7 +1653,7 @@ namespace LANROREX
                     case UserPickDataAppendAndContstraintOption.APPEND_NONE_WITH_GRAYS_CONSTRAINT:
                     case UserPickDataAppendAndContstraintOption.APPEND_GRAYS_WITH_GRAYS_CONSTRAINT:
                     {
-                        ColorData_RGB[] inRGBvalues = ColorDataHelpers.GetGamutMapLUTInputs(gamutMapLUT);
+                        ColorData_RGB[] inRGBvalues = Module1.GetInputRGB(gamutMapLUT);
 
                         for (int kk = 0; kk < gamutMapLUT.Length; ++kk)
                         {
@@ -1678,10 +1692,10 @@ namespace LANROREX
         {
             if (gamutMapLUT != null)
             {
-                ColorData_RGB[] RGBnorm = ColorDataHelpers.GetGamutMapLUTInputs(gamutMapLUT);
-                ColorData_RGB[] outRGBvalues = ColorDataHelpers.GetGamutMapLUTOutputs(gamutMapLUT);
+                ColorData_RGB[] RGBnorm = Module1.GetInputRGB(gamutMapLUT);
+                ColorData_RGB[] outRGBvalues = Module1.GetOutputRGB(gamutMapLUT);
 
-                return ColorDataHelpers.CreateGamutMapLUT(NormalizeRGB(RGBnorm, maxLUTvalue, 1.0, true),
+                return Module1.CreateGamutMapLUT(NormalizeRGB(RGBnorm, maxLUTvalue, 1.0, true),
                                         NormalizeRGB(outRGBvalues, maxLUTvalue - 1.0, 1.0, true));
             }
             else
@@ -1705,7 +1719,7 @@ namespace LANROREX
             }
             ColorData_RGB[] inRGBvalues = GenerateGamutMapLUTinputFromNodes(uniformRGB, maxLUTvalue);
 
-            return ColorDataHelpers.CreateGamutMapLUT(NormalizeRGB(inRGBvalues, maxLUTvalue, 1.0, true),
+            return Module1.CreateGamutMapLUT(NormalizeRGB(inRGBvalues, maxLUTvalue, 1.0, true),
                                    NormalizeRGB(inRGBvalues, maxLUTvalue, 1.0, true));
         }
 
@@ -2265,7 +2279,7 @@ namespace LANROREX
             unitRGBList[2] = new ColorData_RGB(0, 0, 1);
             unitRGBList[3] = new ColorData_RGB(1, 1, 1);
             ColorData_XYZ[] xyzData = NumericalUtils.TransposeMatrix(NumericalUtils.MultiplyMatrices(gamutCoeffs.RGBtoXYZ_3x3
-                                                            , NumericalUtils.TransposeMatrix(ColorDataHelpers.ToMatrix(unitRGBList)))).ConvertToXYZ();
+                                                            , NumericalUtils.TransposeMatrix(Module1.ToArray2D(unitRGBList)))).ConvertToXYZ();
 
             for (ii = 0; ii < 4; ++ii)
             {
@@ -2713,7 +2727,7 @@ namespace LANROREX
                 case 10:
                 {
 
-                    ColorData_RGB[] linearRGBinfo = ColorDataHelpers.GetLinearRGBForColorPatchSet(colorPatchSet);
+                    ColorData_RGB[] linearRGBinfo = Module1.GetLinearRGBForColorPatchSet(colorPatchSet);
                     DBG.Assert((linearRGBinfo != null), "Color patch set not supported");
 
                     if (linearRGBinfo == null)
@@ -2862,7 +2876,7 @@ namespace LANROREX
                                     // The panel gamma maps to a UserPickGamma that must be one the
                                     // forward transfer supports. Otherwise every entry becomes -1
                                     // and the ushort cast wraps it.
-                                    UserPickGamma gammaType = ColorDataHelpers.ToNativeGammaType(panel_gamma);
+                                    UserPickGamma gammaType = Module1.ehu(panel_gamma);
 
                                     ColorData_RGB[] nativeGrayscale = new ColorData_RGB[maxLUTvalue + 1];
                                     for (int idGrayscale = 0; idGrayscale <= maxLUTvalue; ++idGrayscale)
@@ -3037,7 +3051,7 @@ namespace LANROREX
                         case UserPickCalibPanelGamma.GAMMA_24:
                         case UserPickCalibPanelGamma.GAMMA_26:
                             {
-                                UserPickGamma gammaType = ColorDataHelpers.ToNativeGammaType(panel_gamma);
+                                UserPickGamma gammaType = Module1.ehu(panel_gamma);
                                 normalCalRegion = ApplyInverseGammaCorrection(normalCalRegion, gammaType);
                                 break;
                             }
@@ -3050,7 +3064,7 @@ namespace LANROREX
                 }
                 else
                 {
-                    normalCalRegion = ApplyInverseGammaCorrection(normalCalRegion, ColorDataHelpers.ToNativeGammaType(UserPickCalibPanelGamma.CUSTOM), custom_panel_gamma);
+                    normalCalRegion = ApplyInverseGammaCorrection(normalCalRegion, Module1.ehu(UserPickCalibPanelGamma.CUSTOM), custom_panel_gamma);
                 }
 
                 // Target XYZ per LUT index keeps the chromaticity of the measured max and scales
@@ -3078,9 +3092,9 @@ namespace LANROREX
             int[] candidateCodeG2 = new int[LUTSMax];
             int[] candidateCodeB2 = new int[LUTSMax];
 
-            ColorDataHelpers.FitPanelGCLUTChannel(idParsedRegion, measuredX, estXMax, LUTSMax, grayscaleMax, 0.000001, RGBColorMax, outputR, candidateCodeR1, candidateCodeR2, candidateValueR1, candidateValueR2);
-            ColorDataHelpers.FitPanelGCLUTChannel(idIsolatedParsedRegion, measuredY, estIDMax, LUTSMax, grayscaleMax, 0.000001, RGBColorMax, outputG, candidateCodeG1, candidateCodeG2, candidateValueG1, candidateValueG2);
-            ColorDataHelpers.FitPanelGCLUTChannel(predR, measuredZ, prerMax, LUTSMax, grayscaleMax, 0.000001, RGBColorMax, outputB, candidateCodeB1, candidateCodeB2, candidateValueB1, candidateValueB2);
+            Module1.ComputeTargetRgb(idParsedRegion, measuredX, estXMax, LUTSMax, grayscaleMax, 0.000001, RGBColorMax, outputR, candidateCodeR1, candidateCodeR2, candidateValueR1, candidateValueR2);
+            Module1.ComputeTargetRgb(idIsolatedParsedRegion, measuredY, estIDMax, LUTSMax, grayscaleMax, 0.000001, RGBColorMax, outputG, candidateCodeG1, candidateCodeG2, candidateValueG1, candidateValueG2);
+            Module1.ComputeTargetRgb(predR, measuredZ, prerMax, LUTSMax, grayscaleMax, 0.000001, RGBColorMax, outputB, candidateCodeB1, candidateCodeB2, candidateValueB1, candidateValueB2);
  
             for (int ii = 0; ii < LUTSMax; ii++)
             {
@@ -3383,7 +3397,7 @@ namespace LANROREX
                         convCoeffs = GetConversionCoeffs(targetGamut);
                     }
                     double[,] predictedRGBfromXYZ = NumericalUtils.TransposeMatrix(NumericalUtils.MultiplyMatrices(AdaptConversionCoeffsToWhitePoint(targetWP, convCoeffs).RGBtoXYZ_3x3
-                                                        , NumericalUtils.TransposeMatrix(ColorDataHelpers.ToMatrix(inGamutColorSet))));
+                                                        , NumericalUtils.TransposeMatrix(Module1.ToArray2D(inGamutColorSet))));
 
                     // If the set has no full-code white, the reference falls back to
                     // controlWhiteIndex. That index belongs to the reference set, not this one, so
@@ -3449,7 +3463,7 @@ namespace LANROREX
         public static ColorData_RGB PredictMappingOuputOfGamutMapLUT(GamutMapLUTEntry[] gamutMapLUT,
                                                                     ColorData_RGB inputRGB)
         {
-            ColorData_RGB mappedColor = ColorDataHelpers.LookupGamutMapLUTEntry(gamutMapLUT, inputRGB);
+            ColorData_RGB mappedColor = Module1.FindOutputRGB(gamutMapLUT, inputRGB);
             if (mappedColor != null)
             {
                 return mappedColor;
@@ -3460,7 +3474,7 @@ namespace LANROREX
             double margainR = 0, margainR2 = 0, margainG = 0, margainG2 = 0, margainB = 0, margainB2 = 0;
             int ii;
 
-            ColorData_RGB[] inRGBvalues = ColorDataHelpers.GetGamutMapLUTInputs(gamutMapLUT);
+            ColorData_RGB[] inRGBvalues = Module1.GetInputRGB(gamutMapLUT);
 
             double[] regions = new double[KK];
             int region_KK;
@@ -3608,10 +3622,10 @@ namespace LANROREX
             double volumeOppositeSecond = Math.Abs(NumericalUtils.GetMatrixDeterminant(matrixOppositeSecond)) / 6.0;
             double volumeOppositeHigh = Math.Abs(NumericalUtils.GetMatrixDeterminant(matrixOppositeHigh)) / 6.0;
 
-            ColorData_RGB outputLow = ColorDataHelpers.LookupGamutMapLUTEntry(gamutMapLUT, new ColorData_RGB(vertexLow[0], vertexLow[1], vertexLow[2]));
-            ColorData_RGB outputFirst = ColorDataHelpers.LookupGamutMapLUTEntry(gamutMapLUT, new ColorData_RGB(vertexFirst[0], vertexFirst[1], vertexFirst[2]));
-            ColorData_RGB outputSecond = ColorDataHelpers.LookupGamutMapLUTEntry(gamutMapLUT, new ColorData_RGB(vertexSecond[0], vertexSecond[1], vertexSecond[2]));
-            ColorData_RGB outputHigh = ColorDataHelpers.LookupGamutMapLUTEntry(gamutMapLUT, new ColorData_RGB(vertexHigh[0], vertexHigh[1], vertexHigh[2]));
+            ColorData_RGB outputLow = Module1.FindOutputRGB(gamutMapLUT, new ColorData_RGB(vertexLow[0], vertexLow[1], vertexLow[2]));
+            ColorData_RGB outputFirst = Module1.FindOutputRGB(gamutMapLUT, new ColorData_RGB(vertexFirst[0], vertexFirst[1], vertexFirst[2]));
+            ColorData_RGB outputSecond = Module1.FindOutputRGB(gamutMapLUT, new ColorData_RGB(vertexSecond[0], vertexSecond[1], vertexSecond[2]));
+            ColorData_RGB outputHigh = Module1.FindOutputRGB(gamutMapLUT, new ColorData_RGB(vertexHigh[0], vertexHigh[1], vertexHigh[2]));
 
             double weightFirst = volumeOppositeFirst / volumeTotal;
             double weightLow = volumeOppositeLow / volumeTotal;
@@ -3902,11 +3916,11 @@ namespace LANROREX
             }
 
             // Step 1. find the gamut boundary point in uv
-            CartesianPoint2D xyRed = ColorDataHelpers.ToCartesianPoint(dataBasisuv[0]);
-            CartesianPoint2D xyGreen = ColorDataHelpers.ToCartesianPoint(dataBasisuv[1]);
-            CartesianPoint2D xyBlue = ColorDataHelpers.ToCartesianPoint(dataBasisuv[2]);
-            CartesianPoint2D xyWhite = ColorDataHelpers.ToCartesianPoint(dataBasisuv[3]);
-            CartesianPoint2D xyCoordinates = ColorDataHelpers.ToCartesianPoint(ConvertCIExy2uv(inChromaticity));
+            CartesianPoint2D xyRed = Module1.ToCartesianPoint(dataBasisuv[0]);
+            CartesianPoint2D xyGreen = Module1.ToCartesianPoint(dataBasisuv[1]);
+            CartesianPoint2D xyBlue = Module1.ToCartesianPoint(dataBasisuv[2]);
+            CartesianPoint2D xyWhite = Module1.ToCartesianPoint(dataBasisuv[3]);
+            CartesianPoint2D xyCoordinates = Module1.ToCartesianPoint(ConvertCIExy2uv(inChromaticity));
 
             double deltaEpsilon = 0.00001;
 
@@ -4081,7 +4095,7 @@ namespace LANROREX
                 CartesianPoint2D xyToFit = NumericalUtils.GetInternalLineSegment(xyPointOnSpectrum, xyWhite, xyNewY, 1.0 - xyNewY);
                 double currentLength = NumericalUtils.GetEuclideanDistance(xyToFit, xyWhite) / NumericalUtils.GetEuclideanDistance(xyPointOnSpectrum, xyWhite);
 
-                ColorData_XYZ dataXYZ = ConvertCIEuv2XYZ(ColorDataHelpers.ToColorDataUV(xyToFit));
+                ColorData_XYZ dataXYZ = ConvertCIEuv2XYZ(Module1.ToColorDataUv(xyToFit));
                 double[,] cC2 = new double[3, 1];
                 cC2[0, 0] = dataXYZ.X;
                 cC2[1, 0] = dataXYZ.Y;
@@ -4099,7 +4113,7 @@ namespace LANROREX
                 uint cycleTime = 10;
                 do
                 {
-                    dataXYZ = ConvertCIEuv2XYZ(ColorDataHelpers.ToColorDataUV(xyToFit));
+                    dataXYZ = ConvertCIEuv2XYZ(Module1.ToColorDataUv(xyToFit));
                     dataXYZ = dataXYZ.op_Multiply(scale);
 
                     double[,] cC = new double[1, 3];
@@ -4208,7 +4222,7 @@ namespace LANROREX
         public static Boolean IsWhitePointWithinGamutBoundary(ColorData_xy targetWP, ColorData_xy[] chromaticityForRGB)
         {
             DBG.Assert(chromaticityForRGB != null && chromaticityForRGB.Length == 3, "Invalid RGB chromaticity coordinates");
-            return NumericalUtils.IsPointWithinTriangle(ColorDataHelpers.ToCartesianPoint(targetWP), ColorDataHelpers.ToCartesianPoints(chromaticityForRGB), false);
+            return NumericalUtils.IsPointWithinTriangle(Module1.ToCartesianPoint(targetWP), Module1.ToCartesianPoints(chromaticityForRGB), false);
         }
     }
 }

@@ -55,7 +55,7 @@ namespace LANROREX
             this.calibMode = calibMode;
             // This overload derives the mode label from calibMode; the next one takes the label
             // from the caller.
-            this.userStrCalibMode = CalibModeStrings.ConditionalStrFor(calibMode);
+            this.userStrCalibMode = Module1.CalibModeToString(calibMode);
             this.userStrPanelPixelFormat = userStrPanelPixelFormat;
             this.observer = observer;
 

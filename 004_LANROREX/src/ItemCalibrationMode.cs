@@ -12,7 +12,7 @@ namespace LANROREX {
 
       public ItemCalibrationMode(CalibMode eCalibMode) {
          __eCalibMode = eCalibMode;
-         __stringForGui = eCalibMode.ToGuiString();
+         __stringForGui = Module1.CalibModeToString(eCalibMode);
       }
 
       public CalibMode GetCalibrationMode() { return __eCalibMode; }

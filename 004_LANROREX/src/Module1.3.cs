@@ -127,6 +127,24 @@ internal partial class Module1 {
         return probeOutput;
     }
     /// <summary>
+    /// Fills a probe result in place from 16-bit RGB. Byte 0 is cleared, byte 1 and the int at
+    /// offset 4 are set to 1, and X, Y and Z are written as doubles at offsets 8, 16 and 24.
+    /// These offsets must match the native layout.
+    /// </summary>
+    internal unsafe static Probe_Output* ejc(Probe_Output* a, ushort r, ushort g, ushort b)
+    {
+        *(sbyte*)a = 0;
+        *(int*)((byte*)a + 4) = 1;
+        *(sbyte*)((byte*)a + 1) = 1;
+        double green = g;
+        double red = r;
+        double blue = b;
+        *(double*)((byte*)a + 8) = green * 0.185554 + red * 0.5767309 + blue * 0.1881852;
+        *(double*)((byte*)a + 16) = green * 0.6273491 + red * 0.2973769 + blue * 0.0752741;
+        *(double*)((byte*)a + 24) = red * 0.0270343 + green * 0.0706872 + blue * 0.9911085;
+        return a;
+    }
+    /// <summary>
     /// Sets an int of -1 at offset 0, 3 at offset 4 and 100 at offset 12. Bytes 8-11 are not
     /// written, so they keep whatever the caller had there.
     /// </summary>

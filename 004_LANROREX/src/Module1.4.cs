@@ -1387,4 +1387,21 @@ internal partial class Module1
 		return (std.di*)(*(int*)_Tuple);
 	}
 
+
+    internal unsafe static DCCM.RESULT eif(string folder)
+    {
+        euf(folder);
+        DCCM.RESULT result = DCCM.RESULT.SUCCESS;
+        return result;
+    }
+
+    internal unsafe static std.eo* eig(std.eo* _Ostr, std.di* _Str)
+    {
+        sbyte* pointer;
+        uint size = (uint)_Str->_Mysize;
+        // Strings of 16 or more reserved chars live on the heap, so the first word holds a pointer
+        // to the data; shorter strings are stored inline in the object itself.
+        pointer = ((16u <= (uint)_Str->_Myres) ? ((sbyte*) * (int*)_Str) : ((sbyte*)_Str));
+        return eii(_Ostr, pointer, size);
+    }
 }

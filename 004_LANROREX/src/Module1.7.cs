@@ -17,7 +17,7 @@ using LANROREX;
                 return DCCM.RESULT.EMPTY_DATA_POINTER;
             }
             QDCMTYPES.Correction correction = Module1.GetCorrection(calibMode, dataOption);
-            string configPath = Module1.evu(strFolder, correction);
+            string configPath = LANROREX.PathBldr.HDRConfigFilePathFrom(strFolder, correction);
             if (configPath == null)
             {
                 if (observer != null)
@@ -135,24 +135,6 @@ using LANROREX;
             return result;
         }
 
-        /// <summary>
-        /// Fills a probe result in place from 16-bit RGB. Byte 0 is cleared, byte 1 and the int at
-        /// offset 4 are set to 1, and X, Y and Z are written as doubles at offsets 8, 16 and 24.
-        /// These offsets must match the native layout.
-        /// </summary>
-        internal unsafe static Probe_Output* ejc(Probe_Output* a, ushort r, ushort g, ushort b)
-        {
-            *(sbyte*)a = 0;
-            *(int*)((byte*)a + 4) = 1;
-            *(sbyte*)((byte*)a + 1) = 1;
-            double green = g;
-            double red = r;
-            double blue = b;
-            *(double*)((byte*)a + 8) = green * 0.185554 + red * 0.5767309 + blue * 0.1881852;
-            *(double*)((byte*)a + 16) = green * 0.6273491 + red * 0.2973769 + blue * 0.0752741;
-            *(double*)((byte*)a + 24) = red * 0.0270343 + green * 0.0706872 + blue * 0.9911085;
-            return a;
-        }
 
         /// <summary>
         /// Copies the native XYZ buffer into managed measurements, runs the managed overload, then
@@ -477,7 +459,7 @@ using LANROREX;
             else
             {
                 QDCMTYPES.Correction correction = Module1.GetCorrection(calibrationConfig.eCalibMode, calibrationConfig.dataAppendAndConstraintOption);
-                double[,] pcc = Module1.eil(Module1.evr(calibrationConfig.strDisplayFolder, correction, DCCM.ConfigurationHelper.GetDefaultPolynomialOrderForVirtualPCC(hdrCalibSwVer)));
+                double[,] pcc = Module1.eil(LANROREX.PathBldr.VirtualPCCFilePathFrom(calibrationConfig.strDisplayFolder, correction, DCCM.ConfigurationHelper.GetDefaultPolynomialOrderForVirtualPCC(hdrCalibSwVer)));
                 if (pcc == null)
                 {
                     return null;

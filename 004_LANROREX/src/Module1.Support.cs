@@ -153,6 +153,40 @@ internal unsafe partial class Module1
     internal static void eev(TNT.abe* target, TNT.abe* source) { AssignRefVector((void**)target, (void**)source); }
 
     /// <summary>
+    /// The linear RGB of each patch of a patch set. Only the white-point set is defined by its
+    /// name (one white patch); the data of the other sets is not in the source, so they give null,
+    /// which the callers treat as an unsupported set.
+    /// </summary>
+    internal static LANROREX.ColorData_RGB[] GetLinearRGBForColorPatchSet(LANROREX.ColorPatchSet colorPatchSet)
+    {
+        if (colorPatchSet == LANROREX.ColorPatchSet.COLOR_PATCH_SET_WHITE_POINT)
+        {
+            return new LANROREX.ColorData_RGB[] { new LANROREX.ColorData_RGB(1.0, 1.0, 1.0) };
+        }
+        return null;
+    }
+
+    /// <summary>
+    /// Builds a six-zone curve for one attribute (hue, saturation or value) from the six zone
+    /// adjustments. The curve runs once around the hue circle; each zone's adjustment sits at its
+    /// centre (red at 0, yellow at 1/6, ... magenta at 5/6 of the curve) and the entries between
+    /// two centres are interpolated linearly, wrapping from magenta back to red.
+    /// </summary>
+    internal static void eew(LANROREX.SIX_ZONE_ATTRIBUTE colorAttribute, int reds, int yellows, int greens, int cyans, int blues, int magentas, int[] sixZonesLUT)
+    {
+        int[] zones = new int[] { reds, yellows, greens, cyans, blues, magentas };
+        int size = sixZonesLUT.Length;
+        for (int i = 0; i < size; i++)
+        {
+            double position = 6.0 * i / size;
+            int zone = (int)position;
+            double fraction = position - zone;
+            int next = (zone + 1) % 6;
+            sixZonesLUT[i] = (int)Math.Round(zones[zone] + (zones[next] - zones[zone]) * fraction);
+        }
+    }
+
+    /// <summary>
     /// A vector asked to grow beyond what 32-bit sizes can hold.
     /// </summary>
     internal static void ctp()

@@ -282,6 +282,18 @@ internal partial class Module1
                 {
                     return UserPickGamma.PURE_EXPONENT;
                 }
+            case LANROREX.UserPickCalibPanelGamma.GAMMA_22:
+                {
+                    return UserPickGamma.GAMMA_22;
+                }
+            case LANROREX.UserPickCalibPanelGamma.GAMMA_24:
+                {
+                    return UserPickGamma.GAMMA_24;
+                }
+            case LANROREX.UserPickCalibPanelGamma.GAMMA_26:
+                {
+                    return UserPickGamma.GAMMA_26;
+                }
         }
         LANROREX.DBG.Assert(false, "Missing code for this UserPickCalibPanelGamma");
         return UserPickGamma.GAMMA_230;
@@ -402,22 +414,7 @@ internal partial class Module1
         return DCCM.RESULT.SUCCESS;
     }
 
-    internal unsafe static DCCM.RESULT eif(string folder)
-    {
-        euf(folder);
-        DCCM.RESULT result = DCCM.RESULT.SUCCESS;
-        return result;
-    }
 
-    internal unsafe static std.eo* eig(std.eo* _Ostr, std.di* _Str)
-    {
-        sbyte* pointer;
-        uint size = (uint)_Str->_Mysize;
-        // Strings of 16 or more reserved chars live on the heap, so the first word holds a pointer
-        // to the data; shorter strings are stored inline in the object itself.
-        pointer = ((16u <= (uint)_Str->_Myres) ? ((sbyte*) * (int*)_Str) : ((sbyte*)_Str));
-        return eii(_Ostr, pointer, size);
-    }
 
     internal unsafe static sbyte* eih(std.di* a)
     {
@@ -791,8 +788,8 @@ internal partial class Module1
         string strDeviceFolder = LANROREX.PathBldr.DeviceFolderFromDisplayFolder(strDisplayFolder);
         DCCM.HDRCalibrationSwVer mdpHwVerAssociated = GetHdrCalibrationSwVersion(LANROREX.FolderAssociator.GetMdpHwVerAssociatedWith(strDeviceFolder));
 
-        pccfileName = evs(strDisplayFolder, folderIndex, DCCM.ConfigurationHelper.GetDefaultPolynomialOrderForVirtualPCC(mdpHwVerAssociated));
-        hrdConfigFileName = evu(strDisplayFolder, folderIndex);
+        pccfileName = LANROREX.PathBldr.VirtualPCCFilePathFrom(strDisplayFolder, folderIndex, DCCM.ConfigurationHelper.GetDefaultPolynomialOrderForVirtualPCC(mdpHwVerAssociated));
+        hrdConfigFileName = LANROREX.PathBldr.HDRConfigFilePathFrom(strDisplayFolder, folderIndex);
 
         // If either file name cannot be built, nothing is written and a save failure is returned.
         if (pccfileName != null && hrdConfigFileName != null)
@@ -858,7 +855,7 @@ internal partial class Module1
                 string hrdConfigFolder;
                 // The backup copy is written to a second path built from the same display folder
                 // and correction index.
-                hrdConfigFolder = evv(strDisplayFolder, folderIndex);
+                hrdConfigFolder = LANROREX.PathBldr.HDRConfigBackupFilePathFrom(strDisplayFolder, folderIndex);
                 hDRMetadataConfig.writeHDRConfigToFile(hrdConfigFolder, false);
             }
 

@@ -9,6 +9,24 @@ namespace LANROREX
 {
     public class NumericalUtils
     {
+        /// <summary>
+        /// A random permutation of the values (Fisher-Yates), seeded from a random device the way
+        /// the cross-validation in Module1.SelectPolynomialOrder expects; the input is not changed.
+        /// </summary>
+        public static int[] RandomShuffle(int[] values)
+        {
+            int[] shuffled = (int[])values.Clone();
+            Random random = new Random((int)Module1.fak());
+            for (int i = shuffled.Length - 1; i > 0; i--)
+            {
+                int j = random.Next(i + 1);
+                int swap = shuffled[i];
+                shuffled[i] = shuffled[j];
+                shuffled[j] = swap;
+            }
+            return shuffled;
+        }
+
         // Methods to perform linear interpolation and extrapolation
 
         /// <summary>

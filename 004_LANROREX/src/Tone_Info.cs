@@ -10,4 +10,11 @@ public partial struct Tone_Info
     [FieldOffset(0)] public int iters;
     [FieldOffset(4)] public colour_functions tone;
     [FieldOffset(12)] public int brightness;
+
+    internal Tone_Info(int iters, colour_functions tone, int brightness) : this()
+    {
+        this.iters      = iters;
+        this.tone       = tone;
+        this.brightness = brightness;
+    }
 }

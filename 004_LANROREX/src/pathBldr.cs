@@ -25,6 +25,41 @@ namespace LANROREX {
 		/// <summary>
 		/// ExtensionsRootFolder always ends with a backslash, so no separator is added here.
 		/// </summary>
+		/// <summary>
+		/// The files a correction keeps in its subfolder of the display folder (named by
+		/// PathFileBldr.CorrectionToString): its gamut map, its HDR gamut map, its HDR
+		/// configuration with a backup copy, and its virtual PCC matrix of a polynomial order.
+		/// </summary>
+		public static String GMFilePathFrom(String displayFolder, QDCMTYPES.Correction correction)
+		{
+			return CorrectionFolderFrom(displayFolder, correction) + "\\" + FileNameBldr.GamutMapLUT();
+		}
+
+		public static String HDRGMFilePathFrom(String displayFolder, QDCMTYPES.Correction correction)
+		{
+			return CorrectionFolderFrom(displayFolder, correction) + "\\" + "HDR_" + FileNameBldr.GamutMapLUT();
+		}
+
+		public static String HDRConfigFilePathFrom(String displayFolder, QDCMTYPES.Correction correction)
+		{
+			return CorrectionFolderFrom(displayFolder, correction) + "\\" + "HDRConfig.xml";
+		}
+
+		public static String HDRConfigBackupFilePathFrom(String displayFolder, QDCMTYPES.Correction correction)
+		{
+			return CorrectionFolderFrom(displayFolder, correction) + "\\" + "HDRConfig_Backup.xml";
+		}
+
+		public static String VirtualPCCFilePathFrom(String displayFolder, QDCMTYPES.Correction correction, int polynomialOrder)
+		{
+			return CorrectionFolderFrom(displayFolder, correction) + "\\" + "PCC_Order_" + polynomialOrder + ".txt";
+		}
+
+		private static String CorrectionFolderFrom(String displayFolder, QDCMTYPES.Correction correction)
+		{
+			return displayFolder + "\\" + PathFileBldr.CorrectionToString(correction);
+		}
+
 		public static String GetExtensionsCECMFolderFrom(String mdpMarketingName)
 		{
 			return PathFileBldr.ExtensionsRootFolder(mdpMarketingName)+ "Tune\\Destination\\CECM";
