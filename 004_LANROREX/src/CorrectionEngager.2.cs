@@ -71,7 +71,7 @@ namespace LANROREX
                             LANROREX.QDCMTYPES.DITHERCONFIG gcDitherConfig = null;
                             // The global dither config is built only when the hardware has global
                             // dither; otherwise it stays null and is uploaded as null.
-                            if (apiMDP.GetFeatureSupport_DITHER_GLOBAL() != FeatureSupport_DITHER_GLOBAL.NOT_PRESENT)
+                            if (apiMDP.GetFeatureSupport_DITHER_GLOBAL() != FeatureSupport_DITHER_GLOBAL.ABSENT)
                             {
                                 switch (correction)
                                 {
@@ -128,7 +128,7 @@ namespace LANROREX
                                 QDCMTYPES.GAMUTMAPEntry[] mdpGamutMapEntries13 = null;
 
                                 // Without global gamut-map support, both gamut arrays stay null.
-                                if (apiMDP.GetFeatureSupport_GM_GLOBAL() != FeatureSupport_GM_GLOBAL.NOT_PRESENT)
+                                if (apiMDP.GetFeatureSupport_GM_GLOBAL() != FeatureSupport_GM_GLOBAL.ABSENT)
                                 {
 
                                     // These grids have 17 and 13 points per axis: 17³ = 4913 and
@@ -222,7 +222,7 @@ namespace LANROREX
 
                                 // The upload targets only this one panel.
                                 List<uint> panelIds = new List<uint>() { panelId };
-                                GlobalCorrectionUploader.Upload(apiMDP, panelIds, rgbIGCLUT, formattedIGCDitherConfig, matrix, rgbGCLUT, mdpGamutMapEntries17, mdpGamutMapEntries13, gcDitherConfig);
+                                CorrectionEngager.EngageCorrection(apiMDP, panelIds, rgbIGCLUT, formattedIGCDitherConfig, matrix, rgbGCLUT, mdpGamutMapEntries17, mdpGamutMapEntries13, gcDitherConfig);
 
                                 // Some HDR corrections additionally need a HDR config blob which tells SDM about the max PQ codevalue for the panel.
                                 // This must be uploaded post HDR correction engagement.

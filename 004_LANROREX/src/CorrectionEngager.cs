@@ -61,7 +61,7 @@ namespace LANROREX
             // Upload Gamut Map Entries (if applicable)
             if (gmEntries != null || gmEntriesCoarse != null)
             {
-                UploadGamutMap(apiMdp, displayIds, gmEntries, gmEntriesCoarse);
+                Module1.UploadGlobalGamutMap(apiMdp, displayIds, gmEntries, gmEntriesCoarse);
             }
 
             // Turn off PA_DITHER if it exists
@@ -75,14 +75,14 @@ namespace LANROREX
             {
                 if (apiMdp.GetFeatureSupport_QSEED3(displayId) == FeatureSupport_QSEED3.PRESENT)
                 {
-                    Disengage_QSEED3_DeBlend_and_LogSharp_ForDisplayId(apiMdp, displayId);
+                    Module1.ResetGlobalQSEED3(apiMdp, displayId);
                 }
 
                 // The two QSEED3 checks are independent ifs on one reported value, so at most one
                 // branch runs per display; a display reporting neither variant is left untouched.
                 if (apiMdp.GetFeatureSupport_QSEED3(displayId) == FeatureSupport_QSEED3.PRESENT_WITH_DE_BLEND)
                 {
-                    DisableAdaptiveScalerFeaturesForDisplayId(apiMdp, displayId);
+                    Module1.ResetGlobalQSEED3_hw_ver_1p1p0(apiMdp, displayId);
                 }
             }
         }
@@ -164,7 +164,7 @@ namespace LANROREX
                     displayIds,
                     ditherConfig.greenStrength, ditherConfig.redStrength,
                     ditherConfig.blueStrength, ditherConfig.temporalEnable,
-                    GetFrameCount(),
+                    Module1.GetDitherPattern(),
                     ditherConfig.enable);
             }
             else if (apiMdp.GetFeatureSupport_DITHER_GLOBAL() == FeatureSupport_DITHER_GLOBAL.PRESENT_WITH_LUMA_MODE)
@@ -173,7 +173,7 @@ namespace LANROREX
                     displayIds,
                     ditherConfig.greenStrength, ditherConfig.redStrength,
                     ditherConfig.blueStrength, ditherConfig.temporalEnable,
-                    GetFrameCount(),
+                    Module1.GetDitherPattern(),
                     ditherConfig.enable, ditherConfig.ditherMode);
             }
             else

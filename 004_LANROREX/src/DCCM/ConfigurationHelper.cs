@@ -48,7 +48,7 @@ namespace DCCM
                 var associatedMdpHwVer                              = FolderAssociator.GetMdpHwVerAssociatedWith(devFolder);
                 // Stage defaults differ by HDR calibration version, derived from the MDP hardware
                 // linked to the display folder.
-                var hdrCalibSwVer                                   = ConvertMdpToHdrCalibrationVersion(associatedMdpHwVer);
+                var hdrCalibSwVer                                   = Module1.GetHdrCalibrationSwVersion(associatedMdpHwVer);
 			    switch (hdrCalibStage)
 			    {
 			    case HDRCalibrationStage.GC_GT_WPC:
