@@ -47,9 +47,49 @@ namespace LANROREX
             return !op_Equality(other);
         }
 
+        /// <summary>
+        /// Versions compare by value: equal major, minor and step.
+        /// </summary>
+        public static BOOL operator ==(ApiVersion a, ApiVersion b)
+        {
+            return ReferenceEquals(a, null) ? ReferenceEquals(b, null) : a.op_Equality(b);
+        }
+
+        public static BOOL operator !=(ApiVersion a, ApiVersion b)
+        {
+            return !(a == b);
+        }
+
+        public override BOOL Equals(object obj)
+        {
+            return op_Equality(obj as ApiVersion);
+        }
+
+        public override int GetHashCode()
+        {
+            return (major << 24) | (minor << 16) | step;
+        }
+
         public BOOL IsEqualTo(ApiVersion other)
         {
             return op_Equality(other);
+        }
+
+        /// <summary>
+        /// Orders by major, then minor, then step: negative when this version is older than other,
+        /// 0 when equal, positive when newer.
+        /// </summary>
+        public int CompareTo(ApiVersion other)
+        {
+            if (major != other.major)
+            {
+                return major.CompareTo(other.major);
+            }
+            if (minor != other.minor)
+            {
+                return minor.CompareTo(other.minor);
+            }
+            return step.CompareTo(other.step);
         }
     }
 }

@@ -16,8 +16,8 @@ using LANROREX;
                 DBG.Assert(false, "Null device ptr");
                 return DCCM.RESULT.EMPTY_DATA_POINTER;
             }
-            QDCMTYPES.Correction correction = Module1.eey(calibMode, dataOption);
-            string configPath = Module1.evu(strFolder, correction);
+            QDCMTYPES.Correction correction = Module1.GetCorrection(calibMode, dataOption);
+            string configPath = LANROREX.PathBldr.HDRConfigFilePathFrom(strFolder, correction);
             if (configPath == null)
             {
                 if (observer != null)
@@ -135,24 +135,6 @@ using LANROREX;
             return result;
         }
 
-        /// <summary>
-        /// Fills a probe result in place from 16-bit RGB. Byte 0 is cleared, byte 1 and the int at
-        /// offset 4 are set to 1, and X, Y and Z are written as doubles at offsets 8, 16 and 24.
-        /// These offsets must match the native layout.
-        /// </summary>
-        internal unsafe static Probe_Output* ejc(Probe_Output* a, ushort r, ushort g, ushort b)
-        {
-            *(sbyte*)a = 0;
-            *(int*)((byte*)a + 4) = 1;
-            *(sbyte*)((byte*)a + 1) = 1;
-            double green = g;
-            double red = r;
-            double blue = b;
-            *(double*)((byte*)a + 8) = green * 0.185554 + red * 0.5767309 + blue * 0.1881852;
-            *(double*)((byte*)a + 16) = green * 0.6273491 + red * 0.2973769 + blue * 0.0752741;
-            *(double*)((byte*)a + 24) = red * 0.0270343 + green * 0.0706872 + blue * 0.9911085;
-            return a;
-        }
 
         /// <summary>
         /// Copies the native XYZ buffer into managed measurements, runs the managed overload, then
@@ -165,9 +147,9 @@ using LANROREX;
             {
                 measurements[i] = new ColorMeasurement_RGBXYZ();
             }
-            Module1.eck(xyzMeasurementData, measurements, (uint)sizeMeasurementData);
+            Module1.FromXyzMeasurements(xyzMeasurementData, measurements, (uint)sizeMeasurementData);
             DCCM.RESULT result = Module1.eje(calibConfig, probe, contextPipe, measurements, observer);
-            Module1.ecj(measurements, xyzMeasurementData, (uint)sizeMeasurementData);
+            Module1.ToXyzMeasurements(measurements, xyzMeasurementData, (uint)sizeMeasurementData);
             return result;
         }
 
@@ -254,11 +236,11 @@ using LANROREX;
                 }
             }
 
-            double[,] xyzData = NumericalUtils.TransposeMatrix(NumericalUtils.MultiplyMatrices(ColorUtils.GetConversionCoeffs(QDCMTYPES.Gamut.BT2100_SMPTE_ST_2084).RGBtoXYZ_3x3, NumericalUtils.TransposeMatrix(Module1.ebx(linearRGB))));
-            double[] toneMappedLum = ColorUtils.ComputeToneMappedLuminance(Module1.ecc(xyzData), normToneMappingLUT);
-            ColorData_XYZ[] adjustedXYZ = ColorUtils.AdjustChrominanceForToneMappedLuminance(Module1.ecc(xyzData), toneMappedLum);
+            double[,] xyzData = NumericalUtils.TransposeMatrix(NumericalUtils.MultiplyMatrices(ColorUtils.GetConversionCoeffs(QDCMTYPES.Gamut.BT2100_SMPTE_ST_2084).RGBtoXYZ_3x3, NumericalUtils.TransposeMatrix(Module1.ToArray2D(linearRGB))));
+            double[] toneMappedLum = ColorUtils.ComputeToneMappedLuminance(Module1.ToXyzArray(xyzData), normToneMappingLUT);
+            ColorData_XYZ[] adjustedXYZ = ColorUtils.AdjustChrominanceForToneMappedLuminance(Module1.ToXyzArray(xyzData), toneMappedLum);
             ConversionCoeffsRGBXYZ conversionCoeffs = ColorUtils.GetConversionCoeffs(QDCMTYPES.Gamut.DCI_P3_SMPTE_RP_431_2_2011);
-            ColorData_RGB[] targetRGB = ColorUtils.ManageOOGOORdata(Module1.eca(NumericalUtils.TransposeMatrix(NumericalUtils.MultiplyMatrices(conversionCoeffs.XYZtoRGB_3x3, NumericalUtils.TransposeMatrix(Module1.ebx(adjustedXYZ))))), conversionCoeffs, ManagementStrategyForOOGOOR.CHOP);
+            ColorData_RGB[] targetRGB = ColorUtils.ManageOOGOORdata(Module1.ToRgbArray(NumericalUtils.TransposeMatrix(NumericalUtils.MultiplyMatrices(conversionCoeffs.XYZtoRGB_3x3, NumericalUtils.TransposeMatrix(Module1.ToArray2D(adjustedXYZ))))), conversionCoeffs, ManagementStrategyForOOGOOR.CHOP);
             ColorData_RGB[] outputRGB;
             if (isHwPCCenabled)
             {
@@ -273,7 +255,7 @@ using LANROREX;
             }
             else
             {
-                ColorData_RGB[] panelRGB = ColorUtils.ManageOOGOORdata(Module1.eca(NumericalUtils.MultiplyMatrices(ColorUtils.GetPolynomialStructure(panelPCC.GetLength(1), Module1.ebx(targetRGB)), NumericalUtils.TransposeMatrix(panelPCC))), conversionCoeffs, ManagementStrategyForOOGOOR.CHOP);
+                ColorData_RGB[] panelRGB = ColorUtils.ManageOOGOORdata(Module1.ToRgbArray(NumericalUtils.MultiplyMatrices(ColorUtils.GetPolynomialStructure(panelPCC.GetLength(1), Module1.ToArray2D(targetRGB)), NumericalUtils.TransposeMatrix(panelPCC))), conversionCoeffs, ManagementStrategyForOOGOOR.CHOP);
                 panelRGB[0] = new ColorData_RGB(0.0, 0.0, 0.0);
                 // Panel gamma is re-applied only for the three standard curves listed. Any other
                 // choice leaves the output linear.
@@ -290,7 +272,7 @@ using LANROREX;
                     }
                 }
             }
-            return ColorUtils.NormalizeGamutMapLUT(Module1.efs(lutInput, outputRGB), 4096.0);
+            return ColorUtils.NormalizeGamutMapLUT(Module1.CreateGamutMapLUT(lutInput, outputRGB), 4096.0);
         }
 
         /// <summary>
@@ -302,10 +284,10 @@ using LANROREX;
             ColorData_RGB[] lutInput = ColorUtils.GenerateGamutMapLUTinputFromNodes(gamutMapNodes, 4096.0);
             ColorData_RGB[] linearRGB = ColorUtils.ApplyInverseGammaCorrection(lutInput, QDCMTYPES.UserPickGamma.DCI_DEFAULT_2_6);
             ConversionCoeffsRGBXYZ conversionCoeffs = ColorUtils.GetConversionCoeffs(QDCMTYPES.Gamut.DCI_P3_SMPTE_RP_431_2_2011);
-            double[,] xyzData = NumericalUtils.TransposeMatrix(NumericalUtils.MultiplyMatrices(conversionCoeffs.RGBtoXYZ_3x3, NumericalUtils.TransposeMatrix(Module1.ebx(linearRGB))));
-            double[] toneMappedLum = ColorUtils.ComputeToneMappedLuminance(Module1.ecc(xyzData), normToneMappingLUT);
-            ColorData_XYZ[] adjustedXYZ = ColorUtils.AdjustChrominanceForToneMappedLuminance(Module1.ecc(xyzData), toneMappedLum);
-            ColorData_RGB[] targetRGB = ColorUtils.ManageOOGOORdata(Module1.eca(NumericalUtils.TransposeMatrix(NumericalUtils.MultiplyMatrices(conversionCoeffs.XYZtoRGB_3x3, NumericalUtils.TransposeMatrix(Module1.ebx(adjustedXYZ))))), conversionCoeffs, ManagementStrategyForOOGOOR.CHOP);
+            double[,] xyzData = NumericalUtils.TransposeMatrix(NumericalUtils.MultiplyMatrices(conversionCoeffs.RGBtoXYZ_3x3, NumericalUtils.TransposeMatrix(Module1.ToArray2D(linearRGB))));
+            double[] toneMappedLum = ColorUtils.ComputeToneMappedLuminance(Module1.ToXyzArray(xyzData), normToneMappingLUT);
+            ColorData_XYZ[] adjustedXYZ = ColorUtils.AdjustChrominanceForToneMappedLuminance(Module1.ToXyzArray(xyzData), toneMappedLum);
+            ColorData_RGB[] targetRGB = ColorUtils.ManageOOGOORdata(Module1.ToRgbArray(NumericalUtils.TransposeMatrix(NumericalUtils.MultiplyMatrices(conversionCoeffs.XYZtoRGB_3x3, NumericalUtils.TransposeMatrix(Module1.ToArray2D(adjustedXYZ))))), conversionCoeffs, ManagementStrategyForOOGOOR.CHOP);
             ColorData_RGB[] outputRGB;
             if (isHwPCCenabled)
             {
@@ -318,7 +300,7 @@ using LANROREX;
             }
             else
             {
-                ColorData_RGB[] panelRGB = ColorUtils.ManageOOGOORdata(Module1.eca(NumericalUtils.MultiplyMatrices(ColorUtils.GetPolynomialStructure(panelPCC.GetLength(1), Module1.ebx(targetRGB)), NumericalUtils.TransposeMatrix(panelPCC))), conversionCoeffs, ManagementStrategyForOOGOOR.CHOP);
+                ColorData_RGB[] panelRGB = ColorUtils.ManageOOGOORdata(Module1.ToRgbArray(NumericalUtils.MultiplyMatrices(ColorUtils.GetPolynomialStructure(panelPCC.GetLength(1), Module1.ToArray2D(targetRGB)), NumericalUtils.TransposeMatrix(panelPCC))), conversionCoeffs, ManagementStrategyForOOGOOR.CHOP);
                 panelRGB[0] = new ColorData_RGB(0.0, 0.0, 0.0);
                 if (isPGCembedded && (panelGamma == UserPickCalibPanelGamma.SDTV_REC601 || panelGamma == UserPickCalibPanelGamma.HDTV_REC709 || panelGamma == UserPickCalibPanelGamma.PC_INTERNET_SRGB))
                 {
@@ -333,7 +315,7 @@ using LANROREX;
                     }
                 }
             }
-            return ColorUtils.NormalizeGamutMapLUT(Module1.efs(lutInput, outputRGB), 4096.0);
+            return ColorUtils.NormalizeGamutMapLUT(Module1.CreateGamutMapLUT(lutInput, outputRGB), 4096.0);
         }
 
         /// <summary>
@@ -356,12 +338,12 @@ using LANROREX;
             gamutConversion[2, 1] = -0.019597890069;
             gamutConversion[2, 2] = 1.016777188107;
             ConversionCoeffsRGBXYZ conversionCoeffs = ColorUtils.GetConversionCoeffs(QDCMTYPES.Gamut.DCI_P3_DC_ONLY_ITUR_BT2020);
-            ColorData_RGB[] convertedRGB = ColorUtils.ManageOOGOORdata(Module1.eca(NumericalUtils.TransposeMatrix(NumericalUtils.MultiplyMatrices(gamutConversion, NumericalUtils.TransposeMatrix(Module1.ebx(linearRGB))))), conversionCoeffs, ManagementStrategyForOOGOOR.CHOP);
-            double[,] xyzData = NumericalUtils.TransposeMatrix(NumericalUtils.MultiplyMatrices(conversionCoeffs.RGBtoXYZ_3x3, NumericalUtils.TransposeMatrix(Module1.ebx(convertedRGB))));
-            double[] toneMappedLum = ColorUtils.ComputeToneMappedLuminance(Module1.ecc(xyzData), normToneMappingLUT);
-            ColorData_XYZ[] adjustedXYZ = ColorUtils.AdjustChrominanceForToneMappedLuminance(Module1.ecc(xyzData), toneMappedLum);
-            double[,] inputCArrayRGB = NumericalUtils.TransposeMatrix(NumericalUtils.MultiplyMatrices(conversionCoeffs.XYZtoRGB_3x3, NumericalUtils.TransposeMatrix(Module1.ebx(adjustedXYZ))));
-            ColorData_RGB[] panelRGB = ColorUtils.ManageOOGOORdata(Module1.eca(NumericalUtils.MultiplyMatrices(ColorUtils.GetPolynomialStructure(panelPCC.GetLength(1), inputCArrayRGB), NumericalUtils.TransposeMatrix(panelPCC))), conversionCoeffs, ManagementStrategyForOOGOOR.OOG_CHOP_OOR_CLIP);
+            ColorData_RGB[] convertedRGB = ColorUtils.ManageOOGOORdata(Module1.ToRgbArray(NumericalUtils.TransposeMatrix(NumericalUtils.MultiplyMatrices(gamutConversion, NumericalUtils.TransposeMatrix(Module1.ToArray2D(linearRGB))))), conversionCoeffs, ManagementStrategyForOOGOOR.CHOP);
+            double[,] xyzData = NumericalUtils.TransposeMatrix(NumericalUtils.MultiplyMatrices(conversionCoeffs.RGBtoXYZ_3x3, NumericalUtils.TransposeMatrix(Module1.ToArray2D(convertedRGB))));
+            double[] toneMappedLum = ColorUtils.ComputeToneMappedLuminance(Module1.ToXyzArray(xyzData), normToneMappingLUT);
+            ColorData_XYZ[] adjustedXYZ = ColorUtils.AdjustChrominanceForToneMappedLuminance(Module1.ToXyzArray(xyzData), toneMappedLum);
+            double[,] inputCArrayRGB = NumericalUtils.TransposeMatrix(NumericalUtils.MultiplyMatrices(conversionCoeffs.XYZtoRGB_3x3, NumericalUtils.TransposeMatrix(Module1.ToArray2D(adjustedXYZ))));
+            ColorData_RGB[] panelRGB = ColorUtils.ManageOOGOORdata(Module1.ToRgbArray(NumericalUtils.MultiplyMatrices(ColorUtils.GetPolynomialStructure(panelPCC.GetLength(1), inputCArrayRGB), NumericalUtils.TransposeMatrix(panelPCC))), conversionCoeffs, ManagementStrategyForOOGOOR.OOG_CHOP_OOR_CLIP);
             panelRGB[0] = new ColorData_RGB(0.0, 0.0, 0.0);
             ColorData_RGB[] outputRGB;
             if (isPGCembedded && (panelGamma == UserPickCalibPanelGamma.SDTV_REC601 || panelGamma == UserPickCalibPanelGamma.HDTV_REC709 || panelGamma == UserPickCalibPanelGamma.PC_INTERNET_SRGB))
@@ -376,7 +358,7 @@ using LANROREX;
                     outputRGB[i] = new ColorData_RGB(panelRGB[i]);
                 }
             }
-            return ColorUtils.NormalizeGamutMapLUT(Module1.efs(baseRGBarr, outputRGB), 4096.0);
+            return ColorUtils.NormalizeGamutMapLUT(Module1.CreateGamutMapLUT(baseRGBarr, outputRGB), 4096.0);
         }
 
         /// <summary>
@@ -448,7 +430,7 @@ using LANROREX;
             bool flag = true;
             int num = outputRGBforGrayNodesInGMLUT.Length;
             // Output codes are on a 0..4095 scale and are normalised to 0..1 here.
-            double[,] matrix = NumericalUtils.ScaleMatrix(Module1.ebx(outputRGBforGrayNodesInGMLUT), 1.0 / 4095.0);
+            double[,] matrix = NumericalUtils.ScaleMatrix(Module1.ToArray2D(outputRGBforGrayNodesInGMLUT), 1.0 / 4095.0);
             // When panel gamma is embedded in the 3D LUT, the codes are gamma-encoded and must be
             // linearised before the matrix step.
             if (calibrationConfig.embedPGCinHDR3DLUT == flag)
@@ -476,13 +458,13 @@ using LANROREX;
             }
             else
             {
-                QDCMTYPES.Correction correction = Module1.eey(calibrationConfig.eCalibMode, calibrationConfig.dataAppendAndConstraintOption);
-                double[,] pcc = Module1.eil(Module1.evr(calibrationConfig.strDisplayFolder, correction, DCCM.ConfigurationHelper.GetDefaultPolynomialOrderForVirtualPCC(hdrCalibSwVer)));
+                QDCMTYPES.Correction correction = Module1.GetCorrection(calibrationConfig.eCalibMode, calibrationConfig.dataAppendAndConstraintOption);
+                double[,] pcc = Module1.eil(LANROREX.PathBldr.VirtualPCCFilePathFrom(calibrationConfig.strDisplayFolder, correction, DCCM.ConfigurationHelper.GetDefaultPolynomialOrderForVirtualPCC(hdrCalibSwVer)));
                 if (pcc == null)
                 {
                     return null;
                 }
-                panelRGB = Module1.ebx(ColorUtils.ManageOOGOORdata(Module1.eca(NumericalUtils.MultiplyMatrices(ColorUtils.GetPolynomialStructure(pcc.GetLength(1), matrix), NumericalUtils.TransposeMatrix(pcc))), conversionCoeffs, ManagementStrategyForOOGOOR.OOG_CHOP_OOR_CLIP));
+                panelRGB = Module1.ToArray2D(ColorUtils.ManageOOGOORdata(Module1.ToRgbArray(NumericalUtils.MultiplyMatrices(ColorUtils.GetPolynomialStructure(pcc.GetLength(1), matrix), NumericalUtils.TransposeMatrix(pcc))), conversionCoeffs, ManagementStrategyForOOGOOR.OOG_CHOP_OOR_CLIP));
             }
             double[,] xyzData = NumericalUtils.TransposeMatrix(NumericalUtils.MultiplyMatrices(conversionCoeffs.RGBtoXYZ_3x3, NumericalUtils.TransposeMatrix(panelRGB)));
             double[,] grayEntries = new double[num, 2];

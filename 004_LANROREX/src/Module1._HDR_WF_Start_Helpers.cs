@@ -129,15 +129,15 @@ internal partial class Module1
     internal static void ehk(string message)
     {
         LANROREX.ErrorList.Instance().Add(message);
-        eto(message);
+        LANROREX.Utils.ShowMessage(message);
     }
     internal static void ehl(string message)
     {
-        eto(message);
+        LANROREX.Utils.ShowMessage(message);
     }
     internal static void ehm(string message)
     {
-        eto(message);
+        LANROREX.Utils.ShowMessage(message);
     }
     internal static bool ehn(string text, string pathFile, bool withMessages)
     {
@@ -282,6 +282,18 @@ internal partial class Module1
                 {
                     return UserPickGamma.PURE_EXPONENT;
                 }
+            case LANROREX.UserPickCalibPanelGamma.GAMMA_22:
+                {
+                    return UserPickGamma.GAMMA_22;
+                }
+            case LANROREX.UserPickCalibPanelGamma.GAMMA_24:
+                {
+                    return UserPickGamma.GAMMA_24;
+                }
+            case LANROREX.UserPickCalibPanelGamma.GAMMA_26:
+                {
+                    return UserPickGamma.GAMMA_26;
+                }
         }
         LANROREX.DBG.Assert(false, "Missing code for this UserPickCalibPanelGamma");
         return UserPickGamma.GAMMA_230;
@@ -391,33 +403,18 @@ internal partial class Module1
         // uploaded, yet success is still returned.
         if (contextPipe.HasGlobalDither() == flag)
         {
-            uint[] lUTData = efc();
+            uint[] lUTData = GetDitherPattern();
             contextPipe.UploadGlobalDITHER((int)ditherConfig.redStrength, (int)ditherConfig.greenStrength, (int)ditherConfig.blueStrength, (int)ditherConfig.temporalEnable, lUTData, ditherConfig.enable);
         }
         else if (contextPipe.HasGlobalDitherWithLumaMode() == flag)
         {
-            uint[] lUTData2 = efc();
+            uint[] lUTData2 = GetDitherPattern();
             contextPipe.UploadGlobalDITHER_hw_ver_2p0p0((int)ditherConfig.redStrength, (int)ditherConfig.greenStrength, (int)ditherConfig.blueStrength, (int)ditherConfig.temporalEnable, lUTData2, ditherConfig.enable, ditherConfig.ditherMode);
         }
         return DCCM.RESULT.SUCCESS;
     }
 
-    internal unsafe static DCCM.RESULT eif(string folder)
-    {
-        euf(folder);
-        DCCM.RESULT result = DCCM.RESULT.SUCCESS;
-        return result;
-    }
 
-    internal unsafe static std.eo* eig(std.eo* _Ostr, std.di* _Str)
-    {
-        sbyte* pointer;
-        uint size = (uint)_Str->_Mysize;
-        // Strings of 16 or more reserved chars live on the heap, so the first word holds a pointer
-        // to the data; shorter strings are stored inline in the object itself.
-        pointer = ((16u <= (uint)_Str->_Myres) ? ((sbyte*) * (int*)_Str) : ((sbyte*)_Str));
-        return eii(_Ostr, pointer, size);
-    }
 
     internal unsafe static sbyte* eih(std.di* a)
     {
@@ -438,7 +435,7 @@ internal partial class Module1
       '\n'
     };
         LANROREX.GamutMapLUTEntry[] array2 = new LANROREX.GamutMapLUTEntry[numLUTentries];
-        string text = efi(filenameGamutMapLUT, ".txt", false);
+        string text = LANROREX.FileUtils.GetStrFromFile(filenameGamutMapLUT, ".txt");
         bool flag = text == null;
         LANROREX.GamutMapLUTEntry[] result;
         if (flag)
@@ -496,7 +493,7 @@ internal partial class Module1
       '\r',
       '\n'
     };
-        string text = efj(filenamePCCM, 0, false);
+        string text = LANROREX.LANROREXFileUtils2.ReadLineFromFile(filenamePCCM, 0, false);
         bool flag = text == null;
         double[,] result;
         if (flag)
@@ -537,7 +534,7 @@ internal partial class Module1
             {
                 // Each row is read separately by index 0 to 2, and every row must match the column
                 // count taken above or the whole read fails with null.
-                text = efj(filenamePCCM, (short)idx, false);
+                text = LANROREX.LANROREXFileUtils2.ReadLineFromFile(filenamePCCM, (short)idx, false);
                 bool flag2 = text == null;
                 if (flag2)
                 {
@@ -784,15 +781,15 @@ internal partial class Module1
             hDRMetadataConfig.tone_map[i, 0] = (ushort)codedTMLUT[i, 0];
             hDRMetadataConfig.tone_map[i, 1] = (ushort)codedTMLUT[i, 1];
         }
-        Correction folderIndex = eey(calibMode, dataOption);
+        Correction folderIndex = GetCorrection(calibMode, dataOption);
         string hrdConfigFileName;
         string pccfileName;
 
         string strDeviceFolder = LANROREX.PathBldr.DeviceFolderFromDisplayFolder(strDisplayFolder);
-        DCCM.HDRCalibrationSwVer mdpHwVerAssociated = enw(LANROREX.FolderAssociator.GetMdpHwVerAssociatedWith(strDeviceFolder));
+        DCCM.HDRCalibrationSwVer mdpHwVerAssociated = GetHdrCalibrationSwVersion(LANROREX.FolderAssociator.GetMdpHwVerAssociatedWith(strDeviceFolder));
 
-        pccfileName = evs(strDisplayFolder, folderIndex, DCCM.ConfigurationHelper.GetDefaultPolynomialOrderForVirtualPCC(mdpHwVerAssociated));
-        hrdConfigFileName = evu(strDisplayFolder, folderIndex);
+        pccfileName = LANROREX.PathBldr.VirtualPCCFilePathFrom(strDisplayFolder, folderIndex, DCCM.ConfigurationHelper.GetDefaultPolynomialOrderForVirtualPCC(mdpHwVerAssociated));
+        hrdConfigFileName = LANROREX.PathBldr.HDRConfigFilePathFrom(strDisplayFolder, folderIndex);
 
         // If either file name cannot be built, nothing is written and a save failure is returned.
         if (pccfileName != null && hrdConfigFileName != null)
@@ -858,7 +855,7 @@ internal partial class Module1
                 string hrdConfigFolder;
                 // The backup copy is written to a second path built from the same display folder
                 // and correction index.
-                hrdConfigFolder = evv(strDisplayFolder, folderIndex);
+                hrdConfigFolder = LANROREX.PathBldr.HDRConfigBackupFilePathFrom(strDisplayFolder, folderIndex);
                 hDRMetadataConfig.writeHDRConfigToFile(hrdConfigFolder, false);
             }
 

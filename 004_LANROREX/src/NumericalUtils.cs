@@ -9,6 +9,24 @@ namespace LANROREX
 {
     public class NumericalUtils
     {
+        /// <summary>
+        /// A random permutation of the values (Fisher-Yates), seeded from a random device the way
+        /// the cross-validation in Module1.SelectPolynomialOrder expects; the input is not changed.
+        /// </summary>
+        public static int[] RandomShuffle(int[] values)
+        {
+            int[] shuffled = (int[])values.Clone();
+            Random random = new Random((int)Module1.fak());
+            for (int i = shuffled.Length - 1; i > 0; i--)
+            {
+                int j = random.Next(i + 1);
+                int swap = shuffled[i];
+                shuffled[i] = shuffled[j];
+                shuffled[j] = swap;
+            }
+            return shuffled;
+        }
+
         // Methods to perform linear interpolation and extrapolation
 
         /// <summary>
@@ -206,11 +224,11 @@ namespace LANROREX
                 {
                     // Which side counts as inside is decided by Module1.IsInsideSide. Clip vertex
                     // order must match that convention, or everything is clipped away.
-                    if (Module1.IsInsideSide(inputList[i], clipSide))
+                    if (Module1.IsPointRightOfBoundary(inputList[i], clipSide))
                     {
                         // Entering the inside half-plane: the crossing point is added before the
                         // inside vertex.
-                        if (!Module1.IsInsideSide(s, clipSide))
+                        if (!Module1.IsPointRightOfBoundary(s, clipSide))
                         {
                             overlapSide = new CartesianPoint2D[2];
                             overlapSide[0] = new CartesianPoint2D(s);
@@ -220,7 +238,7 @@ namespace LANROREX
                         }
                         outputList.Add(inputList[i]);
                     }
-                    else if (Module1.IsInsideSide(s, clipSide))
+                    else if (Module1.IsPointRightOfBoundary(s, clipSide))
                     {
                         overlapSide = new CartesianPoint2D[2];
                         overlapSide[0] = new CartesianPoint2D(s);
