@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Runtime.InteropServices;
 
-using MODES_ORIGIN = QDCMTYPES.MODES_ORIGIN;
+using MODES_ORIGIN = LANROREX.MODES_ORIGIN;
 using SW_FEATURE = SW_features.SW_FEATURE;
 using MDP_FEATURE = MDP_features.MDP_FEATURE;
 using ApiVersion = C_Api_Versions.ApiVersion;

@@ -7,7 +7,7 @@ using System.Runtime.InteropServices;
 using System.Xml.Linq;
 using System.Xml;
 using QDCMTYPES;
-using static QDCMTYPES.Utils;
+using static LANROREX.Utils;
 using static LANROREX.DCCM;
 using static LANROREX.PathBldr;
 namespace LANROREX
@@ -408,8 +408,8 @@ namespace LANROREX
 		QDCMTYPES.ModeAttrs GetModeAttribute(uint displayId, String modeName)
 		{
 			QDCMTYPES.ModeAttrs _attrs = new QDCMTYPES.ModeAttrs(
-				MODE_ATTR_DYNAMIC_RANGE.UNKNOWN,
-				MODE_ATTR_GAMUT.NATIVE,
+				MODE_ATTR_DYNAMIC_RANGE.UNDECLARED,
+				MODE_ATTR_GAMUT.UNDECLARED,
 				"", 
 				false);
 
@@ -421,7 +421,7 @@ namespace LANROREX
 			if (_descr != null)
 			{
 				// Any readable DESCR starts as SDR. Only the ST 2084 corrections below can turn it
-				// into HDR. Corrections not listed keep the NATIVE gamut.
+				// into HDR. Corrections not listed keep the UNDECLARED gamut.
 				_attrs.dynamicRange = MODE_ATTR_DYNAMIC_RANGE.SDR;
 				if (_descr.renderingIntent != null)
 					_attrs.renderingIntent = _descr.renderingIntent;
@@ -429,42 +429,42 @@ namespace LANROREX
 				
 				switch ((QDCMTYPES.Correction)_descr.correction)
 				{
-				case Correction.sRGB_IEC61966_2_1:
-				case Correction.Display_P3:
-				case Correction.ITU_709:
-				case Correction.ITU_2020:
-				case Correction.sRGB_BT_1886:
-				case Correction.ITU_2020_HDR10_500:
-				case Correction.ITU_2020_HDR10_1000:
-				case Correction.ITU_2020_HDR10_2000:
-				case Correction.ITU_2020_HDR10_4000:
-					_attrs.gamut = MODE_ATTR_GAMUT.STANDARD;
+				case Correction.HW_AMOLED_3_2_0_HDR_ADD_ADD_AA:
+				case Correction.HW_AMOLED_3_2_0_HDR_ADD_ADD_CAM16:
+				case Correction.HW_AMOLED_3_2_0_HDR_ADD_ADD_DC_REJ:
+				case Correction.HW_AMOLED_3_2_0_HDR_ADD_ADD_NEW_CS:
+				case Correction.IGC_DSPP_FULL_GC_DSPP_INTERP_ADD_ONLY:
+				case Correction.HW_AMOLED_1_0_11_3_INTERP_ADD_ONLY:
+				case Correction.IGC_DSPP_FULL_GC_DSPP_CAM16_UCS_INTERP_ADD_ADD:
+				case Correction.HW_AMOLED_1_0_11_3_CAM16_UCS_INTERP_ADD_ADD:
+				case Correction.IGC_DSPP_FULL_GC_DSPP_CAM16_UCS_INTERP_ADD_ADD_DC_REJ:
+					_attrs.gamut = MODE_ATTR_GAMUT.SRGB;
 					break;
-				case Correction.AdobeRGB:
-				case Correction.Display_P3_HDR10_500:
-				case Correction.Display_P3_HDR10_1000:
-				case Correction.Display_P3_HDR10_2000:
-					_attrs.gamut = MODE_ATTR_GAMUT.WIDE;
+				case Correction.HW_AMOLED_1_0_11_3_CAM16_UCS_INTERP_ADD_ADD_DC_REJ:
+				case Correction.IGC_DSPP_FULL_GC_DSPP_COLOR_SPACE_LIMINATION:
+				case Correction.IGC_DSPP_FULL_GC_DSPP_COLOR_SPACE_LIMINATION_DYNAMIC:
+				case Correction.HW_AMOLED_3_0_1_3_HDR_ADD_ADD_AA:
+					_attrs.gamut = MODE_ATTR_GAMUT.P3;
 					break;
 
-				case Correction.ITU_2020_ST_2084_HDR10_500:
-				case Correction.ITU_2020_ST_2084_HDR10_1000:
-				case Correction.ITU_2020_ST_2084_HDR10_2000:
-				case Correction.ITU_2020_ST_2084_HDR10_4000:
-				case Correction.Display_P3_ST_2084_HDR10_500:
-				case Correction.Display_P3_ST_2084_HDR10_1000:
+				case Correction.HW_AMOLED_3_0_1_3_HDR:
+				case Correction.HW_AMOLED_3_2_0_HDR:
+				case Correction.HARDWARE_GM_HDR:
+				case Correction.HW_AMOLED_1_0_7_4_HDR_V2:
+				case Correction.HW_AMOLED_3_0_1_3_HDR_ADD_C:
+				case Correction.HW_AMOLED_1_0_1_3_HDR:
 					// get Ver associated with the MDP and set dynamic range and color gamut
 					HDRCalibrationSwVer hdrVer = GetHDRCalibrationSwVer(FolderAssociator.GetMdpHwVerAssociatedWith(__deviceFolder));
-					// HDR calibration versions other than 1 and 2 give UNKNOWN dynamic range, but
-					// the gamut is still WIDE.
+					// HDR calibration versions other than 1 and 2 give UNDECLARED dynamic range, but
+					// the gamut is still P3.
 					if (hdrVer == HDRCalibrationSwVer.VERSION_1)
 						_attrs.dynamicRange = MODE_ATTR_DYNAMIC_RANGE.HDR;
 					else if (hdrVer == HDRCalibrationSwVer.VERSION_2)
 						_attrs.dynamicRange = MODE_ATTR_DYNAMIC_RANGE.HDR;
 					else
-						_attrs.dynamicRange = MODE_ATTR_DYNAMIC_RANGE.UNKNOWN;
+						_attrs.dynamicRange = MODE_ATTR_DYNAMIC_RANGE.UNDECLARED;
 					
-					_attrs.gamut = MODE_ATTR_GAMUT.WIDE;
+					_attrs.gamut = MODE_ATTR_GAMUT.P3;
 					break;
 				default:
 					break;

@@ -83,16 +83,16 @@ namespace LANROREX
 			switch (gamma)
 			{
 				case GammaType.HDTV_REC709:
-					return UserPickGamma.HDTV_REC709;
+					return UserPickGamma.USER_PICK_GAMMA_REC_709;
 				case GammaType.PC_INTERNET_SRGB:
-					return UserPickGamma.PC_INTERNET_SRGB;
+					return UserPickGamma.USER_PICK_GAMMA_PC_INTERNET;
 				case GammaType.SDTV_REC601:
-					return UserPickGamma.SDTV_REC601;
+					return UserPickGamma.USER_PICK_GAMMA_2P2;
 				case GammaType.CUSTOM:
-					return UserPickGamma.CUSTOM;
+					return UserPickGamma.USER_PICK_GAMMA_CUSTOM;
 				default:
 					DBG.Assert(true);
-					return UserPickGamma.NONE;
+					return UserPickGamma.USER_PICK_GAMMA_UNKNOWN;
 			}
 		}
  
@@ -100,13 +100,13 @@ namespace LANROREX
 		{
 			switch (gamma)
 			{
-				case UserPickGamma.HDTV_REC709:
+				case UserPickGamma.USER_PICK_GAMMA_REC_709:
 					return GammaType.HDTV_REC709;
-				case UserPickGamma.PC_INTERNET_SRGB:
+				case UserPickGamma.USER_PICK_GAMMA_PC_INTERNET:
 					return GammaType.PC_INTERNET_SRGB;
-				case UserPickGamma.SDTV_REC601:
+				case UserPickGamma.USER_PICK_GAMMA_2P2:
 					return GammaType.SDTV_REC601;
-				case UserPickGamma.CUSTOM:
+				case UserPickGamma.USER_PICK_GAMMA_CUSTOM:
 					return GammaType.CUSTOM;
 				default:
 					DBG.Assert(true);

@@ -34,7 +34,7 @@ namespace LANROREX
 		/// <param name="nColorData">The number of elements in the array of measured color data and DE00 value.</param>
 		public ColorErrorComputationResult(int nColorData)
 		{
-			targetGamut = QDCMTYPES.Gamut.GAMUT_sRGB;
+			targetGamut = QDCMTYPES.Gamut.SRGB;
 			targetWP = null;
 			numColorData = nColorData;
 			// A negative nColorData throws OverflowException here; zero gives an empty array.

@@ -164,11 +164,11 @@ namespace LANROREX
             {
                 switch (gammaType)
                 {
-                    case UserPickGamma.GAMMA_1:/* Gamma 1.0 */
+                    case UserPickGamma.USER_PICK_GAMMA_LINEAR:/* Gamma 1.0 */
                         {
                             return linearIntensity;
                         }
-                    case UserPickGamma.GAMMA_REC709: /* BT.709 gamma (approximately equal to gamma 2.22) */
+                    case UserPickGamma.USER_PICK_GAMMA_REC_709: /* BT.709 gamma (approximately equal to gamma 2.22) */
                         {/* REFERENCE: Rec. ITU-R BT.709-6, pg. 4 */
                             // Linear below 0.018 avoids the infinite slope of the power law at
                             // zero. Example: 0.018*4.5 = 0.081, and 1.099*0.018^0.45 - 0.099 is
@@ -178,7 +178,7 @@ namespace LANROREX
                             else
                                 return linearIntensity * 4.5;
                         }
-                    case UserPickGamma.GAMMA_REC2020:/* BT.2020 gamma (approximately equal to gamma 2.22) */
+                    case UserPickGamma.USER_PICK_GAMMA_PC_INTERNET:/* BT.2020 gamma (approximately equal to gamma 2.22) */
                         {/* REFERENCE: Rec. ITU-R BT.2020-1, pg. 3 */
                             // This case uses the sRGB-style constants, 1/2.4 exponent with a
                             // 0.0031308 break and slope 12.92, not the BT.709-style ones. The
@@ -188,7 +188,7 @@ namespace LANROREX
                             else
                                 return linearIntensity * 12.92;
                         }
-                    case UserPickGamma.GAMMA_22:/* Gamma 2.2 part of sRGB*/
+                    case UserPickGamma.USER_PICK_GAMMA_2P2:/* Gamma 2.2 part of sRGB*/
                         {
                             // Plain power 1/2.2 with no linear toe, so the slope at 0 is infinite.
                             // Example: 0.5 gives about 0.7297.
@@ -196,7 +196,7 @@ namespace LANROREX
                         }
                     // PQ inverse EOTF. Input is luminance normalized to 10000 cd/m2 = 1.0.
                     // Example: 0.01 (100 nits) encodes to about 0.508.
-                    case UserPickGamma.GAMMA_SMPTE_ST2084:
+                    case UserPickGamma.USER_PICK_GAMMA_SMPTE_2084:
                         {
                             double M1 = 0.1593017578125;     // 2610 / (4096 * 4) =0.159301758;
                             double M2 = 78.84375;            // 2523 / 4096 * 128 = 78.84375
@@ -212,7 +212,7 @@ namespace LANROREX
                         }
                     // HLG OETF. The square-root segment sqrt(3E) covers E <= 1/12 and reaches 0.5
                     // there, where the log segment takes over.
-                    case UserPickGamma.GAMMA_HLG:
+                    case UserPickGamma.USER_PICK_GAMMA_HLG:
                         {
                             double s = 3.0;                     // Scale of the square-root segment
                             double a = 0.17883277;
@@ -275,7 +275,7 @@ namespace LANROREX
                                                             , double customGammaValue)
         {
             DBG.Assert((gammaCorrectedIntensity >= 0 && gammaCorrectedIntensity <= 1), "Input should be normalized to [0,1]");
-            DBG.Assert((gammaType == UserPickGamma.GAMMA_CUSTOM), "This function should be only called with custom mode");
+            DBG.Assert((gammaType == UserPickGamma.USER_PICK_GAMMA_CUSTOM), "This function should be only called with custom mode");
 
             return Math.Pow(gammaCorrectedIntensity, customGammaValue);
         }
@@ -290,11 +290,11 @@ namespace LANROREX
             {
                 switch (gammaType)
                 {
-                    case UserPickGamma.GAMMA_1:/* Gamma 1.0 */
+                    case UserPickGamma.USER_PICK_GAMMA_LINEAR:/* Gamma 1.0 */
                         {
                             return gammaCorrectedIntensity;
                         }
-                    case UserPickGamma.GAMMA_REC709: /* BT.709 gamma (approximately equal to gamma 2.22) */
+                    case UserPickGamma.USER_PICK_GAMMA_REC_709: /* BT.709 gamma (approximately equal to gamma 2.22) */
                         {/* REFERENCE: Rec. ITU-R BT.709-6, pg. 4 */
                             // 0.081 is the encoded value of the 0.018 linear break (0.018*4.5).
                             // Below it, divide by the toe slope.
@@ -303,7 +303,7 @@ namespace LANROREX
                             else
                                 return gammaCorrectedIntensity / 4.5;
                         }
-                    case UserPickGamma.GAMMA_REC2020:/* BT.2020 gamma (approximately equal to gamma 2.22) */
+                    case UserPickGamma.USER_PICK_GAMMA_PC_INTERNET:/* BT.2020 gamma (approximately equal to gamma 2.22) */
                         {/* REFERENCE: Rec. ITU-R BT.2020-1, pg. 3 */
                             // 0.03928 is about 12.92*0.0031308 = 0.04045 rounded low. Values
                             // between them take the power branch, and the two branches differ only
@@ -313,12 +313,12 @@ namespace LANROREX
                             else
                                 return gammaCorrectedIntensity / 12.92;
                         }
-                    case UserPickGamma.GAMMA_22:/* Gamma 2.2 part of sRGB*/
+                    case UserPickGamma.USER_PICK_GAMMA_2P2:/* Gamma 2.2 part of sRGB*/
                         {
                             // Example: 0.5^2.2 is about 0.2176.
                             return Math.Pow(gammaCorrectedIntensity, 2.2);
                         }
-                    case UserPickGamma.GAMMA_SMPTE_ST2084:
+                    case UserPickGamma.USER_PICK_GAMMA_SMPTE_2084:
                         {
                             double M1 = 0.1593017578125;     // 2610 / (4096 * 4) =0.159301758;
                             double M2 = 78.84375;            // 2523 / 4096 * 128 = 78.84375
@@ -334,7 +334,7 @@ namespace LANROREX
                                 / (C2 - (C3 * nominator));
                             return Math.Pow(denominator, (1.0 / M1));
                         }
-                    case UserPickGamma.GAMMA_HLG:
+                    case UserPickGamma.USER_PICK_GAMMA_HLG:
                         {
                             double s = 3.0;                     // Scale of the square-root segment
                             double a = 0.17883277;
@@ -394,24 +394,24 @@ namespace LANROREX
             UserPickGamma encodingType = hdrParams.signalGamma;
             switch (encodingType)
             {
-                case UserPickGamma.GAMMA_SMPTE_ST2084:
-                case UserPickGamma.GAMMA_HLG:
+                case UserPickGamma.USER_PICK_GAMMA_SMPTE_2084:
+                case UserPickGamma.USER_PICK_GAMMA_HLG:
                     {
                         ColorData_RGB resultRGB = null;
 
                         // The PQ result stays normalized (1.0 = 10000 nits) and is not scaled by
                         // nominalPeakLuminance.
-                        if (encodingType == UserPickGamma.GAMMA_SMPTE_ST2084)
+                        if (encodingType == UserPickGamma.USER_PICK_GAMMA_SMPTE_2084)
                         {
-                            resultRGB = new ColorData_RGB(ApplyInverseGammaCorrection(nonlinearRGB.R, UserPickGamma.GAMMA_SMPTE_ST2084),
-                                                          ApplyInverseGammaCorrection(nonlinearRGB.G, UserPickGamma.GAMMA_SMPTE_ST2084),
-                                                          ApplyInverseGammaCorrection(nonlinearRGB.B, UserPickGamma.GAMMA_SMPTE_ST2084));
+                            resultRGB = new ColorData_RGB(ApplyInverseGammaCorrection(nonlinearRGB.R, UserPickGamma.USER_PICK_GAMMA_SMPTE_2084),
+                                                          ApplyInverseGammaCorrection(nonlinearRGB.G, UserPickGamma.USER_PICK_GAMMA_SMPTE_2084),
+                                                          ApplyInverseGammaCorrection(nonlinearRGB.B, UserPickGamma.USER_PICK_GAMMA_SMPTE_2084));
                         }
-                        else if (encodingType == UserPickGamma.GAMMA_HLG)
+                        else if (encodingType == UserPickGamma.USER_PICK_GAMMA_HLG)
                         {
-                            ColorData_RGB linearRGB = new ColorData_RGB(ApplyInverseGammaCorrection(nonlinearRGB.R, UserPickGamma.GAMMA_HLG),
-                                                                        ApplyInverseGammaCorrection(nonlinearRGB.G, UserPickGamma.GAMMA_HLG),
-                                                                        ApplyInverseGammaCorrection(nonlinearRGB.B, UserPickGamma.GAMMA_HLG));
+                            ColorData_RGB linearRGB = new ColorData_RGB(ApplyInverseGammaCorrection(nonlinearRGB.R, UserPickGamma.USER_PICK_GAMMA_HLG),
+                                                                        ApplyInverseGammaCorrection(nonlinearRGB.G, UserPickGamma.USER_PICK_GAMMA_HLG),
+                                                                        ApplyInverseGammaCorrection(nonlinearRGB.B, UserPickGamma.USER_PICK_GAMMA_HLG));
 
                             // BT.2020 luminance coefficients
                             double DV_Kr = 0.26270;
@@ -1165,7 +1165,7 @@ namespace LANROREX
             {
                 // Any encoding other than HDR10 is treated as HLG.
                 UserPickGamma gammaType = (inCodeType != HDRSourceEncoding.HDR10) ?
-                                            UserPickGamma.GAMMA_HLG : UserPickGamma.GAMMA_SMPTE_ST2084;
+                                            UserPickGamma.USER_PICK_GAMMA_HLG : UserPickGamma.USER_PICK_GAMMA_SMPTE_2084;
                 // Example: 10 bits give maxCodeValue 1023.
                 int maxCodeValue = ((int)Math.Pow(2.0, codeBitdepth) - 1);
                 int[,] tmLUTinCode = new int[linearTMLUT.GetLength(0), 2];
@@ -1182,7 +1182,7 @@ namespace LANROREX
                     tmLUTinCode[ii, 0] = (int)Math.Round(maxCodeValue * mappedLinearTMI);
 
                     double normalizedLinearTMO = Math.Max((linearTMLUT[ii, 1] - targetDisplayMinY) / validLuminanceRangeTargetDisp, 0.0);
-                    double mappedLinearTMO = ApplyGammaCorrection(normalizedLinearTMO, UserPickGamma.GAMMA_22);
+                    double mappedLinearTMO = ApplyGammaCorrection(normalizedLinearTMO, UserPickGamma.USER_PICK_GAMMA_2P2);
 
                     tmLUTinCode[ii, 1] = (int)Math.Round(maxCodeValue * mappedLinearTMO);
 
@@ -1212,7 +1212,7 @@ namespace LANROREX
             if (targetDisplayMaxY > targetDisplayMinY && masteringDisplayMaxY > masteringDisplayMinY)
             {
                 UserPickGamma gammaType = (inCodeType != HDRSourceEncoding.HDR10) ?
-                                            UserPickGamma.GAMMA_HLG : UserPickGamma.GAMMA_SMPTE_ST2084;
+                                            UserPickGamma.USER_PICK_GAMMA_HLG : UserPickGamma.USER_PICK_GAMMA_SMPTE_2084;
                 int maxCodeValue = ((int)Math.Pow(2.0, codeBitdepth) - 1);
                 double[,] tmLUTinCode = new double[codedTMLUT.GetLength(0), 2];
 
@@ -1225,7 +1225,7 @@ namespace LANROREX
                                        + masteringDisplayMinY;
 
                     double normalizedCodedTMO = (double)codedTMLUT[ii, 1] / maxCodeValue;
-                    tmLUTinCode[ii, 1] = ApplyInverseGammaCorrection(normalizedCodedTMO, UserPickGamma.GAMMA_22) *
+                    tmLUTinCode[ii, 1] = ApplyInverseGammaCorrection(normalizedCodedTMO, UserPickGamma.USER_PICK_GAMMA_2P2) *
                                         validLuminanceRangeTargetDisp + targetDisplayMinY;
 
                     // Normalize to the peak luminance
@@ -1263,11 +1263,11 @@ namespace LANROREX
             for (int ii = 0; ii < linearTMLUT.GetLength(0); ++ii)
             {
                 double normalizedLinearTMI = Math.Max((linearTMLUT[ii, 0] - targetDisplayMinY) / luminanceDelta, 0.0);
-                double mappedLinearTMI     = ApplyGammaCorrection(normalizedLinearTMI, UserPickGamma.GAMMA_22);
+                double mappedLinearTMI     = ApplyGammaCorrection(normalizedLinearTMI, UserPickGamma.USER_PICK_GAMMA_2P2);
                 tmLUTinCode[ii, 0]         = (int)Math.Round(maxCodeValue * mappedLinearTMI);
 
                 double normalizedLinearTMO = Math.Max((linearTMLUT[ii, 1] - targetDisplayMinY) / luminanceDelta, 0.0);
-                double mappedLinearTMO     = ApplyGammaCorrection(normalizedLinearTMO, UserPickGamma.GAMMA_22);
+                double mappedLinearTMO     = ApplyGammaCorrection(normalizedLinearTMO, UserPickGamma.USER_PICK_GAMMA_2P2);
                 tmLUTinCode[ii, 1]         = (int)Math.Round(maxCodeValue * mappedLinearTMO);
             }
             return tmLUTinCode;
@@ -1295,9 +1295,9 @@ namespace LANROREX
             {
                 var normalizedCodedTMI = (double)codedTMLUT[ii, 0] / maxCodeValue;
                 var normalizedCodedTMO = (double)codedTMLUT[ii, 1] / maxCodeValue;
-                tmLUTinCode[ii, 0] = ApplyInverseGammaCorrection(normalizedCodedTMI, UserPickGamma.GAMMA_22) * luminanceDelta
+                tmLUTinCode[ii, 0] = ApplyInverseGammaCorrection(normalizedCodedTMI, UserPickGamma.USER_PICK_GAMMA_2P2) * luminanceDelta
                                    + targetDisplayMinY;
-                tmLUTinCode[ii, 1] = ApplyInverseGammaCorrection(normalizedCodedTMO, UserPickGamma.GAMMA_22) * luminanceDelta
+                tmLUTinCode[ii, 1] = ApplyInverseGammaCorrection(normalizedCodedTMO, UserPickGamma.USER_PICK_GAMMA_2P2) * luminanceDelta
                                    + targetDisplayMinY;
                 tmLUTinCode[ii, 0] = (tmLUTinCode[ii, 0] - targetDisplayMinY) / luminanceDelta;
                 tmLUTinCode[ii, 1] = (tmLUTinCode[ii, 1] - targetDisplayMinY) / luminanceDelta;
@@ -1331,7 +1331,7 @@ namespace LANROREX
                  * 6. Linear RGB to RGB (gamma)
                  */
                 ColorData_RGB[] HDR10_linear = ApplyEOTFforHDR(NormalizeRGB(inRGBdata, 1.0, maxValForInData, false)
-                                                                , new HDRSystemParams(UserPickGamma.GAMMA_SMPTE_ST2084));
+                                                                , new HDRSystemParams(UserPickGamma.USER_PICK_GAMMA_SMPTE_2084));
 
                 // The BT.2020 matrix turns PQ-decoded linear RGB (1.0 = 10000 nits) into XYZ on
                 // the same scale.
@@ -1356,7 +1356,7 @@ namespace LANROREX
                                                         NumericalUtils.TransposeMatrix(
                                                             NumericalUtils.MultiplyMatrices(P3_REC601_CoeffsMat.XYZtoRGB_3x3, NumericalUtils.TransposeMatrix(
                                                             ColorDataHelpers.ToMatrix(toneMappedXYZ)))).ConvertToRGB(), P3_REC601_CoeffsMat, ManagementStrategyForOOGOOR.CHOP)
-                                                    , UserPickGamma.GAMMA_22);
+                                                    , UserPickGamma.USER_PICK_GAMMA_2P2);
 
                 double maxValForOutData = Math.Pow(2.0, outDataBitdepth) - 1.0;
 
@@ -3016,9 +3016,9 @@ namespace LANROREX
                 double regionID = ii / maxLUTIndex;
                 double normalCalRegion;
 
-                if (source_gamma == UserPickGamma.GAMMA_REC709 ||
-                    source_gamma == UserPickGamma.GAMMA_REC2020 ||
-                    source_gamma == UserPickGamma.GAMMA_22)
+                if (source_gamma == UserPickGamma.USER_PICK_GAMMA_REC_709 ||
+                    source_gamma == UserPickGamma.USER_PICK_GAMMA_PC_INTERNET ||
+                    source_gamma == UserPickGamma.USER_PICK_GAMMA_2P2)
                 {
                     // Only these curves are encoded with the source curve. HDR curves fall back to
                     // gamma 2.2 so the target stays an SDR panel response.
@@ -3026,7 +3026,7 @@ namespace LANROREX
                 }
                 else
                 {
-                    normalCalRegion = ApplyGammaCorrection(regionID, UserPickGamma.GAMMA_22);
+                    normalCalRegion = ApplyGammaCorrection(regionID, UserPickGamma.USER_PICK_GAMMA_2P2);
                 }
 
                 if (panel_gamma != UserPickCalibPanelGamma.CUSTOM)
@@ -3043,7 +3043,7 @@ namespace LANROREX
                             }
                         default:
                             {
-                                normalCalRegion = ApplyInverseGammaCorrection(normalCalRegion, UserPickGamma.GAMMA_22);
+                                normalCalRegion = ApplyInverseGammaCorrection(normalCalRegion, UserPickGamma.USER_PICK_GAMMA_2P2);
                                 break;
                             }
                     }

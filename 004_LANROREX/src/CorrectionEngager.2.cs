@@ -65,10 +65,10 @@ namespace LANROREX
                             // The IGC LUT size also decides whether the dither strength feeds the
                             // GC LUT; that happens only at 257 entries.
                             uint igcLUTSize = IGCLUTUtils.GetIGCLUTSize(apiMDP);
-                            // Fixed picks are used here: GAMMA1_8 as the user pick and 2.2 as the
+                            // Fixed picks are used here: 1.8 as the user pick and 2.2 as the
                             // combo.
-                            var rgbIGCLUT = FunctionProvider_GetIGCLUTForCorrection.GetIGCLUTForCorrection(correction, assetDisplayFolder, QDCMTYPES.UserPickGamma.GAMMA1_8, QDCMTYPES.UserPickGamma.TWO_POINT_TWO, igcLUTSize);
-                            LANROREX.QDCMTYPES.DITHERCONFIG gcDitherConfig = null;
+                            var rgbIGCLUT = FunctionProvider_GetIGCLUTForCorrection.GetIGCLUTForCorrection(correction, assetDisplayFolder, QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_1P8, QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_2P2, igcLUTSize);
+                            QDCMTYPES.DITHERCONFIG gcDitherConfig = null;
                             // The global dither config is built only when the hardware has global
                             // dither; otherwise it stays null and is uploaded as null.
                             if (apiMDP.GetFeatureSupport_DITHER_GLOBAL() != FeatureSupport_DITHER_GLOBAL.NOT_PRESENT)
@@ -116,7 +116,7 @@ namespace LANROREX
                             }
 
                             // The GC LUT uses floor rounding and no extension string.
-                            var rgbGCLUT = FunctionProvider_GetGCLUTForCorrection.GetGCLUTForCorrection(correction, LANROREX.QDCMTYPES.GC_ROUNDING.FLOOR, assetDisplayFolder, QDCMTYPES.UserPickGamma.GAMMA1_8, null, igcLUTSize, ditherStrength);
+                            var rgbGCLUT = FunctionProvider_GetGCLUTForCorrection.GetGCLUTForCorrection(correction, QDCMTYPES.GC_ROUNDING.ROUND_10_BITS_TO_8_BITS, assetDisplayFolder, QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_1P8, null, igcLUTSize, ditherStrength);
 
                             // The matrix, the IGC LUT and the GC LUT are all required; if any is
                             // null, the method throws.
@@ -175,7 +175,7 @@ namespace LANROREX
                                         {
                                             // Corrections that do not use a file get the
                                             // passthrough map, in the 17-point form only.
-                                            mdpGamutMapEntries17 = new GAMUTMAPs().GetGAMUTMAPEntriesFor(QDCMTYPES.UserPickGM.PASSTHROUGH);
+                                            mdpGamutMapEntries17 = new GAMUTMAPs().GetGAMUTMAPEntriesFor(QDCMTYPES.UserPickGM.USER_PICK_GM_NONE_17x17x17);
                                             mdpGamutMapEntries13 = null;
                                             break;
                                         }
@@ -211,7 +211,7 @@ namespace LANROREX
                                 }
 
 
-                                LANROREX.QDCMTYPES.IGC_DITHERCONFIG formattedIGCDitherConfig = null;
+                                QDCMTYPES.IGC_DITHERCONFIG formattedIGCDitherConfig = null;
 
                                 // The IGC dither config is sent only for these two IGC feature
                                 // levels; for any other level it stays null.

@@ -149,7 +149,7 @@ namespace LANROREX
                                      pgcLut.entriesR,
                                      pgcLut.entriesG,
                                      pgcLut.entriesB,
-                                     QDCMTYPES.GC_ROUNDING.POSITIVE_INFINITY,
+                                     QDCMTYPES.GC_ROUNDING.ROUND_10_BITS_TO_8_BITS,
                                      ditherStrength);
         }
 

@@ -451,7 +451,7 @@ namespace LANROREX
 				{
 					switch (gamma)
 					{
-						case QDCMTYPES.UserPickGamma.UserPickGamma_Linear:
+						case QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_LINEAR:
 							nonlinear_rgb_ptr[0] = linear_rgb_ptr[0];
 
 							nonlinear_rgb_ptr[1] = linear_rgb_ptr[1];
@@ -459,7 +459,7 @@ namespace LANROREX
 							nonlinear_rgb_ptr[2] = linear_rgb_ptr[2];
 
 							break;
-						case QDCMTYPES.UserPickGamma.UserPickGamma_709:
+						case QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_REC_709:
 							encoded_R_value = linear_rgb_ptr[0];
 
 							// The Rec.709 OETF is linear (x4.5) below 0.018 and a 0.45 power above
@@ -485,7 +485,7 @@ namespace LANROREX
 								nonlinear_rgb_ptr[2] = encoded_B_value * 4.5;
 
 							break;
-						case QDCMTYPES.UserPickGamma.UserPickGamma_2_2:
+						case QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_PC_INTERNET:
 
 							encoded_R_value = linear_rgb_ptr[0];
 
@@ -512,7 +512,7 @@ namespace LANROREX
 
 							break;
 
-						case QDCMTYPES.UserPickGamma.UserPickGamma_2_22:
+						case QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_2P2:
 
 							nonlinear_rgb_ptr[0] = Math.Pow(linear_rgb_ptr[0], (1.0 / 2.2));
 
@@ -522,7 +522,7 @@ namespace LANROREX
 
 							break;
 
-						case QDCMTYPES.UserPickGamma.UserPickGamma_PQ:
+						case QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_SMPTE_2084:
 
 							// PQ encoding per SMPTE ST 2084. The input is luminance normalised so
 							// that 1.0 is the curve's peak. The first exponent is m1, then the
@@ -571,15 +571,15 @@ namespace LANROREX
 
 			switch (gamma)
 			{
-				case QDCMTYPES.UserPickGamma.UserPickGamma_Linear:
-				case QDCMTYPES.UserPickGamma.UserPickGamma_709:
-				case QDCMTYPES.UserPickGamma.UserPickGamma_2_2:
-				case QDCMTYPES.UserPickGamma.UserPickGamma_2_22:
-				case QDCMTYPES.UserPickGamma.UserPickGamma_PQ:
+				case QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_LINEAR:
+				case QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_REC_709:
+				case QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_PC_INTERNET:
+				case QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_2P2:
+				case QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_SMPTE_2084:
 					GammaCorrection(linear_rgb, gamma, size_data, nonlinear_rgb);
 					break;
 
-				case QDCMTYPES.UserPickGamma.UserPickGamma_Exponential_11:
+				case QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_CUSTOM:
 				{
 					double* nonlinear_rgb_ptr = nonlinear_rgb == null ? null : (double*)nonlinear_rgb;
 
@@ -647,7 +647,7 @@ namespace LANROREX
 				{
 					switch (gamma)
 					{
-						case QDCMTYPES.UserPickGamma.UserPickGamma_Linear:
+						case QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_LINEAR:
 
 							linear_rgb_ptr[0] = nonlinear_rgb_ptr[0];
 
@@ -656,7 +656,7 @@ namespace LANROREX
 							linear_rgb_ptr[2] = nonlinear_rgb_ptr[2];
 							break;
 
-						case QDCMTYPES.UserPickGamma.UserPickGamma_709:
+						case QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_REC_709:
 							encoded_R_value = nonlinear_rgb_ptr[0];
 
 							if (encoded_R_value >= REC_709_INV_BREAK_POINT)
@@ -680,7 +680,7 @@ namespace LANROREX
 
 							break;
 
-						case QDCMTYPES.UserPickGamma.UserPickGamma_2_2:
+						case QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_PC_INTERNET:
 							encoded_R_value = nonlinear_rgb_ptr[0];
 
 							if (encoded_R_value > SRGB_INV_BREAK_POINT)
@@ -704,7 +704,7 @@ namespace LANROREX
 
 							break;
 
-						case QDCMTYPES.UserPickGamma.UserPickGamma_2_22:
+						case QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_2P2:
 
 							linear_rgb_ptr[0] = Math.Pow(nonlinear_rgb_ptr[0], 2.2);
 
@@ -713,7 +713,7 @@ namespace LANROREX
 							linear_rgb_ptr[2] = Math.Pow(nonlinear_rgb_ptr[2], 2.2);
 							break;
 
-						case QDCMTYPES.UserPickGamma.UserPickGamma_PQ:
+						case QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_SMPTE_2084:
 							encoded_R_value = Math.Pow(nonlinear_rgb_ptr[0], PQ_PARAM_M_INV_RECIPROCAL);
 
 							// Values below c1 are clamped to 0 so the PQ EOTF never takes a
@@ -766,15 +766,15 @@ namespace LANROREX
 
 			switch (gamma)
 			{
-				case QDCMTYPES.UserPickGamma.UserPickGamma_Linear:
-				case QDCMTYPES.UserPickGamma.UserPickGamma_709:
-				case QDCMTYPES.UserPickGamma.UserPickGamma_2_2:
-				case QDCMTYPES.UserPickGamma.UserPickGamma_2_22:
-				case QDCMTYPES.UserPickGamma.UserPickGamma_PQ:
+				case QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_LINEAR:
+				case QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_REC_709:
+				case QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_PC_INTERNET:
+				case QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_2P2:
+				case QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_SMPTE_2084:
 					InverseGammaCorrection(nonlinear_rgb, gamma, size_data, linear_rgb);
 					break;
 
-				case QDCMTYPES.UserPickGamma.UserPickGamma_Exponential_11:
+				case QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_CUSTOM:
 				{
 					double* linear_rgb_ptr = (double*)linear_rgb;
 

@@ -21,9 +21,9 @@ namespace LANROREX
             {
                 // These three share the default configuration, and displayFolder is not used for
                 // them.
-                case QDCMTYPES.Correction.DS_2_0:
-                case Correction.DS_2_4:
-                case Correction.DS_2_4_BPC:
+                case QDCMTYPES.Correction.DEFAULT:
+                case Correction.CUSTOM_WP:
+                case Correction.HPD_PANEL_WIEBE:
                 {
                         return Module1.GetDITHERCONFIGDefault();
                 }

@@ -18,9 +18,9 @@ namespace LANROREX
             return WinCmnAvsDefaults.DITHER.pdwDitherData;
         }
 
-        public static UInt32 STRENGTH_HIGH = 0;
-        public static UInt32 STRENGTH_MID  = 5;
-        public static UInt32 STRENGTH_LOW  = 6;
-        public static UInt32 STRENGTH_OFF  = 8;
+        public const UInt32 STRENGTH_HIGH = 0;
+        public const UInt32 STRENGTH_MID  = 5;
+        public const UInt32 STRENGTH_LOW  = 6;
+        public const UInt32 STRENGTH_OFF  = 8;
   }
 }

@@ -1,10 +1,10 @@
 using System;
-using CALIB_COLOR_TRANS = QDCMTYPES.Tuple<QDCMTYPES.CalOKOrNOK, QDCMTYPES.Correction, LANROREX.TargetWhitePoint,
+using CALIB_COLOR_TRANS = System.Tuple<QDCMTYPES.CalOKOrNOK, QDCMTYPES.Correction, LANROREX.TargetWhitePoint,
 	QDCMTYPES.CalibPerWhitePointTransitionFlags>;
-using CALIB_COLOR_TRANSVector = System.Collections.Generic.List<QDCMTYPES.Tuple<QDCMTYPES.CalOKOrNOK, QDCMTYPES.Correction,
+using CALIB_COLOR_TRANSVector = System.Collections.Generic.List<System.Tuple<QDCMTYPES.CalOKOrNOK, QDCMTYPES.Correction,
 	LANROREX.TargetWhitePoint, QDCMTYPES.CalibPerWhitePointTransitionFlags>>;
-using REAL_VALUES_REQUESTED_VS_ACHIEVED = QDCMTYPES.Tuple<float, float>;
-using REAL_VALUES_REQUESTED_VS_ACHIEVEDVector = System.Collections.Generic.List<QDCMTYPES.Tuple<float, float>>;
+using REAL_VALUES_REQUESTED_VS_ACHIEVED = System.Tuple<float, float>;
+using REAL_VALUES_REQUESTED_VS_ACHIEVEDVector = System.Collections.Generic.List<System.Tuple<float, float>>;
 
 
 namespace LANROREX {

@@ -37,7 +37,7 @@ namespace LANROREX
             {
                 QDCMTYPES.ItemUserPickGamma defaultAssumedGammaItem = (QDCMTYPES.ItemUserPickGamma)defaultAssumedGammaUserPick;
                 QDCMTYPES.UserPickGamma assumedPanelGamma = defaultAssumedGammaItem.GetUserPickGamma();
-                if (QDCMTYPES.UserPickGamma.N_A != assumedPanelGamma)
+                if (QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_UNKNOWN != assumedPanelGamma)
                 {
                     // A 257-entry IGC LUT also passes the dither strength to the table generator.
                     if(igcLUTSize == 257)
@@ -66,8 +66,8 @@ namespace LANROREX
                 }
                 else
                 {
-                    // N_A means the gamma is given as extension-file text rather than as a named
-                    // pick.
+                    // USER_PICK_GAMMA_UNKNOWN means the gamma is given as extension-file text rather than
+                    // as a named pick.
                     string redStringForCorrection = defaultAssumedGammaItem.GetExtensionFileGamma();
                     string greenStringForCorrection;
                     string blueStringForCorrection;

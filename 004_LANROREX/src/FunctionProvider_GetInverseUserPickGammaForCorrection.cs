@@ -7,8 +7,8 @@ public class FunctionProvider_GetInverseUserPickGammaForCorrection{
 public static QDCMTYPES.UserPickGamma GetInverseUserPickGammaForCorrection(QDCMTYPES.Correction correction, string displayFolder, QDCMTYPES.UserPickGamma userPick, QDCMTYPES.UserPickGamma
  combo) {
 	switch (correction) {
-		case QDCMTYPES.Correction.CombinationMatrix:
-			return (QDCMTYPES.UserPickGamma.fma10);
+		case QDCMTYPES.Correction.DEFAULT:
+			return (QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_LINEAR);
 		case QDCMTYPES.Correction.TcomRgbR:
 		case QDCMTYPES.Correction.OSUrgbR:
 		case QDCMTYPES.Correction.OSUrgbRaw:
@@ -18,37 +18,37 @@ public static QDCMTYPES.UserPickGamma GetInverseUserPickGammaForCorrection(QDCMT
 		case QDCMTYPES.Correction.WhitePoint:
 			// White point reads the pick back from its calibration source gamma file.
 			return LANROREX.FunctionProvider_GetInverseUserPickGammaFromWhitePointCalibrationSourceGammaFile.GetInverseUserPickGammaFromWhitePointCalibrationSourceGammaFile(displayFolder);
-		case QDCMTYPES.Correction.VendorSpecific1:
-		case QDCMTYPES.Correction.IGC_DITHER:
-		case QDCMTYPES.Correction.PanelReview_1:
-		case QDCMTYPES.Correction.PanelReview_2:
-			return (QDCMTYPES.UserPickGamma.fma10);
-		case QDCMTYPES.Correction.GeneralMatrix:
-		case QDCMTYPES.Correction.GM_DITHER:
-		case QDCMTYPES.Correction.GM_DSC:
-		case QDCMTYPES.Correction.GM_DSC_DIFF:
-		case QDCMTYPES.Correction.GM_PARTIAL_BACKLIGHT_1:
-		case QDCMTYPES.Correction.GM_PARTIAL_BACKLIGHT_2:
-		case QDCMTYPES.Correction.GM_MPCC:
-		case QDCMTYPES.Correction.GM_HWD:
-		case QDCMTYPES.Correction.GM_TEMPORAL_DITHER:
-		case QDCMTYPES.Correction.GM_VARIABLE_REFRESHRATE:
-		case QDCMTYPES.Correction.GM_NORMAL:
-		case QDCMTYPES.Correction.GM_LOWPOWER_NORMAL:
-		case QDCMTYPES.Correction.GM_LOWPOWER_QUALITY:
-		case QDCMTYPES.Correction.GM_HDR10:
-		case QDCMTYPES.Correction.GM_DUAL_DSPP:
-		case QDCMTYPES.Correction.GM_DITHER_RADIAL:
-		case QDCMTYPES.Correction.GM_PPB:
-		case QDCMTYPES.Correction.GM_PPB_1D:
+		case QDCMTYPES.Correction.CUSTOM_WP:
+		case QDCMTYPES.Correction.HPD_PANEL_WIEBE:
+		case QDCMTYPES.Correction.HW_AMOLED_3_0_1_3_HDR:
+		case QDCMTYPES.Correction.HW_AMOLED_3_2_0_HDR:
+			return (QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_LINEAR);
+		case QDCMTYPES.Correction.AMOLED_3D_LUT:
+		case QDCMTYPES.Correction.HARDWARE_GM:
+		case QDCMTYPES.Correction.HW_AMOLED_1_0_7_4:
+		case QDCMTYPES.Correction.HW_AMOLED_1_0_11_3:
+		case QDCMTYPES.Correction.IGC_DSPP_FULL_GC_DSPP:
+		case QDCMTYPES.Correction.HW_AMOLED_3_2_0_HDR_ADD_ADD_AA:
+		case QDCMTYPES.Correction.HW_AMOLED_3_2_0_HDR_ADD_ADD_CAM16:
+		case QDCMTYPES.Correction.HW_AMOLED_3_2_0_HDR_ADD_ADD_DC_REJ:
+		case QDCMTYPES.Correction.HW_AMOLED_3_2_0_HDR_ADD_ADD_NEW_CS:
+		case QDCMTYPES.Correction.IGC_DSPP_FULL_GC_DSPP_INTERP_ADD_ONLY:
+		case QDCMTYPES.Correction.HW_AMOLED_1_0_11_3_INTERP_ADD_ONLY:
+		case QDCMTYPES.Correction.IGC_DSPP_FULL_GC_DSPP_CAM16_UCS_INTERP_ADD_ADD:
+		case QDCMTYPES.Correction.HW_AMOLED_1_0_11_3_CAM16_UCS_INTERP_ADD_ADD:
+		case QDCMTYPES.Correction.IGC_DSPP_FULL_GC_DSPP_CAM16_UCS_INTERP_ADD_ADD_DC_REJ:
+		case QDCMTYPES.Correction.HW_AMOLED_1_0_11_3_CAM16_UCS_INTERP_ADD_ADD_DC_REJ:
+		case QDCMTYPES.Correction.IGC_DSPP_FULL_GC_DSPP_COLOR_SPACE_LIMINATION:
+		case QDCMTYPES.Correction.IGC_DSPP_FULL_GC_DSPP_COLOR_SPACE_LIMINATION_DYNAMIC:
+		case QDCMTYPES.Correction.HW_AMOLED_3_0_1_3_HDR_ADD_ADD_AA:
 		case QDCMTYPES.Correction.GM_PPB_3D:
-		case QDCMTYPES.Correction.GM_QDENHANCER:
-		case QDCMTYPES.Correction.GM_FULL_BACKLIGHT:
-		case QDCMTYPES.Correction.GM_DC:
-		case QDCMTYPES.Correction.GM_QSYNC:
-		case QDCMTYPES.Correction.GM_QSYNC_AVR:
-		case QDCMTYPES.Correction.GM_DALR:
-		case QDCMTYPES.Correction.GM_DIRACSC:
+		case QDCMTYPES.Correction.HW_AMOLED_3_0_1_3_HDR_ADD_ADD_CAM16:
+		case QDCMTYPES.Correction.HW_AMOLED_3_0_1_3_HDR_ADD_ADD_DC_REJ:
+		case QDCMTYPES.Correction.HW_AMOLED_3_0_1_3_HDR_ADD_ADD_NEW_CS:
+		case QDCMTYPES.Correction.HARDWARE_GM_HDR:
+		case QDCMTYPES.Correction.HW_AMOLED_1_0_7_4_HDR_V2:
+		case QDCMTYPES.Correction.HW_AMOLED_3_0_1_3_HDR_ADD_C:
+		case QDCMTYPES.Correction.HW_AMOLED_1_0_1_3_HDR:
 		case QDCMTYPES.Correction.GM_MCB:
 			// General matrix and all GM corrections read the pick from their GM description file,
 			// unlike the forward mapping, which turns some picks into file names.

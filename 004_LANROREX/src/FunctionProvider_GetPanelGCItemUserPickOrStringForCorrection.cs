@@ -10,7 +10,7 @@ public static QDCMTYPES.PanelGCDefaultItem GetPanelGCItemUserPickOrStringForCorr
  string assumedUserPickExtensionString) {
 	// mdpHwVer is looked up here but the result is not read in this method.
 	string deviceFolder = PathBldr.DeviceFolderFromDisplayFolder(displayFolder);
-	QDCMTYPES.MdpHwVer mdpHwVer = FolderAssociator.GetMdpHwVerAssociatedWith(deviceFolder);
+	MdpVersion mdpHwVer = FolderAssociator.GetMdpHwVerAssociatedWith(deviceFolder);
 
 	QDCMTYPES.ItemUserPickGamma opt = null;
 	string opt2 = null;
@@ -26,12 +26,12 @@ public static QDCMTYPES.PanelGCDefaultItem GetPanelGCItemUserPickOrStringForCorr
 			// OSUrgbRaw first tries the OSUrgbR red-channel file and falls back to its own name
 			// only when that file is absent on disk.
 			if (correction == QDCMTYPES.Correction.OSUrgbRaw) {
-				filePath = FileProvider_eun_DisplayFolder_UsPanelGamma_ColorChannel_Correction.eun(displayFolder, PanelGamma.cGamma25, QDCMTYPES.ColorChannel.ColorChannelRed, QDCMTYPES.Correction.OSUrgbR);
+				filePath = FileProvider_eun_DisplayFolder_UsPanelGamma_ColorChannel_Correction.eun(displayFolder, PanelGamma.cGamma25, QDCMTYPES.ColorChannel.RED, QDCMTYPES.Correction.OSUrgbR);
 				if (!File.Exists(filePath)) {
-					filePath = FileProvider_eun_DisplayFolder_UsPanelGamma_ColorChannel_Correction.eun(displayFolder, PanelGamma.cGamma25, QDCMTYPES.ColorChannel.ColorChannelRed, QDCMTYPES.Correction.OSUrgbRaw);
+					filePath = FileProvider_eun_DisplayFolder_UsPanelGamma_ColorChannel_Correction.eun(displayFolder, PanelGamma.cGamma25, QDCMTYPES.ColorChannel.RED, QDCMTYPES.Correction.OSUrgbRaw);
 				}
 			} else {
-				filePath = FileProvider_eun_DisplayFolder_UsPanelGamma_ColorChannel_Correction.eun(displayFolder, PanelGamma.cGamma25, QDCMTYPES.ColorChannel.ColorChannelRed, correction);
+				filePath = FileProvider_eun_DisplayFolder_UsPanelGamma_ColorChannel_Correction.eun(displayFolder, PanelGamma.cGamma25, QDCMTYPES.ColorChannel.RED, correction);
 			}
 			// The stem is the file name with the version prefix and red-gamma postfix removed, so
 			// it names the correction without channel or version.
@@ -41,26 +41,26 @@ public static QDCMTYPES.PanelGCDefaultItem GetPanelGCItemUserPickOrStringForCorr
 		}
 
                                         	break;
-		case QDCMTYPES.Correction.CombinationMatrix:
-			opt = new QDCMTYPES.ItemUserPickGamma(QDCMTYPES.UserPickGamma.fma10);
+		case QDCMTYPES.Correction.DEFAULT:
+			opt = new QDCMTYPES.ItemUserPickGamma(QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_LINEAR);
 			break;
 		case QDCMTYPES.Correction.WhitePoint:
 			// White point takes its gamma from the shared WhitePointContext rather than from a
 			// description file.
 			opt = new QDCMTYPES.ItemUserPickGamma(WhitePointContext.Get().PanelGamma);
 			break;
-		case QDCMTYPES.Correction.VendorSpecific1:
-		case QDCMTYPES.Correction.IGC_DITHER:
-		case QDCMTYPES.Correction.PanelReview_1:
-		case QDCMTYPES.Correction.PanelReview_2:
+		case QDCMTYPES.Correction.CUSTOM_WP:
+		case QDCMTYPES.Correction.HPD_PANEL_WIEBE:
+		case QDCMTYPES.Correction.HW_AMOLED_3_0_1_3_HDR:
+		case QDCMTYPES.Correction.HW_AMOLED_3_2_0_HDR:
                                 {
-			opt = new QDCMTYPES.ItemUserPickGamma(QDCMTYPES.UserPickGamma.fma10);
+			opt = new QDCMTYPES.ItemUserPickGamma(QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_LINEAR);
 		}
 
 			break;
-		case QDCMTYPES.Correction.GeneralMatrix:
+		case QDCMTYPES.Correction.AMOLED_3D_LUT:
                                 {
-			opt = FunctionProvider_GetPanelItemUserPickGammaFromGMDescFile.GetPanelItemUserPickGammaFromGMDescFile(displayFolder, QDCMTYPES.Correction.GeneralMatrix);
+			opt = FunctionProvider_GetPanelItemUserPickGammaFromGMDescFile.GetPanelItemUserPickGammaFromGMDescFile(displayFolder, QDCMTYPES.Correction.AMOLED_3D_LUT);
 		}
 
 			break;
@@ -70,49 +70,49 @@ public static QDCMTYPES.PanelGCDefaultItem GetPanelGCItemUserPickOrStringForCorr
 		}
 
 			break;
-		case QDCMTYPES.Correction.GM_DITHER:
-		case QDCMTYPES.Correction.GM_DSC:
-		case QDCMTYPES.Correction.GM_DSC_DIFF:
-		case QDCMTYPES.Correction.GM_PARTIAL_BACKLIGHT_1:
-		case QDCMTYPES.Correction.GM_PARTIAL_BACKLIGHT_2:
-		case QDCMTYPES.Correction.GM_MPCC:
-		case QDCMTYPES.Correction.GM_HWD:
-		case QDCMTYPES.Correction.GM_TEMPORAL_DITHER:
-		case QDCMTYPES.Correction.GM_VARIABLE_REFRESHRATE:
-		case QDCMTYPES.Correction.GM_NORMAL:
-		case QDCMTYPES.Correction.GM_LOWPOWER_NORMAL:
-		case QDCMTYPES.Correction.GM_LOWPOWER_QUALITY:
-		case QDCMTYPES.Correction.GM_HDR10:
-		case QDCMTYPES.Correction.GM_DUAL_DSPP:
-		case QDCMTYPES.Correction.GM_DITHER_RADIAL:
-		case QDCMTYPES.Correction.GM_PPB:
-		case QDCMTYPES.Correction.GM_PPB_1D:
+		case QDCMTYPES.Correction.HARDWARE_GM:
+		case QDCMTYPES.Correction.HW_AMOLED_1_0_7_4:
+		case QDCMTYPES.Correction.HW_AMOLED_1_0_11_3:
+		case QDCMTYPES.Correction.IGC_DSPP_FULL_GC_DSPP:
+		case QDCMTYPES.Correction.HW_AMOLED_3_2_0_HDR_ADD_ADD_AA:
+		case QDCMTYPES.Correction.HW_AMOLED_3_2_0_HDR_ADD_ADD_CAM16:
+		case QDCMTYPES.Correction.HW_AMOLED_3_2_0_HDR_ADD_ADD_DC_REJ:
+		case QDCMTYPES.Correction.HW_AMOLED_3_2_0_HDR_ADD_ADD_NEW_CS:
+		case QDCMTYPES.Correction.IGC_DSPP_FULL_GC_DSPP_INTERP_ADD_ONLY:
+		case QDCMTYPES.Correction.HW_AMOLED_1_0_11_3_INTERP_ADD_ONLY:
+		case QDCMTYPES.Correction.IGC_DSPP_FULL_GC_DSPP_CAM16_UCS_INTERP_ADD_ADD:
+		case QDCMTYPES.Correction.HW_AMOLED_1_0_11_3_CAM16_UCS_INTERP_ADD_ADD:
+		case QDCMTYPES.Correction.IGC_DSPP_FULL_GC_DSPP_CAM16_UCS_INTERP_ADD_ADD_DC_REJ:
+		case QDCMTYPES.Correction.HW_AMOLED_1_0_11_3_CAM16_UCS_INTERP_ADD_ADD_DC_REJ:
+		case QDCMTYPES.Correction.IGC_DSPP_FULL_GC_DSPP_COLOR_SPACE_LIMINATION:
+		case QDCMTYPES.Correction.IGC_DSPP_FULL_GC_DSPP_COLOR_SPACE_LIMINATION_DYNAMIC:
+		case QDCMTYPES.Correction.HW_AMOLED_3_0_1_3_HDR_ADD_ADD_AA:
 		case QDCMTYPES.Correction.GM_PPB_3D:
-		case QDCMTYPES.Correction.GM_QDENHANCER:
-		case QDCMTYPES.Correction.GM_FULL_BACKLIGHT:
-		case QDCMTYPES.Correction.GM_DC:
-		case QDCMTYPES.Correction.GM_QSYNC:
-		case QDCMTYPES.Correction.GM_QSYNC_AVR:
-		case QDCMTYPES.Correction.GM_DALR:
-		case QDCMTYPES.Correction.GM_DIRACSC:
+		case QDCMTYPES.Correction.HW_AMOLED_3_0_1_3_HDR_ADD_ADD_CAM16:
+		case QDCMTYPES.Correction.HW_AMOLED_3_0_1_3_HDR_ADD_ADD_DC_REJ:
+		case QDCMTYPES.Correction.HW_AMOLED_3_0_1_3_HDR_ADD_ADD_NEW_CS:
+		case QDCMTYPES.Correction.HARDWARE_GM_HDR:
+		case QDCMTYPES.Correction.HW_AMOLED_1_0_7_4_HDR_V2:
+		case QDCMTYPES.Correction.HW_AMOLED_3_0_1_3_HDR_ADD_C:
+		case QDCMTYPES.Correction.HW_AMOLED_1_0_1_3_HDR:
 		case QDCMTYPES.Correction.GM_MCB: {
                                         QDCMTYPES.ItemUserPickGamma item = FunctionProvider_GetPanelItemUserPickGammaFromGMDescFile.GetPanelItemUserPickGammaFromGMDescFile(displayFolder, correction);
 			PanelGamma? gnma = null;
-			// Bypass, BT709, PQ and HLG picks are turned into a fixed panel gamma so a reference
+			// Linear, Rec.709, ST 2084 and HLG picks are turned into a fixed panel gamma so a reference
 			// file name can be built; any other pick is returned as the pick itself.
 			switch (item.GetUserPickGamma()) {
-				case QDCMTYPES.UserPickGamma.Bypass:
-					// Bypass maps to the 2.5 gamma file, the same default the channel curve
+				case QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_LINEAR:
+					// Linear maps to the 2.5 gamma file, the same default the channel curve
 					// corrections use.
 					gnma = PanelGamma.cGamma25;
 					break;
-				case QDCMTYPES.UserPickGamma.BT709:
+				case QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_REC_709:
 					gnma = PanelGamma.BT709UHD;
 					break;
-				case QDCMTYPES.UserPickGamma.PQ:
+				case QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_SMPTE_2084:
 					gnma = PanelGamma.ST2084nits500;
 					break;
-				case QDCMTYPES.UserPickGamma.HLG:
+				case QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_HLG:
 					gnma = PanelGamma.HLG3k5k;
 					break;
 				default:
@@ -120,7 +120,7 @@ public static QDCMTYPES.PanelGCDefaultItem GetPanelGCItemUserPickOrStringForCorr
 					break;
 			}
 			if (gnma.HasValue) {
-				string filePath = FileProvider_eun_DisplayFolder_UsPanelGamma_ColorChannel_Correction.eun(displayFolder, gnma.Value, QDCMTYPES.ColorChannel.ColorChannelRed, correction);
+				string filePath = FileProvider_eun_DisplayFolder_UsPanelGamma_ColorChannel_Correction.eun(displayFolder, gnma.Value, QDCMTYPES.ColorChannel.RED, correction);
 				string fileName = Path.GetFileName(filePath);
 				fileName = fileName.Replace(FileNameBldr.StringVersionPrefix(), "");
 				opt2 = fileName.Replace(FileNameBldr.PostfixRedGamma(), "");

@@ -39,27 +39,27 @@ namespace LANROREX
         {
             switch (eGM)
             {
-                case UserPickGM.kIdentity:
+                case UserPickGM.USER_PICK_GM_NONE:
                     return __gmUnity;
-                case UserPickGM.k5:
+                case UserPickGM.USER_PICK_GM_5:
                     return __gm5;
-                case UserPickGM.k10:
+                case UserPickGM.USER_PICK_GM_10:
                     return __gm10;
-                case UserPickGM.kIdentity_17x17x17:
+                case UserPickGM.USER_PICK_GM_NONE_17x17x17:
                     return __gmUnity_17x17x17;
-                case UserPickGM.kVibrant1_17x17x17:
+                case UserPickGM.USER_PICK_GM_VIBRANT1_17x17x17:
                     return __gmVibrant1_17x17x17;
-                case UserPickGM.kVibrant2_17x17x17:
+                case UserPickGM.USER_PICK_GM_VIBRANT2_17x17x17:
                     return __gmVibrant2_17x17x17;
-                case UserPickGM.kLandscape_17x17x17:
+                case UserPickGM.USER_PICK_GM_LANDSCAPE_17x17x17:
                     return __gmLandscape_17x17x17;
-                case UserPickGM.kGames_17x17x17:
+                case UserPickGM.USER_PICK_GM_GAMES_17x17x17:
                     return __gmGames_17x17x17;
-                case UserPickGM.kBW_2_17x17x17:
+                case UserPickGM.USER_PICK_GM_BW_2_17x17x17:
                     return __gmBW_2_17x17x17;
-                case UserPickGM.kBW_5_17x17x17:
+                case UserPickGM.USER_PICK_GM_BW_5_17x17x17:
                     return __gmBW_5_17x17x17;
-                case UserPickGM.kColorInvert_17x17x17:
+                case UserPickGM.USER_PICK_GM_COLOR_INVERT_17x17x17:
                     return __gmColorInvert_17x17x17;
             }
 
@@ -80,14 +80,14 @@ namespace LANROREX
 
             switch (eGM17x17x17)
             {
-                case UserPickGM.kIdentity_17x17x17:
-                case UserPickGM.kVibrant1_17x17x17:
-                case UserPickGM.kVibrant2_17x17x17:
-                case UserPickGM.kLandscape_17x17x17:
-                case UserPickGM.kGames_17x17x17:
-                case UserPickGM.kBW_2_17x17x17:
-                case UserPickGM.kBW_5_17x17x17:
-                case UserPickGM.kColorInvert_17x17x17:
+                case UserPickGM.USER_PICK_GM_NONE_17x17x17:
+                case UserPickGM.USER_PICK_GM_VIBRANT1_17x17x17:
+                case UserPickGM.USER_PICK_GM_VIBRANT2_17x17x17:
+                case UserPickGM.USER_PICK_GM_LANDSCAPE_17x17x17:
+                case UserPickGM.USER_PICK_GM_GAMES_17x17x17:
+                case UserPickGM.USER_PICK_GM_BW_2_17x17x17:
+                case UserPickGM.USER_PICK_GM_BW_5_17x17x17:
+                case UserPickGM.USER_PICK_GM_COLOR_INVERT_17x17x17:
                     return GetCoarseGAMUTMAPEntriesFromFine(gmLUT);
 
             }
@@ -174,13 +174,13 @@ namespace LANROREX
         {
             switch( eGM )
             {
-                case UserPickGM.kIdentity:
+                case UserPickGM.USER_PICK_GM_NONE:
                     return __gmUnity;
-                case UserPickGM.k5:
+                case UserPickGM.USER_PICK_GM_5:
                     return __gm5;
-                case UserPickGM.k10:
+                case UserPickGM.USER_PICK_GM_10:
                     return __gm10;
-                case UserPickGM.kIdentity_17x17x17:
+                case UserPickGM.USER_PICK_GM_NONE_17x17x17:
                     uint i;
                     // 17 steps of 0x100 from 0 to 0x1000 inclusive on each axis gives 17*17*17 =
                     // 4913 entries.
@@ -200,19 +200,19 @@ namespace LANROREX
                                 gmLUT[i].@out.b = b;  
                             }
                     return gmLUT;
-                case UserPickGM.kVibrant1_17x17x17:
+                case UserPickGM.USER_PICK_GM_VIBRANT1_17x17x17:
                     return __gmVibrant1_17x17x17;
-                case UserPickGM.kVibrant2_17x17x17:
+                case UserPickGM.USER_PICK_GM_VIBRANT2_17x17x17:
                     return __gmVibrant2_17x17x17;
-                case UserPickGM.kLandscape_17x17x17:
+                case UserPickGM.USER_PICK_GM_LANDSCAPE_17x17x17:
                     return __gmLandscape_17x17x17;
-                case UserPickGM.kGames_17x17x17:
+                case UserPickGM.USER_PICK_GM_GAMES_17x17x17:
                     return __gmGames_17x17x17;
-                case UserPickGM.kBW_2_17x17x17:
+                case UserPickGM.USER_PICK_GM_BW_2_17x17x17:
                     return __gmBW_2_17x17x17;
-                case UserPickGM.kBW_5_17x17x17:
+                case UserPickGM.USER_PICK_GM_BW_5_17x17x17:
                     return __gmBW_5_17x17x17;
-                case UserPickGM.kColorInvert_17x17x17:
+                case UserPickGM.USER_PICK_GM_COLOR_INVERT_17x17x17:
                     return __gmColorInvert_17x17x17;
             }
 

@@ -85,89 +85,89 @@ namespace LANROREX
 			{
 				// Modes in this group always report modulators disabled, whatever the display
 				// folder holds.
-				case Correction.Corr_None:
+				case Correction.DEFAULT:
 					cmc = CorrectionsModeCategoryForPanelGamma.PanelGammaCorrectionsModeCategory_AnyTypeModulatorsDisabled;
 					break;
-				case Correction.Corr_TF_Only:
+				case Correction.WhitePoint:
 					cmc = CorrectionsModeCategoryForPanelGamma.PanelGammaCorrectionsModeCategory_AnyTypeModulatorsDisabled;
 					break;
-				case Correction.Corr_CCT:
+				case Correction.AMOLED_3D_LUT:
 					cmc = CorrectionsModeCategoryForPanelGamma.PanelGammaCorrectionsModeCategory_AnyTypeModulatorsDisabled;
 					break;
-				case Correction.Corr_AMOLED_Modulator:
+				case Correction.HARDWARE_GM:
 					cmc = CorrectionsModeCategoryForPanelGamma.PanelGammaCorrectionsModeCategory_AnyTypeModulatorsDisabled;
 					break;
-				case Correction.Corr_RP_Only:
+				case Correction.HW_AMOLED_1_0_7_4:
 					cmc = CorrectionsModeCategoryForPanelGamma.PanelGammaCorrectionsModeCategory_AnyTypeModulatorsDisabled;
 					break;
-				case Correction.Corr_CCT_and_Modulator:
+				case Correction.HW_AMOLED_1_0_11_3:
 					cmc = CorrectionsModeCategoryForPanelGamma.PanelGammaCorrectionsModeCategory_AnyTypeModulatorsDisabled;
 					break;
-				case Correction.Corr_CCT_and_RP:
+				case Correction.CUSTOM_WP:
 					cmc = CorrectionsModeCategoryForPanelGamma.PanelGammaCorrectionsModeCategory_AnyTypeModulatorsDisabled;
 					break;
-				case Correction.Corr_Interim_Ambient_Mode:
+				case Correction.WPC_OLED:
 					cmc = CorrectionsModeCategoryForPanelGamma.PanelGammaCorrectionsModeCategory_AnyTypeModulatorsDisabled;
 					break;
 				// Modes in this group always report modulators enabled, whatever the display
 				// folder holds.
-				case Correction.Corr_LTM:
+				case Correction.IGC_DSPP_FULL_GC_DSPP:
 					cmc = CorrectionsModeCategoryForPanelGamma.PanelGammaCorrectionsModeCategory_SingleModelModulatorsEnabled;
 					break;
-				case Correction.Corr_GHBM:
+				case Correction.HW_AMOLED_3_2_0_HDR_ADD_ADD_AA:
 					cmc = CorrectionsModeCategoryForPanelGamma.PanelGammaCorrectionsModeCategory_SingleModelModulatorsEnabled;
 					break;
-				case Correction.Corr_COC:
+				case Correction.HW_AMOLED_3_2_0_HDR_ADD_ADD_CAM16:
 					cmc = CorrectionsModeCategoryForPanelGamma.PanelGammaCorrectionsModeCategory_SingleModelModulatorsEnabled;
 					break;
-				case Correction.Corr_PTS:
+				case Correction.HW_AMOLED_3_2_0_HDR_ADD_ADD_DC_REJ:
 					cmc = CorrectionsModeCategoryForPanelGamma.PanelGammaCorrectionsModeCategory_SingleModelModulatorsEnabled;
 					break;
-				case Correction.Corr_MSM_Fast_White:
+				case Correction.HW_AMOLED_3_2_0_HDR_ADD_ADD_NEW_CS:
 					cmc = CorrectionsModeCategoryForPanelGamma.PanelGammaCorrectionsModeCategory_SingleModelModulatorsEnabled;
 					break;
-				case Correction.Corr_MSM_Max_White:
+				case Correction.IGC_DSPP_FULL_GC_DSPP_INTERP_ADD_ONLY:
 					cmc = CorrectionsModeCategoryForPanelGamma.PanelGammaCorrectionsModeCategory_SingleModelModulatorsEnabled;
 					break;
-				case Correction.Corr_MSM_Max_Vivid:
+				case Correction.HW_AMOLED_1_0_11_3_INTERP_ADD_ONLY:
 					cmc = CorrectionsModeCategoryForPanelGamma.PanelGammaCorrectionsModeCategory_SingleModelModulatorsEnabled;
 					break;
-				case Correction.Corr_LTM_Lux_Specific:
+				case Correction.IGC_DSPP_FULL_GC_DSPP_CAM16_UCS_INTERP_ADD_ADD:
 					cmc = CorrectionsModeCategoryForPanelGamma.PanelGammaCorrectionsModeCategory_SingleModelModulatorsEnabled;
 					break;
-				case Correction.Corr_LTM_Scene_Control:
+				case Correction.HW_AMOLED_1_0_11_3_CAM16_UCS_INTERP_ADD_ADD:
 					cmc = CorrectionsModeCategoryForPanelGamma.PanelGammaCorrectionsModeCategory_SingleModelModulatorsEnabled;
 					break;
-				case Correction.Corr_LTM_HDR:
+				case Correction.IGC_DSPP_FULL_GC_DSPP_CAM16_UCS_INTERP_ADD_ADD_DC_REJ:
 					cmc = CorrectionsModeCategoryForPanelGamma.PanelGammaCorrectionsModeCategory_SingleModelModulatorsEnabled;
 					break;
-				case Correction.Corr_LTM_High_Power_Saving:
+				case Correction.HW_AMOLED_1_0_11_3_CAM16_UCS_INTERP_ADD_ADD_DC_REJ:
 					cmc = CorrectionsModeCategoryForPanelGamma.PanelGammaCorrectionsModeCategory_SingleModelModulatorsEnabled;
 					break;
-				case Correction.Corr_LTM_Low_Power_Saving:
+				case Correction.IGC_DSPP_FULL_GC_DSPP_COLOR_SPACE_LIMINATION:
 					cmc = CorrectionsModeCategoryForPanelGamma.PanelGammaCorrectionsModeCategory_SingleModelModulatorsEnabled;
 					break;
-				case Correction.Corr_LTM_SDR_High_Power_Saving:
+				case Correction.HPD_PANEL_WIEBE:
 					cmc = CorrectionsModeCategoryForPanelGamma.PanelGammaCorrectionsModeCategory_SingleModelModulatorsEnabled;
 					break;
-				case Correction.Corr_LTM_SDR_Low_Power_Saving:
+				case Correction.HW_AMOLED_3_0_1_3_HDR:
 					cmc = CorrectionsModeCategoryForPanelGamma.PanelGammaCorrectionsModeCategory_SingleModelModulatorsEnabled;
 					break;
-				case Correction.Corr_LTM_SDR_HDR:
+				case Correction.HW_AMOLED_3_2_0_HDR:
 					cmc = CorrectionsModeCategoryForPanelGamma.PanelGammaCorrectionsModeCategory_SingleModelModulatorsEnabled;
 					break;
 				// Each case below reads the picked gamma for its own correction from the display
 				// folder on every call. Only gamma 2.1, 2.4, 2.5 or 2.6 gives enabled; any other
 				// pick gives disabled.
-				case Correction.Corr_MSM:
+				case Correction.IGC_DSPP_FULL_GC_DSPP_COLOR_SPACE_LIMINATION_DYNAMIC:
 					{
-						ItemUserPickGamma ipg = FunctionProvider_GetPanelItemUserPickGammaFromGMDescFile.GetPanelItemUserPickGammaFromGMDescFile(displayFolder, Correction.Corr_MSM);
+						ItemUserPickGamma ipg = FunctionProvider_GetPanelItemUserPickGammaFromGMDescFile.GetPanelItemUserPickGammaFromGMDescFile(displayFolder, Correction.IGC_DSPP_FULL_GC_DSPP_COLOR_SPACE_LIMINATION_DYNAMIC);
 						// GetUserPickGamma is called up to four times here, so it is expected to
 						// return the same value on each call.
-						if (ipg.GetUserPickGamma() == UserPickGamma.UserPickGamma21 ||
-							ipg.GetUserPickGamma() == UserPickGamma.UserPickGamma24 ||
-							ipg.GetUserPickGamma() == UserPickGamma.UserPickGamma25 ||
-							ipg.GetUserPickGamma() == UserPickGamma.UserPickGamma26)
+						if (ipg.GetUserPickGamma() == UserPickGamma.USER_PICK_GAMMA_2P1 ||
+							ipg.GetUserPickGamma() == UserPickGamma.USER_PICK_GAMMA_2P4 ||
+							ipg.GetUserPickGamma() == UserPickGamma.USER_PICK_GAMMA_2P5 ||
+							ipg.GetUserPickGamma() == UserPickGamma.USER_PICK_GAMMA_2P6)
 						{
 							cmc = CorrectionsModeCategoryForPanelGamma.PanelGammaCorrectionsModeCategory_SingleModelModulatorsEnabled;
 						}
@@ -177,13 +177,13 @@ namespace LANROREX
 						}
 					}
 					break;
-				case Correction.Corr_GHBM_CCT:
+				case Correction.HW_AMOLED_3_0_1_3_HDR_ADD_ADD_AA:
 					{
-						ItemUserPickGamma ipg = FunctionProvider_GetPanelItemUserPickGammaFromGMDescFile.GetPanelItemUserPickGammaFromGMDescFile(displayFolder, Correction.Corr_GHBM_CCT);
-						if (ipg.GetUserPickGamma() == UserPickGamma.UserPickGamma21 ||
-							ipg.GetUserPickGamma() == UserPickGamma.UserPickGamma24 ||
-							ipg.GetUserPickGamma() == UserPickGamma.UserPickGamma25 ||
-							ipg.GetUserPickGamma() == UserPickGamma.UserPickGamma26)
+						ItemUserPickGamma ipg = FunctionProvider_GetPanelItemUserPickGammaFromGMDescFile.GetPanelItemUserPickGammaFromGMDescFile(displayFolder, Correction.HW_AMOLED_3_0_1_3_HDR_ADD_ADD_AA);
+						if (ipg.GetUserPickGamma() == UserPickGamma.USER_PICK_GAMMA_2P1 ||
+							ipg.GetUserPickGamma() == UserPickGamma.USER_PICK_GAMMA_2P4 ||
+							ipg.GetUserPickGamma() == UserPickGamma.USER_PICK_GAMMA_2P5 ||
+							ipg.GetUserPickGamma() == UserPickGamma.USER_PICK_GAMMA_2P6)
 						{
 							cmc = CorrectionsModeCategoryForPanelGamma.PanelGammaCorrectionsModeCategory_SingleModelModulatorsEnabled;
 						}
@@ -193,13 +193,13 @@ namespace LANROREX
 						}
 					}
 					break;
-				case Correction.Corr_MSM_White_Point_Gamma_Correction:
+				case Correction.HW_AMOLED_3_0_1_3_HDR_ADD_ADD_CAM16:
 					{
-						ItemUserPickGamma ipg = FunctionProvider_GetPanelItemUserPickGammaFromGMDescFile.GetPanelItemUserPickGammaFromGMDescFile(displayFolder, Correction.Corr_MSM_White_Point_Gamma_Correction);
-						if (ipg.GetUserPickGamma() == UserPickGamma.UserPickGamma21 ||
-							ipg.GetUserPickGamma() == UserPickGamma.UserPickGamma24 ||
-							ipg.GetUserPickGamma() == UserPickGamma.UserPickGamma25 ||
-							ipg.GetUserPickGamma() == UserPickGamma.UserPickGamma26)
+						ItemUserPickGamma ipg = FunctionProvider_GetPanelItemUserPickGammaFromGMDescFile.GetPanelItemUserPickGammaFromGMDescFile(displayFolder, Correction.HW_AMOLED_3_0_1_3_HDR_ADD_ADD_CAM16);
+						if (ipg.GetUserPickGamma() == UserPickGamma.USER_PICK_GAMMA_2P1 ||
+							ipg.GetUserPickGamma() == UserPickGamma.USER_PICK_GAMMA_2P4 ||
+							ipg.GetUserPickGamma() == UserPickGamma.USER_PICK_GAMMA_2P5 ||
+							ipg.GetUserPickGamma() == UserPickGamma.USER_PICK_GAMMA_2P6)
 						{
 							cmc = CorrectionsModeCategoryForPanelGamma.PanelGammaCorrectionsModeCategory_SingleModelModulatorsEnabled;
 						}
@@ -209,13 +209,13 @@ namespace LANROREX
 						}
 					}
 					break;
-				case Correction.Corr_MSM_CCT_Enabled:
+				case Correction.HW_AMOLED_3_0_1_3_HDR_ADD_ADD_DC_REJ:
 					{
-						ItemUserPickGamma ipg = FunctionProvider_GetPanelItemUserPickGammaFromGMDescFile.GetPanelItemUserPickGammaFromGMDescFile(displayFolder, Correction.Corr_MSM_CCT_Enabled);
-						if (ipg.GetUserPickGamma() == UserPickGamma.UserPickGamma21 ||
-							ipg.GetUserPickGamma() == UserPickGamma.UserPickGamma24 ||
-							ipg.GetUserPickGamma() == UserPickGamma.UserPickGamma25 ||
-							ipg.GetUserPickGamma() == UserPickGamma.UserPickGamma26)
+						ItemUserPickGamma ipg = FunctionProvider_GetPanelItemUserPickGammaFromGMDescFile.GetPanelItemUserPickGammaFromGMDescFile(displayFolder, Correction.HW_AMOLED_3_0_1_3_HDR_ADD_ADD_DC_REJ);
+						if (ipg.GetUserPickGamma() == UserPickGamma.USER_PICK_GAMMA_2P1 ||
+							ipg.GetUserPickGamma() == UserPickGamma.USER_PICK_GAMMA_2P4 ||
+							ipg.GetUserPickGamma() == UserPickGamma.USER_PICK_GAMMA_2P5 ||
+							ipg.GetUserPickGamma() == UserPickGamma.USER_PICK_GAMMA_2P6)
 						{
 							cmc = CorrectionsModeCategoryForPanelGamma.PanelGammaCorrectionsModeCategory_SingleModelModulatorsEnabled;
 						}
@@ -225,13 +225,13 @@ namespace LANROREX
 						}
 					}
 					break;
-				case Correction.Corr_MSM_CE:
+				case Correction.HW_AMOLED_3_0_1_3_HDR_ADD_ADD_NEW_CS:
 					{
-						ItemUserPickGamma ipg = FunctionProvider_GetPanelItemUserPickGammaFromGMDescFile.GetPanelItemUserPickGammaFromGMDescFile(displayFolder, Correction.Corr_MSM_CE);
-						if (ipg.GetUserPickGamma() == UserPickGamma.UserPickGamma21 ||
-							ipg.GetUserPickGamma() == UserPickGamma.UserPickGamma24 ||
-							ipg.GetUserPickGamma() == UserPickGamma.UserPickGamma25 ||
-							ipg.GetUserPickGamma() == UserPickGamma.UserPickGamma26)
+						ItemUserPickGamma ipg = FunctionProvider_GetPanelItemUserPickGammaFromGMDescFile.GetPanelItemUserPickGammaFromGMDescFile(displayFolder, Correction.HW_AMOLED_3_0_1_3_HDR_ADD_ADD_NEW_CS);
+						if (ipg.GetUserPickGamma() == UserPickGamma.USER_PICK_GAMMA_2P1 ||
+							ipg.GetUserPickGamma() == UserPickGamma.USER_PICK_GAMMA_2P4 ||
+							ipg.GetUserPickGamma() == UserPickGamma.USER_PICK_GAMMA_2P5 ||
+							ipg.GetUserPickGamma() == UserPickGamma.USER_PICK_GAMMA_2P6)
 						{
 							cmc = CorrectionsModeCategoryForPanelGamma.PanelGammaCorrectionsModeCategory_SingleModelModulatorsEnabled;
 						}
@@ -241,13 +241,13 @@ namespace LANROREX
 						}
 					}
 					break;
-				case Correction.Corr_MSM_Bin1:
+				case Correction.HARDWARE_GM_HDR:
 					{
-						ItemUserPickGamma ipg = FunctionProvider_GetPanelItemUserPickGammaFromGMDescFile.GetPanelItemUserPickGammaFromGMDescFile(displayFolder, Correction.Corr_MSM_Bin1);
-						if (ipg.GetUserPickGamma() == UserPickGamma.UserPickGamma21 ||
-							ipg.GetUserPickGamma() == UserPickGamma.UserPickGamma24 ||
-							ipg.GetUserPickGamma() == UserPickGamma.UserPickGamma25 ||
-							ipg.GetUserPickGamma() == UserPickGamma.UserPickGamma26)
+						ItemUserPickGamma ipg = FunctionProvider_GetPanelItemUserPickGammaFromGMDescFile.GetPanelItemUserPickGammaFromGMDescFile(displayFolder, Correction.HARDWARE_GM_HDR);
+						if (ipg.GetUserPickGamma() == UserPickGamma.USER_PICK_GAMMA_2P1 ||
+							ipg.GetUserPickGamma() == UserPickGamma.USER_PICK_GAMMA_2P4 ||
+							ipg.GetUserPickGamma() == UserPickGamma.USER_PICK_GAMMA_2P5 ||
+							ipg.GetUserPickGamma() == UserPickGamma.USER_PICK_GAMMA_2P6)
 						{
 							cmc = CorrectionsModeCategoryForPanelGamma.PanelGammaCorrectionsModeCategory_SingleModelModulatorsEnabled;
 						}
@@ -257,13 +257,13 @@ namespace LANROREX
 						}
 					}
 					break;
-				case Correction.Corr_MSM_Bin2:
+				case Correction.HW_AMOLED_1_0_7_4_HDR_V2:
 					{
-						ItemUserPickGamma ipg = FunctionProvider_GetPanelItemUserPickGammaFromGMDescFile.GetPanelItemUserPickGammaFromGMDescFile(displayFolder, Correction.Corr_MSM_Bin2);
-						if (ipg.GetUserPickGamma() == UserPickGamma.UserPickGamma21 ||
-							ipg.GetUserPickGamma() == UserPickGamma.UserPickGamma24 ||
-							ipg.GetUserPickGamma() == UserPickGamma.UserPickGamma25 ||
-							ipg.GetUserPickGamma() == UserPickGamma.UserPickGamma26)
+						ItemUserPickGamma ipg = FunctionProvider_GetPanelItemUserPickGammaFromGMDescFile.GetPanelItemUserPickGammaFromGMDescFile(displayFolder, Correction.HW_AMOLED_1_0_7_4_HDR_V2);
+						if (ipg.GetUserPickGamma() == UserPickGamma.USER_PICK_GAMMA_2P1 ||
+							ipg.GetUserPickGamma() == UserPickGamma.USER_PICK_GAMMA_2P4 ||
+							ipg.GetUserPickGamma() == UserPickGamma.USER_PICK_GAMMA_2P5 ||
+							ipg.GetUserPickGamma() == UserPickGamma.USER_PICK_GAMMA_2P6)
 						{
 							cmc = CorrectionsModeCategoryForPanelGamma.PanelGammaCorrectionsModeCategory_SingleModelModulatorsEnabled;
 						}
@@ -273,13 +273,13 @@ namespace LANROREX
 						}
 					}
 					break;
-				case Correction.Corr_MSM_Bin3:
+				case Correction.HW_AMOLED_3_0_1_3_HDR_ADD_C:
 					{
-						ItemUserPickGamma ipg = FunctionProvider_GetPanelItemUserPickGammaFromGMDescFile.GetPanelItemUserPickGammaFromGMDescFile(displayFolder, Correction.Corr_MSM_Bin3);
-						if (ipg.GetUserPickGamma() == UserPickGamma.UserPickGamma21 ||
-							ipg.GetUserPickGamma() == UserPickGamma.UserPickGamma24 ||
-							ipg.GetUserPickGamma() == UserPickGamma.UserPickGamma25 ||
-							ipg.GetUserPickGamma() == UserPickGamma.UserPickGamma26)
+						ItemUserPickGamma ipg = FunctionProvider_GetPanelItemUserPickGammaFromGMDescFile.GetPanelItemUserPickGammaFromGMDescFile(displayFolder, Correction.HW_AMOLED_3_0_1_3_HDR_ADD_C);
+						if (ipg.GetUserPickGamma() == UserPickGamma.USER_PICK_GAMMA_2P1 ||
+							ipg.GetUserPickGamma() == UserPickGamma.USER_PICK_GAMMA_2P4 ||
+							ipg.GetUserPickGamma() == UserPickGamma.USER_PICK_GAMMA_2P5 ||
+							ipg.GetUserPickGamma() == UserPickGamma.USER_PICK_GAMMA_2P6)
 						{
 							cmc = CorrectionsModeCategoryForPanelGamma.PanelGammaCorrectionsModeCategory_SingleModelModulatorsEnabled;
 						}
@@ -289,13 +289,13 @@ namespace LANROREX
 						}
 					}
 					break;
-				case Correction.Corr_MSM_Bin4:
+				case Correction.HW_AMOLED_1_0_1_3_HDR:
 					{
-						ItemUserPickGamma ipg = FunctionProvider_GetPanelItemUserPickGammaFromGMDescFile.GetPanelItemUserPickGammaFromGMDescFile(displayFolder, Correction.Corr_MSM_Bin4);
-						if (ipg.GetUserPickGamma() == UserPickGamma.UserPickGamma21 ||
-							ipg.GetUserPickGamma() == UserPickGamma.UserPickGamma24 ||
-							ipg.GetUserPickGamma() == UserPickGamma.UserPickGamma25 ||
-							ipg.GetUserPickGamma() == UserPickGamma.UserPickGamma26)
+						ItemUserPickGamma ipg = FunctionProvider_GetPanelItemUserPickGammaFromGMDescFile.GetPanelItemUserPickGammaFromGMDescFile(displayFolder, Correction.HW_AMOLED_1_0_1_3_HDR);
+						if (ipg.GetUserPickGamma() == UserPickGamma.USER_PICK_GAMMA_2P1 ||
+							ipg.GetUserPickGamma() == UserPickGamma.USER_PICK_GAMMA_2P4 ||
+							ipg.GetUserPickGamma() == UserPickGamma.USER_PICK_GAMMA_2P5 ||
+							ipg.GetUserPickGamma() == UserPickGamma.USER_PICK_GAMMA_2P6)
 						{
 							cmc = CorrectionsModeCategoryForPanelGamma.PanelGammaCorrectionsModeCategory_SingleModelModulatorsEnabled;
 						}

@@ -47,11 +47,11 @@ namespace LANROREX
 
             switch (eUserPickGamma)
             {
-                case QDCMTYPES.UserPickGamma.PT_LINEAR:
+                case QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_LINEAR:
                     gclutEntriesForThisGamma  = __entriesLinear;
                     break;
 
-                case QDCMTYPES.UserPickGamma.PT_BT709:
+                case QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_REC_709:
                     // Rounding off, or a dither strength of exactly 8, selects the no-dither
                     // table. Any other strength with rounding on selects the dithered one. The
                     // sRGB and 2.2 cases below use the same rule.
@@ -61,14 +61,14 @@ namespace LANROREX
                         gclutEntriesForThisGamma = __entriesRec709WithDither;
                     break;
 
-                case QDCMTYPES.UserPickGamma.PT_SRGB_EXACT:
+                case QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_PC_INTERNET:
                     if (rounding == QDCMTYPES.GC_ROUNDING.GC_ROUNDING_OFF || ditherStrength == 8)
                         gclutEntriesForThisGamma = __entriesPcInternetNoDither;
                     else
                         gclutEntriesForThisGamma = __entriesPcInternetWithDither;
                     break;
 
-                case QDCMTYPES.UserPickGamma.PT_2p2:
+                case QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_2P2:
                     if (rounding == QDCMTYPES.GC_ROUNDING.GC_ROUNDING_OFF || ditherStrength == 8)
                         gclutEntriesForThisGamma = __entries2p2NoDither;
                     else
@@ -77,30 +77,30 @@ namespace LANROREX
                     break;
 
                 // The inverse and fixed-power curves have one table each, so rounding is ignored.
-                case QDCMTYPES.UserPickGamma.PT_INVERSE_1p15:
+                case QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_1_OVER_1P15:
                     gclutEntriesForThisGamma = __entries1_OVER_1p15;
                     break;
 
-                case QDCMTYPES.UserPickGamma.PT_INVERSE_1p3:
+                case QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_1_OVER_1P3:
                     gclutEntriesForThisGamma = __entries1_OVER_1p3;
                     break;
 
-                case QDCMTYPES.UserPickGamma.PT_INVERSE_1p8:
+                case QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_1_OVER_1P8:
                     gclutEntriesForThisGamma = __entries1_OVER_1p8;
                     break;
-                case QDCMTYPES.UserPickGamma.PT_INVERSE_1p9:
+                case QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_1_OVER_1P9:
                     gclutEntriesForThisGamma = __entries1_OVER_1p9;
                     break;
-                case QDCMTYPES.UserPickGamma.PT_INVERSE_2p0:
+                case QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_1_OVER_2P0:
                     gclutEntriesForThisGamma = __entries1_OVER_2p0;
                     break;
-                case QDCMTYPES.UserPickGamma.PT_INVERSE_2p1:
+                case QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_1_OVER_2P1:
                     gclutEntriesForThisGamma = __entries1_OVER_2p1;
                     break;
-                case QDCMTYPES.UserPickGamma.PT_GAMMA_1p15:
+                case QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_1P15:
                     gclutEntriesForThisGamma = __entries1p15;
                     break;
-                case QDCMTYPES.UserPickGamma.PT_GAMMA_1p25:
+                case QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_1P25:
                     gclutEntriesForThisGamma = __entries1p25;
                     break;
 
@@ -130,16 +130,16 @@ namespace LANROREX
 
             switch (eUserPickGamma)
             {
-                case QDCMTYPES.UserPickGamma.PT_LINEAR:
+                case QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_LINEAR:
                     gclutEntriesForThisGamma = __entriesLinear;
                     break;
 
-                case QDCMTYPES.UserPickGamma.PT_BT709:
+                case QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_REC_709:
                     // BT.709 has a single table in this overload, so rounding has no effect here.
                     gclutEntriesForThisGamma = __entriesRec709;
                     break;
 
-                case QDCMTYPES.UserPickGamma.PT_SRGB_EXACT:
+                case QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_PC_INTERNET:
                     // Only GC_ROUNDING_10bit selects the 10-bit table. Every other rounding value,
                     // including off, gets the 8-bit table.
                     if (rounding == QDCMTYPES.GC_ROUNDING.GC_ROUNDING_10bit)
@@ -148,7 +148,7 @@ namespace LANROREX
                         gclutEntriesForThisGamma = __entriesPcInternetFor8bitRounding;
                     break;
 
-                case QDCMTYPES.UserPickGamma.PT_2p2:
+                case QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_2P2:
                     if (rounding == QDCMTYPES.GC_ROUNDING.GC_ROUNDING_10bit)
                         gclutEntriesForThisGamma = __entries2p2For10bitRounding;
                     else
@@ -156,30 +156,30 @@ namespace LANROREX
 
                     break;
 
-                case QDCMTYPES.UserPickGamma.PT_INVERSE_1p15:
+                case QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_1_OVER_1P15:
                     gclutEntriesForThisGamma = __entries1_OVER_1p15;
                     break;
 
-                case QDCMTYPES.UserPickGamma.PT_INVERSE_1p3:
+                case QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_1_OVER_1P3:
                     gclutEntriesForThisGamma = __entries1_OVER_1p3;
                     break;
 
-                case QDCMTYPES.UserPickGamma.PT_INVERSE_1p8:
+                case QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_1_OVER_1P8:
                     gclutEntriesForThisGamma = __entries1_OVER_1p8;
                     break;
-                case QDCMTYPES.UserPickGamma.PT_INVERSE_1p9:
+                case QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_1_OVER_1P9:
                     gclutEntriesForThisGamma = __entries1_OVER_1p9;
                     break;
-                case QDCMTYPES.UserPickGamma.PT_INVERSE_2p0:
+                case QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_1_OVER_2P0:
                     gclutEntriesForThisGamma = __entries1_OVER_2p0;
                     break;
-                case QDCMTYPES.UserPickGamma.PT_INVERSE_2p1:
+                case QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_1_OVER_2P1:
                     gclutEntriesForThisGamma = __entries1_OVER_2p1;
                     break;
-                case QDCMTYPES.UserPickGamma.PT_GAMMA_1p15:
+                case QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_1P15:
                     gclutEntriesForThisGamma = __entries1p15;
                     break;
-                case QDCMTYPES.UserPickGamma.PT_GAMMA_1p25:
+                case QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_1P25:
                     gclutEntriesForThisGamma = __entries1p25;
                     break;
 

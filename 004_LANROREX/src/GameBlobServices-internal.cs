@@ -228,7 +228,7 @@ namespace LANROREX
 
             // Detail enhancement starts with sharpness and clip at zero and deBlend at 0. With
             // those values setEnableFlagsAccordingToSettings leaves de_flags at 0.
-            deConfig = new QSEED3Config(0, QSEED3_CONFIG_FLAG.NONE, 0, 0, 1000, 40, 500, 0, QSSED3_UPSCALING.BILINEAR);
+            deConfig = new QSEED3Config(0, QSEED3_CONFIG_FLAG.NONE, 0, 0, 1000, 40, 500, 0, QSSED3_UPSCALING.LOW_POWER);
             de_flags = 0;
             deBlend = 0;
 

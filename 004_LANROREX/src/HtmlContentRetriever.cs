@@ -60,15 +60,15 @@ namespace LANROREX {
 
          Correction[] corrections = new[] {
 
-            Correction.DISPLAY_WP_CALIBRATION,
-            Correction.DISPLAY_ENHANCEMENT_1,
-            Correction.DISPLAY_ENHANCEMENT_2,
-            Correction.IMAGE_ENHANCEMENT_BEFORE_SUN_MANUAL,
-            Correction.IMAGE_ENHANCEMENT_AFTER_SUN_MANUAL,
-            Correction.IMAGE_ENHANCEMENT_HIEND,
-            Correction.IMAGE_ENHANCEMENT_EMBEDDED,
-            Correction.IMAGE_ENHANCEMENT_OUTDOOR,
-            Correction.IMAGE_ENHANCEMENT_CUSTOM
+            Correction.CUSTOM_WP,
+            Correction.HW_AMOLED_3_2_0_HDR_ADD_ADD_AA,
+            Correction.HW_AMOLED_3_2_0_HDR_ADD_ADD_CAM16,
+            Correction.HW_AMOLED_3_2_0_HDR_ADD_ADD_DC_REJ,
+            Correction.HW_AMOLED_3_2_0_HDR_ADD_ADD_NEW_CS,
+            Correction.IGC_DSPP_FULL_GC_DSPP_INTERP_ADD_ONLY,
+            Correction.HW_AMOLED_1_0_11_3_INTERP_ADD_ONLY,
+            Correction.IGC_DSPP_FULL_GC_DSPP_CAM16_UCS_INTERP_ADD_ADD,
+            Correction.HW_AMOLED_1_0_11_3_CAM16_UCS_INTERP_ADD_ADD
          };
 
          foreach (var correction in corrections) {
@@ -102,15 +102,15 @@ namespace LANROREX {
 
          Correction[] corrections = new[] {
 
-            Correction.DISPLAY_WP_CALIBRATION,
-            Correction.DISPLAY_ENHANCEMENT_1,
-            Correction.DISPLAY_ENHANCEMENT_2,
-            Correction.IMAGE_ENHANCEMENT_BEFORE_SUN_MANUAL,
-            Correction.IMAGE_ENHANCEMENT_AFTER_SUN_MANUAL,
-            Correction.IMAGE_ENHANCEMENT_HIEND,
-            Correction.IMAGE_ENHANCEMENT_EMBEDDED,
-            Correction.IMAGE_ENHANCEMENT_OUTDOOR,
-            Correction.IMAGE_ENHANCEMENT_CUSTOM
+            Correction.CUSTOM_WP,
+            Correction.HW_AMOLED_3_2_0_HDR_ADD_ADD_AA,
+            Correction.HW_AMOLED_3_2_0_HDR_ADD_ADD_CAM16,
+            Correction.HW_AMOLED_3_2_0_HDR_ADD_ADD_DC_REJ,
+            Correction.HW_AMOLED_3_2_0_HDR_ADD_ADD_NEW_CS,
+            Correction.IGC_DSPP_FULL_GC_DSPP_INTERP_ADD_ONLY,
+            Correction.HW_AMOLED_1_0_11_3_INTERP_ADD_ONLY,
+            Correction.IGC_DSPP_FULL_GC_DSPP_CAM16_UCS_INTERP_ADD_ADD,
+            Correction.HW_AMOLED_1_0_11_3_CAM16_UCS_INTERP_ADD_ADD
          };
 
          foreach (var correction in corrections) {

@@ -13,10 +13,10 @@ namespace LANROREX
         {
             DBG.Assert(null != apiMdp, "IGCLUTUtils::GetIGCLUTSize(): Empty apiMdp context ptr");
 
-            Dictionary<LANROREX.MDP_FEATURE, QDCMTYPES.MdpFeatureVersion> featureVersions = apiMdp.GetDevice().GetMdpFeaturesVersions();
-            QDCMTYPES.MdpFeatureVersion defaultMdpFeature = new QDCMTYPES.MdpFeatureVersion(1, 0, 0);
-            QDCMTYPES.MdpFeatureVersion igcMdpFeature = new QDCMTYPES.MdpFeatureVersion(1, 1, 0);
-            QDCMTYPES.MdpFeatureVersion mdpFeature = new QDCMTYPES.MdpFeatureVersion(2, 0, 0);
+            Dictionary<LANROREX.MDP_FEATURE, MdpFeatureVersion> featureVersions = apiMdp.GetDevice().GetMdpFeaturesVersions();
+            MdpFeatureVersion defaultMdpFeature = new MdpFeatureVersion(1, 0, 0);
+            MdpFeatureVersion igcMdpFeature = new MdpFeatureVersion(1, 1, 0);
+            MdpFeatureVersion mdpFeature = new MdpFeatureVersion(2, 0, 0);
 
             // Versions 1.0.0 and 1.1.0 both use 256 entries; indexing throws if the device reports
             // no IGC_GLOBAL version.

@@ -16,15 +16,15 @@ namespace LANROREX
 		/// </summary>
 		int MeasureXYZ(
 						Tone_Info* pToneInfo,
-						Probe_Output* pResult);
+						QDCMTYPES.Probe_Output* pResult);
 
 		PointDouble3D MeasureXYZ();
 
 		int DoMeasureXYZ(
 						Tone_Info* pToneInfo,
-						Probe_Output* pResult);
+						QDCMTYPES.Probe_Output* pResult);
 
-		int SetIntegrationMode(Integration_Control* pIntgrCtrl);
+		int SetIntegrationMode(QDCMTYPES.Integration_Control* pIntgrCtrl);
 
 		void Close();
 

@@ -11,7 +11,7 @@ namespace LANROREX
         private string __uid;
         private unsafe BG7000Colorimeter* __pBG7000Colorimeter;
 
-        unsafe public virtual int MeasureXYZ(Tone_Info* pToneInfo, Probe_Output* pResult)
+        unsafe public virtual int MeasureXYZ(Tone_Info* pToneInfo, QDCMTYPES.Probe_Output* pResult)
         {
             return MeasurementExecutor.ExecuteDoMeasureXYZ(this, pToneInfo, pResult, 10);
         }

@@ -14,7 +14,7 @@ namespace LANROREX
         private unsafe CaPtr* __pPtrCa;
         private unsafe ProbePtr* __pPtrProbe;
 
-        unsafe public virtual int MeasureXYZ(Tone_Info* pToneInfo, Probe_Output* pResult)
+        unsafe public virtual int MeasureXYZ(Tone_Info* pToneInfo, QDCMTYPES.Probe_Output* pResult)
         {
             return MeasurementExecutor.ExecuteDoMeasureXYZ(this, pToneInfo, pResult, 3);
         }
@@ -22,7 +22,7 @@ namespace LANROREX
         /// <summary>
         /// The argument is ignored and 1 is returned, so no integration setting reaches this probe.
         /// </summary>
-        unsafe public virtual int SetIntegrationMode(Integration_Control* A_0)
+        unsafe public virtual int SetIntegrationMode(QDCMTYPES.Integration_Control* A_0)
         {
             return 1;
         }

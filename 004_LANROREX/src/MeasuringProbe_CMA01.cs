@@ -16,12 +16,12 @@ namespace LANROREX
         /// </summary>
         private int __probeId;
 
-        unsafe public virtual int MeasureXYZ(Tone_Info* pToneInfo, Probe_Output* pResult)
+        unsafe public virtual int MeasureXYZ(Tone_Info* pToneInfo, QDCMTYPES.Probe_Output* pResult)
         {
             return MeasurementExecutor.ExecuteDoMeasureXYZ(this, pToneInfo, pResult, 5);
         }
 
-        unsafe public virtual int SetIntegrationMode(Integration_Control* A_0)
+        unsafe public virtual int SetIntegrationMode(QDCMTYPES.Integration_Control* A_0)
         {
             return 1;
         }

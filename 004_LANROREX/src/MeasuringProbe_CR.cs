@@ -17,12 +17,12 @@ namespace LANROREX
         private readonly SerialPort __serialPort;
         private int __syncDelay;
 
-        unsafe public virtual int MeasureXYZ(Tone_Info* pToneInfo, Probe_Output* pResult)
+        unsafe public virtual int MeasureXYZ(Tone_Info* pToneInfo, QDCMTYPES.Probe_Output* pResult)
         {
             return MeasurementExecutor.ExecuteDoMeasureXYZ(this, pToneInfo, pResult, 2);
         }
 
-        unsafe public virtual int SetIntegrationMode(Integration_Control* A_0)
+        unsafe public virtual int SetIntegrationMode(QDCMTYPES.Integration_Control* A_0)
         {
             return 1;
         }

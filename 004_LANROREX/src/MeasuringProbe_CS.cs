@@ -25,12 +25,12 @@ internal partial class MeasuringProbe_CS : IMeasuringProbe, IDisposable
     /// The final argument is passed unchanged to the shared executor. Each probe type passes its
     /// own value, and this one passes 3.
     /// </summary>
-    public virtual unsafe int MeasureXYZ(LANROREX.QDCMTYPES.Tone_Info* toneInfo, LANROREX.QDCMTYPES.Probe_Output* pResult)
+    public virtual unsafe int MeasureXYZ(Tone_Info* toneInfo, QDCMTYPES.Probe_Output* pResult)
     {
         return MeasurementExecutor.ExecuteDoMeasureXYZ(this, toneInfo, pResult, 3);
     }
 
-    public virtual unsafe int SetIntegrationMode(LANROREX.QDCMTYPES.Integration_Control* integrationControl)
+    public virtual unsafe int SetIntegrationMode(QDCMTYPES.Integration_Control* integrationControl)
     {
         return 1;
     }

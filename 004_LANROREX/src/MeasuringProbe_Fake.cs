@@ -21,7 +21,7 @@ namespace LANROREX
         /// Goes through the shared executor, which is handed this probe and calls back into
         /// DoMeasureXYZ with the given pointers.
         /// </summary>
-        public virtual unsafe int MeasureXYZ(Tone_Info* __unnamed000, Probe_Output* pResult)
+        public virtual unsafe int MeasureXYZ(Tone_Info* __unnamed000, QDCMTYPES.Probe_Output* pResult)
         {
             return MeasurementExecutor.ExecuteDoMeasureXYZ(this, __unnamed000, pResult, 1);
         }
@@ -40,7 +40,7 @@ namespace LANROREX
         /// Both status fields are set to 1 with nBad 0 so callers treat the all-zero XYZ as a valid
         /// reading.
         /// </summary>
-        public virtual unsafe int DoMeasureXYZ(Tone_Info* pToneInfo, Probe_Output* pResult)
+        public virtual unsafe int DoMeasureXYZ(Tone_Info* pToneInfo, QDCMTYPES.Probe_Output* pResult)
         {
             pResult->XYZ_status = 1;
             pResult->XYZ_status2 = 1;
@@ -51,7 +51,7 @@ namespace LANROREX
             return 1;
         }
 
-        public virtual unsafe int SetIntegrationMode(Integration_Control* A_0)
+        public virtual unsafe int SetIntegrationMode(QDCMTYPES.Integration_Control* A_0)
         {
             return 1;
         }

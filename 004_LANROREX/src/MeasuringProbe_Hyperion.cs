@@ -21,7 +21,7 @@ internal partial class MeasuringProbe_Hyperion : IMeasuringProbe, IDisposable
 
     private unsafe HyperionColorimeter* __pHyperionColorimeter;
 
-    public virtual unsafe int MeasureXYZ(LANROREX.QDCMTYPES.Tone_Info* pToneInfo, LANROREX.QDCMTYPES.Probe_Output* pResult)
+    public virtual unsafe int MeasureXYZ(Tone_Info* pToneInfo, QDCMTYPES.Probe_Output* pResult)
     {
         return MeasurementExecutor.ExecuteDoMeasureXYZ(this, pToneInfo, pResult, 10);
     }

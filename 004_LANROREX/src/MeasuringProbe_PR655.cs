@@ -1,6 +1,6 @@
 namespace LANROREX
 {
-using QDCM.QDCMTYPES;
+using QDCMTYPES;
 using System;
 using System.Collections.Generic;
 using System.IO.Ports;
@@ -28,7 +28,7 @@ internal partial class MeasuringProbe_PR655 : IMeasuringProbe, IDisposable
 
     private ProbeSettings __probeSettings;
 
-    public virtual unsafe int MeasureXYZ(LANROREX.QDCMTYPES.Tone_Info* toneInfo, LANROREX.QDCMTYPES.Probe_Output* pResult)
+    public virtual unsafe int MeasureXYZ(Tone_Info* toneInfo, QDCMTYPES.Probe_Output* pResult)
     {
         return MeasurementExecutor.ExecuteDoMeasureXYZ(this, toneInfo, pResult, 2);
     }
@@ -37,11 +37,11 @@ internal partial class MeasuringProbe_PR655 : IMeasuringProbe, IDisposable
     /// The result is set to unprocessed, invalid and status -1 before any port I/O. Any early
     /// return or exception leaves those values in place.
     /// </summary>
-    public virtual unsafe int DoMeasureXYZ(LANROREX.QDCMTYPES.Tone_Info* pToneInfo, LANROREX.QDCMTYPES.Probe_Output* pResult)
+    public virtual unsafe int DoMeasureXYZ(Tone_Info* pToneInfo, QDCMTYPES.Probe_Output* pResult)
     {
-        pResult->MeasProcessed = 0;
-        pResult->MeasValid = 0;
-        pResult->Status = -1;
+        pResult->nBad = 0;
+        pResult->XYZ_status2 = 0;
+        pResult->XYZ_status = -1;
         // Stale bytes from earlier commands are dropped, so the next line read belongs to this
         // command.
         __serialPort.DiscardInBuffer();
@@ -66,26 +66,26 @@ internal partial class MeasuringProbe_PR655 : IMeasuringProbe, IDisposable
         // The reply must have exactly five fields. Field 0 is status, 2 is x, 3 is luminance and 4
         // is y. Field 1 is not read. Any other count returns 0 with status still -1.
         if (rtokens.GetLength(0) != 5) return 0;
-        pResult->Status = Convert.ToInt32(rtokens[0]);
+        pResult->XYZ_status = Convert.ToInt32(rtokens[0]);
         pResult->AbsYxy_x = Convert.ToDouble(rtokens[2]);
         pResult->AbsYxy_luminance = Convert.ToDouble(rtokens[3]);
         pResult->AbsYxy_y = Convert.ToDouble(rtokens[4]);
         // PR-740 only. A status-0 reading below the current aperture's sensitivity floor becomes
         // -8. At aperture ONE the floor is 0.0000685, so a luminance of 0.00005 is rejected.
-        if (GetUid().Contains("PR-740") && 0 == pResult->Status && GetSensitivity(__probeSettings.GetAperture()) > pResult->AbsYxy_luminance)
+        if (GetUid().Contains("PR-740") && 0 == pResult->XYZ_status && GetSensitivity(__probeSettings.GetAperture()) > pResult->AbsYxy_luminance)
         {
-            pResult->Status = -8 /*err*/;
+            pResult->XYZ_status = -8 /*err*/;
         }
         // Only status 0 marks the reading valid and returns 1.
-        if (0 == pResult->Status)
+        if (0 == pResult->XYZ_status)
         {
-            pResult->MeasValid = 1 /*accepted*/;
+            pResult->XYZ_status2 = 1 /*accepted*/;
             return 1 /*accepted*/;
         }
         return 0;
     }
 
-    public virtual unsafe int SetIntegrationMode(LANROREX.QDCMTYPES.Integration_Control* integrationControl)
+    public virtual unsafe int SetIntegrationMode(QDCMTYPES.Integration_Control* integrationControl)
     {
         return 1;
     }

@@ -131,12 +131,12 @@ internal class MeasuringProbe_UPRtekMD100N : IMeasuringProbe, IDisposable
     private string __nameSerialNum;
     private int __probeId;
 
-    public virtual unsafe int MeasureXYZ(LANROREX.QDCMTYPES.Tone_Info* pToneInfo, LANROREX.QDCMTYPES.Probe_Output* pResult)
+    public virtual unsafe int MeasureXYZ(Tone_Info* pToneInfo, QDCMTYPES.Probe_Output* pResult)
     {
         return MeasurementExecutor.ExecuteDoMeasureXYZ(this, pToneInfo, pResult, 5);
     }
 
-    public virtual unsafe int SetIntegrationMode(LANROREX.QDCMTYPES.Integration_Control* integrationControl)
+    public virtual unsafe int SetIntegrationMode(QDCMTYPES.Integration_Control* integrationControl)
     {
         return 1;
     }

@@ -244,25 +244,25 @@ internal unsafe partial class Module1
     internal static trapezoid_edge_type cir(TRAPEZOID_EDGE left, TRAPEZOID_EDGE right)
     {
 
-        if (left == TRAPEZOID_EDGE.EDGE_FLAT)
+        if (left == TRAPEZOID_EDGE.STEP)
         {
-            if (right == TRAPEZOID_EDGE.EDGE_FLAT)
+            if (right == TRAPEZOID_EDGE.STEP)
             {
                 return trapezoid_edge_type.NORMAL;
             }
-            else if (right == TRAPEZOID_EDGE.EDGE_SLOP)
+            else if (right == TRAPEZOID_EDGE.SLOPE)
             {
                 return trapezoid_edge_type.RIGHT_SLOP;
             }
 
         }
-        else if (left == TRAPEZOID_EDGE.EDGE_SLOP)
+        else if (left == TRAPEZOID_EDGE.SLOPE)
         {
-            if (right == TRAPEZOID_EDGE.EDGE_FLAT)
+            if (right == TRAPEZOID_EDGE.STEP)
             {
                 return trapezoid_edge_type.LEFT_SLOP;
             }
-            else if (right == TRAPEZOID_EDGE.EDGE_SLOP)
+            else if (right == TRAPEZOID_EDGE.SLOPE)
             {
                 // Slopes on both sides map to LEFT_RECT.
                 return trapezoid_edge_type.LEFT_RECT;

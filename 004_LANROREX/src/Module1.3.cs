@@ -116,7 +116,7 @@ internal partial class Module1 {
     /// int at offset 4 is set to 1, and three doubles at offsets 8, 16 and 24 are zeroed. Bytes 2-3
     /// are left unset. The offsets must match the struct layout.
     /// </summary>
-    internal static unsafe Probe_Output* InitProbeOutput(Probe_Output* probeOutput) {
+    internal static unsafe QDCMTYPES.Probe_Output* InitProbeOutput(QDCMTYPES.Probe_Output* probeOutput) {
         byte* bytes = (byte*)probeOutput;
         *(sbyte*)bytes = 0;
         *(sbyte*)(bytes + 1) = 0;

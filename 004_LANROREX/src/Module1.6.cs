@@ -112,16 +112,16 @@ internal partial class Module1
 			switch (dataOption)
 			{
 			case LANROREX.UserPickDataAppendAndContstraintOption.APPEND_NONE:
-				correction = QDCMTYPES.Correction.GAMUT_MAP_17;
+				correction = QDCMTYPES.Correction.HW_AMOLED_3_2_0_HDR_ADD_ADD_AA;
 				break;
 			case LANROREX.UserPickDataAppendAndContstraintOption.APPEND_GRAYS:
-				correction = QDCMTYPES.Correction.GAMUT_MAP_17_APPEND_GRAYS;
+				correction = QDCMTYPES.Correction.HW_AMOLED_3_2_0_HDR_ADD_ADD_CAM16;
 				break;
 			case LANROREX.UserPickDataAppendAndContstraintOption.APPEND_NONE_WITH_GRAYS_CONSTRAINT:
-				correction = QDCMTYPES.Correction.GAMUT_MAP_17_GRAYS_CONSTRAINT;
+				correction = QDCMTYPES.Correction.HW_AMOLED_3_2_0_HDR_ADD_ADD_DC_REJ;
 				break;
 			case LANROREX.UserPickDataAppendAndContstraintOption.APPEND_GRAYS_WITH_GRAYS_CONSTRAINT:
-				correction = QDCMTYPES.Correction.GAMUT_MAP_17_APPEND_GRAYS_GRAYS_CONSTRAINT;
+				correction = QDCMTYPES.Correction.HW_AMOLED_3_2_0_HDR_ADD_ADD_NEW_CS;
 				break;
 			default:
 				LANROREX.DBG.Assert(false, "Unsupported UserPickDataAppendAndContstraintOption");
@@ -132,16 +132,16 @@ internal partial class Module1
 			switch (dataOption)
 			{
 			case LANROREX.UserPickDataAppendAndContstraintOption.APPEND_NONE:
-				correction = QDCMTYPES.Correction.GAMUT_MAP_13;
+				correction = QDCMTYPES.Correction.IGC_DSPP_FULL_GC_DSPP_INTERP_ADD_ONLY;
 				break;
 			case LANROREX.UserPickDataAppendAndContstraintOption.APPEND_GRAYS:
-				correction = QDCMTYPES.Correction.GAMUT_MAP_13_APPEND_GRAYS;
+				correction = QDCMTYPES.Correction.HW_AMOLED_1_0_11_3_INTERP_ADD_ONLY;
 				break;
 			case LANROREX.UserPickDataAppendAndContstraintOption.APPEND_NONE_WITH_GRAYS_CONSTRAINT:
-				correction = QDCMTYPES.Correction.GAMUT_MAP_13_GRAYS_CONSTRAINT;
+				correction = QDCMTYPES.Correction.IGC_DSPP_FULL_GC_DSPP_CAM16_UCS_INTERP_ADD_ADD;
 				break;
 			case LANROREX.UserPickDataAppendAndContstraintOption.APPEND_GRAYS_WITH_GRAYS_CONSTRAINT:
-				correction = QDCMTYPES.Correction.GAMUT_MAP_13_APPEND_GRAYS_GRAYS_CONSTRAINT;
+				correction = QDCMTYPES.Correction.HW_AMOLED_1_0_11_3_CAM16_UCS_INTERP_ADD_ADD;
 				break;
 			default:
 				LANROREX.DBG.Assert(false, "Unsupported UserPickDataAppendAndContstraintOption");
@@ -152,16 +152,16 @@ internal partial class Module1
 			switch (dataOption)
 			{
 			case LANROREX.UserPickDataAppendAndContstraintOption.APPEND_NONE:
-				correction = QDCMTYPES.Correction.GAMUT_MAP_5;
+				correction = QDCMTYPES.Correction.IGC_DSPP_FULL_GC_DSPP_CAM16_UCS_INTERP_ADD_ADD_DC_REJ;
 				break;
 			case LANROREX.UserPickDataAppendAndContstraintOption.APPEND_GRAYS:
-				correction = QDCMTYPES.Correction.GAMUT_MAP_5_APPEND_GRAYS;
+				correction = QDCMTYPES.Correction.HW_AMOLED_1_0_11_3_CAM16_UCS_INTERP_ADD_ADD_DC_REJ;
 				break;
 			case LANROREX.UserPickDataAppendAndContstraintOption.APPEND_NONE_WITH_GRAYS_CONSTRAINT:
-				correction = QDCMTYPES.Correction.GAMUT_MAP_5_GRAYS_CONSTRAINT;
+				correction = QDCMTYPES.Correction.IGC_DSPP_FULL_GC_DSPP_COLOR_SPACE_LIMINATION;
 				break;
 			case LANROREX.UserPickDataAppendAndContstraintOption.APPEND_GRAYS_WITH_GRAYS_CONSTRAINT:
-				correction = QDCMTYPES.Correction.GAMUT_MAP_5_APPEND_GRAYS_GRAYS_CONSTRAINT;
+				correction = QDCMTYPES.Correction.IGC_DSPP_FULL_GC_DSPP_COLOR_SPACE_LIMINATION_DYNAMIC;
 				break;
 			default:
 				LANROREX.DBG.Assert(false, "Unsupported UserPickDataAppendAndContstraintOption");
@@ -172,10 +172,10 @@ internal partial class Module1
 			switch (dataOption)
 			{
 			case LANROREX.UserPickDataAppendAndContstraintOption.APPEND_NONE:
-				correction = QDCMTYPES.Correction.PCC_FIT;
+				correction = QDCMTYPES.Correction.AMOLED_3D_LUT;
 				break;
 			case LANROREX.UserPickDataAppendAndContstraintOption.APPEND_GRAYS:
-				correction = QDCMTYPES.Correction.PCC_FIT_APPEND_GRAYS;
+				correction = QDCMTYPES.Correction.HARDWARE_GM;
 				break;
 			default:
 				LANROREX.DBG.Assert(false, "Unsupported UserPickDataAppendAndContstraintOption");
@@ -186,10 +186,10 @@ internal partial class Module1
 			switch (dataOption)
 			{
 			case LANROREX.UserPickDataAppendAndContstraintOption.APPEND_NONE:
-				correction = QDCMTYPES.Correction.IGC_PCC_FIT;
+				correction = QDCMTYPES.Correction.HW_AMOLED_1_0_7_4;
 				break;
 			case LANROREX.UserPickDataAppendAndContstraintOption.APPEND_GRAYS:
-				correction = QDCMTYPES.Correction.IGC_PCC_FIT_APPEND_GRAYS;
+				correction = QDCMTYPES.Correction.HW_AMOLED_1_0_11_3;
 				break;
 			default:
 				LANROREX.DBG.Assert(false, "Unsupported UserPickDataAppendAndContstraintOption");
@@ -200,10 +200,10 @@ internal partial class Module1
 			switch (dataOption)
 			{
 			case LANROREX.UserPickDataAppendAndContstraintOption.APPEND_NONE:
-				correction = QDCMTYPES.Correction.PCC_GC_FIT;
+				correction = QDCMTYPES.Correction.IGC_DSPP_FULL_GC_DSPP;
 				break;
 			case LANROREX.UserPickDataAppendAndContstraintOption.APPEND_GRAYS:
-				correction = QDCMTYPES.Correction.PCC_GC_FIT_APPEND_GRAYS;
+				correction = QDCMTYPES.Correction.HPD_PANEL_WIEBE;
 				break;
 			default:
 				LANROREX.DBG.Assert(false, "Unsupported UserPickDataAppendAndContstraintOption");
@@ -214,16 +214,16 @@ internal partial class Module1
 			switch (dataOption)
 			{
 			case LANROREX.UserPickDataAppendAndContstraintOption.APPEND_NONE:
-				correction = QDCMTYPES.Correction.GAMUT_MAP_9;
+				correction = QDCMTYPES.Correction.HW_AMOLED_3_0_1_3_HDR_ADD_ADD_AA;
 				break;
 			case LANROREX.UserPickDataAppendAndContstraintOption.APPEND_GRAYS:
-				correction = QDCMTYPES.Correction.GAMUT_MAP_9_APPEND_GRAYS;
+				correction = QDCMTYPES.Correction.HW_AMOLED_3_0_1_3_HDR_ADD_ADD_CAM16;
 				break;
 			case LANROREX.UserPickDataAppendAndContstraintOption.APPEND_NONE_WITH_GRAYS_CONSTRAINT:
-				correction = QDCMTYPES.Correction.GAMUT_MAP_9_GRAYS_CONSTRAINT;
+				correction = QDCMTYPES.Correction.HW_AMOLED_3_0_1_3_HDR_ADD_ADD_DC_REJ;
 				break;
 			case LANROREX.UserPickDataAppendAndContstraintOption.APPEND_GRAYS_WITH_GRAYS_CONSTRAINT:
-				correction = QDCMTYPES.Correction.GAMUT_MAP_9_APPEND_GRAYS_GRAYS_CONSTRAINT;
+				correction = QDCMTYPES.Correction.HW_AMOLED_3_0_1_3_HDR_ADD_ADD_NEW_CS;
 				break;
 			default:
 				LANROREX.DBG.Assert(false, "Unsupported UserPickDataAppendAndContstraintOption");
@@ -243,85 +243,85 @@ internal partial class Module1
 		switch (userPickCorrection)
 		{
 		case LANROREX.UserPickCorrectionType.PCC:
-			correction = QDCMTYPES.Correction.PCC;
+			correction = QDCMTYPES.Correction.WhitePoint;
 			break;
 		case LANROREX.UserPickCorrectionType.IGC:
-			correction = QDCMTYPES.Correction.IGC;
+			correction = QDCMTYPES.Correction.TcomRgbR;
 			break;
 		case LANROREX.UserPickCorrectionType.GC:
-			correction = QDCMTYPES.Correction.GC;
+			correction = QDCMTYPES.Correction.OSUrgbR;
 			break;
 		case LANROREX.UserPickCorrectionType.PA:
-			correction = QDCMTYPES.Correction.PA;
+			correction = QDCMTYPES.Correction.OSUrgbRaw;
 			break;
 		case LANROREX.UserPickCorrectionType.SIX_ZONE:
-			correction = QDCMTYPES.Correction.SIX_ZONE;
+			correction = QDCMTYPES.Correction.PowerCurve;
 			break;
 		case LANROREX.UserPickCorrectionType.GAMUT_MAP_17:
-			correction = QDCMTYPES.Correction.GAMUT_MAP_17;
+			correction = QDCMTYPES.Correction.HW_AMOLED_3_2_0_HDR_ADD_ADD_AA;
 			break;
 		case LANROREX.UserPickCorrectionType.GAMUT_MAP_17_APPEND_GRAYS:
-			correction = QDCMTYPES.Correction.GAMUT_MAP_17_APPEND_GRAYS;
+			correction = QDCMTYPES.Correction.HW_AMOLED_3_2_0_HDR_ADD_ADD_CAM16;
 			break;
 		case LANROREX.UserPickCorrectionType.GAMUT_MAP_17_GRAYS_CONSTRAINT:
-			correction = QDCMTYPES.Correction.GAMUT_MAP_17_GRAYS_CONSTRAINT;
+			correction = QDCMTYPES.Correction.HW_AMOLED_3_2_0_HDR_ADD_ADD_DC_REJ;
 			break;
 		case LANROREX.UserPickCorrectionType.GAMUT_MAP_17_APPEND_GRAYS_GRAYS_CONSTRAINT:
-			correction = QDCMTYPES.Correction.GAMUT_MAP_17_APPEND_GRAYS_GRAYS_CONSTRAINT;
+			correction = QDCMTYPES.Correction.HW_AMOLED_3_2_0_HDR_ADD_ADD_NEW_CS;
 			break;
 		case LANROREX.UserPickCorrectionType.GAMUT_MAP_13:
-			correction = QDCMTYPES.Correction.GAMUT_MAP_13;
+			correction = QDCMTYPES.Correction.IGC_DSPP_FULL_GC_DSPP_INTERP_ADD_ONLY;
 			break;
 		case LANROREX.UserPickCorrectionType.GAMUT_MAP_13_APPEND_GRAYS:
-			correction = QDCMTYPES.Correction.GAMUT_MAP_13_APPEND_GRAYS;
+			correction = QDCMTYPES.Correction.HW_AMOLED_1_0_11_3_INTERP_ADD_ONLY;
 			break;
 		case LANROREX.UserPickCorrectionType.GAMUT_MAP_13_GRAYS_CONSTRAINT:
-			correction = QDCMTYPES.Correction.GAMUT_MAP_13_GRAYS_CONSTRAINT;
+			correction = QDCMTYPES.Correction.IGC_DSPP_FULL_GC_DSPP_CAM16_UCS_INTERP_ADD_ADD;
 			break;
 		case LANROREX.UserPickCorrectionType.GAMUT_MAP_13_APPEND_GRAYS_GRAYS_CONSTRAINT:
-			correction = QDCMTYPES.Correction.GAMUT_MAP_13_APPEND_GRAYS_GRAYS_CONSTRAINT;
+			correction = QDCMTYPES.Correction.HW_AMOLED_1_0_11_3_CAM16_UCS_INTERP_ADD_ADD;
 			break;
 		case LANROREX.UserPickCorrectionType.GAMUT_MAP_5:
-			correction = QDCMTYPES.Correction.GAMUT_MAP_5;
+			correction = QDCMTYPES.Correction.IGC_DSPP_FULL_GC_DSPP_CAM16_UCS_INTERP_ADD_ADD_DC_REJ;
 			break;
 		case LANROREX.UserPickCorrectionType.GAMUT_MAP_5_APPEND_GRAYS:
-			correction = QDCMTYPES.Correction.GAMUT_MAP_5_APPEND_GRAYS;
+			correction = QDCMTYPES.Correction.HW_AMOLED_1_0_11_3_CAM16_UCS_INTERP_ADD_ADD_DC_REJ;
 			break;
 		case LANROREX.UserPickCorrectionType.GAMUT_MAP_5_GRAYS_CONSTRAINT:
-			correction = QDCMTYPES.Correction.GAMUT_MAP_5_GRAYS_CONSTRAINT;
+			correction = QDCMTYPES.Correction.IGC_DSPP_FULL_GC_DSPP_COLOR_SPACE_LIMINATION;
 			break;
 		case LANROREX.UserPickCorrectionType.GAMUT_MAP_5_APPEND_GRAYS_GRAYS_CONSTRAINT:
-			correction = QDCMTYPES.Correction.GAMUT_MAP_5_APPEND_GRAYS_GRAYS_CONSTRAINT;
+			correction = QDCMTYPES.Correction.IGC_DSPP_FULL_GC_DSPP_COLOR_SPACE_LIMINATION_DYNAMIC;
 			break;
 		case LANROREX.UserPickCorrectionType.GAMUT_MAP_9:
-			correction = QDCMTYPES.Correction.GAMUT_MAP_9;
+			correction = QDCMTYPES.Correction.HW_AMOLED_3_0_1_3_HDR_ADD_ADD_AA;
 			break;
 		case LANROREX.UserPickCorrectionType.GAMUT_MAP_9_APPEND_GRAYS:
-			correction = QDCMTYPES.Correction.GAMUT_MAP_9_APPEND_GRAYS;
+			correction = QDCMTYPES.Correction.HW_AMOLED_3_0_1_3_HDR_ADD_ADD_CAM16;
 			break;
 		case LANROREX.UserPickCorrectionType.GAMUT_MAP_9_GRAYS_CONSTRAINT:
-			correction = QDCMTYPES.Correction.GAMUT_MAP_9_GRAYS_CONSTRAINT;
+			correction = QDCMTYPES.Correction.HW_AMOLED_3_0_1_3_HDR_ADD_ADD_DC_REJ;
 			break;
 		case LANROREX.UserPickCorrectionType.GAMUT_MAP_9_APPEND_GRAYS_GRAYS_CONSTRAINT:
-			correction = QDCMTYPES.Correction.GAMUT_MAP_9_APPEND_GRAYS_GRAYS_CONSTRAINT;
+			correction = QDCMTYPES.Correction.HW_AMOLED_3_0_1_3_HDR_ADD_ADD_NEW_CS;
 			break;
 		case LANROREX.UserPickCorrectionType.PCC_FIT:
-			correction = QDCMTYPES.Correction.PCC_FIT;
+			correction = QDCMTYPES.Correction.AMOLED_3D_LUT;
 			break;
 		case LANROREX.UserPickCorrectionType.PCC_FIT_APPEND_GRAYS:
-			correction = QDCMTYPES.Correction.PCC_FIT_APPEND_GRAYS;
+			correction = QDCMTYPES.Correction.HARDWARE_GM;
 			break;
 		case LANROREX.UserPickCorrectionType.IGC_PCC_FIT:
-			correction = QDCMTYPES.Correction.IGC_PCC_FIT;
+			correction = QDCMTYPES.Correction.HW_AMOLED_1_0_7_4;
 			break;
 		case LANROREX.UserPickCorrectionType.IGC_PCC_FIT_APPEND_GRAYS:
-			correction = QDCMTYPES.Correction.IGC_PCC_FIT_APPEND_GRAYS;
+			correction = QDCMTYPES.Correction.HW_AMOLED_1_0_11_3;
 			break;
 		case LANROREX.UserPickCorrectionType.PCC_GC_FIT:
-			correction = QDCMTYPES.Correction.PCC_GC_FIT;
+			correction = QDCMTYPES.Correction.IGC_DSPP_FULL_GC_DSPP;
 			break;
 		case LANROREX.UserPickCorrectionType.PCC_GC_FIT_APPEND_GRAYS:
-			correction = QDCMTYPES.Correction.PCC_GC_FIT_APPEND_GRAYS;
+			correction = QDCMTYPES.Correction.HPD_PANEL_WIEBE;
 			break;
 		default:
 			LANROREX.DBG.Assert(false, "Unsupported UserPickCorrectionType");

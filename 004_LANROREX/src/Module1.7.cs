@@ -140,7 +140,7 @@ using LANROREX;
         /// offset 4 are set to 1, and X, Y and Z are written as doubles at offsets 8, 16 and 24.
         /// These offsets must match the native layout.
         /// </summary>
-        internal unsafe static Probe_Output* ejc(Probe_Output* a, ushort r, ushort g, ushort b)
+        internal unsafe static QDCMTYPES.Probe_Output* ejc(QDCMTYPES.Probe_Output* a, ushort r, ushort g, ushort b)
         {
             *(sbyte*)a = 0;
             *(int*)((byte*)a + 4) = 1;
@@ -246,7 +246,7 @@ using LANROREX;
 
             // PQ decoding yields absolute cd/m². Dividing by 10000 brings it to the 0..1 range the
             // matrices and tone-mapping LUT expect.
-            if (hdrParams.signalGamma == QDCMTYPES.UserPickGamma.ITUR_BT2100_PQ)
+            if (hdrParams.signalGamma == QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_SMPTE_2084)
             {
                 for (int i = 0; i < linearRGB.Length; i++)
                 {
@@ -254,10 +254,10 @@ using LANROREX;
                 }
             }
 
-            double[,] xyzData = NumericalUtils.TransposeMatrix(NumericalUtils.MultiplyMatrices(ColorUtils.GetConversionCoeffs(QDCMTYPES.Gamut.BT2100_SMPTE_ST_2084).RGBtoXYZ_3x3, NumericalUtils.TransposeMatrix(Module1.ebx(linearRGB))));
+            double[,] xyzData = NumericalUtils.TransposeMatrix(NumericalUtils.MultiplyMatrices(ColorUtils.GetConversionCoeffs(QDCMTYPES.Gamut.BT2020).RGBtoXYZ_3x3, NumericalUtils.TransposeMatrix(Module1.ebx(linearRGB))));
             double[] toneMappedLum = ColorUtils.ComputeToneMappedLuminance(Module1.ecc(xyzData), normToneMappingLUT);
             ColorData_XYZ[] adjustedXYZ = ColorUtils.AdjustChrominanceForToneMappedLuminance(Module1.ecc(xyzData), toneMappedLum);
-            ConversionCoeffsRGBXYZ conversionCoeffs = ColorUtils.GetConversionCoeffs(QDCMTYPES.Gamut.DCI_P3_SMPTE_RP_431_2_2011);
+            ConversionCoeffsRGBXYZ conversionCoeffs = ColorUtils.GetConversionCoeffs(QDCMTYPES.Gamut.DCI_P3);
             ColorData_RGB[] targetRGB = ColorUtils.ManageOOGOORdata(Module1.eca(NumericalUtils.TransposeMatrix(NumericalUtils.MultiplyMatrices(conversionCoeffs.XYZtoRGB_3x3, NumericalUtils.TransposeMatrix(Module1.ebx(adjustedXYZ))))), conversionCoeffs, ManagementStrategyForOOGOOR.CHOP);
             ColorData_RGB[] outputRGB;
             if (isHwPCCenabled)
@@ -300,8 +300,8 @@ using LANROREX;
         internal static GamutMapLUTEntry[] ejn(double[] gamutMapNodes, double[,] normToneMappingLUT, double[,] panelPCC, [MarshalAs(UnmanagedType.U1)] bool isPGCembedded, [MarshalAs(UnmanagedType.U1)] bool isHwPCCenabled, UserPickCalibPanelGamma panelGamma)
         {
             ColorData_RGB[] lutInput = ColorUtils.GenerateGamutMapLUTinputFromNodes(gamutMapNodes, 4096.0);
-            ColorData_RGB[] linearRGB = ColorUtils.ApplyInverseGammaCorrection(lutInput, QDCMTYPES.UserPickGamma.DCI_DEFAULT_2_6);
-            ConversionCoeffsRGBXYZ conversionCoeffs = ColorUtils.GetConversionCoeffs(QDCMTYPES.Gamut.DCI_P3_SMPTE_RP_431_2_2011);
+            ColorData_RGB[] linearRGB = ColorUtils.ApplyInverseGammaCorrection(lutInput, QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_2P6);
+            ConversionCoeffsRGBXYZ conversionCoeffs = ColorUtils.GetConversionCoeffs(QDCMTYPES.Gamut.DCI_P3);
             double[,] xyzData = NumericalUtils.TransposeMatrix(NumericalUtils.MultiplyMatrices(conversionCoeffs.RGBtoXYZ_3x3, NumericalUtils.TransposeMatrix(Module1.ebx(linearRGB))));
             double[] toneMappedLum = ColorUtils.ComputeToneMappedLuminance(Module1.ecc(xyzData), normToneMappingLUT);
             ColorData_XYZ[] adjustedXYZ = ColorUtils.AdjustChrominanceForToneMappedLuminance(Module1.ecc(xyzData), toneMappedLum);
@@ -344,7 +344,7 @@ using LANROREX;
         internal static GamutMapLUTEntry[] ejo(double[] gamutMapNodes, double[,] normToneMappingLUT, double[,] panelPCC, [MarshalAs(UnmanagedType.U1)] bool isPGCembedded, UserPickCalibPanelGamma panelGamma)
         {
             ColorData_RGB[] baseRGBarr = ColorUtils.GenerateGamutMapLUTinputFromNodes(gamutMapNodes, 4096.0);
-            ColorData_RGB[] linearRGB = ColorUtils.ApplyInverseGammaCorrection(baseRGBarr, QDCMTYPES.UserPickGamma.CNET_RGBCIE709_GAMMA_0_45);
+            ColorData_RGB[] linearRGB = ColorUtils.ApplyInverseGammaCorrection(baseRGBarr, QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_SMPTE_2084);
             double[,] gamutConversion = new double[3, 3];
             gamutConversion[0, 0] = 1.343578659584;
             gamutConversion[0, 1] = -0.282180244794;
@@ -355,7 +355,7 @@ using LANROREX;
             gamutConversion[2, 0] = 0.002822012068;
             gamutConversion[2, 1] = -0.019597890069;
             gamutConversion[2, 2] = 1.016777188107;
-            ConversionCoeffsRGBXYZ conversionCoeffs = ColorUtils.GetConversionCoeffs(QDCMTYPES.Gamut.DCI_P3_DC_ONLY_ITUR_BT2020);
+            ConversionCoeffsRGBXYZ conversionCoeffs = ColorUtils.GetConversionCoeffs(QDCMTYPES.Gamut.DISPLAY_P3);
             ColorData_RGB[] convertedRGB = ColorUtils.ManageOOGOORdata(Module1.eca(NumericalUtils.TransposeMatrix(NumericalUtils.MultiplyMatrices(gamutConversion, NumericalUtils.TransposeMatrix(Module1.ebx(linearRGB))))), conversionCoeffs, ManagementStrategyForOOGOOR.CHOP);
             double[,] xyzData = NumericalUtils.TransposeMatrix(NumericalUtils.MultiplyMatrices(conversionCoeffs.RGBtoXYZ_3x3, NumericalUtils.TransposeMatrix(Module1.ebx(convertedRGB))));
             double[] toneMappedLum = ColorUtils.ComputeToneMappedLuminance(Module1.ecc(xyzData), normToneMappingLUT);
@@ -389,9 +389,9 @@ using LANROREX;
         {
             int count = codedInput.Length;
             double masteringMinNorm = masteringDisplayMinY / 10000.0;
-            double range = ColorUtils.ApplyGammaCorrection(masteringDisplayMaxY / 10000.0, QDCMTYPES.UserPickGamma.CNET_RGBCIE709_GAMMA_0_45) - ColorUtils.ApplyGammaCorrection(masteringMinNorm, QDCMTYPES.UserPickGamma.CNET_RGBCIE709_GAMMA_0_45);
-            double minLum = (ColorUtils.ApplyGammaCorrection(targetDisplayMinY / 10000.0, QDCMTYPES.UserPickGamma.CNET_RGBCIE709_GAMMA_0_45) - ColorUtils.ApplyGammaCorrection(masteringMinNorm, QDCMTYPES.UserPickGamma.CNET_RGBCIE709_GAMMA_0_45)) / range;
-            double maxLum = (ColorUtils.ApplyGammaCorrection(targetDisplayMaxY / 10000.0, QDCMTYPES.UserPickGamma.CNET_RGBCIE709_GAMMA_0_45) - ColorUtils.ApplyGammaCorrection(masteringMinNorm, QDCMTYPES.UserPickGamma.CNET_RGBCIE709_GAMMA_0_45)) / range;
+            double range = ColorUtils.ApplyGammaCorrection(masteringDisplayMaxY / 10000.0, QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_SMPTE_2084) - ColorUtils.ApplyGammaCorrection(masteringMinNorm, QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_SMPTE_2084);
+            double minLum = (ColorUtils.ApplyGammaCorrection(targetDisplayMinY / 10000.0, QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_SMPTE_2084) - ColorUtils.ApplyGammaCorrection(masteringMinNorm, QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_SMPTE_2084)) / range;
+            double maxLum = (ColorUtils.ApplyGammaCorrection(targetDisplayMaxY / 10000.0, QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_SMPTE_2084) - ColorUtils.ApplyGammaCorrection(masteringMinNorm, QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_SMPTE_2084)) / range;
             // The knee starts at 1.5 * maxLum - 0.5. For example, maxLum 0.8 puts the knee at 0.7.
             // Below the knee, values pass through unchanged. When maxLum is 1.0 the knee sits at
             // 1.0 and the curve is the identity apart from the lift.
@@ -402,7 +402,7 @@ using LANROREX;
             double[] output = new double[count];
             for (int i = 0; i < count; i++)
             {
-                normalized[i] = (codedInput[i] - ColorUtils.ApplyGammaCorrection(masteringMinNorm, QDCMTYPES.UserPickGamma.CNET_RGBCIE709_GAMMA_0_45)) / range;
+                normalized[i] = (codedInput[i] - ColorUtils.ApplyGammaCorrection(masteringMinNorm, QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_SMPTE_2084)) / range;
                 // Inputs outside the mastering range are clamped to [0, 1] first, so the knee
                 // branch below always covers the rest of the range.
                 if (normalized[i] > 1.0)
@@ -433,7 +433,7 @@ using LANROREX;
                 // This undoes the normalisation: the mastering minimum is added back in gamma
                 // space, then linearised. The result is a normalised (0..1 of 10000) luminance,
                 // not a coded value.
-                output[i] = ColorUtils.ApplyInverseGammaCorrection(ColorUtils.ApplyGammaCorrection(masteringMinNorm, QDCMTYPES.UserPickGamma.CNET_RGBCIE709_GAMMA_0_45) + lifted[i] * range, QDCMTYPES.UserPickGamma.CNET_RGBCIE709_GAMMA_0_45);
+                output[i] = ColorUtils.ApplyInverseGammaCorrection(ColorUtils.ApplyGammaCorrection(masteringMinNorm, QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_SMPTE_2084) + lifted[i] * range, QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_SMPTE_2084);
             }
             return output;
         }
@@ -461,7 +461,7 @@ using LANROREX;
                     }
                 }
             }
-            ConversionCoeffsRGBXYZ conversionCoeffs = ColorUtils.GetConversionCoeffs(QDCMTYPES.Gamut.DCI_P3_SMPTE_RP_431_2_2011);
+            ConversionCoeffsRGBXYZ conversionCoeffs = ColorUtils.GetConversionCoeffs(QDCMTYPES.Gamut.DCI_P3);
             double[,] panelRGB;
             if (calibrationConfig.useHwPCCforGM == flag)
             {
@@ -512,7 +512,7 @@ using LANROREX;
                     double luminanceRange = targetDisplayMaxLuminance - targetDisplayMinLuminance;
                     for (int n = 0; n < num; n++)
                     {
-                        result[n, 0] = ColorUtils.ApplyInverseGammaCorrection(grayEntries[n, 0] / 4095.0, QDCMTYPES.UserPickGamma.DCI_DEFAULT_2_6) * luminanceRange + targetDisplayMinLuminance;
+                        result[n, 0] = ColorUtils.ApplyInverseGammaCorrection(grayEntries[n, 0] / 4095.0, QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_2P6) * luminanceRange + targetDisplayMinLuminance;
                         result[n, 1] = grayEntries[n, 1] / targetDisplayMaxLuminance * luminanceRange + targetDisplayMinLuminance;
                     }
                 }
@@ -536,7 +536,7 @@ using LANROREX;
             {
                 // Nodes are on a 4096 scale (0.000244140625 = 1/4096). They are linearised with
                 // the 0.45 gamma and scaled to cd/m², so node 4096 maps to 10000.
-                nodeLuminance[i] = ColorUtils.ApplyInverseGammaCorrection(gamutMapNodes[i] * 0.000244140625, QDCMTYPES.UserPickGamma.CNET_RGBCIE709_GAMMA_0_45) * 10000.0;
+                nodeLuminance[i] = ColorUtils.ApplyInverseGammaCorrection(gamutMapNodes[i] * 0.000244140625, QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_SMPTE_2084) * 10000.0;
             }
             double[] result = new double[gamutMapNodes.Length];
             for (int i = 0; i < gamutMapNodes.Length; i++)
@@ -585,7 +585,7 @@ using LANROREX;
             double[] grayLuminance = new double[grayCount];
             for (int i = 0; i < grayCount; i++)
             {
-                grayLuminance[i] = ColorUtils.ApplyInverseGammaCorrection(gamutMapLUTgrayEntries[i, 0] * 0.000244140625, QDCMTYPES.UserPickGamma.CNET_RGBCIE709_GAMMA_0_45) * 10000.0;
+                grayLuminance[i] = ColorUtils.ApplyInverseGammaCorrection(gamutMapLUTgrayEntries[i, 0] * 0.000244140625, QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_SMPTE_2084) * 10000.0;
             }
             int lutRows = curTMLUT.GetLength(0);
             double[,] result = new double[lutRows, 2];

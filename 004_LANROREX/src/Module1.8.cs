@@ -118,7 +118,7 @@ internal partial class Module1
                 // Column 0 of each LUT row is the luminance to encode. Row 0, column 0 also serves
                 // as the offset floor for every row, with 10000 as the peak luminance for the PQ
                 // curve.
-                graysQ[i] = ColorUtils.ComputeOffsetAdjustedOETF(lumToneMappingLUT[i, 0], panelBitDepth, lumToneMappingLUT[0, 0], 10000, UserPickGamma.PQ);
+                graysQ[i] = ColorUtils.ComputeOffsetAdjustedOETF(lumToneMappingLUT[i, 0], panelBitDepth, lumToneMappingLUT[0, 0], 10000, UserPickGamma.USER_PICK_GAMMA_SMPTE_2084);
                 // The integer code is widened to double because the ColorData_RGB constructor used
                 // here takes doubles.
                 graysF = graysQ[i];

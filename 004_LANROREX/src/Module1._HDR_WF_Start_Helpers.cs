@@ -256,35 +256,35 @@ internal partial class Module1
         {
             case LANROREX.UserPickCalibPanelGamma.HDTV_REC709:
                 {
-                    return UserPickGamma.GAMMA_REC709;
+                    return UserPickGamma.USER_PICK_GAMMA_REC_709;
                 }
             case LANROREX.UserPickCalibPanelGamma.PC_INTERNET_SRGB:
                 {
-                    return UserPickGamma.GAMMA_SRGB;
+                    return UserPickGamma.USER_PICK_GAMMA_PC_INTERNET;
                 }
             case LANROREX.UserPickCalibPanelGamma.SDTV_REC601:
                 {
-                    return UserPickGamma.GAMMA_REC601;
+                    return UserPickGamma.USER_PICK_GAMMA_2P2;
                 }
             case LANROREX.UserPickCalibPanelGamma.HDTV_REC709_WPC:
                 {
-                    return UserPickGamma.GAMMA_REC709_WPC;
+                    return UserPickGamma.USER_PICK_GAMMA_REC_709_WPC;
                 }
             case LANROREX.UserPickCalibPanelGamma.PC_INTERNET_SRGB_WPC:
                 {
-                    return UserPickGamma.GAMMA_SRGB_WPC;
+                    return UserPickGamma.USER_PICK_GAMMA_PC_INTERNET_WPC;
                 }
             case LANROREX.UserPickCalibPanelGamma.SDTV_REC601_WPC:
                 {
-                    return UserPickGamma.GAMMA_REC601_WPC;
+                    return UserPickGamma.USER_PICK_GAMMA_2P2_WPC;
                 }
             case LANROREX.UserPickCalibPanelGamma.NONE:
                 {
-                    return UserPickGamma.PURE_EXPONENT;
+                    return UserPickGamma.USER_PICK_GAMMA_CUSTOM;
                 }
         }
         LANROREX.DBG.Assert(false, "Missing code for this UserPickCalibPanelGamma");
-        return UserPickGamma.GAMMA_230;
+        return UserPickGamma.USER_PICK_GAMMA_2P3;
     }
 
     internal static unsafe DCCM.RESULT ehw(MemContext* pCtx)
@@ -340,7 +340,7 @@ internal partial class Module1
                             // null is returned and no calibration is queued.
                             if (customGamutRGBprimaries != null && customGamutRGBprimaries.Length == 3)
                             {
-                                DCCM.GamutCalibrationContext item = new DCCM.GamutCalibrationContext(Gamut.GAMUT_CUSTOM, calibrationConfig.targetWP, customGamutRGBprimaries);
+                                DCCM.GamutCalibrationContext item = new DCCM.GamutCalibrationContext(Gamut.CUSTOM, calibrationConfig.targetWP, customGamutRGBprimaries);
                                 queue.Enqueue(item);
                             }
                             else
@@ -351,33 +351,33 @@ internal partial class Module1
                         }
                         else
                         {
-                            DCCM.GamutCalibrationContext item2 = new DCCM.GamutCalibrationContext(Gamut.GAMUT_WCG_HDR, calibrationConfig.targetWP);
+                            DCCM.GamutCalibrationContext item2 = new DCCM.GamutCalibrationContext(Gamut.BT2020, calibrationConfig.targetWP);
                             queue.Enqueue(item2);
                         }
                     }
                     else
                     {
-                        DCCM.GamutCalibrationContext item3 = new DCCM.GamutCalibrationContext(Gamut.GAMUT_NTSC, calibrationConfig.targetWP);
+                        DCCM.GamutCalibrationContext item3 = new DCCM.GamutCalibrationContext(Gamut.BT601_525, calibrationConfig.targetWP);
                         queue.Enqueue(item3);
                     }
                 }
                 else
                 {
-                    DCCM.GamutCalibrationContext item4 = new DCCM.GamutCalibrationContext(Gamut.GAMUT_SRGB, calibrationConfig.targetWP);
+                    DCCM.GamutCalibrationContext item4 = new DCCM.GamutCalibrationContext(Gamut.SRGB, calibrationConfig.targetWP);
                     queue.Enqueue(item4);
                 }
             }
             else
             {
-                DCCM.GamutCalibrationContext item5 = new DCCM.GamutCalibrationContext(Gamut.GAMUT_DCI, calibrationConfig.targetWP);
+                DCCM.GamutCalibrationContext item5 = new DCCM.GamutCalibrationContext(Gamut.DCI_P3, calibrationConfig.targetWP);
                 queue.Enqueue(item5);
             }
         }
         else
         {
-            DCCM.GamutCalibrationContext item6 = new DCCM.GamutCalibrationContext(Gamut.GAMUT_SRGB, calibrationConfig.targetWP);
+            DCCM.GamutCalibrationContext item6 = new DCCM.GamutCalibrationContext(Gamut.SRGB, calibrationConfig.targetWP);
             queue.Enqueue(item6);
-            DCCM.GamutCalibrationContext item7 = new DCCM.GamutCalibrationContext(Gamut.GAMUT_DCI, calibrationConfig.targetWP);
+            DCCM.GamutCalibrationContext item7 = new DCCM.GamutCalibrationContext(Gamut.DCI_P3, calibrationConfig.targetWP);
             queue.Enqueue(item7);
         }
         return queue;

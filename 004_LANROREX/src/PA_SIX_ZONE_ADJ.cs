@@ -18,7 +18,7 @@ namespace LANROREX
 		public TRAPEZOID_EDGE trapezoidEdgeRight;
 
 		/// <summary>
-		/// Both edges start LINEAR; the range values are stored as given without checks.
+		/// Both edges start SLOPE; the range values are stored as given without checks.
 		/// </summary>
 		public PA_SIX_ZONE_ADJ(uint valRegionMin, uint valRegionMax, int valAdj, uint valRegionMid)
 		{
@@ -26,8 +26,8 @@ namespace LANROREX
 			this.regionMax = valRegionMax;
 			this.adj = valAdj;
 			this.regionMid = valRegionMid;
-			this.trapezoidEdgeLeft = TRAPEZOID_EDGE.LINEAR;
-			this.trapezoidEdgeRight = TRAPEZOID_EDGE.LINEAR;
+			this.trapezoidEdgeLeft = TRAPEZOID_EDGE.SLOPE;
+			this.trapezoidEdgeRight = TRAPEZOID_EDGE.SLOPE;
 		}
 
 		/// <summary>
@@ -39,8 +39,8 @@ namespace LANROREX
 			this.regionMax = valRegionMax;
 			this.adj = valAdj;
 			this.regionMid = 33U;
-			this.trapezoidEdgeLeft = TRAPEZOID_EDGE.LINEAR;
-			this.trapezoidEdgeRight = TRAPEZOID_EDGE.LINEAR;
+			this.trapezoidEdgeLeft = TRAPEZOID_EDGE.SLOPE;
+			this.trapezoidEdgeRight = TRAPEZOID_EDGE.SLOPE;
 		}
 	}
 }

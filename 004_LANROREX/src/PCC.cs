@@ -9,12 +9,12 @@ namespace LANROREX
         /// Both the colour correction matrix and the OLED gamut mapping matrix take their order
         /// from the same per-version rule, so they always match.
         /// </summary>
-        static public UInt16 CorrectionMatrixOrderFor(QDCMTYPES.MdpVersion mdpVersion)
+        static public UInt16 CorrectionMatrixOrderFor(MdpVersion mdpVersion)
         {
             return PCCCUtils.MatrixOrderFor(mdpVersion);
         }
 
-        public static UInt16 OledGamutMappingMatrixOrderFor(QDCMTYPES.MdpVersion mdpVersion)
+        public static UInt16 OledGamutMappingMatrixOrderFor(MdpVersion mdpVersion)
         {
             return PCCCUtils.MatrixOrderFor(mdpVersion);
         }

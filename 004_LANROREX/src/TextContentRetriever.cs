@@ -15,7 +15,7 @@ using LANROREX;namespace LANROREX
             {
                 // Skips files under the tuning folder. Its name must appear as a whole path
                 // segment between backslashes.
-                if (System.IO.Path.GetDirectoryName(path).Contains(@"\" + QDCMTYPES.PathFileBldr.ENLIGHTENMENT_TUNING_FOLDER_NAME() + @"\"))
+                if (System.IO.Path.GetDirectoryName(path).Contains(@"\" + PathFileBldr.ENLIGHTENMENT_TUNING_FOLDER_NAME() + @"\"))
                     continue;
                 contents = LANROREX.FileUtils.GetStringFromFile(path, false);
                 // Files that are empty or give null are left out.

@@ -201,7 +201,7 @@ namespace LANROREX
         }
 
         /// <summary>
-        /// Always returns DO_NOT_ROUND. Beforehand it asserts that the device reports one of API
+        /// Always returns GC_ROUNDING_OFF. Beforehand it asserts that the device reports one of API
         /// versions 1.0.0, 1.0.1 or 1.0.2 for the IGC/GC feature.
         /// </summary>
         public virtual GC_ROUNDING GetDefaultGC_ROUNDING()
@@ -217,7 +217,7 @@ namespace LANROREX
 
             DBG.Assert(supported);
 
-            return GC_ROUNDING.DO_NOT_ROUND;
+            return GC_ROUNDING.GC_ROUNDING_OFF;
         }
 
 

@@ -55,10 +55,10 @@ namespace LANROREX
                 // Each edge is saved as 1 only when it is the active edge; every other edge value
                 // is saved as 0. When read back, 0 becomes the shade-only edge, so any other edge
                 // value does not survive a save and reload.
-                satTrapEdgeLeft = (memSatAdj.trapezoidEdgeLeft != TRAPEZOID_EDGE.TE_LEFT_ACTIVE_EDGE) ? 0u : (UInt32)1;
-                satTrapEdgeRight = (memSatAdj.trapezoidEdgeRight != TRAPEZOID_EDGE.TE_RIGHT_ACTIVE_EDGE) ? 0u : (UInt32)1;
-                valTrapEdgeLeft = (memValAdj.trapezoidEdgeLeft != TRAPEZOID_EDGE.TE_LEFT_ACTIVE_EDGE) ? 0u : (UInt32)1;
-                valTrapEdgeRight = (memValAdj.trapezoidEdgeRight != TRAPEZOID_EDGE.TE_RIGHT_ACTIVE_EDGE) ? 0u : (UInt32)1;
+                satTrapEdgeLeft = (memSatAdj.trapezoidEdgeLeft != TRAPEZOID_EDGE.STEP) ? 0u : (UInt32)1;
+                satTrapEdgeRight = (memSatAdj.trapezoidEdgeRight != TRAPEZOID_EDGE.STEP) ? 0u : (UInt32)1;
+                valTrapEdgeLeft = (memValAdj.trapezoidEdgeLeft != TRAPEZOID_EDGE.STEP) ? 0u : (UInt32)1;
+                valTrapEdgeRight = (memValAdj.trapezoidEdgeRight != TRAPEZOID_EDGE.STEP) ? 0u : (UInt32)1;
                
 
                 // Layout: a "DISPLAY ID" line and the id, then three blocks (hue, saturation,
@@ -286,12 +286,12 @@ namespace LANROREX
                                 break;
 
                             case 8:
-                                hueTrapEdgeLeft = ((Convert.ToUInt32(line, 10) != 0) ? TRAPEZOID_EDGE.TE_LEFT_ACTIVE_EDGE : TRAPEZOID_EDGE.TE_SHADE_ONLY_ON_THE_LEFT);
+                                hueTrapEdgeLeft = ((Convert.ToUInt32(line, 10) != 0) ? TRAPEZOID_EDGE.STEP : TRAPEZOID_EDGE.SLOPE);
                                 hueProcessed = 9;
                                 break;
 
                             case 9:
-                                hueTrapEdgeRight = ((Convert.ToUInt32(line, 10) != 0) ? TRAPEZOID_EDGE.TE_RIGHT_ACTIVE_EDGE : TRAPEZOID_EDGE.TE_SHADE_ONLY_ON_THE_RIGHT);
+                                hueTrapEdgeRight = ((Convert.ToUInt32(line, 10) != 0) ? TRAPEZOID_EDGE.STEP : TRAPEZOID_EDGE.SLOPE);
                                 hueProcessed = 10;
                                 break;
 
@@ -346,12 +346,12 @@ namespace LANROREX
                                 break;
 
                             case 8:
-                                satTrapEdgeLeft = ((Convert.ToUInt32(line, 10) != 0) ? TRAPEZOID_EDGE.TE_LEFT_ACTIVE_EDGE : TRAPEZOID_EDGE.TE_SHADE_ONLY_ON_THE_LEFT);
+                                satTrapEdgeLeft = ((Convert.ToUInt32(line, 10) != 0) ? TRAPEZOID_EDGE.STEP : TRAPEZOID_EDGE.SLOPE);
                                 satProcessed = 9;
                                 break;
 
                             case 9:
-                                satTrapEdgeRight = ((Convert.ToUInt32(line, 10) != 0) ? TRAPEZOID_EDGE.TE_RIGHT_ACTIVE_EDGE : TRAPEZOID_EDGE.TE_SHADE_ONLY_ON_THE_RIGHT);
+                                satTrapEdgeRight = ((Convert.ToUInt32(line, 10) != 0) ? TRAPEZOID_EDGE.STEP : TRAPEZOID_EDGE.SLOPE);
                                 satProcessed = 10;
                                 break;
 
@@ -407,12 +407,12 @@ namespace LANROREX
                                 break;
 
                             case 8:
-                                valTrapEdgeLeft = ((Convert.ToUInt32(line, 10) != 0) ? TRAPEZOID_EDGE.TE_LEFT_ACTIVE_EDGE : TRAPEZOID_EDGE.TE_SHADE_ONLY_ON_THE_LEFT);
+                                valTrapEdgeLeft = ((Convert.ToUInt32(line, 10) != 0) ? TRAPEZOID_EDGE.STEP : TRAPEZOID_EDGE.SLOPE);
                                 valProcessed = 9;
                                 break;
 
                             case 9:
-                                valTrapEdgeRight = ((Convert.ToUInt32(line, 10) != 0) ? TRAPEZOID_EDGE.TE_RIGHT_ACTIVE_EDGE : TRAPEZOID_EDGE.TE_SHADE_ONLY_ON_THE_RIGHT);
+                                valTrapEdgeRight = ((Convert.ToUInt32(line, 10) != 0) ? TRAPEZOID_EDGE.STEP : TRAPEZOID_EDGE.SLOPE);
                                 valProcessed = 10;
                                 break;
 

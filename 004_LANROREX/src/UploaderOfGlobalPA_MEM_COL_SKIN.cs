@@ -101,10 +101,10 @@ namespace LANROREX
 
                 // These values are taken from the saturation edges, so the SAT block writes the
                 // saturation edges. The HUE block always writes 0 for its two edge lines.
-                hueLeft = (satAdjs.trapezoidEdgeLeft == TRAPEZOID_EDGE.EDGE_EXTERNAL) ? 1u : 0u;
-                hueRight = (satAdjs.trapezoidEdgeRight == TRAPEZOID_EDGE.EDGE_EXTERNAL) ? 1u : 0u;
-                valLeft = (valAdjs.trapezoidEdgeLeft == TRAPEZOID_EDGE.EDGE_EXTERNAL) ? 1u : 0u;
-                valRight = (valAdjs.trapezoidEdgeRight == TRAPEZOID_EDGE.EDGE_EXTERNAL) ? 1u : 0u;
+                hueLeft = (satAdjs.trapezoidEdgeLeft == TRAPEZOID_EDGE.STEP) ? 1u : 0u;
+                hueRight = (satAdjs.trapezoidEdgeRight == TRAPEZOID_EDGE.STEP) ? 1u : 0u;
+                valLeft = (valAdjs.trapezoidEdgeLeft == TRAPEZOID_EDGE.STEP) ? 1u : 0u;
+                valRight = (valAdjs.trapezoidEdgeRight == TRAPEZOID_EDGE.STEP) ? 1u : 0u;
 
                 bool hueProt = hueAdjs.memColorProtect, satProt = satAdjs.memColorProtect, valProt = valAdjs.memColorProtect;
                 int hueAdj = hueAdjs.adj, satAdj = satAdjs.adj, valAdj = valAdjs.adj;
@@ -191,12 +191,12 @@ namespace LANROREX
                 bool hueProt = false, satProt = false, valProt = false;
                 bool enable = false, protectContrast = false, protectSixZone = false, blendingEnable = false;
                 TRAPEZOID_EDGE
-                        hueLeft = TRAPEZOID_EDGE.EDGE_INTERNAL,
-                        hueRight = TRAPEZOID_EDGE.EDGE_INTERNAL,
-                        satLeft = TRAPEZOID_EDGE.EDGE_INTERNAL,
-                        satRight = TRAPEZOID_EDGE.EDGE_INTERNAL,
-                        valLeft = TRAPEZOID_EDGE.EDGE_INTERNAL,
-                        valRight = TRAPEZOID_EDGE.EDGE_INTERNAL;
+                        hueLeft = TRAPEZOID_EDGE.SLOPE,
+                        hueRight = TRAPEZOID_EDGE.SLOPE,
+                        satLeft = TRAPEZOID_EDGE.SLOPE,
+                        satRight = TRAPEZOID_EDGE.SLOPE,
+                        valLeft = TRAPEZOID_EDGE.SLOPE,
+                        valRight = TRAPEZOID_EDGE.SLOPE;
                 foreach (string line in splitted)
                 {
                     switch (line)
@@ -319,13 +319,13 @@ namespace LANROREX
                                 // internal. The HUE block's edge lines are parsed the same way.
                                 case 8:
                                     {
-                                        hueLeft = (Convert.ToUInt32(line, 10) != 0) ? TRAPEZOID_EDGE.EDGE_EXTERNAL : TRAPEZOID_EDGE.EDGE_INTERNAL;
+                                        hueLeft = (Convert.ToUInt32(line, 10) != 0) ? TRAPEZOID_EDGE.STEP : TRAPEZOID_EDGE.SLOPE;
                                         cntHue = 9;
                                         break;
                                     }
                                 case 9:
                                     {
-                                        hueRight = (Convert.ToUInt32(line, 10) != 0) ? TRAPEZOID_EDGE.EDGE_EXTERNAL : TRAPEZOID_EDGE.EDGE_INTERNAL;
+                                        hueRight = (Convert.ToUInt32(line, 10) != 0) ? TRAPEZOID_EDGE.STEP : TRAPEZOID_EDGE.SLOPE;
                                         cntHue = 10;
                                         break;
                                     }
@@ -398,13 +398,13 @@ namespace LANROREX
                                     }
                                 case 8:
                                     {
-                                        satLeft = (Convert.ToUInt32(line, 10) != 0) ? TRAPEZOID_EDGE.EDGE_EXTERNAL : TRAPEZOID_EDGE.EDGE_INTERNAL;
+                                        satLeft = (Convert.ToUInt32(line, 10) != 0) ? TRAPEZOID_EDGE.STEP : TRAPEZOID_EDGE.SLOPE;
                                         cntSat = 9;
                                         break;
                                     }
                                 case 9:
                                     {
-                                        satRight = (Convert.ToUInt32(line, 10) != 0) ? TRAPEZOID_EDGE.EDGE_EXTERNAL : TRAPEZOID_EDGE.EDGE_INTERNAL;
+                                        satRight = (Convert.ToUInt32(line, 10) != 0) ? TRAPEZOID_EDGE.STEP : TRAPEZOID_EDGE.SLOPE;
                                         cntSat = 10;
                                         break;
                                     }
@@ -475,13 +475,13 @@ namespace LANROREX
                                     }
                                 case 8:
                                     {
-                                        valLeft = (Convert.ToUInt32(line, 10) != 0) ? TRAPEZOID_EDGE.EDGE_EXTERNAL : TRAPEZOID_EDGE.EDGE_INTERNAL;
+                                        valLeft = (Convert.ToUInt32(line, 10) != 0) ? TRAPEZOID_EDGE.STEP : TRAPEZOID_EDGE.SLOPE;
                                         cntVal = 9;
                                         break;
                                     }
                                 case 9:
                                     {
-                                        valRight = (Convert.ToUInt32(line, 10) != 0) ? TRAPEZOID_EDGE.EDGE_EXTERNAL : TRAPEZOID_EDGE.EDGE_INTERNAL;
+                                        valRight = (Convert.ToUInt32(line, 10) != 0) ? TRAPEZOID_EDGE.STEP : TRAPEZOID_EDGE.SLOPE;
                                         cntVal = 10;
                                         break;
                                     }

@@ -118,10 +118,10 @@ namespace LANROREX
                 // A trapezoid flag is 1 only when the edge equals RIGHT_EDGE, and every other
                 // value writes 0. FromString maps 0 back to LEFT_EDGE, so an edge that was neither
                 // value comes back as LEFT_EDGE.
-                rightTrapezoid0 = (UInt32)(satAdj.trapezoidEdgeLeft == QDCMTYPES.TRAPEZOID_EDGE.RIGHT_EDGE  ? 1 : 0);
-                rightTrapezoid100 = (UInt32)(satAdj.trapezoidEdgeRight == QDCMTYPES.TRAPEZOID_EDGE.RIGHT_EDGE ? 1 : 0);
-                leftTrapezoid0 = (UInt32)(valAdj.trapezoidEdgeLeft == QDCMTYPES.TRAPEZOID_EDGE.RIGHT_EDGE ? 1 : 0);
-                leftTrapezoid100 = (UInt32)(valAdj.trapezoidEdgeRight == QDCMTYPES.TRAPEZOID_EDGE.RIGHT_EDGE ? 1 : 0);
+                rightTrapezoid0 = (UInt32)(satAdj.trapezoidEdgeLeft == QDCMTYPES.TRAPEZOID_EDGE.STEP  ? 1 : 0);
+                rightTrapezoid100 = (UInt32)(satAdj.trapezoidEdgeRight == QDCMTYPES.TRAPEZOID_EDGE.STEP ? 1 : 0);
+                leftTrapezoid0 = (UInt32)(valAdj.trapezoidEdgeLeft == QDCMTYPES.TRAPEZOID_EDGE.STEP ? 1 : 0);
+                leftTrapezoid100 = (UInt32)(valAdj.trapezoidEdgeRight == QDCMTYPES.TRAPEZOID_EDGE.STEP ? 1 : 0);
 
                 UInt32 memColorHueProtect = hueAdj.memColorProtect == true? 1u:0u;
                 UInt32 memColorSatProtect = satAdj.memColorProtect == true ? 1u : 0u;
@@ -568,12 +568,12 @@ namespace LANROREX
                     _memColorAdjs.SetProtectContrast(safeContrast);
                     _memColorAdjs.SetProtectSixZone(safeSixZone);
                     _memColorAdjs.SetBlendingEnable(blendingEnable);
-                    hueAdj.trapezoidEdgeLeft = (memColorHueEdgeLeftTrapezoid0 == true) ? QDCMTYPES.TRAPEZOID_EDGE.RIGHT_EDGE : QDCMTYPES.TRAPEZOID_EDGE.LEFT_EDGE;
-                    hueAdj.trapezoidEdgeRight = (memColorHueEdgeLeftTrapezoid100 == true) ? QDCMTYPES.TRAPEZOID_EDGE.RIGHT_EDGE : QDCMTYPES.TRAPEZOID_EDGE.LEFT_EDGE;
-                    satAdj.trapezoidEdgeLeft = (memColorSatEdgeLeftTrapezoid0 == true) ? QDCMTYPES.TRAPEZOID_EDGE.RIGHT_EDGE : QDCMTYPES.TRAPEZOID_EDGE.LEFT_EDGE;
-                    satAdj.trapezoidEdgeRight = (memColorSatEdgeLeftTrapezoid100 == true) ? QDCMTYPES.TRAPEZOID_EDGE.RIGHT_EDGE : QDCMTYPES.TRAPEZOID_EDGE.LEFT_EDGE;
-                    valAdj.trapezoidEdgeLeft = (memColorValEdgeLeftTrapezoid0 == true) ? QDCMTYPES.TRAPEZOID_EDGE.RIGHT_EDGE : QDCMTYPES.TRAPEZOID_EDGE.LEFT_EDGE;
-                    valAdj.trapezoidEdgeRight = (memColorValEdgeLeftTrapezoid100 == true) ? QDCMTYPES.TRAPEZOID_EDGE.RIGHT_EDGE : QDCMTYPES.TRAPEZOID_EDGE.LEFT_EDGE;
+                    hueAdj.trapezoidEdgeLeft = (memColorHueEdgeLeftTrapezoid0 == true) ? QDCMTYPES.TRAPEZOID_EDGE.STEP : QDCMTYPES.TRAPEZOID_EDGE.SLOPE;
+                    hueAdj.trapezoidEdgeRight = (memColorHueEdgeLeftTrapezoid100 == true) ? QDCMTYPES.TRAPEZOID_EDGE.STEP : QDCMTYPES.TRAPEZOID_EDGE.SLOPE;
+                    satAdj.trapezoidEdgeLeft = (memColorSatEdgeLeftTrapezoid0 == true) ? QDCMTYPES.TRAPEZOID_EDGE.STEP : QDCMTYPES.TRAPEZOID_EDGE.SLOPE;
+                    satAdj.trapezoidEdgeRight = (memColorSatEdgeLeftTrapezoid100 == true) ? QDCMTYPES.TRAPEZOID_EDGE.STEP : QDCMTYPES.TRAPEZOID_EDGE.SLOPE;
+                    valAdj.trapezoidEdgeLeft = (memColorValEdgeLeftTrapezoid0 == true) ? QDCMTYPES.TRAPEZOID_EDGE.STEP : QDCMTYPES.TRAPEZOID_EDGE.SLOPE;
+                    valAdj.trapezoidEdgeRight = (memColorValEdgeLeftTrapezoid100 == true) ? QDCMTYPES.TRAPEZOID_EDGE.STEP : QDCMTYPES.TRAPEZOID_EDGE.SLOPE;
 
                     return true;
                 }

@@ -128,10 +128,10 @@ namespace LANROREX
                 UInt16 satoffset = _thresholds.GetSatOffsetThreshold();
                 UInt16 valoffset = _thresholds.GetValOffsetThreshold();
                 // Each trapezoid edge is written as 1 when ENABLED and 0 for any other value.
-                UInt16 satedgeleft = (UInt16)((_thresholds.GetSatEdgeLeft() == QDCMTYPES.TRAPEZOID_EDGE.ENABLED) ? 1 : 0);
-                UInt16 valedgeleft = (UInt16)((_thresholds.GetValEdgeLeft() == QDCMTYPES.TRAPEZOID_EDGE.ENABLED) ? 1 : 0);
-                UInt16 satedgeright = (UInt16)((_thresholds.GetSatEdgeRight() == QDCMTYPES.TRAPEZOID_EDGE.ENABLED) ? 1 : 0);
-                UInt16 valedgeright = (UInt16)((_thresholds.GetValEdgeRight() == QDCMTYPES.TRAPEZOID_EDGE.ENABLED) ? 1 : 0);
+                UInt16 satedgeleft = (UInt16)((_thresholds.GetSatEdgeLeft() == QDCMTYPES.TRAPEZOID_EDGE.STEP) ? 1 : 0);
+                UInt16 valedgeleft = (UInt16)((_thresholds.GetValEdgeLeft() == QDCMTYPES.TRAPEZOID_EDGE.STEP) ? 1 : 0);
+                UInt16 satedgeright = (UInt16)((_thresholds.GetSatEdgeRight() == QDCMTYPES.TRAPEZOID_EDGE.STEP) ? 1 : 0);
+                UInt16 valedgeright = (UInt16)((_thresholds.GetValEdgeRight() == QDCMTYPES.TRAPEZOID_EDGE.STEP) ? 1 : 0);
                 rplain += "DISPLAY ID\n";
                 rplain += string.Format("{0,0:D}\n", _displayId);
                 rplain += "SIX_ZONE_THRESHOLDS_BEGIN\n";

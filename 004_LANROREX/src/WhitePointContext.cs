@@ -92,8 +92,8 @@ namespace LANROREX
             __estimateGamma = true;
             BacklightLevel = 100;
             ScaleFactor = null;
-            PanelGamma = QDCMTYPES.UserPickGamma.TWO_POINT_TWO;
-            SourceGamma = QDCMTYPES.UserPickGamma.TWO_POINT_TWO;
+            PanelGamma = QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_2P2;
+            SourceGamma = QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_2P2;
         }
     }
 }

@@ -381,8 +381,6 @@ namespace QdcmService
             Boolean add = true;
             foreach (ItemUserPickColorEnhPCC item in __colorEnhPCCs)
             {
-                // If this operator is not overloaded, it compares references. A fresh item then
-                // never matches, and the file check alone decides.
                 if (button == item)
                 {
                     add = false;
@@ -449,7 +447,7 @@ namespace QdcmService
             // A built-in preset takes precedence over an extension file. When the item has
             // neither, Debug.Assert only fires in debug builds, and the freshly constructed PCCM
             // is scaled and uploaded.
-            if (upc != UserPickColorEnhPCC.NIL)
+            if (upc != UserPickColorEnhPCC.USER_PICK_COLOR_ENH_PCC_UNKNOWN)
             {
                 apccmContributedColorEnhMod = ColorEnhPCCs.Get3x8PCCMFor(upc);
             }
@@ -488,7 +486,7 @@ namespace QdcmService
                 ItemUserPickColorEnhPCC item = (ItemUserPickColorEnhPCC)__userPickColorEnhPCCItem;
                 UserPickColorEnhPCC upc = item.GetUserPickColorEnhPCC();
                 strExtFile = item.GetExtensionFileColorEnhPCC();
-                if (upc != UserPickColorEnhPCC.NIL)
+                if (upc != UserPickColorEnhPCC.USER_PICK_COLOR_ENH_PCC_UNKNOWN)
                 {
                     apccmContributedColorEnhMod = ColorEnhPCCs.Get3x8PCCMFor(upc);
                 }
@@ -529,7 +527,7 @@ namespace QdcmService
                 ItemUserPickColorEnhPCC item = (ItemUserPickColorEnhPCC)__userPickColorEnhPCCItem;
                 UserPickColorEnhPCC upc = item.GetUserPickColorEnhPCC();
                 strExtFile = item.GetExtensionFileColorEnhPCC();
-                if (upc != UserPickColorEnhPCC.NIL)
+                if (upc != UserPickColorEnhPCC.USER_PICK_COLOR_ENH_PCC_UNKNOWN)
                 {
                     apccmContributedColorEnhMod = ColorEnhPCCs.Get3x8PCCMFor(upc);
                 }

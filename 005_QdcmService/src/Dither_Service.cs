@@ -139,7 +139,7 @@ namespace QdcmService
 
 		private DITHERCONFIG CreateDisabledDITHERCONFIG()
 		{
-            DITHERCONFIG result = new DITHERCONFIG(false, 8u, 8u, 8u, 0u, DITHER_MODE.INTERLEAVE);
+            DITHERCONFIG result = new DITHERCONFIG(false, 8u, 8u, 8u, 0u, DITHER_MODE.DYNAMIC_DITHER_NORMAL);
 			return result;
 		}
 

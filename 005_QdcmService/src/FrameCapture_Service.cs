@@ -223,7 +223,7 @@ namespace QdcmService {
             FRAME_CAPTURE_SOURCE_MODE source = (FRAME_CAPTURE_SOURCE_MODE) intent.GetData ("capture_source");
             // With full_frame true, the rectangle is sent as an empty one (all zeros).
             Rectangle default_rect = default(Rectangle);
-            Initiate_GetOutputFramePixels (PIXEL_FORMAT.PIXEL_FORMAT_8BIT, source, true, default_rect, intent);
+            Initiate_GetOutputFramePixels (PIXEL_FORMAT.PIXEL_FORMAT_RGB080808, source, true, default_rect, intent);
             intent.SetData ("response", msg_format);
          }
       }
@@ -242,7 +242,7 @@ namespace QdcmService {
             DBG.Assert (intent.ContainsData ("capture_source"), "Coding Error: Missing capture_source parameter");
             FRAME_CAPTURE_SOURCE_MODE source = (FRAME_CAPTURE_SOURCE_MODE) intent.GetData ("capture_source");
             Rectangle default_rect = default(Rectangle);
-            Initiate_GetOutputFramePixels (PIXEL_FORMAT.PIXEL_FORMAT_10BIT, source, true, default_rect, intent);
+            Initiate_GetOutputFramePixels (PIXEL_FORMAT.PIXEL_FORMAT_RGB101010, source, true, default_rect, intent);
             intent.SetData ("response", msg_format);
          }
       }
@@ -356,7 +356,7 @@ namespace QdcmService {
             // Initiate_GetOutputFramePixels. Without a point the reply is given at once, so the
             // status is set here.
             if (null != __frameCapClickedPointForROI) {
-               Initiate_GetOutputFramePixels (PIXEL_FORMAT.PIXEL_FORMAT_8BIT, source, false, __frameCapSelectedRect, intent);
+               Initiate_GetOutputFramePixels (PIXEL_FORMAT.PIXEL_FORMAT_RGB080808, source, false, __frameCapSelectedRect, intent);
             } else {
                // Color.Empty has alpha 0 and is not equal to black from Color.FromArgb(0,0,0), so
                // a caller can tell "no ROI" apart from a black region.
@@ -405,7 +405,7 @@ namespace QdcmService {
             DBG.Assert (intent.ContainsData ("capture_source"), "Coding Error: Missing capture_source parameter");
             FRAME_CAPTURE_SOURCE_MODE source = (FRAME_CAPTURE_SOURCE_MODE) intent.GetData ("capture_source");
             if (null != __frameCapClickedPointForROI) {
-               Initiate_GetOutputFramePixels (PIXEL_FORMAT.PIXEL_FORMAT_10BIT, source, false, __frameCapSelectedRect, intent);
+               Initiate_GetOutputFramePixels (PIXEL_FORMAT.PIXEL_FORMAT_RGB101010, source, false, __frameCapSelectedRect, intent);
             } else {
                // This all-zero reply looks the same as a black ROI. A caller needs
                // FRAMECAPTURE_GET_IS_FRAME_CAP_ROI_SET to tell the two apart.

@@ -59,7 +59,7 @@ namespace QdcmService
         {
             __GMs = new List<ItemUserPickGM>();
             // The default pick is the sRGB index, and sRGB is the first preset added.
-            __userPickGM = (int)UserPickGM.SRGB;
+            __userPickGM = 0;
             __userPickGMItem = new object();
             __has3DLUT_13x13x13 = false;
 
@@ -86,14 +86,14 @@ namespace QdcmService
 
             // This order sets the order GET_USERPICK_GM_PRESETS returns. Extensions are appended
             // after the presets, so preset positions never shift.
-            __GMs.Add(new ItemUserPickGM(UserPickGM.SRGB));
-            __GMs.Add(new ItemUserPickGM(UserPickGM.SNTSC));
-            __GMs.Add(new ItemUserPickGM(UserPickGM.DCIP3));
-            __GMs.Add(new ItemUserPickGM(UserPickGM.ADOBE_RGB));
-            __GMs.Add(new ItemUserPickGM(UserPickGM.EBU));
-            __GMs.Add(new ItemUserPickGM(UserPickGM.ITU_R_BT_601));
-            __GMs.Add(new ItemUserPickGM(UserPickGM.SMPTE_169_170M));
-            __GMs.Add(new ItemUserPickGM(UserPickGM.ITU_R_BT_709));
+            __GMs.Add(new ItemUserPickGM(UserPickGM.USER_PICK_GM_SRGB));
+            __GMs.Add(new ItemUserPickGM(UserPickGM.USER_PICK_GM_SNTSC));
+            __GMs.Add(new ItemUserPickGM(UserPickGM.USER_PICK_GM_DCIP3));
+            __GMs.Add(new ItemUserPickGM(UserPickGM.USER_PICK_GM_ADOBE_RGB));
+            __GMs.Add(new ItemUserPickGM(UserPickGM.USER_PICK_GM_EBU));
+            __GMs.Add(new ItemUserPickGM(UserPickGM.USER_PICK_GM_ITU_R_BT_601));
+            __GMs.Add(new ItemUserPickGM(UserPickGM.USER_PICK_GM_SMPTE_169_170M));
+            __GMs.Add(new ItemUserPickGM(UserPickGM.USER_PICK_GM_ITU_R_BT_709));
         }
 
         private List<object> GetUserPickGMPresets()
@@ -152,7 +152,7 @@ namespace QdcmService
             GAMUTMAPEntry[] gmEntries = null;
             GAMUTMAPEntry[] gmEntriesCoarse = null;
             string extensionFile = null;
-            UserPickGM userPickGM = UserPickGM.SRGB;
+            UserPickGM userPickGM = UserPickGM.USER_PICK_GM_SRGB;
             ItemUserPickGM itemUserPickGM;
 
             // A negative index means nothing is selected, so nothing is sent to the display.
@@ -172,7 +172,7 @@ namespace QdcmService
 
             // Built-in presets take their tables from GAMUTMAPs. NONE marks a user-added
             // extension, whose tables come from its file.
-            if (userPickGM != UserPickGM.NONE)
+            if (userPickGM != UserPickGM.USER_PICK_GM_UNKNOWN)
             {
                 gmEntries = new GAMUTMAPs().GetGAMUTMAPEntriesFor(userPickGM);
                 gmEntriesCoarse = new GAMUTMAPs().GetCoarseGAMUTMAPEntriesFor(userPickGM);

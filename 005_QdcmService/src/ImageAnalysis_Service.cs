@@ -407,12 +407,12 @@ namespace QdcmService
                 {
                     Rectangle rect = new Rectangle();
                     // An empty rectangle is sent because the full frame is requested.
-                    GetOutputFramePixelsAsync(PIXEL_FORMAT.YCBCR_OUT8, true, rect, intent);
+                    GetOutputFramePixelsAsync(PIXEL_FORMAT.PIXEL_FORMAT_RGB080808, true, rect, intent);
                 }
                 else
                 {
                     Rectangle rect = new Rectangle();
-                    GetOutputFramePixelsAsync(PIXEL_FORMAT.YCBCR_OUT10, true, rect, intent);
+                    GetOutputFramePixelsAsync(PIXEL_FORMAT.PIXEL_FORMAT_RGB101010, true, rect, intent);
                 }
                 // This returns without setting a response. The capture completes asynchronously
                 // through the status handler.

@@ -4,6 +4,7 @@ using System.Diagnostics;
 using System.Windows.Forms.DataVisualization.Charting;
 using System.Drawing;
 using Talvavan.RALDALIN.Tools.Framework;
+using QDCMTYPES;
 
 namespace QdcmService
 {
@@ -70,10 +71,10 @@ namespace QdcmService
     static Int32 FREEDRAW_BRIGHTNESS_RANGE_OFFSET_MAX = 100;
     static Int32 FREEDRAW_BRIGHTNESS_RANGE_OFFSET_DEFAULT = 33;
 
-    static TRAPEZOID_EDGE FREEDRAW_SATURATION_RANGE_TRAPEZOID_EDGE_LEFT_DEFAULT = TRAPEZOID_EDGE.TRAPEZOID_EDGE_SLOPE;
-    static TRAPEZOID_EDGE FREEDRAW_SATURATION_RANGE_TRAPEZOID_EDGE_RIGHT_DEFAULT = TRAPEZOID_EDGE.TRAPEZOID_EDGE_SLOPE;
-    static TRAPEZOID_EDGE FREEDRAW_BRIGHTNESS_RANGE_TRAPEZOID_EDGE_LEFT_DEFAULT = TRAPEZOID_EDGE.TRAPEZOID_EDGE_SLOPE;
-    static TRAPEZOID_EDGE FREEDRAW_BRIGHTNESS_RANGE_TRAPEZOID_EDGE_RIGHT_DEFAULT = TRAPEZOID_EDGE.TRAPEZOID_EDGE_SLOPE;
+    static TRAPEZOID_EDGE FREEDRAW_SATURATION_RANGE_TRAPEZOID_EDGE_LEFT_DEFAULT = TRAPEZOID_EDGE.SLOPE;
+    static TRAPEZOID_EDGE FREEDRAW_SATURATION_RANGE_TRAPEZOID_EDGE_RIGHT_DEFAULT = TRAPEZOID_EDGE.SLOPE;
+    static TRAPEZOID_EDGE FREEDRAW_BRIGHTNESS_RANGE_TRAPEZOID_EDGE_LEFT_DEFAULT = TRAPEZOID_EDGE.SLOPE;
+    static TRAPEZOID_EDGE FREEDRAW_BRIGHTNESS_RANGE_TRAPEZOID_EDGE_RIGHT_DEFAULT = TRAPEZOID_EDGE.SLOPE;
 
     /// <summary>
     /// Sizes the three uploaded arrays when Initialize runs; changing it afterwards does not resize
@@ -346,11 +347,11 @@ namespace QdcmService
       thresholdIntent.SetData("val_offset", __brightnessRangeOffset);
 
       // Edge flags go out as 0 for slope and 1 for any other value.
-      thresholdIntent.SetData("sat_edge_left", (Int32)(__saturationTrapezoidEdgeLeft == TRAPEZOID_EDGE.TRAPEZOID_EDGE_SLOPE ? 0 : 1));
-      thresholdIntent.SetData("sat_edge_right", (Int32)(__saturationTrapezoidEdgeRight == TRAPEZOID_EDGE.TRAPEZOID_EDGE_SLOPE ? 0 : 1));
+      thresholdIntent.SetData("sat_edge_left", (Int32)(__saturationTrapezoidEdgeLeft == TRAPEZOID_EDGE.SLOPE ? 0 : 1));
+      thresholdIntent.SetData("sat_edge_right", (Int32)(__saturationTrapezoidEdgeRight == TRAPEZOID_EDGE.SLOPE ? 0 : 1));
 
-      thresholdIntent.SetData("val_edge_left", (Int32)(__brightnessTrapezoidEdgeLeft == TRAPEZOID_EDGE.TRAPEZOID_EDGE_SLOPE ? 0 : 1));
-      thresholdIntent.SetData("val_edge_right", (Int32)(__brightnessTrapezoidEdgeRight == TRAPEZOID_EDGE.TRAPEZOID_EDGE_SLOPE ? 0 : 1));
+      thresholdIntent.SetData("val_edge_left", (Int32)(__brightnessTrapezoidEdgeLeft == TRAPEZOID_EDGE.SLOPE ? 0 : 1));
+      thresholdIntent.SetData("val_edge_right", (Int32)(__brightnessTrapezoidEdgeRight == TRAPEZOID_EDGE.SLOPE ? 0 : 1));
 
       thresholdIntent.Run();
     }
@@ -504,11 +505,11 @@ namespace QdcmService
           switch (value)
           {
             case "slope":
-              SetSaturationThresholdSoftEdgeLeft(TRAPEZOID_EDGE.TRAPEZOID_EDGE_SLOPE);
+              SetSaturationThresholdSoftEdgeLeft(TRAPEZOID_EDGE.SLOPE);
               break;
 
             case "step":
-              SetSaturationThresholdSoftEdgeLeft(TRAPEZOID_EDGE.TRAPEZOID_EDGE_STEP);
+              SetSaturationThresholdSoftEdgeLeft(TRAPEZOID_EDGE.STEP);
               break;
           }
           intent.SetData("response", response);
@@ -524,11 +525,11 @@ namespace QdcmService
           switch (value)
           {
             case "slope":
-              SetSaturationThresholdSoftEdgeRight(TRAPEZOID_EDGE.TRAPEZOID_EDGE_SLOPE);
+              SetSaturationThresholdSoftEdgeRight(TRAPEZOID_EDGE.SLOPE);
               break;
 
             case "step":
-              SetSaturationThresholdSoftEdgeRight(TRAPEZOID_EDGE.TRAPEZOID_EDGE_STEP);
+              SetSaturationThresholdSoftEdgeRight(TRAPEZOID_EDGE.STEP);
               break;
           }
           intent.SetData("response", response);
@@ -574,11 +575,11 @@ namespace QdcmService
           switch (value)
           {
             case "slope":
-              SetBrightnessThresholdSoftEdgeLeft(TRAPEZOID_EDGE.TRAPEZOID_EDGE_SLOPE);
+              SetBrightnessThresholdSoftEdgeLeft(TRAPEZOID_EDGE.SLOPE);
               break;
 
             case "step":
-              SetBrightnessThresholdSoftEdgeLeft(TRAPEZOID_EDGE.TRAPEZOID_EDGE_STEP);
+              SetBrightnessThresholdSoftEdgeLeft(TRAPEZOID_EDGE.STEP);
               break;
           }
           intent.SetData("response", response);
@@ -594,11 +595,11 @@ namespace QdcmService
           switch (value)
           {
             case "slope":
-              SetBrightnessThresholdSoftEdgeRight(TRAPEZOID_EDGE.TRAPEZOID_EDGE_SLOPE);
+              SetBrightnessThresholdSoftEdgeRight(TRAPEZOID_EDGE.SLOPE);
               break;
 
             case "step":
-              SetBrightnessThresholdSoftEdgeRight(TRAPEZOID_EDGE.TRAPEZOID_EDGE_STEP);
+              SetBrightnessThresholdSoftEdgeRight(TRAPEZOID_EDGE.STEP);
               break;
           }
           intent.SetData("response", response);
@@ -1297,7 +1298,7 @@ namespace QdcmService
     {
       String edge = null;
       edge = "";
-      if (__saturationTrapezoidEdgeRight == TRAPEZOID_EDGE.TRAPEZOID_EDGE_SLOPE)
+      if (__saturationTrapezoidEdgeRight == TRAPEZOID_EDGE.SLOPE)
       {
         edge = "slope";
       }
@@ -1312,7 +1313,7 @@ namespace QdcmService
     {
       String edge = null;
       edge = "";
-      if (__saturationTrapezoidEdgeLeft == TRAPEZOID_EDGE.TRAPEZOID_EDGE_SLOPE)
+      if (__saturationTrapezoidEdgeLeft == TRAPEZOID_EDGE.SLOPE)
       {
         edge = "slope";
       }
@@ -1327,7 +1328,7 @@ namespace QdcmService
     {
       String edge = null;
       edge = "";
-      if (__brightnessTrapezoidEdgeRight == TRAPEZOID_EDGE.TRAPEZOID_EDGE_SLOPE)
+      if (__brightnessTrapezoidEdgeRight == TRAPEZOID_EDGE.SLOPE)
       {
         edge = "slope";
       }
@@ -1342,7 +1343,7 @@ namespace QdcmService
     {
       String edge = null;
       edge = "";
-      if (__brightnessTrapezoidEdgeLeft == TRAPEZOID_EDGE.TRAPEZOID_EDGE_SLOPE)
+      if (__brightnessTrapezoidEdgeLeft == TRAPEZOID_EDGE.SLOPE)
       {
         edge = "slope";
       }

@@ -24,14 +24,14 @@ namespace QdcmService
 		{
 			__panelGammas = new System.Collections.Generic.List<object>();
 			__userPickAssumedPanelGamma = 1;
-			__userPickAssumedPanelGammaItem = new QDCMTYPES.ItemUserPickGamma(QDCMTYPES.UserPickGamma.AssumedPanelGamma1p7);
+			__userPickAssumedPanelGammaItem = new QDCMTYPES.ItemUserPickGamma(QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_1P7);
 			// -1 and an empty string together mean no correction is picked.
 			__userPickCorrectionPanelGamma = -1;
 			__userPickCorrectionPanelGammaItem = "";
-			__gcRounding = QDCMTYPES.GC_ROUNDING.Nearest;
-			__correctionsModeCategory = QDCMTYPES.CorrectionsModeCategoryForPanelGamma.CorrectionsModeCategoryForPanelGamma_Assumed;
+			__gcRounding = QDCMTYPES.GC_ROUNDING.ROUND_10_BITS_TO_8_BITS;
+			__correctionsModeCategory = QDCMTYPES.CorrectionsModeCategoryForPanelGamma.PanelGammaCorrectionsModeCategory_AnyTypeModulatorsDisabled;
 			RefreshListWithAssumedPanelGammas();
-			__userPickAssumedPanelGamma = __panelGammas.IndexOf(QDCMTYPES.UserPickGamma.AssumedPanelGamma1p7);
+			__userPickAssumedPanelGamma = __panelGammas.IndexOf(QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_1P7);
 			InitializeFreedraw();
 		}
 
@@ -41,7 +41,7 @@ namespace QdcmService
 		/// </summary>
 		private void SetUserPickedPanelGamma(int index, object item)
 		{
-			if (__correctionsModeCategory == QDCMTYPES.CorrectionsModeCategoryForPanelGamma.CorrectionsModeCategoryForPanelGamma_Assumed)
+			if (__correctionsModeCategory == QDCMTYPES.CorrectionsModeCategoryForPanelGamma.PanelGammaCorrectionsModeCategory_AnyTypeModulatorsDisabled)
 			{
 				__userPickAssumedPanelGamma = index;
 				__userPickAssumedPanelGammaItem = item;
@@ -88,18 +88,18 @@ namespace QdcmService
 				return;
 			}
 			__panelGammas.Clear();
-			__panelGammas.Add(new QDCMTYPES.ItemUserPickGamma(QDCMTYPES.UserPickGamma.AssumedPanelGamma1p7));
-			__panelGammas.Add(new QDCMTYPES.ItemUserPickGamma(QDCMTYPES.UserPickGamma.AssumedPanelGamma1p8));
-			__panelGammas.Add(new QDCMTYPES.ItemUserPickGamma(QDCMTYPES.UserPickGamma.AssumedPanelGamma1p9));
-			__panelGammas.Add(new QDCMTYPES.ItemUserPickGamma(QDCMTYPES.UserPickGamma.AssumedPanelGamma2p0));
-			__panelGammas.Add(new QDCMTYPES.ItemUserPickGamma(QDCMTYPES.UserPickGamma.AssumedPanelGamma2p1));
-			__panelGammas.Add(new QDCMTYPES.ItemUserPickGamma(QDCMTYPES.UserPickGamma.AssumedPanelGamma2p2));
-			__panelGammas.Add(new QDCMTYPES.ItemUserPickGamma(QDCMTYPES.UserPickGamma.AssumedPanelGamma2p3));
-			__panelGammas.Add(new QDCMTYPES.ItemUserPickGamma(QDCMTYPES.UserPickGamma.AssumedPanelGamma2p4));
-			__panelGammas.Add(new QDCMTYPES.ItemUserPickGamma(QDCMTYPES.UserPickGamma.AssumedPanelGamma2p5));
-			__panelGammas.Add(new QDCMTYPES.ItemUserPickGamma(QDCMTYPES.UserPickGamma.AssumedPanelGamma2p6));
-			__panelGammas.Add(new QDCMTYPES.ItemUserPickGamma(QDCMTYPES.UserPickGamma.AssumedPanelGamma2p7));
-			__panelGammas.Add(new QDCMTYPES.ItemUserPickGamma(QDCMTYPES.UserPickGamma.AssumedPanelGamma2p8));
+			__panelGammas.Add(new QDCMTYPES.ItemUserPickGamma(QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_1P7));
+			__panelGammas.Add(new QDCMTYPES.ItemUserPickGamma(QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_1P8));
+			__panelGammas.Add(new QDCMTYPES.ItemUserPickGamma(QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_1P9));
+			__panelGammas.Add(new QDCMTYPES.ItemUserPickGamma(QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_2P0));
+			__panelGammas.Add(new QDCMTYPES.ItemUserPickGamma(QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_2P1));
+			__panelGammas.Add(new QDCMTYPES.ItemUserPickGamma(QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_2P2));
+			__panelGammas.Add(new QDCMTYPES.ItemUserPickGamma(QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_2P3));
+			__panelGammas.Add(new QDCMTYPES.ItemUserPickGamma(QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_2P4));
+			__panelGammas.Add(new QDCMTYPES.ItemUserPickGamma(QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_2P5));
+			__panelGammas.Add(new QDCMTYPES.ItemUserPickGamma(QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_2P6));
+			__panelGammas.Add(new QDCMTYPES.ItemUserPickGamma(QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_2P7));
+			__panelGammas.Add(new QDCMTYPES.ItemUserPickGamma(QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_2P8));
 			AddNewExtensionsForAssumedPanelGammasList();
 		}
 
@@ -260,16 +260,16 @@ namespace QdcmService
 			valsR = null;
 			// With no pick, this falls back to the 1.7 preset. The cast throws if the stored pick
 			// is not an ItemUserPickGamma.
-			item = ((QDCMTYPES.ItemUserPickGamma)(((this.__userPickAssumedPanelGammaItem != null)) ? (this.__userPickAssumedPanelGammaItem) : (new QDCMTYPES.ItemUserPickGamma(QDCMTYPES.UserPickGamma.AssumedPanelGamma1p7))));
+			item = ((QDCMTYPES.ItemUserPickGamma)(((this.__userPickAssumedPanelGammaItem != null)) ? (this.__userPickAssumedPanelGammaItem) : (new QDCMTYPES.ItemUserPickGamma(QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_1P7))));
 			gamma = item.GetUserPickGamma();
 			aDrivePath = item.GetExtensionFileGamma();
 			szGDrivePath = item.GetExtensionFileGammaG();
 			szBDrivePath = item.GetExtensionFileGammaB();
 			switch (gamma)
 			{
-				// Default marks an extension loaded from files; its three paths are uploaded as
+				// USER_PICK_GAMMA_UNKNOWN marks an extension loaded from files; its three paths are uploaded as
 				// they are.
-				case QDCMTYPES.UserPickGamma.Default:
+				case QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_UNKNOWN:
 				{
 					if (aDrivePath != null)
 					{
@@ -283,7 +283,7 @@ namespace QdcmService
 					}
 					break;
 				}
-				case QDCMTYPES.UserPickGamma.CorrectionPanelGamma:
+				case QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_CORRECTION:
 				{
 					UpdateRegistersWithCorrectionPanelGamma();
 					break;
@@ -340,9 +340,9 @@ namespace QdcmService
 				coreName = gammaName.Replace(LANROREX.FileNameBldr.PrefixGamma(), "");
 				subpath = LANROREX.PathBldr.GammaSubfolderPath(GetCorrection());
 				displayFolder = GetDeviceFolder();
-				pathFileRed = LANROREX.PathFileBldr.GammaPathFileFromCore(displayFolder + subpath, coreName, QDCMTYPES.ColorChannel.CH_RED);
-				greenGamma = LANROREX.PathFileBldr.GammaPathFileFromCore(displayFolder + subpath, coreName, QDCMTYPES.ColorChannel.CH_GREEN);
-				blueGamma = LANROREX.PathFileBldr.GammaPathFileFromCore(displayFolder + subpath, coreName, QDCMTYPES.ColorChannel.CH_BLUE);
+				pathFileRed = LANROREX.PathFileBldr.GammaPathFileFromCore(displayFolder + subpath, coreName, QDCMTYPES.ColorChannel.RED);
+				greenGamma = LANROREX.PathFileBldr.GammaPathFileFromCore(displayFolder + subpath, coreName, QDCMTYPES.ColorChannel.GREEN);
+				blueGamma = LANROREX.PathFileBldr.GammaPathFileFromCore(displayFolder + subpath, coreName, QDCMTYPES.ColorChannel.BLUE);
 				// All three channel files must exist. Otherwise only an error is logged and the
 				// device is left unchanged.
 				if (!System.IO.File.Exists(pathFileRed) || !System.IO.File.Exists(greenGamma) || !System.IO.File.Exists(blueGamma)) {
@@ -359,11 +359,11 @@ namespace QdcmService
 		/// </summary>
 		private void UpdatePanelGammaAdjustment()
 		{
-			if (QDCMTYPES.CorrectionsModeCategoryForPanelGamma.CorrectionsModeCategoryForPanelGamma_Assumed == __correctionsModeCategory)
+			if (QDCMTYPES.CorrectionsModeCategoryForPanelGamma.PanelGammaCorrectionsModeCategory_AnyTypeModulatorsDisabled == __correctionsModeCategory)
 			{
 				UpdateRegistersWithAssumedPanelGamma();
 			}
-			else if (QDCMTYPES.CorrectionsModeCategoryForPanelGamma.CorrectionsModeCategoryForPanelGamma_Correction == __correctionsModeCategory)
+			else if (QDCMTYPES.CorrectionsModeCategoryForPanelGamma.PanelGammaCorrectionsModeCategory_SingleModelModulatorsEnabled == __correctionsModeCategory)
 			{
 				UpdateRegistersWithCorrectionPanelGamma();
 			}
@@ -377,11 +377,11 @@ namespace QdcmService
 		{
 			switch (correctionsModeCategory)
 			{
-				case QDCMTYPES.CorrectionsModeCategoryForPanelGamma.CorrectionsModeCategoryForPanelGamma_Assumed:
-				case QDCMTYPES.CorrectionsModeCategoryForPanelGamma.CorrectionsModeCategoryForPanelGamma_Correction:
+				case QDCMTYPES.CorrectionsModeCategoryForPanelGamma.PanelGammaCorrectionsModeCategory_AnyTypeModulatorsDisabled:
+				case QDCMTYPES.CorrectionsModeCategoryForPanelGamma.PanelGammaCorrectionsModeCategory_SingleModelModulatorsEnabled:
 				{
 					__correctionsModeCategory = correctionsModeCategory;
-					if (__correctionsModeCategory == QDCMTYPES.CorrectionsModeCategoryForPanelGamma.CorrectionsModeCategoryForPanelGamma_Assumed)
+					if (__correctionsModeCategory == QDCMTYPES.CorrectionsModeCategoryForPanelGamma.PanelGammaCorrectionsModeCategory_AnyTypeModulatorsDisabled)
 					{
 						RefreshListWithAssumedPanelGammas();
 					}

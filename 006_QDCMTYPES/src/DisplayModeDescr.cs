@@ -5,7 +5,7 @@ namespace QDCMTYPES
 		public DisplayModeDescr()
         {
             // By default there is no correction and no rendering intent, and isMerge is true.
-            this.correction = Correction.none;
+            this.correction = Correction.DEFAULT;
             this.renderingIntent = null;
             this.isMerge = true;
 		}
@@ -31,9 +31,9 @@ namespace QDCMTYPES
 		public bool isHDRMode()
         {
             Correction c_corr_1 = correction;
-            if ((c_corr_1 == Correction.hdr10_pq_tv_norm) || (c_corr_1 == Correction.hdr10_pq_tv_inv) || 
-            	(c_corr_1 == Correction.hdr10_pq_lab_norm) || (c_corr_1 == Correction.hdr10_pq_lab_inv) || 
-            	(c_corr_1 == Correction.hdr10_pq_chroma_be) || (c_corr_1 == Correction.hdr10_pq_chroma_le))
+            if ((c_corr_1 == Correction.HW_AMOLED_3_0_1_3_HDR) || (c_corr_1 == Correction.HW_AMOLED_3_2_0_HDR) || 
+            	(c_corr_1 == Correction.HARDWARE_GM_HDR) || (c_corr_1 == Correction.HW_AMOLED_1_0_7_4_HDR_V2) || 
+            	(c_corr_1 == Correction.HW_AMOLED_3_0_1_3_HDR_ADD_C) || (c_corr_1 == Correction.HW_AMOLED_1_0_1_3_HDR))
 			{
 				return true;
 			}

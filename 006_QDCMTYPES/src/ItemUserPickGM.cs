@@ -83,14 +83,21 @@ namespace QDCMTYPES
         }
 
         /// <summary>
-        /// Two picks match only when the enum, file name and GUI text all match. A null other
-        /// throws.
+        /// Two picks match only when the enum, file name and GUI text all match. null matches
+        /// only null.
         /// </summary>
-        public bool op_Equality(ItemUserPickGM other)
+        public static bool operator ==(ItemUserPickGM a, ItemUserPickGM b)
         {
-            return __eUserPickGM == other.__eUserPickGM &&
-                    __extensionFileGM == other.__extensionFileGM &&
-                    __stringForGui == other.__stringForGui;
+            if ((object)a == null || (object)b == null)
+                return (object)a == (object)b;
+            return a.__eUserPickGM == b.__eUserPickGM &&
+                    a.__extensionFileGM == b.__extensionFileGM &&
+                    a.__stringForGui == b.__stringForGui;
+        }
+
+        public static bool operator !=(ItemUserPickGM a, ItemUserPickGM b)
+        {
+            return !(a == b);
         }
 
         /// <summary>

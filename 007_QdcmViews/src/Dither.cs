@@ -113,7 +113,7 @@ namespace QdcmViews
             // ====================
             // default STRENGTH[0]
             // ====================
-            uint dither = ListBoxIndexFromStrengthValue(QDCMTYPES.DITHER_defaults.HIGH);
+            uint dither = ListBoxIndexFromStrengthValue(LANROREX.DITHER_defaults.STRENGTH_HIGH);
             // The same strength index is used for all three channels.
             listBoxRedStrength  .SelectedIndex = (int)dither;
             listBoxGreenStrength.SelectedIndex = (int)dither;
@@ -221,17 +221,17 @@ namespace QdcmViews
         /// StrengthValueFromListBoxIndex, and the two switches must be changed together. An unknown
         /// value asserts in debug builds and falls back to index 0.
         /// </summary>
-        private uint ListBoxIndexFromStrengthValue(QDCMTYPES.DITHER_defaults eDither)
+        private uint ListBoxIndexFromStrengthValue(uint eDither)
         {
             switch(eDither)
             {
-                case QDCMTYPES.DITHER_defaults.OFF:
+                case LANROREX.DITHER_defaults.STRENGTH_OFF:
                     return 3;
-                case QDCMTYPES.DITHER_defaults.LOW:
+                case LANROREX.DITHER_defaults.STRENGTH_LOW:
                     return 2;
-                case QDCMTYPES.DITHER_defaults.MED:
+                case LANROREX.DITHER_defaults.STRENGTH_MID:
                     return 1;
-                case QDCMTYPES.DITHER_defaults.HIGH:
+                case LANROREX.DITHER_defaults.STRENGTH_HIGH:
                     return 0;
                 default:
                     Debug.Assert(false, "Dither: Invalid Strength selection");
@@ -243,21 +243,21 @@ namespace QdcmViews
         /// Index 0 maps to HIGH and index 3 to OFF. An out-of-range index, including -1 from a
         /// cleared list, asserts in debug builds and falls back to HIGH.
         /// </summary>
-        private QDCMTYPES.DITHER_defaults StrengthValueFromListBoxIndex(uint index)
+        private uint StrengthValueFromListBoxIndex(uint index)
         {
             switch (index)
             {
                 case 0:
-                    return QDCMTYPES.DITHER_defaults.HIGH;
+                    return LANROREX.DITHER_defaults.STRENGTH_HIGH;
                 case 1:
-                    return QDCMTYPES.DITHER_defaults.MED;
+                    return LANROREX.DITHER_defaults.STRENGTH_MID;
                 case 2:
-                    return QDCMTYPES.DITHER_defaults.LOW;
+                    return LANROREX.DITHER_defaults.STRENGTH_LOW;
                 case 3:
-                    return QDCMTYPES.DITHER_defaults.OFF;
+                    return LANROREX.DITHER_defaults.STRENGTH_OFF;
                 default:
                     Debug.Assert(false, "Dither: Invalid Strength selection");
-                    return QDCMTYPES.DITHER_defaults.HIGH;
+                    return LANROREX.DITHER_defaults.STRENGTH_HIGH;
             }
         }
 

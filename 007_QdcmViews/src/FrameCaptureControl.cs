@@ -1056,8 +1056,8 @@ namespace QdcmViews
             this.__frameCapRoiSizeUIScaledToOriginal = 10;
             Rectangle rectTmp = new Rectangle(0, 0, 10, 10);
             this.__frameCapSelectedRectUI = rectTmp;
-            this.__frameCapUISelectedPixelFormat = PIXEL_FORMAT.RGB_080808; // 8bit is the default.
-            this.__frameCapUISelectedCaptureSource = FRAME_CAPTURE_SOURCE_MODE.CAPTURE_FROM_DSPP;
+            this.__frameCapUISelectedPixelFormat = PIXEL_FORMAT.PIXEL_FORMAT_RGB080808; // 8bit is the default.
+            this.__frameCapUISelectedCaptureSource = FRAME_CAPTURE_SOURCE_MODE.FRAME_CAPTURE_SOURCE_MODE_DSPP;
 
             this.__frameCapShowAchromaticWarning = true;
             this.__canGetRGB080808 = false;
@@ -1190,7 +1190,7 @@ namespace QdcmViews
             this.ClearFrameCapDisplay();
             this.EnableFrameCapControls(false);
 
-            if (PIXEL_FORMAT.RGB_080808 == this.__frameCapUISelectedPixelFormat)
+            if (PIXEL_FORMAT.PIXEL_FORMAT_RGB080808 == this.__frameCapUISelectedPixelFormat)
             {
                 this.__LoadCaptureImageFromFrameCapture8bit(this.__frameCapUISelectedCaptureSource);
             }
@@ -1285,7 +1285,7 @@ namespace QdcmViews
                         originalG = default(ushort),
                         originalB = default(ushort);
 
-                if (PIXEL_FORMAT.RGB_080808 == this.__frameCapUISelectedPixelFormat)
+                if (PIXEL_FORMAT.PIXEL_FORMAT_RGB080808 == this.__frameCapUISelectedPixelFormat)
                 {
                     // Retrieve original color for Region-Of-Interest from 8bit Capture.
                     original = this.__GetOriginalFrameCapture8bitRoiColor(this.__frameCapClickedPointForROIUIScaledToOriginalSize,
@@ -1364,7 +1364,7 @@ namespace QdcmViews
                 // a colour. That method returns early on a null array without re-enabling them.
                 this.EnableFrameCapControls(false);
 
-                if (PIXEL_FORMAT.RGB_080808 == this.__frameCapUISelectedPixelFormat)
+                if (PIXEL_FORMAT.PIXEL_FORMAT_RGB080808 == this.__frameCapUISelectedPixelFormat)
                 {
                     this.__GetCurrentFrameCapture8bitRoiColor(this.__frameCapUISelectedCaptureSource);
                 }
@@ -1388,7 +1388,7 @@ namespace QdcmViews
                         currentG = default(ushort),
                         currentB = default(ushort);
 
-                if (PIXEL_FORMAT.RGB_080808 == this.__frameCapUISelectedPixelFormat)
+                if (PIXEL_FORMAT.PIXEL_FORMAT_RGB080808 == this.__frameCapUISelectedPixelFormat)
                 {
                     // In 8-bit mode the array already holds 0..255 values; anything larger makes
                     // Color.FromArgb throw.
@@ -1503,7 +1503,7 @@ namespace QdcmViews
                 if (savefile.ShowDialog() == DialogResult.OK)
                 {
                     string filename = savefile.FileName;
-                    if (PIXEL_FORMAT.RGB_080808 == this.__frameCapUISelectedPixelFormat)
+                    if (PIXEL_FORMAT.PIXEL_FORMAT_RGB080808 == this.__frameCapUISelectedPixelFormat)
                     {
                         this.__SaveOriginalFrameCap8bitToPngFile(filename);
                     }
@@ -1525,7 +1525,7 @@ namespace QdcmViews
                 if (savefile.ShowDialog() == DialogResult.OK)
                 {
                     string filename = savefile.FileName;
-                    if (PIXEL_FORMAT.RGB_080808 == this.__frameCapUISelectedPixelFormat)
+                    if (PIXEL_FORMAT.PIXEL_FORMAT_RGB080808 == this.__frameCapUISelectedPixelFormat)
                     {
                         this.__SaveOriginalFrameCap8bitToRawBinaryFile(filename);
                     }

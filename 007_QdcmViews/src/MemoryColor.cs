@@ -2722,10 +2722,10 @@ namespace QdcmViews
 
                     // Only EDGE_SLOPE is written as "slope". Every other edge value is written as
                     // "step".
-                    string saturationSmoothEdgeLeft = saturation.trapezoidEdgeLeft == QDCMTYPES.TRAPEZOID_EDGE.EDGE_SLOPE ? "slope" : "step";
+                    string saturationSmoothEdgeLeft = saturation.trapezoidEdgeLeft == QDCMTYPES.TRAPEZOID_EDGE.SLOPE ? "slope" : "step";
                     SaveItem(node, col + "SaturationSmoothEdgeLeft", saturationSmoothEdgeLeft);
 
-                    string saturationSmoothEdgeRight = saturation.trapezoidEdgeRight == QDCMTYPES.TRAPEZOID_EDGE.EDGE_SLOPE ? "slope" : "step";
+                    string saturationSmoothEdgeRight = saturation.trapezoidEdgeRight == QDCMTYPES.TRAPEZOID_EDGE.SLOPE ? "slope" : "step";
                     SaveItem(node, col + "SaturationSmoothEdgeRight", saturationSmoothEdgeRight);
 
                     SaveItem(node, col + "BrightnessRangeMin", value.regionMin);
@@ -2734,10 +2734,10 @@ namespace QdcmViews
 
                     SaveItem(node, col + "BrightnessAdjust", value.adj);
 
-                    string brightnessSmoothEdgeLeft = value.trapezoidEdgeLeft == QDCMTYPES.TRAPEZOID_EDGE.EDGE_SLOPE ? "slope" : "step";
+                    string brightnessSmoothEdgeLeft = value.trapezoidEdgeLeft == QDCMTYPES.TRAPEZOID_EDGE.SLOPE ? "slope" : "step";
                     SaveItem(node, col + "BrightnessSmoothEdgeLeft", brightnessSmoothEdgeLeft);
 
-                    string brightnessSmoothEdgeRight = value.trapezoidEdgeRight == QDCMTYPES.TRAPEZOID_EDGE.EDGE_SLOPE ? "slope" : "step";
+                    string brightnessSmoothEdgeRight = value.trapezoidEdgeRight == QDCMTYPES.TRAPEZOID_EDGE.SLOPE ? "slope" : "step";
                     SaveItem(node, col + "BrightnessSmoothEdgeRight", brightnessSmoothEdgeRight);
                 }
 

@@ -1017,7 +1017,7 @@ namespace QdcmViews
             if (null == item)
             {
                 LOG.Error("Panel GC", "Error: Gamma item was null");
-                item = new ItemUserPickGamma(UserPickGamma.ASSUMED_GAMMA_Linear);
+                item = new ItemUserPickGamma(UserPickGamma.USER_PICK_GAMMA_LINEAR);
             }
 
             return item;
@@ -1201,8 +1201,8 @@ namespace QdcmViews
                 int selectedItemIndex = this.comboBoxPanelGammas.Items.Add(obj);
                 this.comboBoxTogglePanelGammas.Items.Add(obj);
                 this.checkedListBoxPanelGammaPlot.Items.Add(obj, false);
-                if (false != initializeItemSelected && Correction.GAMMA_PANEL == __correction &&
-                    UserPickGamma.ASSUMED_GAMMA_Linear == (obj as ItemUserPickGamma).GetUserPickGamma())
+                if (false != initializeItemSelected && Correction.IGC_DSPP_FULL_GC_DSPP == __correction &&
+                    UserPickGamma.USER_PICK_GAMMA_LINEAR == (obj as ItemUserPickGamma).GetUserPickGamma())
                 {
                     this.SetUserPickedPanelGamma(obj, selectedItemIndex);
                 }
@@ -1256,7 +1256,7 @@ namespace QdcmViews
             ItemUserPickGamma itemToSearch = this.GetUserPickedAssumedPanelGammaItem();
             UserPickGamma pickedAssumedPanelGamma = itemToSearch.GetUserPickGamma();
             String stringToSearch = null;
-            if (pickedAssumedPanelGamma == UserPickGamma.EXTENSION_FILE)
+            if (pickedAssumedPanelGamma == UserPickGamma.USER_PICK_GAMMA_UNKNOWN)
             {
                 stringToSearch = itemToSearch.ToString();
             }
@@ -1326,7 +1326,7 @@ namespace QdcmViews
 
             // SET_PGC_CATEGORY is sent before the lists are refreshed, because
             // GET_USERPICK_PGC_LIST returns the list for the category last set.
-            if (CorrectionsModeCategoryForPanelGamma.ASSUMED_PANEL_GAMMAS == category)
+            if (CorrectionsModeCategoryForPanelGamma.PanelGammaCorrectionsModeCategory_AnyTypeModulatorsDisabled == category)
             {
                 this.SetTextForAssumedPanelGammas();
                 this.RefreshListBoxesGammasWithAssumedPanelGammas();
@@ -1340,7 +1340,7 @@ namespace QdcmViews
                 Debug.Assert(true == setAdjustmentResultStatus);
                 return true;
             }
-            else if (CorrectionsModeCategoryForPanelGamma.CORRECTION_PANEL_GAMMAS == category)
+            else if (CorrectionsModeCategoryForPanelGamma.PanelGammaCorrectionsModeCategory_SingleModelModulatorsEnabled == category)
             {
                 this.SetTextForCorrectionPanelGammas(this.__correctionFolder);
                 this.RefreshListBoxesGammasWithCorrectionPanelGammas();
@@ -1359,7 +1359,7 @@ namespace QdcmViews
         }
 
         /// <summary>
-        /// If the corrections mode is of type CorrectionsModeCategoryForPanelGamma.CORRECTION_PANEL_GAMMAS, then
+        /// If the corrections mode is of type CorrectionsModeCategoryForPanelGamma.PanelGammaCorrectionsModeCategory_SingleModelModulatorsEnabled, then
         /// clear and refresh contents of the listbox to retrieve the items from the teb file, and
         /// select the corrections panel gamma based on what the phone is saying (technically stored in the use_gamma variable as per ~/QDCMGAMMA/gamma.h)
         /// </summary>
@@ -1570,7 +1570,7 @@ namespace QdcmViews
                 String extensionFileGammaG = item.GetExtensionFileGammaG();
                 String extensionFileGammaB = item.GetExtensionFileGammaB();
 
-                if (UserPickGamma.EXTENSION_FILE == userPickGamma)
+                if (UserPickGamma.USER_PICK_GAMMA_UNKNOWN == userPickGamma)
                 {
                     System.Diagnostics.Debug.Assert(null != extensionFileGamma);
                     if (null != extensionFileGamma)
@@ -1583,7 +1583,7 @@ namespace QdcmViews
                         GCLUTUtils.PopulateGlobalGCLUTMemFromFile(extensionFileGamma, extensionFileGammaG, extensionFileGammaB, valsR, valsG, valsB);
                     }
                 }
-                else if (UserPickGamma.PANEL_GAMMA == userPickGamma)
+                else if (UserPickGamma.USER_PICK_GAMMA_CORRECTION == userPickGamma)
                 {
                     String cgfileCoreName = item.ToString().Replace(FileNameBldr.PrefixGamma(), "");
 
@@ -1614,7 +1614,7 @@ namespace QdcmViews
                 this.PlotChannelFromLUT(valsR, rSeries, item.ToString(), false, System.Drawing.Color.DodgerBlue);
 
                 // The G and B channels are plotted only for separate RGB extension files and panel gamma files.
-                bool plotSeparateChannels = (null != extensionFileGamma) ? item.IsSeparateRGBExtensionFile() : (UserPickGamma.PANEL_GAMMA == userPickGamma);
+                bool plotSeparateChannels = (null != extensionFileGamma) ? item.IsSeparateRGBExtensionFile() : (UserPickGamma.USER_PICK_GAMMA_CORRECTION == userPickGamma);
                 if (plotSeparateChannels)
                 {
                     // The same object is added to every list, so the selected item and a checked
@@ -1694,11 +1694,11 @@ namespace QdcmViews
             // otherwise repeat.
             this.chartPanelGammaPlot.Series.Clear();
 
-            if (CorrectionsModeCategoryForPanelGamma.ASSUMED_PANEL_GAMMAS == GCLUTUtils.GetCorrectionsModeCategory(__correction, __displayFolder))
+            if (CorrectionsModeCategoryForPanelGamma.PanelGammaCorrectionsModeCategory_AnyTypeModulatorsDisabled == GCLUTUtils.GetCorrectionsModeCategory(__correction, __displayFolder))
             {
                 this.AddAssumedGammasIntoPlot();
             }
-            else if (CorrectionsModeCategoryForPanelGamma.CORRECTION_PANEL_GAMMAS == GCLUTUtils.GetCorrectionsModeCategory(__correction, __displayFolder))
+            else if (CorrectionsModeCategoryForPanelGamma.PanelGammaCorrectionsModeCategory_SingleModelModulatorsEnabled == GCLUTUtils.GetCorrectionsModeCategory(__correction, __displayFolder))
             {
                 this.AddCorrectionGammasIntoPlot();
             }
@@ -1715,7 +1715,7 @@ namespace QdcmViews
         /// </summary>
         void UpdatePanelGammaPlotCheckedListBoxCheckedItems()
         {
-            if (CorrectionsModeCategoryForPanelGamma.ASSUMED_PANEL_GAMMAS == GCLUTUtils.GetCorrectionsModeCategory(__correction, __displayFolder))
+            if (CorrectionsModeCategoryForPanelGamma.PanelGammaCorrectionsModeCategory_AnyTypeModulatorsDisabled == GCLUTUtils.GetCorrectionsModeCategory(__correction, __displayFolder))
             {
                 // Checking that the value lies between the rows counted in the chart gamma.
                 foreach (int checkedItem in this.checkedListBoxPanelGammaPlot.CheckedIndices)
@@ -1730,7 +1730,7 @@ namespace QdcmViews
                     this.checkedListBoxPanelGammaPlot.SetItemChecked(selectedIndex, true);
                 }
             }
-            else if (CorrectionsModeCategoryForPanelGamma.CORRECTION_PANEL_GAMMAS == GCLUTUtils.GetCorrectionsModeCategory(__correction, __displayFolder))
+            else if (CorrectionsModeCategoryForPanelGamma.PanelGammaCorrectionsModeCategory_SingleModelModulatorsEnabled == GCLUTUtils.GetCorrectionsModeCategory(__correction, __displayFolder))
             {
                 // ideally just one item, but to be safe if there are many uncheck everything.
                 foreach (int checkedItem in this.checkedListBoxPanelGammaPlot.CheckedIndices)
@@ -1786,12 +1786,12 @@ namespace QdcmViews
             this.flatButtonCreateFreedraw.Enabled = true;
             this.__inFreedrawMode = false;
 
-            if (CorrectionsModeCategoryForPanelGamma.ASSUMED_PANEL_GAMMAS == GCLUTUtils.GetCorrectionsModeCategory(__correction, __displayFolder))
+            if (CorrectionsModeCategoryForPanelGamma.PanelGammaCorrectionsModeCategory_AnyTypeModulatorsDisabled == GCLUTUtils.GetCorrectionsModeCategory(__correction, __displayFolder))
             {
                 // Refresh the combo box items
                 this.AddNewExtensions();
             }
-            else if (CorrectionsModeCategoryForPanelGamma.CORRECTION_PANEL_GAMMAS == GCLUTUtils.GetCorrectionsModeCategory(__correction, __displayFolder))
+            else if (CorrectionsModeCategoryForPanelGamma.PanelGammaCorrectionsModeCategory_SingleModelModulatorsEnabled == GCLUTUtils.GetCorrectionsModeCategory(__correction, __displayFolder))
             {
                 // Refresh the combo box items with anything new made
                 this.RefreshListBoxesGammasWithCorrectionPanelGammas();
@@ -1850,11 +1850,11 @@ namespace QdcmViews
             // Note that the __correction is the same data passed along here. __correction is a member that is synchronized via listening
             // to the notification of CORRECTION_CHANGED.
             bool configurationHasPanelGammasAbilityOnly = false;
-            if (CorrectionsModeCategoryForPanelGamma.ASSUMED_PANEL_GAMMAS == GCLUTUtils.GetCorrectionsModeCategory(__correction, __displayFolder))
+            if (CorrectionsModeCategoryForPanelGamma.PanelGammaCorrectionsModeCategory_AnyTypeModulatorsDisabled == GCLUTUtils.GetCorrectionsModeCategory(__correction, __displayFolder))
             {
                 configurationHasPanelGammasAbilityOnly = false;
             }
-            else if (CorrectionsModeCategoryForPanelGamma.CORRECTION_PANEL_GAMMAS == GCLUTUtils.GetCorrectionsModeCategory(__correction, __displayFolder))
+            else if (CorrectionsModeCategoryForPanelGamma.PanelGammaCorrectionsModeCategory_SingleModelModulatorsEnabled == GCLUTUtils.GetCorrectionsModeCategory(__correction, __displayFolder))
             {
                 configurationHasPanelGammasAbilityOnly = true;
             }
@@ -1882,7 +1882,7 @@ namespace QdcmViews
             // category whose folder they watch.
             if (this.__viewIsActive &&
                 !this.__inFreedrawMode &&
-                CorrectionsModeCategoryForPanelGamma.ASSUMED_PANEL_GAMMAS == GCLUTUtils.GetCorrectionsModeCategory(__correction, __displayFolder))
+                CorrectionsModeCategoryForPanelGamma.PanelGammaCorrectionsModeCategory_AnyTypeModulatorsDisabled == GCLUTUtils.GetCorrectionsModeCategory(__correction, __displayFolder))
             {
                 AddNewExtensions();
             }
@@ -1892,7 +1892,7 @@ namespace QdcmViews
         {
             if (this.__viewIsActive &&
                 !this.__inFreedrawMode &&
-                CorrectionsModeCategoryForPanelGamma.ASSUMED_PANEL_GAMMAS == GCLUTUtils.GetCorrectionsModeCategory(__correction, __displayFolder))
+                CorrectionsModeCategoryForPanelGamma.PanelGammaCorrectionsModeCategory_AnyTypeModulatorsDisabled == GCLUTUtils.GetCorrectionsModeCategory(__correction, __displayFolder))
             {
                 AddNewExtensions();
             }
@@ -1902,7 +1902,7 @@ namespace QdcmViews
         {
             if (this.__viewIsActive &&
                 !this.__inFreedrawMode &&
-                CorrectionsModeCategoryForPanelGamma.CORRECTION_PANEL_GAMMAS == GCLUTUtils.GetCorrectionsModeCategory(__correction, __displayFolder))
+                CorrectionsModeCategoryForPanelGamma.PanelGammaCorrectionsModeCategory_SingleModelModulatorsEnabled == GCLUTUtils.GetCorrectionsModeCategory(__correction, __displayFolder))
             {
                 RefreshListBoxesGammasWithCorrectionPanelGammas();
             }
@@ -1915,7 +1915,7 @@ namespace QdcmViews
         {
             // Only the 8-bit button is wired. Its CheckedChanged fires both when it is checked and
             // when the 10-bit button takes over, so both directions arrive here.
-            QDCMTYPES.GC_ROUNDING gcRounding = (radioButton8bit.Checked ? QDCMTYPES.GC_ROUNDING.ROUNDING_TO_8BIT : QDCMTYPES.GC_ROUNDING.ROUNDING_TO_10BIT);
+            QDCMTYPES.GC_ROUNDING gcRounding = (radioButton8bit.Checked ? QDCMTYPES.GC_ROUNDING.ROUND_10_BITS_TO_8_BITS : QDCMTYPES.GC_ROUNDING.GC_ROUNDING_10bit);
 
             // The stored rounding is updated before the push, because the plot of preset gammas
             // reads __gcRounding.
@@ -1978,15 +1978,15 @@ namespace QdcmViews
             this.comboBoxContentGammas.Items.Clear();
             // Entries are located later by display text, so the order of these four items is not
             // relied on.
-            this.comboBoxContentGammas.Items.Add(new ItemUserPickGamma(UserPickGamma.CONTENT_LINEAR_GAMMA));
-            this.comboBoxContentGammas.Items.Add(new ItemUserPickGamma(UserPickGamma.CONTENT_HDTVREC709));
-            this.comboBoxContentGammas.Items.Add(new ItemUserPickGamma(UserPickGamma.CONTENT_PC_InternetsRGB));
-            this.comboBoxContentGammas.Items.Add(new ItemUserPickGamma(UserPickGamma.CONTENT_SDTVREC601_Gamma_22));
+            this.comboBoxContentGammas.Items.Add(new ItemUserPickGamma(UserPickGamma.USER_PICK_GAMMA_LINEAR));
+            this.comboBoxContentGammas.Items.Add(new ItemUserPickGamma(UserPickGamma.USER_PICK_GAMMA_REC_709));
+            this.comboBoxContentGammas.Items.Add(new ItemUserPickGamma(UserPickGamma.USER_PICK_GAMMA_PC_INTERNET));
+            this.comboBoxContentGammas.Items.Add(new ItemUserPickGamma(UserPickGamma.USER_PICK_GAMMA_2P2));
 
             // sRGB serves as the correction content gamma and linear as the starting user pick.
             // Both are passed to GetInverseUserPickGammaForCorrection.
-            this.__comboCorrectionContentGammaIndex = this.comboBoxContentGammas.FindStringExact(new ItemUserPickGamma(UserPickGamma.CONTENT_PC_InternetsRGB).ToString());
-            this.__userPickContentGammaIndex = this.comboBoxContentGammas.FindStringExact(new ItemUserPickGamma(UserPickGamma.CONTENT_LINEAR_GAMMA).ToString());
+            this.__comboCorrectionContentGammaIndex = this.comboBoxContentGammas.FindStringExact(new ItemUserPickGamma(UserPickGamma.USER_PICK_GAMMA_PC_INTERNET).ToString());
+            this.__userPickContentGammaIndex = this.comboBoxContentGammas.FindStringExact(new ItemUserPickGamma(UserPickGamma.USER_PICK_GAMMA_LINEAR).ToString());
 
             this.__hasContentDitherEnable = HasContentDitherEnable();
             trackBarContentDitherStrength.Enabled = true;
@@ -2027,7 +2027,7 @@ namespace QdcmViews
             else
             {
                 // If the mapped gamma is not in the list, linear is selected.
-                this.__userPickContentGammaIndex = this.comboBoxContentGammas.FindStringExact(new ItemUserPickGamma(UserPickGamma.CONTENT_LINEAR_GAMMA).ToString());
+                this.__userPickContentGammaIndex = this.comboBoxContentGammas.FindStringExact(new ItemUserPickGamma(UserPickGamma.USER_PICK_GAMMA_LINEAR).ToString());
             }
             this.comboBoxContentGammas.SelectedIndex = this.__userPickContentGammaIndex;
 
@@ -2050,7 +2050,7 @@ namespace QdcmViews
             #region Update this.__userPickContentGammaIndex
             String intentGetContentGammaData_gamma = intentGetContentGamma.GetData("gamma") as String;
 
-            UserPickGamma matchTargetPanelGamma = UserPickGamma.CONTENT_LINEAR_GAMMA;
+            UserPickGamma matchTargetPanelGamma = UserPickGamma.USER_PICK_GAMMA_LINEAR;
 
             int foundMatchIndex;
             // These strings must match the ones sent in UpdateRegistersContentGamma exactly. Any
@@ -2058,16 +2058,16 @@ namespace QdcmViews
             switch (intentGetContentGammaData_gamma)
             {
                 case "Linear":
-                    matchTargetPanelGamma = UserPickGamma.CONTENT_LINEAR_GAMMA;
+                    matchTargetPanelGamma = UserPickGamma.USER_PICK_GAMMA_LINEAR;
                     break;
                 case "HDTV REC709":
-                    matchTargetPanelGamma = UserPickGamma.CONTENT_HDTVREC709;
+                    matchTargetPanelGamma = UserPickGamma.USER_PICK_GAMMA_REC_709;
                     break;
                 case "PC / Internet (sRGB)":
-                    matchTargetPanelGamma = UserPickGamma.CONTENT_PC_InternetsRGB;
+                    matchTargetPanelGamma = UserPickGamma.USER_PICK_GAMMA_PC_INTERNET;
                     break;
                 case "SDTV REC601 (Gamma 2.2)":
-                    matchTargetPanelGamma = UserPickGamma.CONTENT_SDTVREC601_Gamma_22;
+                    matchTargetPanelGamma = UserPickGamma.USER_PICK_GAMMA_2P2;
                     break;
                 default:
                     DBG.Assert(false, "PanelGcControl_V1::SyncContentGammaControlSettings: Missing code to handle content gamma type string");
@@ -2081,7 +2081,7 @@ namespace QdcmViews
             }
             else
             {
-                this.__userPickContentGammaIndex = this.comboBoxContentGammas.FindStringExact(new ItemUserPickGamma(UserPickGamma.CONTENT_LINEAR_GAMMA).ToString());
+                this.__userPickContentGammaIndex = this.comboBoxContentGammas.FindStringExact(new ItemUserPickGamma(UserPickGamma.USER_PICK_GAMMA_LINEAR).ToString());
             }
             this.comboBoxContentGammas.SelectedIndex = this.__userPickContentGammaIndex;
             #endregion
@@ -2099,7 +2099,7 @@ namespace QdcmViews
             ItemUserPickGamma item = this.comboBoxContentGammas.SelectedItem as ItemUserPickGamma;
             if (null == item)
             {
-                item = new ItemUserPickGamma(UserPickGamma.CONTENT_LINEAR_GAMMA);
+                item = new ItemUserPickGamma(UserPickGamma.USER_PICK_GAMMA_LINEAR);
             }
             UserPickGamma userPickUserPickGammaType = item.GetUserPickGamma();
 
@@ -2108,16 +2108,16 @@ namespace QdcmViews
             String igcGammaType = "Linear";
             switch (userPickUserPickGammaType)
             {
-                case UserPickGamma.CONTENT_LINEAR_GAMMA:
+                case UserPickGamma.USER_PICK_GAMMA_LINEAR:
                     igcGammaType = "Linear";
                     break;
-                case UserPickGamma.CONTENT_HDTVREC709:
+                case UserPickGamma.USER_PICK_GAMMA_REC_709:
                     igcGammaType = "HDTV REC709";
                     break;
-                case UserPickGamma.CONTENT_PC_InternetsRGB:
+                case UserPickGamma.USER_PICK_GAMMA_PC_INTERNET:
                     igcGammaType = "PC / Internet (sRGB)";
                     break;
-                case UserPickGamma.CONTENT_SDTVREC601_Gamma_22:
+                case UserPickGamma.USER_PICK_GAMMA_2P2:
                     igcGammaType = "SDTV REC601 (Gamma 2.2)";
                     break;
                 default:
@@ -2450,36 +2450,36 @@ namespace QdcmViews
             this.UpdateRegistersPanelDither();
         }
 
-        private DITHER_defaults PanelDitherStrengthValueFromListBoxIndex(uint index)
+        private uint PanelDitherStrengthValueFromListBoxIndex(uint index)
         {
             switch(index)
             {
                 // Indices 0 to 3 follow the Off, Low, Mid, High order of the strength combos. Any
                 // other index, including -1, gives OFF with a debug assert.
                 case 0:
-                    return DITHER_defaults.DITHERDEFAULT_OFF;
+                    return DITHER_defaults.STRENGTH_OFF;
                 case 1:
-                    return DITHER_defaults.DITHERDEFAULT_LOW;
+                    return DITHER_defaults.STRENGTH_LOW;
                 case 2:
-                    return DITHER_defaults.DITHERDEFAULT_MED;
+                    return DITHER_defaults.STRENGTH_MID;
                 case 3:
-                    return DITHER_defaults.DITHERDEFAULT_HIGH;
+                    return DITHER_defaults.STRENGTH_HIGH;
                 default:
                     Debug.Assert(false, "Panel Dither: Invalid Strength selection");
-                    return DITHER_defaults.DITHERDEFAULT_OFF;
+                    return DITHER_defaults.STRENGTH_OFF;
             }
         }
-        private UInt32 PanelDitherListBoxIndexFromStrengthValue(DITHER_defaults eDither)
+        private UInt32 PanelDitherListBoxIndexFromStrengthValue(uint eDither)
         {
             switch (eDither)
             {
-                case DITHER_defaults.DITHERDEFAULT_HIGH:
+                case DITHER_defaults.STRENGTH_HIGH:
                     return 3;
-                case DITHER_defaults.DITHERDEFAULT_MED:
+                case DITHER_defaults.STRENGTH_MID:
                     return 2;
-                case DITHER_defaults.DITHERDEFAULT_LOW:
+                case DITHER_defaults.STRENGTH_LOW:
                     return 1;
-                case DITHER_defaults.DITHERDEFAULT_OFF:
+                case DITHER_defaults.STRENGTH_OFF:
                     return 0;
             }
 

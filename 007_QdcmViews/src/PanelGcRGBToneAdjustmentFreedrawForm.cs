@@ -1436,11 +1436,11 @@ namespace QdcmViews
                     string gammaNewFilename = writtenString + LANROREX.FileNameBldr.PostfixCustomAdjustedGamma();
 
                     string gammaNewRPath = LANROREX.PathFileBldr.GammaPathFileFromCore(__deviceFolder,
-                                                                                   gammaNewFilename, QDCMTYPES.ColorChannel.Red);
+                                                                                   gammaNewFilename, QDCMTYPES.ColorChannel.RED);
                     string gammaNewGPath = LANROREX.PathFileBldr.GammaPathFileFromCore(__deviceFolder,
-                                                                                   gammaNewFilename, QDCMTYPES.ColorChannel.Green);
+                                                                                   gammaNewFilename, QDCMTYPES.ColorChannel.GREEN);
                     string gammaNewBPath = LANROREX.PathFileBldr.GammaPathFileFromCore(__deviceFolder,
-                                                                                   gammaNewFilename, QDCMTYPES.ColorChannel.Blue);
+                                                                                   gammaNewFilename, QDCMTYPES.ColorChannel.BLUE);
 
                     if (File.Exists(gammaNewRPath) ||
                         File.Exists(gammaNewGPath) ||
@@ -1538,9 +1538,9 @@ namespace QdcmViews
             ushort[] entriesG = new UInt16[LUT_SIZE];
             ushort[] entriesB = new UInt16[LUT_SIZE];
 
-            // Without a selected item the Gamma10 entry serves as reference.
+            // Without a selected item the linear entry serves as reference.
             QDCMTYPES.ItemUserPickGamma item = (__selectedGammaItemAssumed != null) ? __selectedGammaItemAssumed :
-                                              new QDCMTYPES.ItemUserPickGamma(QDCMTYPES.UserPickGamma.Gamma10);
+                                              new QDCMTYPES.ItemUserPickGamma(QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_LINEAR);
             
             QDCMTYPES.UserPickGamma Gamma = item.GetUserPickGamma();
             string GFile = item.GetExtensionFileGamma();
@@ -1549,7 +1549,7 @@ namespace QdcmViews
             
             // The built-in table replaces the allocated array here too, with the same length
             // requirement.
-            if (Gamma != QDCMTYPES.UserPickGamma.Custom)
+            if (Gamma != QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_UNKNOWN)
                 entries = new LANROREX.GCLUTs().GetGCLUTEntriesFor(Gamma,QDCMTYPES.GC_ROUNDING.GC_ROUNDING_OFF);
             else if (GFile != null)
             {
@@ -1597,9 +1597,9 @@ namespace QdcmViews
             // which the per-channel paths are built.
             string file = File.Replace(LANROREX.FileNameBldr.PrefixGamma(), "");
 
-            string GFileR = LANROREX.PathFileBldr.GammaPathFileFromCore(__correctionFolder, file, QDCMTYPES.ColorChannel.Red);
-            string GFileG = LANROREX.PathFileBldr.GammaPathFileFromCore(__correctionFolder, file, QDCMTYPES.ColorChannel.Green);
-            string GFileB = LANROREX.PathFileBldr.GammaPathFileFromCore(__correctionFolder, file, QDCMTYPES.ColorChannel.Blue);
+            string GFileR = LANROREX.PathFileBldr.GammaPathFileFromCore(__correctionFolder, file, QDCMTYPES.ColorChannel.RED);
+            string GFileG = LANROREX.PathFileBldr.GammaPathFileFromCore(__correctionFolder, file, QDCMTYPES.ColorChannel.GREEN);
+            string GFileB = LANROREX.PathFileBldr.GammaPathFileFromCore(__correctionFolder, file, QDCMTYPES.ColorChannel.BLUE);
 
             // All three channel files must exist, otherwise no reference is plotted.
             if (System.IO.File.Exists(GFileR) && System.IO.File.Exists(GFileG) &&
@@ -1864,8 +1864,8 @@ namespace QdcmViews
                 if (!__isCorrectionsGammaMode)
                 {
                     // This needs a non-null assumed gamma item, unlike the reference and
-                    // starting-curve loaders, which fall back to Gamma10.
-                    if (__selectedGammaItemAssumed.GetUserPickGamma() != QDCMTYPES.UserPickGamma.Custom)
+                    // starting-curve loaders, which fall back to linear.
+                    if (__selectedGammaItemAssumed.GetUserPickGamma() != QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_UNKNOWN)
                     {
                         // Default linear (none) checkboxes for built-in gammas
                         checkBoxLinearInterpCombined.Checked = false;
@@ -2015,7 +2015,7 @@ namespace QdcmViews
             ushort[] entriesB = new UInt16[LUT_SIZE];
 
             QDCMTYPES.ItemUserPickGamma item = (__selectedGammaItemAssumed != null) ? __selectedGammaItemAssumed :
-                                              new QDCMTYPES.ItemUserPickGamma(QDCMTYPES.UserPickGamma.Gamma10);
+                                              new QDCMTYPES.ItemUserPickGamma(QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_LINEAR);
 
             QDCMTYPES.UserPickGamma Gamma = item.GetUserPickGamma();
             string GFile = item.GetExtensionFileGamma();
@@ -2024,7 +2024,7 @@ namespace QdcmViews
 
             // The built-in table replaces the allocated array, so it must hold at least __LUT_SIZE
             // entries.
-            if (Gamma != QDCMTYPES.UserPickGamma.Custom)
+            if (Gamma != QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_UNKNOWN)
                 entries = new LANROREX.GCLUTs().GetGCLUTEntriesFor(Gamma,QDCMTYPES.GC_ROUNDING.GC_ROUNDING_OFF);
             else if (GFile != null)
             {
@@ -2076,9 +2076,9 @@ namespace QdcmViews
             File = __selectedGammaItemCorrections;
             file = File.Replace(LANROREX.FileNameBldr.PrefixGamma(), "");
 
-            string GFileR = LANROREX.PathFileBldr.GammaPathFileFromCore(__correctionFolder, file, QDCMTYPES.ColorChannel.Red);
-            string GFileG = LANROREX.PathFileBldr.GammaPathFileFromCore(__correctionFolder, file, QDCMTYPES.ColorChannel.Green);
-            string GFileB = LANROREX.PathFileBldr.GammaPathFileFromCore(__correctionFolder, file, QDCMTYPES.ColorChannel.Blue);
+            string GFileR = LANROREX.PathFileBldr.GammaPathFileFromCore(__correctionFolder, file, QDCMTYPES.ColorChannel.RED);
+            string GFileG = LANROREX.PathFileBldr.GammaPathFileFromCore(__correctionFolder, file, QDCMTYPES.ColorChannel.GREEN);
+            string GFileB = LANROREX.PathFileBldr.GammaPathFileFromCore(__correctionFolder, file, QDCMTYPES.ColorChannel.BLUE);
 
             // The same rule applies at load: without all three files no curve is loaded or
             // regenerated.

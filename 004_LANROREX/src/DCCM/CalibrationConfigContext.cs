@@ -18,7 +18,7 @@ namespace DCCM
 		{
 			panelDepth = null;
 			lutDepth = null;
-			eUserPickSourceGamma = UserPickGamma.S_GAMMA_2_POINT_2;
+			eUserPickSourceGamma = UserPickGamma.USER_PICK_GAMMA_2P2;
 			eCalibPanelGamma = UserPickCalibPanelGamma.NONE;
 			eDisplayTechnology = UserPickDisplayTechnology.LCD;
 			eCalibMode = CalibMode.UNDEFINED;
@@ -41,7 +41,7 @@ namespace DCCM
 			nativeWP_XYZ = null;
 			customGamutRGBprimaries = null;
 			customGamutExpansionInfo = null;
-			targetColorGamut = Gamut.S_GAMUT_BT709;
+			targetColorGamut = Gamut.SRGB;
 			gamutMappingNodesPerChannel = GM_NODES_PER_CHANNEL._9x9x9;
 			colorPatternConfig = null;
 			dataAppendAndConstraintOption = UserPickDataAppendAndContstraintOption.APPEND_NONE;

@@ -117,11 +117,11 @@ namespace DCCM
             {
                 switch (userPickSourceGamma)
                 {
-                    case QDCMTYPES.UserPickGamma.HDTV_REC709:
+                    case QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_REC_709:
                         calibPanelGamma = UserPickCalibPanelGamma.HDTV_REC709;
                         break;
 
-                    case QDCMTYPES.UserPickGamma.PC_INTERNET_SRGB:
+                    case QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_PC_INTERNET:
                         calibPanelGamma = UserPickCalibPanelGamma.PC_INTERNET_SRGB;
                         break;
 

@@ -17,7 +17,7 @@ namespace DCCM
             targetGamut =  (gamut);
             targetGamutWP = targetWP;
             chromaticityCIExyForRGB = chromaticitiesForRGB;
-            LANROREX.DBG.Assert(gamut == QDCMTYPES.Gamut.GAMUT_CUSTOM);
+            LANROREX.DBG.Assert(gamut == QDCMTYPES.Gamut.CUSTOM);
             LANROREX.DBG.Assert((chromaticitiesForRGB != null) && (chromaticitiesForRGB.Length == 3), "Invalid RGB chromaticity coordinates");
             LANROREX.DBG.Assert(LANROREX.ColorUtils.IsWhitePointWithinGamutBoundary(targetWP, chromaticitiesForRGB), "White point is not within target gamut");
             gamutConversionCoeffs = LANROREX.ColorUtils.ComputeConversionCoeffsForCustomGamut(chromaticitiesForRGB, targetWP);
@@ -30,7 +30,7 @@ namespace DCCM
         {
             targetGamut =  (gamut);
             targetGamutWP = targetWP;
-            LANROREX.DBG.Assert(gamut != QDCMTYPES.Gamut.GAMUT_CUSTOM);
+            LANROREX.DBG.Assert(gamut != QDCMTYPES.Gamut.CUSTOM);
             chromaticityCIExyForRGB = LANROREX.ColorUtils.GetRGBprimariesForStandardGamut(targetGamut);
             LANROREX.DBG.Assert(LANROREX.ColorUtils.IsWhitePointWithinGamutBoundary(targetWP, chromaticityCIExyForRGB), "White point is not within target gamut");
             gamutConversionCoeffs = LANROREX.ColorUtils.ComputeConversionCoeffsForCustomGamut(chromaticityCIExyForRGB, targetWP);

@@ -103,7 +103,7 @@ namespace DCCM
                 var panelDepth = calibrationConfig.panelDepth;
                 DBG.Assert(panelDepth.r == panelDepth.g && panelDepth.g == panelDepth.b, "Inconsistent panel depth between RGB channels");
 
-                var pipesResult = ConfigureCalibrationPipes(contextPipe, observer, logStream, UserPickCalibPanelGamma.NONE, null, null, null, QDCMTYPES.UserPickGamma.NONE, calibrationConfig.igcDitherConfig, calibrationConfig.ditherConfig, null, null);
+                var pipesResult = ConfigureCalibrationPipes(contextPipe, observer, logStream, UserPickCalibPanelGamma.NONE, null, null, null, QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_UNKNOWN, calibrationConfig.igcDitherConfig, calibrationConfig.ditherConfig, null, null);
                 if (pipesResult != DCCM.RESULT.SUCCESS)
                 {
                     return pipesResult;
