@@ -22,6 +22,7 @@ namespace Talvavan.RALDALIN.Tools.Tests
         public void ItemUserPickGammaJoinsThreeChannelFilesIntoOneExtension()
         {
             string dir = Path.Combine(Path.GetTempPath(), "qdcmtypes-gamma");
+            if (Directory.Exists(dir)) Directory.Delete(dir, true);
             Directory.CreateDirectory(dir);
             string red = Path.Combine(dir, "LUT_panel_R.txt");
             File.WriteAllText(red, "0");
