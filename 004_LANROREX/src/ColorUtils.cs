@@ -164,11 +164,11 @@ namespace LANROREX
             {
                 switch (gammaType)
                 {
-                    case UserPickGamma.GAMMA_1:/* Gamma 1.0 */
+                    case UserPickGamma.USER_PICK_GAMMA_LINEAR:/* Gamma 1.0 */
                         {
                             return linearIntensity;
                         }
-                    case UserPickGamma.GAMMA_REC709: /* BT.709 gamma (approximately equal to gamma 2.22) */
+                    case UserPickGamma.USER_PICK_GAMMA_REC_709: /* BT.709 gamma (approximately equal to gamma 2.22) */
                         {/* REFERENCE: Rec. ITU-R BT.709-6, pg. 4 */
                             // Linear below 0.018 avoids the infinite slope of the power law at
                             // zero. Example: 0.018*4.5 = 0.081, and 1.099*0.018^0.45 - 0.099 is
@@ -178,7 +178,7 @@ namespace LANROREX
                             else
                                 return linearIntensity * 4.5;
                         }
-                    case UserPickGamma.GAMMA_REC2020:/* BT.2020 gamma (approximately equal to gamma 2.22) */
+                    case UserPickGamma.USER_PICK_GAMMA_PC_INTERNET:/* BT.2020 gamma (approximately equal to gamma 2.22) */
                         {/* REFERENCE: Rec. ITU-R BT.2020-1, pg. 3 */
                             // This case uses the sRGB-style constants, 1/2.4 exponent with a
                             // 0.0031308 break and slope 12.92, not the BT.709-style ones. The
@@ -188,7 +188,7 @@ namespace LANROREX
                             else
                                 return linearIntensity * 12.92;
                         }
-                    case UserPickGamma.GAMMA_22:/* Gamma 2.2 part of sRGB*/
+                    case UserPickGamma.USER_PICK_GAMMA_2P2:/* Gamma 2.2 part of sRGB*/
                         {
                             // Plain power 1/2.2 with no linear toe, so the slope at 0 is infinite.
                             // Example: 0.5 gives about 0.7297.
@@ -196,7 +196,7 @@ namespace LANROREX
                         }
                     // PQ inverse EOTF. Input is luminance normalized to 10000 cd/m2 = 1.0.
                     // Example: 0.01 (100 nits) encodes to about 0.508.
-                    case UserPickGamma.GAMMA_SMPTE_ST2084:
+                    case UserPickGamma.USER_PICK_GAMMA_SMPTE_2084:
                         {
                             double M1 = 0.1593017578125;     // 2610 / (4096 * 4) =0.159301758;
                             double M2 = 78.84375;            // 2523 / 4096 * 128 = 78.84375
@@ -212,7 +212,7 @@ namespace LANROREX
                         }
                     // HLG OETF. The square-root segment sqrt(3E) covers E <= 1/12 and reaches 0.5
                     // there, where the log segment takes over.
-                    case UserPickGamma.GAMMA_HLG:
+                    case UserPickGamma.USER_PICK_GAMMA_HLG:
                         {
                             double s = 3.0;                     // Scale of the square-root segment
                             double a = 0.17883277;
@@ -275,7 +275,7 @@ namespace LANROREX
                                                             , double customGammaValue)
         {
             DBG.Assert((gammaCorrectedIntensity >= 0 && gammaCorrectedIntensity <= 1), "Input should be normalized to [0,1]");
-            DBG.Assert((gammaType == UserPickGamma.GAMMA_CUSTOM), "This function should be only called with custom mode");
+            DBG.Assert((gammaType == UserPickGamma.USER_PICK_GAMMA_CUSTOM), "This function should be only called with custom mode");
 
             return Math.Pow(gammaCorrectedIntensity, customGammaValue);
         }
@@ -290,11 +290,11 @@ namespace LANROREX
             {
                 switch (gammaType)
                 {
-                    case UserPickGamma.GAMMA_1:/* Gamma 1.0 */
+                    case UserPickGamma.USER_PICK_GAMMA_LINEAR:/* Gamma 1.0 */
                         {
                             return gammaCorrectedIntensity;
                         }
-                    case UserPickGamma.GAMMA_REC709: /* BT.709 gamma (approximately equal to gamma 2.22) */
+                    case UserPickGamma.USER_PICK_GAMMA_REC_709: /* BT.709 gamma (approximately equal to gamma 2.22) */
                         {/* REFERENCE: Rec. ITU-R BT.709-6, pg. 4 */
                             // 0.081 is the encoded value of the 0.018 linear break (0.018*4.5).
                             // Below it, divide by the toe slope.
@@ -303,7 +303,7 @@ namespace LANROREX
                             else
                                 return gammaCorrectedIntensity / 4.5;
                         }
-                    case UserPickGamma.GAMMA_REC2020:/* BT.2020 gamma (approximately equal to gamma 2.22) */
+                    case UserPickGamma.USER_PICK_GAMMA_PC_INTERNET:/* BT.2020 gamma (approximately equal to gamma 2.22) */
                         {/* REFERENCE: Rec. ITU-R BT.2020-1, pg. 3 */
                             // 0.03928 is about 12.92*0.0031308 = 0.04045 rounded low. Values
                             // between them take the power branch, and the two branches differ only
@@ -313,12 +313,12 @@ namespace LANROREX
                             else
                                 return gammaCorrectedIntensity / 12.92;
                         }
-                    case UserPickGamma.GAMMA_22:/* Gamma 2.2 part of sRGB*/
+                    case UserPickGamma.USER_PICK_GAMMA_2P2:/* Gamma 2.2 part of sRGB*/
                         {
                             // Example: 0.5^2.2 is about 0.2176.
                             return Math.Pow(gammaCorrectedIntensity, 2.2);
                         }
-                    case UserPickGamma.GAMMA_SMPTE_ST2084:
+                    case UserPickGamma.USER_PICK_GAMMA_SMPTE_2084:
                         {
                             double M1 = 0.1593017578125;     // 2610 / (4096 * 4) =0.159301758;
                             double M2 = 78.84375;            // 2523 / 4096 * 128 = 78.84375
@@ -334,7 +334,7 @@ namespace LANROREX
                                 / (C2 - (C3 * nominator));
                             return Math.Pow(denominator, (1.0 / M1));
                         }
-                    case UserPickGamma.GAMMA_HLG:
+                    case UserPickGamma.USER_PICK_GAMMA_HLG:
                         {
                             double s = 3.0;                     // Scale of the square-root segment
                             double a = 0.17883277;
@@ -394,24 +394,24 @@ namespace LANROREX
             UserPickGamma encodingType = hdrParams.signalGamma;
             switch (encodingType)
             {
-                case UserPickGamma.GAMMA_SMPTE_ST2084:
-                case UserPickGamma.GAMMA_HLG:
+                case UserPickGamma.USER_PICK_GAMMA_SMPTE_2084:
+                case UserPickGamma.USER_PICK_GAMMA_HLG:
                     {
                         ColorData_RGB resultRGB = null;
 
                         // The PQ result stays normalized (1.0 = 10000 nits) and is not scaled by
                         // nominalPeakLuminance.
-                        if (encodingType == UserPickGamma.GAMMA_SMPTE_ST2084)
+                        if (encodingType == UserPickGamma.USER_PICK_GAMMA_SMPTE_2084)
                         {
-                            resultRGB = new ColorData_RGB(ApplyInverseGammaCorrection(nonlinearRGB.R, UserPickGamma.GAMMA_SMPTE_ST2084),
-                                                          ApplyInverseGammaCorrection(nonlinearRGB.G, UserPickGamma.GAMMA_SMPTE_ST2084),
-                                                          ApplyInverseGammaCorrection(nonlinearRGB.B, UserPickGamma.GAMMA_SMPTE_ST2084));
+                            resultRGB = new ColorData_RGB(ApplyInverseGammaCorrection(nonlinearRGB.R, UserPickGamma.USER_PICK_GAMMA_SMPTE_2084),
+                                                          ApplyInverseGammaCorrection(nonlinearRGB.G, UserPickGamma.USER_PICK_GAMMA_SMPTE_2084),
+                                                          ApplyInverseGammaCorrection(nonlinearRGB.B, UserPickGamma.USER_PICK_GAMMA_SMPTE_2084));
                         }
-                        else if (encodingType == UserPickGamma.GAMMA_HLG)
+                        else if (encodingType == UserPickGamma.USER_PICK_GAMMA_HLG)
                         {
-                            ColorData_RGB linearRGB = new ColorData_RGB(ApplyInverseGammaCorrection(nonlinearRGB.R, UserPickGamma.GAMMA_HLG),
-                                                                        ApplyInverseGammaCorrection(nonlinearRGB.G, UserPickGamma.GAMMA_HLG),
-                                                                        ApplyInverseGammaCorrection(nonlinearRGB.B, UserPickGamma.GAMMA_HLG));
+                            ColorData_RGB linearRGB = new ColorData_RGB(ApplyInverseGammaCorrection(nonlinearRGB.R, UserPickGamma.USER_PICK_GAMMA_HLG),
+                                                                        ApplyInverseGammaCorrection(nonlinearRGB.G, UserPickGamma.USER_PICK_GAMMA_HLG),
+                                                                        ApplyInverseGammaCorrection(nonlinearRGB.B, UserPickGamma.USER_PICK_GAMMA_HLG));
 
                             // BT.2020 luminance coefficients
                             double DV_Kr = 0.26270;
@@ -724,7 +724,7 @@ namespace LANROREX
                 // Example: 8-bit patches give maxGrayscale 255, and the full-white patch found
                 // below is the one at code 255.
                 double maxGrayscale = (Math.Pow(2, colorPatchBitDepth) - 1);
-                ColorData_XYZ nativeWhite = ColorDataHelpers.GetWhiteMeasurementXYZ(measurementData, (int)maxGrayscale);
+                ColorData_XYZ nativeWhite = Module1.FindWhitePoint(measurementData, (int)maxGrayscale);
                 if (nativeWhite == null)
                 {
                     return null;
@@ -1080,7 +1080,7 @@ namespace LANROREX
             if (dataRGB != null && convCoeffs != null)
             {
                 return NumericalUtils.TransposeMatrix(NumericalUtils.MultiplyMatrices(convCoeffs.RGBtoXYZ_3x3
-                                       , NumericalUtils.TransposeMatrix(ColorDataHelpers.ToMatrix(dataRGB)))).ConvertToXYZ();
+                                       , NumericalUtils.TransposeMatrix(Module1.ToArray2D(dataRGB)))).ConvertToXYZ();
             }
             else
             {
@@ -1094,7 +1094,7 @@ namespace LANROREX
             if (dataXYZ != null && convCoeffs != null)
             {
                 return NumericalUtils.TransposeMatrix(NumericalUtils.MultiplyMatrices(convCoeffs.XYZtoRGB_3x3
-                                       , NumericalUtils.TransposeMatrix(ColorDataHelpers.ToMatrix(dataXYZ)))).ConvertToRGB();
+                                       , NumericalUtils.TransposeMatrix(Module1.ToArray2D(dataXYZ)))).ConvertToRGB();
             }
             else
             {
@@ -1165,7 +1165,7 @@ namespace LANROREX
             {
                 // Any encoding other than HDR10 is treated as HLG.
                 UserPickGamma gammaType = (inCodeType != HDRSourceEncoding.HDR10) ?
-                                            UserPickGamma.GAMMA_HLG : UserPickGamma.GAMMA_SMPTE_ST2084;
+                                            UserPickGamma.USER_PICK_GAMMA_HLG : UserPickGamma.USER_PICK_GAMMA_SMPTE_2084;
                 // Example: 10 bits give maxCodeValue 1023.
                 int maxCodeValue = ((int)Math.Pow(2.0, codeBitdepth) - 1);
                 int[,] tmLUTinCode = new int[linearTMLUT.GetLength(0), 2];
@@ -1182,7 +1182,7 @@ namespace LANROREX
                     tmLUTinCode[ii, 0] = (int)Math.Round(maxCodeValue * mappedLinearTMI);
 
                     double normalizedLinearTMO = Math.Max((linearTMLUT[ii, 1] - targetDisplayMinY) / validLuminanceRangeTargetDisp, 0.0);
-                    double mappedLinearTMO = ApplyGammaCorrection(normalizedLinearTMO, UserPickGamma.GAMMA_22);
+                    double mappedLinearTMO = ApplyGammaCorrection(normalizedLinearTMO, UserPickGamma.USER_PICK_GAMMA_2P2);
 
                     tmLUTinCode[ii, 1] = (int)Math.Round(maxCodeValue * mappedLinearTMO);
 
@@ -1212,7 +1212,7 @@ namespace LANROREX
             if (targetDisplayMaxY > targetDisplayMinY && masteringDisplayMaxY > masteringDisplayMinY)
             {
                 UserPickGamma gammaType = (inCodeType != HDRSourceEncoding.HDR10) ?
-                                            UserPickGamma.GAMMA_HLG : UserPickGamma.GAMMA_SMPTE_ST2084;
+                                            UserPickGamma.USER_PICK_GAMMA_HLG : UserPickGamma.USER_PICK_GAMMA_SMPTE_2084;
                 int maxCodeValue = ((int)Math.Pow(2.0, codeBitdepth) - 1);
                 double[,] tmLUTinCode = new double[codedTMLUT.GetLength(0), 2];
 
@@ -1225,7 +1225,7 @@ namespace LANROREX
                                        + masteringDisplayMinY;
 
                     double normalizedCodedTMO = (double)codedTMLUT[ii, 1] / maxCodeValue;
-                    tmLUTinCode[ii, 1] = ApplyInverseGammaCorrection(normalizedCodedTMO, UserPickGamma.GAMMA_22) *
+                    tmLUTinCode[ii, 1] = ApplyInverseGammaCorrection(normalizedCodedTMO, UserPickGamma.USER_PICK_GAMMA_2P2) *
                                         validLuminanceRangeTargetDisp + targetDisplayMinY;
 
                     // Normalize to the peak luminance
@@ -1263,11 +1263,11 @@ namespace LANROREX
             for (int ii = 0; ii < linearTMLUT.GetLength(0); ++ii)
             {
                 double normalizedLinearTMI = Math.Max((linearTMLUT[ii, 0] - targetDisplayMinY) / luminanceDelta, 0.0);
-                double mappedLinearTMI     = ApplyGammaCorrection(normalizedLinearTMI, UserPickGamma.GAMMA_22);
+                double mappedLinearTMI     = ApplyGammaCorrection(normalizedLinearTMI, UserPickGamma.USER_PICK_GAMMA_2P2);
                 tmLUTinCode[ii, 0]         = (int)Math.Round(maxCodeValue * mappedLinearTMI);
 
                 double normalizedLinearTMO = Math.Max((linearTMLUT[ii, 1] - targetDisplayMinY) / luminanceDelta, 0.0);
-                double mappedLinearTMO     = ApplyGammaCorrection(normalizedLinearTMO, UserPickGamma.GAMMA_22);
+                double mappedLinearTMO     = ApplyGammaCorrection(normalizedLinearTMO, UserPickGamma.USER_PICK_GAMMA_2P2);
                 tmLUTinCode[ii, 1]         = (int)Math.Round(maxCodeValue * mappedLinearTMO);
             }
             return tmLUTinCode;
@@ -1295,9 +1295,9 @@ namespace LANROREX
             {
                 var normalizedCodedTMI = (double)codedTMLUT[ii, 0] / maxCodeValue;
                 var normalizedCodedTMO = (double)codedTMLUT[ii, 1] / maxCodeValue;
-                tmLUTinCode[ii, 0] = ApplyInverseGammaCorrection(normalizedCodedTMI, UserPickGamma.GAMMA_22) * luminanceDelta
+                tmLUTinCode[ii, 0] = ApplyInverseGammaCorrection(normalizedCodedTMI, UserPickGamma.USER_PICK_GAMMA_2P2) * luminanceDelta
                                    + targetDisplayMinY;
-                tmLUTinCode[ii, 1] = ApplyInverseGammaCorrection(normalizedCodedTMO, UserPickGamma.GAMMA_22) * luminanceDelta
+                tmLUTinCode[ii, 1] = ApplyInverseGammaCorrection(normalizedCodedTMO, UserPickGamma.USER_PICK_GAMMA_2P2) * luminanceDelta
                                    + targetDisplayMinY;
                 tmLUTinCode[ii, 0] = (tmLUTinCode[ii, 0] - targetDisplayMinY) / luminanceDelta;
                 tmLUTinCode[ii, 1] = (tmLUTinCode[ii, 1] - targetDisplayMinY) / luminanceDelta;
@@ -1331,12 +1331,12 @@ namespace LANROREX
                  * 6. Linear RGB to RGB (gamma)
                  */
                 ColorData_RGB[] HDR10_linear = ApplyEOTFforHDR(NormalizeRGB(inRGBdata, 1.0, maxValForInData, false)
-                                                                , new HDRSystemParams(UserPickGamma.GAMMA_SMPTE_ST2084));
+                                                                , new HDRSystemParams(UserPickGamma.USER_PICK_GAMMA_SMPTE_2084));
 
                 // The BT.2020 matrix turns PQ-decoded linear RGB (1.0 = 10000 nits) into XYZ on
                 // the same scale.
                 double[,] XYZspace_PQ = NumericalUtils.TransposeMatrix(NumericalUtils.MultiplyMatrices(
-                                GetConversionCoeffs(Gamut.BT2020).RGBtoXYZ_3x3, NumericalUtils.TransposeMatrix(ColorDataHelpers.ToMatrix(HDR10_linear))));
+                                GetConversionCoeffs(Gamut.BT2020).RGBtoXYZ_3x3, NumericalUtils.TransposeMatrix(Module1.ToArray2D(HDR10_linear))));
 
                 // The LUT comes back in peak-relative units, so the Y it is looked up with and its
                 // output are compared on that scale.
@@ -1355,8 +1355,8 @@ namespace LANROREX
                                                    ManageOOGOORdata(
                                                         NumericalUtils.TransposeMatrix(
                                                             NumericalUtils.MultiplyMatrices(P3_REC601_CoeffsMat.XYZtoRGB_3x3, NumericalUtils.TransposeMatrix(
-                                                            ColorDataHelpers.ToMatrix(toneMappedXYZ)))).ConvertToRGB(), P3_REC601_CoeffsMat, ManagementStrategyForOOGOOR.CHOP)
-                                                    , UserPickGamma.GAMMA_22);
+                                                            Module1.ToArray2D(toneMappedXYZ)))).ConvertToRGB(), P3_REC601_CoeffsMat, ManagementStrategyForOOGOOR.CHOP)
+                                                    , UserPickGamma.USER_PICK_GAMMA_2P2);
 
                 double maxValForOutData = Math.Pow(2.0, outDataBitdepth) - 1.0;
 
@@ -1516,6 +1516,20 @@ namespace LANROREX
         }
 
         /// <summary>
+        /// Fits a 3 x polyOrder polynomial colour-correction matrix by least squares, so that
+        /// GetPolynomialStructure(polyOrder, independentData) times its transpose best matches
+        /// dependentData (both n x 3, one colour per row).
+        /// </summary>
+        public static double[,] GeneratePCCmatrix(int polyOrder, double[,] independentData, double[,] dependentData)
+        {
+            double[,] structure = GetPolynomialStructure(polyOrder, independentData);
+            double[,] structureT = NumericalUtils.TransposeMatrix(structure);
+            double[,] normal = NumericalUtils.InverseMatrix(NumericalUtils.MultiplyMatrices(structureT, structure));
+            double[,] coefficientsT = NumericalUtils.MultiplyMatrices(normal, NumericalUtils.MultiplyMatrices(structureT, dependentData));
+            return NumericalUtils.TransposeMatrix(coefficientsT);
+        }
+
+        /// <summary>
         /// Builds a 3 x polyOrder coefficient matrix holding only the linear R, G and B diagonal
         /// terms. polyOrder must be at least 3.
         /// </summary>
@@ -1599,10 +1613,10 @@ namespace LANROREX
                 }
 
                 ColorData_RGB[] dataPerPCC = NumericalUtils.MultiplyMatrices(
-                                            GetPolynomialStructure(matrixPCC.GetLength(0), ColorDataHelpers.ToMatrix(inputGamutLUT))
+                                            GetPolynomialStructure(matrixPCC.GetLength(0), Module1.ToArray2D(inputGamutLUT))
                                             , matrixPCC).ConvertToRGB();
 
-                return ColorDataHelpers.CreateGamutMapLUT(inputGamutLUT, dataPerPCC);
+                return Module1.CreateGamutMapLUT(inputGamutLUT, dataPerPCC);
             }
             else
             {
@@ -1639,7 +1653,7 @@ namespace LANROREX
                     case UserPickDataAppendAndContstraintOption.APPEND_NONE_WITH_GRAYS_CONSTRAINT:
                     case UserPickDataAppendAndContstraintOption.APPEND_GRAYS_WITH_GRAYS_CONSTRAINT:
                     {
-                        ColorData_RGB[] inRGBvalues = ColorDataHelpers.GetGamutMapLUTInputs(gamutMapLUT);
+                        ColorData_RGB[] inRGBvalues = Module1.GetInputRGB(gamutMapLUT);
 
                         for (int kk = 0; kk < gamutMapLUT.Length; ++kk)
                         {
@@ -1678,10 +1692,10 @@ namespace LANROREX
         {
             if (gamutMapLUT != null)
             {
-                ColorData_RGB[] RGBnorm = ColorDataHelpers.GetGamutMapLUTInputs(gamutMapLUT);
-                ColorData_RGB[] outRGBvalues = ColorDataHelpers.GetGamutMapLUTOutputs(gamutMapLUT);
+                ColorData_RGB[] RGBnorm = Module1.GetInputRGB(gamutMapLUT);
+                ColorData_RGB[] outRGBvalues = Module1.GetOutputRGB(gamutMapLUT);
 
-                return ColorDataHelpers.CreateGamutMapLUT(NormalizeRGB(RGBnorm, maxLUTvalue, 1.0, true),
+                return Module1.CreateGamutMapLUT(NormalizeRGB(RGBnorm, maxLUTvalue, 1.0, true),
                                         NormalizeRGB(outRGBvalues, maxLUTvalue - 1.0, 1.0, true));
             }
             else
@@ -1705,7 +1719,7 @@ namespace LANROREX
             }
             ColorData_RGB[] inRGBvalues = GenerateGamutMapLUTinputFromNodes(uniformRGB, maxLUTvalue);
 
-            return ColorDataHelpers.CreateGamutMapLUT(NormalizeRGB(inRGBvalues, maxLUTvalue, 1.0, true),
+            return Module1.CreateGamutMapLUT(NormalizeRGB(inRGBvalues, maxLUTvalue, 1.0, true),
                                    NormalizeRGB(inRGBvalues, maxLUTvalue, 1.0, true));
         }
 
@@ -2265,7 +2279,7 @@ namespace LANROREX
             unitRGBList[2] = new ColorData_RGB(0, 0, 1);
             unitRGBList[3] = new ColorData_RGB(1, 1, 1);
             ColorData_XYZ[] xyzData = NumericalUtils.TransposeMatrix(NumericalUtils.MultiplyMatrices(gamutCoeffs.RGBtoXYZ_3x3
-                                                            , NumericalUtils.TransposeMatrix(ColorDataHelpers.ToMatrix(unitRGBList)))).ConvertToXYZ();
+                                                            , NumericalUtils.TransposeMatrix(Module1.ToArray2D(unitRGBList)))).ConvertToXYZ();
 
             for (ii = 0; ii < 4; ++ii)
             {
@@ -2713,7 +2727,7 @@ namespace LANROREX
                 case 10:
                 {
 
-                    ColorData_RGB[] linearRGBinfo = ColorDataHelpers.GetLinearRGBForColorPatchSet(colorPatchSet);
+                    ColorData_RGB[] linearRGBinfo = Module1.GetLinearRGBForColorPatchSet(colorPatchSet);
                     DBG.Assert((linearRGBinfo != null), "Color patch set not supported");
 
                     if (linearRGBinfo == null)
@@ -2862,7 +2876,7 @@ namespace LANROREX
                                     // The panel gamma maps to a UserPickGamma that must be one the
                                     // forward transfer supports. Otherwise every entry becomes -1
                                     // and the ushort cast wraps it.
-                                    UserPickGamma gammaType = ColorDataHelpers.ToNativeGammaType(panel_gamma);
+                                    UserPickGamma gammaType = Module1.ehu(panel_gamma);
 
                                     ColorData_RGB[] nativeGrayscale = new ColorData_RGB[maxLUTvalue + 1];
                                     for (int idGrayscale = 0; idGrayscale <= maxLUTvalue; ++idGrayscale)
@@ -3016,9 +3030,9 @@ namespace LANROREX
                 double regionID = ii / maxLUTIndex;
                 double normalCalRegion;
 
-                if (source_gamma == UserPickGamma.GAMMA_REC709 ||
-                    source_gamma == UserPickGamma.GAMMA_REC2020 ||
-                    source_gamma == UserPickGamma.GAMMA_22)
+                if (source_gamma == UserPickGamma.USER_PICK_GAMMA_REC_709 ||
+                    source_gamma == UserPickGamma.USER_PICK_GAMMA_PC_INTERNET ||
+                    source_gamma == UserPickGamma.USER_PICK_GAMMA_2P2)
                 {
                     // Only these curves are encoded with the source curve. HDR curves fall back to
                     // gamma 2.2 so the target stays an SDR panel response.
@@ -3026,7 +3040,7 @@ namespace LANROREX
                 }
                 else
                 {
-                    normalCalRegion = ApplyGammaCorrection(regionID, UserPickGamma.GAMMA_22);
+                    normalCalRegion = ApplyGammaCorrection(regionID, UserPickGamma.USER_PICK_GAMMA_2P2);
                 }
 
                 if (panel_gamma != UserPickCalibPanelGamma.CUSTOM)
@@ -3037,20 +3051,20 @@ namespace LANROREX
                         case UserPickCalibPanelGamma.GAMMA_24:
                         case UserPickCalibPanelGamma.GAMMA_26:
                             {
-                                UserPickGamma gammaType = ColorDataHelpers.ToNativeGammaType(panel_gamma);
+                                UserPickGamma gammaType = Module1.ehu(panel_gamma);
                                 normalCalRegion = ApplyInverseGammaCorrection(normalCalRegion, gammaType);
                                 break;
                             }
                         default:
                             {
-                                normalCalRegion = ApplyInverseGammaCorrection(normalCalRegion, UserPickGamma.GAMMA_22);
+                                normalCalRegion = ApplyInverseGammaCorrection(normalCalRegion, UserPickGamma.USER_PICK_GAMMA_2P2);
                                 break;
                             }
                     }
                 }
                 else
                 {
-                    normalCalRegion = ApplyInverseGammaCorrection(normalCalRegion, ColorDataHelpers.ToNativeGammaType(UserPickCalibPanelGamma.CUSTOM), custom_panel_gamma);
+                    normalCalRegion = ApplyInverseGammaCorrection(normalCalRegion, Module1.ehu(UserPickCalibPanelGamma.CUSTOM), custom_panel_gamma);
                 }
 
                 // Target XYZ per LUT index keeps the chromaticity of the measured max and scales
@@ -3078,9 +3092,9 @@ namespace LANROREX
             int[] candidateCodeG2 = new int[LUTSMax];
             int[] candidateCodeB2 = new int[LUTSMax];
 
-            ColorDataHelpers.FitPanelGCLUTChannel(idParsedRegion, measuredX, estXMax, LUTSMax, grayscaleMax, 0.000001, RGBColorMax, outputR, candidateCodeR1, candidateCodeR2, candidateValueR1, candidateValueR2);
-            ColorDataHelpers.FitPanelGCLUTChannel(idIsolatedParsedRegion, measuredY, estIDMax, LUTSMax, grayscaleMax, 0.000001, RGBColorMax, outputG, candidateCodeG1, candidateCodeG2, candidateValueG1, candidateValueG2);
-            ColorDataHelpers.FitPanelGCLUTChannel(predR, measuredZ, prerMax, LUTSMax, grayscaleMax, 0.000001, RGBColorMax, outputB, candidateCodeB1, candidateCodeB2, candidateValueB1, candidateValueB2);
+            Module1.ComputeTargetRgb(idParsedRegion, measuredX, estXMax, LUTSMax, grayscaleMax, 0.000001, RGBColorMax, outputR, candidateCodeR1, candidateCodeR2, candidateValueR1, candidateValueR2);
+            Module1.ComputeTargetRgb(idIsolatedParsedRegion, measuredY, estIDMax, LUTSMax, grayscaleMax, 0.000001, RGBColorMax, outputG, candidateCodeG1, candidateCodeG2, candidateValueG1, candidateValueG2);
+            Module1.ComputeTargetRgb(predR, measuredZ, prerMax, LUTSMax, grayscaleMax, 0.000001, RGBColorMax, outputB, candidateCodeB1, candidateCodeB2, candidateValueB1, candidateValueB2);
  
             for (int ii = 0; ii < LUTSMax; ii++)
             {
@@ -3383,7 +3397,7 @@ namespace LANROREX
                         convCoeffs = GetConversionCoeffs(targetGamut);
                     }
                     double[,] predictedRGBfromXYZ = NumericalUtils.TransposeMatrix(NumericalUtils.MultiplyMatrices(AdaptConversionCoeffsToWhitePoint(targetWP, convCoeffs).RGBtoXYZ_3x3
-                                                        , NumericalUtils.TransposeMatrix(ColorDataHelpers.ToMatrix(inGamutColorSet))));
+                                                        , NumericalUtils.TransposeMatrix(Module1.ToArray2D(inGamutColorSet))));
 
                     // If the set has no full-code white, the reference falls back to
                     // controlWhiteIndex. That index belongs to the reference set, not this one, so
@@ -3449,7 +3463,7 @@ namespace LANROREX
         public static ColorData_RGB PredictMappingOuputOfGamutMapLUT(GamutMapLUTEntry[] gamutMapLUT,
                                                                     ColorData_RGB inputRGB)
         {
-            ColorData_RGB mappedColor = ColorDataHelpers.LookupGamutMapLUTEntry(gamutMapLUT, inputRGB);
+            ColorData_RGB mappedColor = Module1.FindOutputRGB(gamutMapLUT, inputRGB);
             if (mappedColor != null)
             {
                 return mappedColor;
@@ -3460,7 +3474,7 @@ namespace LANROREX
             double margainR = 0, margainR2 = 0, margainG = 0, margainG2 = 0, margainB = 0, margainB2 = 0;
             int ii;
 
-            ColorData_RGB[] inRGBvalues = ColorDataHelpers.GetGamutMapLUTInputs(gamutMapLUT);
+            ColorData_RGB[] inRGBvalues = Module1.GetInputRGB(gamutMapLUT);
 
             double[] regions = new double[KK];
             int region_KK;
@@ -3608,10 +3622,10 @@ namespace LANROREX
             double volumeOppositeSecond = Math.Abs(NumericalUtils.GetMatrixDeterminant(matrixOppositeSecond)) / 6.0;
             double volumeOppositeHigh = Math.Abs(NumericalUtils.GetMatrixDeterminant(matrixOppositeHigh)) / 6.0;
 
-            ColorData_RGB outputLow = ColorDataHelpers.LookupGamutMapLUTEntry(gamutMapLUT, new ColorData_RGB(vertexLow[0], vertexLow[1], vertexLow[2]));
-            ColorData_RGB outputFirst = ColorDataHelpers.LookupGamutMapLUTEntry(gamutMapLUT, new ColorData_RGB(vertexFirst[0], vertexFirst[1], vertexFirst[2]));
-            ColorData_RGB outputSecond = ColorDataHelpers.LookupGamutMapLUTEntry(gamutMapLUT, new ColorData_RGB(vertexSecond[0], vertexSecond[1], vertexSecond[2]));
-            ColorData_RGB outputHigh = ColorDataHelpers.LookupGamutMapLUTEntry(gamutMapLUT, new ColorData_RGB(vertexHigh[0], vertexHigh[1], vertexHigh[2]));
+            ColorData_RGB outputLow = Module1.FindOutputRGB(gamutMapLUT, new ColorData_RGB(vertexLow[0], vertexLow[1], vertexLow[2]));
+            ColorData_RGB outputFirst = Module1.FindOutputRGB(gamutMapLUT, new ColorData_RGB(vertexFirst[0], vertexFirst[1], vertexFirst[2]));
+            ColorData_RGB outputSecond = Module1.FindOutputRGB(gamutMapLUT, new ColorData_RGB(vertexSecond[0], vertexSecond[1], vertexSecond[2]));
+            ColorData_RGB outputHigh = Module1.FindOutputRGB(gamutMapLUT, new ColorData_RGB(vertexHigh[0], vertexHigh[1], vertexHigh[2]));
 
             double weightFirst = volumeOppositeFirst / volumeTotal;
             double weightLow = volumeOppositeLow / volumeTotal;
@@ -3902,11 +3916,11 @@ namespace LANROREX
             }
 
             // Step 1. find the gamut boundary point in uv
-            CartesianPoint2D xyRed = ColorDataHelpers.ToCartesianPoint(dataBasisuv[0]);
-            CartesianPoint2D xyGreen = ColorDataHelpers.ToCartesianPoint(dataBasisuv[1]);
-            CartesianPoint2D xyBlue = ColorDataHelpers.ToCartesianPoint(dataBasisuv[2]);
-            CartesianPoint2D xyWhite = ColorDataHelpers.ToCartesianPoint(dataBasisuv[3]);
-            CartesianPoint2D xyCoordinates = ColorDataHelpers.ToCartesianPoint(ConvertCIExy2uv(inChromaticity));
+            CartesianPoint2D xyRed = Module1.ToCartesianPoint(dataBasisuv[0]);
+            CartesianPoint2D xyGreen = Module1.ToCartesianPoint(dataBasisuv[1]);
+            CartesianPoint2D xyBlue = Module1.ToCartesianPoint(dataBasisuv[2]);
+            CartesianPoint2D xyWhite = Module1.ToCartesianPoint(dataBasisuv[3]);
+            CartesianPoint2D xyCoordinates = Module1.ToCartesianPoint(ConvertCIExy2uv(inChromaticity));
 
             double deltaEpsilon = 0.00001;
 
@@ -4081,7 +4095,7 @@ namespace LANROREX
                 CartesianPoint2D xyToFit = NumericalUtils.GetInternalLineSegment(xyPointOnSpectrum, xyWhite, xyNewY, 1.0 - xyNewY);
                 double currentLength = NumericalUtils.GetEuclideanDistance(xyToFit, xyWhite) / NumericalUtils.GetEuclideanDistance(xyPointOnSpectrum, xyWhite);
 
-                ColorData_XYZ dataXYZ = ConvertCIEuv2XYZ(ColorDataHelpers.ToColorDataUV(xyToFit));
+                ColorData_XYZ dataXYZ = ConvertCIEuv2XYZ(Module1.ToColorDataUv(xyToFit));
                 double[,] cC2 = new double[3, 1];
                 cC2[0, 0] = dataXYZ.X;
                 cC2[1, 0] = dataXYZ.Y;
@@ -4099,7 +4113,7 @@ namespace LANROREX
                 uint cycleTime = 10;
                 do
                 {
-                    dataXYZ = ConvertCIEuv2XYZ(ColorDataHelpers.ToColorDataUV(xyToFit));
+                    dataXYZ = ConvertCIEuv2XYZ(Module1.ToColorDataUv(xyToFit));
                     dataXYZ = dataXYZ.op_Multiply(scale);
 
                     double[,] cC = new double[1, 3];
@@ -4208,7 +4222,7 @@ namespace LANROREX
         public static Boolean IsWhitePointWithinGamutBoundary(ColorData_xy targetWP, ColorData_xy[] chromaticityForRGB)
         {
             DBG.Assert(chromaticityForRGB != null && chromaticityForRGB.Length == 3, "Invalid RGB chromaticity coordinates");
-            return NumericalUtils.IsPointWithinTriangle(ColorDataHelpers.ToCartesianPoint(targetWP), ColorDataHelpers.ToCartesianPoints(chromaticityForRGB), false);
+            return NumericalUtils.IsPointWithinTriangle(Module1.ToCartesianPoint(targetWP), Module1.ToCartesianPoints(chromaticityForRGB), false);
         }
     }
 }

@@ -21,20 +21,20 @@ namespace LANROREX
             {
                 // These three share the default configuration, and displayFolder is not used for
                 // them.
-                case QDCMTYPES.Correction.DS_2_0:
-                case Correction.DS_2_4:
-                case Correction.DS_2_4_BPC:
+                case QDCMTYPES.Correction.DEFAULT:
+                case Correction.CUSTOM_WP:
+                case Correction.HPD_PANEL_WIEBE:
                 {
-                        return Module1.GetDITHERCONFIGDefault();
+                        return FunctionProvider_GetDITHERCONFIGForCorrection.GetDefaultDITHERCONFIG();
                 }
                 case QDCMTYPES.Correction.WPC_OLED:
                 {
-                    return Module1.GetDITHERCONFIGforWPC_OLEDCorrection(QDCMTYPES.Correction.WPC_OLED,displayFolder);
+                    return FunctionProvider_GetDITHERCONFIGForCorrection.GetDITHERCONFIGforWPC_OLEDCorrection(QDCMTYPES.Correction.WPC_OLED,displayFolder);
                 }
 
             }
 
-            return Module1.GetDITHERCONFIGforGMCorrection(correction, displayFolder);
+            return FunctionProvider_GetDITHERCONFIGForCorrection.GetDITHERCONFIGforGMCorrection(correction, displayFolder);
         }
 
     }

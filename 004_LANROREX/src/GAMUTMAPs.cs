@@ -26,9 +26,34 @@ namespace LANROREX
         static GAMUTMAPEntry[] __gmColorInvert_17x17x17;
 
         // static constructor
+        // Only the tables whose names say what they hold are built: the identity maps on the
+        // 9x9x9 and 17x17x17 grids and the colour inversion. The other tables are not in the
+        // source and stay null.
         static GAMUTMAPs()
         {
-                
+            __gmUnity = new GAMUTMAPEntry[729];
+            uint i = 0;
+            for (uint b = 0; b <= 0x1000; b += 0x200)
+                for (uint g = 0; g <= 0x1000; g += 0x200)
+                    for (uint r = 0; r <= 0x1000; r += 0x200, ++i)
+                    {
+                        __gmUnity[i].@in.r = r;
+                        __gmUnity[i].@out.r = r;
+                        __gmUnity[i].@in.g = g;
+                        __gmUnity[i].@out.g = g;
+                        __gmUnity[i].@in.b = b;
+                        __gmUnity[i].@out.b = b;
+                    }
+
+            __gmUnity_17x17x17 = new GAMUTMAPs().gen_3dLUT(UserPickGM.kIdentity_17x17x17);
+
+            __gmColorInvert_17x17x17 = new GAMUTMAPs().gen_3dLUT(UserPickGM.kIdentity_17x17x17);
+            for (i = 0; i < __gmColorInvert_17x17x17.Length; ++i)
+            {
+                __gmColorInvert_17x17x17[i].@out.r = 0x1000 - __gmColorInvert_17x17x17[i].@in.r;
+                __gmColorInvert_17x17x17[i].@out.g = 0x1000 - __gmColorInvert_17x17x17[i].@in.g;
+                __gmColorInvert_17x17x17[i].@out.b = 0x1000 - __gmColorInvert_17x17x17[i].@in.b;
+            }
         }
 
         /// <summary>
@@ -39,27 +64,27 @@ namespace LANROREX
         {
             switch (eGM)
             {
-                case UserPickGM.kIdentity:
+                case UserPickGM.USER_PICK_GM_NONE:
                     return __gmUnity;
-                case UserPickGM.k5:
+                case UserPickGM.USER_PICK_GM_5:
                     return __gm5;
-                case UserPickGM.k10:
+                case UserPickGM.USER_PICK_GM_10:
                     return __gm10;
-                case UserPickGM.kIdentity_17x17x17:
+                case UserPickGM.USER_PICK_GM_NONE_17x17x17:
                     return __gmUnity_17x17x17;
-                case UserPickGM.kVibrant1_17x17x17:
+                case UserPickGM.USER_PICK_GM_VIBRANT1_17x17x17:
                     return __gmVibrant1_17x17x17;
-                case UserPickGM.kVibrant2_17x17x17:
+                case UserPickGM.USER_PICK_GM_VIBRANT2_17x17x17:
                     return __gmVibrant2_17x17x17;
-                case UserPickGM.kLandscape_17x17x17:
+                case UserPickGM.USER_PICK_GM_LANDSCAPE_17x17x17:
                     return __gmLandscape_17x17x17;
-                case UserPickGM.kGames_17x17x17:
+                case UserPickGM.USER_PICK_GM_GAMES_17x17x17:
                     return __gmGames_17x17x17;
-                case UserPickGM.kBW_2_17x17x17:
+                case UserPickGM.USER_PICK_GM_BW_2_17x17x17:
                     return __gmBW_2_17x17x17;
-                case UserPickGM.kBW_5_17x17x17:
+                case UserPickGM.USER_PICK_GM_BW_5_17x17x17:
                     return __gmBW_5_17x17x17;
-                case UserPickGM.kColorInvert_17x17x17:
+                case UserPickGM.USER_PICK_GM_COLOR_INVERT_17x17x17:
                     return __gmColorInvert_17x17x17;
             }
 
@@ -80,14 +105,14 @@ namespace LANROREX
 
             switch (eGM17x17x17)
             {
-                case UserPickGM.kIdentity_17x17x17:
-                case UserPickGM.kVibrant1_17x17x17:
-                case UserPickGM.kVibrant2_17x17x17:
-                case UserPickGM.kLandscape_17x17x17:
-                case UserPickGM.kGames_17x17x17:
-                case UserPickGM.kBW_2_17x17x17:
-                case UserPickGM.kBW_5_17x17x17:
-                case UserPickGM.kColorInvert_17x17x17:
+                case UserPickGM.USER_PICK_GM_NONE_17x17x17:
+                case UserPickGM.USER_PICK_GM_VIBRANT1_17x17x17:
+                case UserPickGM.USER_PICK_GM_VIBRANT2_17x17x17:
+                case UserPickGM.USER_PICK_GM_LANDSCAPE_17x17x17:
+                case UserPickGM.USER_PICK_GM_GAMES_17x17x17:
+                case UserPickGM.USER_PICK_GM_BW_2_17x17x17:
+                case UserPickGM.USER_PICK_GM_BW_5_17x17x17:
+                case UserPickGM.USER_PICK_GM_COLOR_INVERT_17x17x17:
                     return GetCoarseGAMUTMAPEntriesFromFine(gmLUT);
 
             }
@@ -174,13 +199,13 @@ namespace LANROREX
         {
             switch( eGM )
             {
-                case UserPickGM.kIdentity:
+                case UserPickGM.USER_PICK_GM_NONE:
                     return __gmUnity;
-                case UserPickGM.k5:
+                case UserPickGM.USER_PICK_GM_5:
                     return __gm5;
-                case UserPickGM.k10:
+                case UserPickGM.USER_PICK_GM_10:
                     return __gm10;
-                case UserPickGM.kIdentity_17x17x17:
+                case UserPickGM.USER_PICK_GM_NONE_17x17x17:
                     uint i;
                     // 17 steps of 0x100 from 0 to 0x1000 inclusive on each axis gives 17*17*17 =
                     // 4913 entries.
@@ -200,19 +225,19 @@ namespace LANROREX
                                 gmLUT[i].@out.b = b;  
                             }
                     return gmLUT;
-                case UserPickGM.kVibrant1_17x17x17:
+                case UserPickGM.USER_PICK_GM_VIBRANT1_17x17x17:
                     return __gmVibrant1_17x17x17;
-                case UserPickGM.kVibrant2_17x17x17:
+                case UserPickGM.USER_PICK_GM_VIBRANT2_17x17x17:
                     return __gmVibrant2_17x17x17;
-                case UserPickGM.kLandscape_17x17x17:
+                case UserPickGM.USER_PICK_GM_LANDSCAPE_17x17x17:
                     return __gmLandscape_17x17x17;
-                case UserPickGM.kGames_17x17x17:
+                case UserPickGM.USER_PICK_GM_GAMES_17x17x17:
                     return __gmGames_17x17x17;
-                case UserPickGM.kBW_2_17x17x17:
+                case UserPickGM.USER_PICK_GM_BW_2_17x17x17:
                     return __gmBW_2_17x17x17;
-                case UserPickGM.kBW_5_17x17x17:
+                case UserPickGM.USER_PICK_GM_BW_5_17x17x17:
                     return __gmBW_5_17x17x17;
-                case UserPickGM.kColorInvert_17x17x17:
+                case UserPickGM.USER_PICK_GM_COLOR_INVERT_17x17x17:
                     return __gmColorInvert_17x17x17;
             }
 

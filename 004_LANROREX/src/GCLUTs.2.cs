@@ -6,38 +6,6 @@ namespace LANROREX
     public partial class GCLUTs
     {
         /// <summary>
-        /// These are static, so every GCLUTs instance reads the same tables. A table left null
-        /// makes the getters return null for its curve.
-        /// </summary>
-        private static UInt16[] __entriesLinear = null;
-        private static UInt16[] __entriesRec709 = null;
-        private static UInt16[] __entriesPcInternetFor8bitRounding = null;
-        private static UInt16[] __entriesPcInternetFor10bitRounding = null;
-
-        private static UInt16[] __entries2p2For8bitRounding = null;
-        private static UInt16[] __entries2p2For10bitRounding = null;
-
-        private static UInt16[] __entries1_OVER_1p9 = null;
-        private static UInt16[] __entries1_OVER_1p15 = null;
-        private static UInt16[] __entries1_OVER_2p0 = null;
-        private static UInt16[] __entries1_OVER_2p1 = null;
-
-        private static UInt16[] __entries1p15 = null;
-        private static UInt16[] __entries1p25 = null;
-
-        private static UInt16[] __entries1_OVER_1p3 = null;
-        private static UInt16[] __entries1_OVER_1p8 = null;
-
-        private static UInt16[] __entriesRec709WithDither = null;
-        private static UInt16[] __entriesRec709NoDither = null;
-
-        private static UInt16[] __entriesPcInternetWithDither = null;
-        private static UInt16[] __entriesPcInternetNoDither = null;
-
-        private static UInt16[] __entries2p2WithDither = null;
-        private static UInt16[] __entries2p2NoDither = null;
-
-        /// <summary>
         /// Returns a copy of the table for the chosen curve. BT.709, sRGB and 2.2 also depend on
         /// rounding and ditherStrength. All other curves ignore both.
         /// </summary>
@@ -45,13 +13,18 @@ namespace LANROREX
         {
             UInt16[] gclutEntriesForThisGamma = null;
 
+            if (!__initializedStatics)
+            {
+                InitializeStatics();
+            }
+
             switch (eUserPickGamma)
             {
-                case QDCMTYPES.UserPickGamma.PT_LINEAR:
+                case QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_LINEAR:
                     gclutEntriesForThisGamma  = __entriesLinear;
                     break;
 
-                case QDCMTYPES.UserPickGamma.PT_BT709:
+                case QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_REC_709:
                     // Rounding off, or a dither strength of exactly 8, selects the no-dither
                     // table. Any other strength with rounding on selects the dithered one. The
                     // sRGB and 2.2 cases below use the same rule.
@@ -61,14 +34,14 @@ namespace LANROREX
                         gclutEntriesForThisGamma = __entriesRec709WithDither;
                     break;
 
-                case QDCMTYPES.UserPickGamma.PT_SRGB_EXACT:
+                case QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_PC_INTERNET:
                     if (rounding == QDCMTYPES.GC_ROUNDING.GC_ROUNDING_OFF || ditherStrength == 8)
                         gclutEntriesForThisGamma = __entriesPcInternetNoDither;
                     else
                         gclutEntriesForThisGamma = __entriesPcInternetWithDither;
                     break;
 
-                case QDCMTYPES.UserPickGamma.PT_2p2:
+                case QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_2P2:
                     if (rounding == QDCMTYPES.GC_ROUNDING.GC_ROUNDING_OFF || ditherStrength == 8)
                         gclutEntriesForThisGamma = __entries2p2NoDither;
                     else
@@ -77,30 +50,30 @@ namespace LANROREX
                     break;
 
                 // The inverse and fixed-power curves have one table each, so rounding is ignored.
-                case QDCMTYPES.UserPickGamma.PT_INVERSE_1p15:
+                case QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_1_OVER_1P15:
                     gclutEntriesForThisGamma = __entries1_OVER_1p15;
                     break;
 
-                case QDCMTYPES.UserPickGamma.PT_INVERSE_1p3:
+                case QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_1_OVER_1P3:
                     gclutEntriesForThisGamma = __entries1_OVER_1p3;
                     break;
 
-                case QDCMTYPES.UserPickGamma.PT_INVERSE_1p8:
+                case QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_1_OVER_1P8:
                     gclutEntriesForThisGamma = __entries1_OVER_1p8;
                     break;
-                case QDCMTYPES.UserPickGamma.PT_INVERSE_1p9:
+                case QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_1_OVER_1P9:
                     gclutEntriesForThisGamma = __entries1_OVER_1p9;
                     break;
-                case QDCMTYPES.UserPickGamma.PT_INVERSE_2p0:
+                case QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_1_OVER_2P0:
                     gclutEntriesForThisGamma = __entries1_OVER_2p0;
                     break;
-                case QDCMTYPES.UserPickGamma.PT_INVERSE_2p1:
+                case QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_1_OVER_2P1:
                     gclutEntriesForThisGamma = __entries1_OVER_2p1;
                     break;
-                case QDCMTYPES.UserPickGamma.PT_GAMMA_1p15:
+                case QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_1P15:
                     gclutEntriesForThisGamma = __entries1p15;
                     break;
-                case QDCMTYPES.UserPickGamma.PT_GAMMA_1p25:
+                case QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_1P25:
                     gclutEntriesForThisGamma = __entries1p25;
                     break;
 
@@ -128,18 +101,23 @@ namespace LANROREX
         {
             UInt16[] gclutEntriesForThisGamma = null;
 
+            if (!__initializedStatics)
+            {
+                InitializeStatics();
+            }
+
             switch (eUserPickGamma)
             {
-                case QDCMTYPES.UserPickGamma.PT_LINEAR:
+                case QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_LINEAR:
                     gclutEntriesForThisGamma = __entriesLinear;
                     break;
 
-                case QDCMTYPES.UserPickGamma.PT_BT709:
+                case QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_REC_709:
                     // BT.709 has a single table in this overload, so rounding has no effect here.
                     gclutEntriesForThisGamma = __entriesRec709;
                     break;
 
-                case QDCMTYPES.UserPickGamma.PT_SRGB_EXACT:
+                case QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_PC_INTERNET:
                     // Only GC_ROUNDING_10bit selects the 10-bit table. Every other rounding value,
                     // including off, gets the 8-bit table.
                     if (rounding == QDCMTYPES.GC_ROUNDING.GC_ROUNDING_10bit)
@@ -148,7 +126,7 @@ namespace LANROREX
                         gclutEntriesForThisGamma = __entriesPcInternetFor8bitRounding;
                     break;
 
-                case QDCMTYPES.UserPickGamma.PT_2p2:
+                case QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_2P2:
                     if (rounding == QDCMTYPES.GC_ROUNDING.GC_ROUNDING_10bit)
                         gclutEntriesForThisGamma = __entries2p2For10bitRounding;
                     else
@@ -156,30 +134,30 @@ namespace LANROREX
 
                     break;
 
-                case QDCMTYPES.UserPickGamma.PT_INVERSE_1p15:
+                case QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_1_OVER_1P15:
                     gclutEntriesForThisGamma = __entries1_OVER_1p15;
                     break;
 
-                case QDCMTYPES.UserPickGamma.PT_INVERSE_1p3:
+                case QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_1_OVER_1P3:
                     gclutEntriesForThisGamma = __entries1_OVER_1p3;
                     break;
 
-                case QDCMTYPES.UserPickGamma.PT_INVERSE_1p8:
+                case QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_1_OVER_1P8:
                     gclutEntriesForThisGamma = __entries1_OVER_1p8;
                     break;
-                case QDCMTYPES.UserPickGamma.PT_INVERSE_1p9:
+                case QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_1_OVER_1P9:
                     gclutEntriesForThisGamma = __entries1_OVER_1p9;
                     break;
-                case QDCMTYPES.UserPickGamma.PT_INVERSE_2p0:
+                case QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_1_OVER_2P0:
                     gclutEntriesForThisGamma = __entries1_OVER_2p0;
                     break;
-                case QDCMTYPES.UserPickGamma.PT_INVERSE_2p1:
+                case QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_1_OVER_2P1:
                     gclutEntriesForThisGamma = __entries1_OVER_2p1;
                     break;
-                case QDCMTYPES.UserPickGamma.PT_GAMMA_1p15:
+                case QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_1P15:
                     gclutEntriesForThisGamma = __entries1p15;
                     break;
-                case QDCMTYPES.UserPickGamma.PT_GAMMA_1p25:
+                case QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_1P25:
                     gclutEntriesForThisGamma = __entries1p25;
                     break;
 

@@ -95,7 +95,7 @@ internal partial class Module1 {
         case (QDCMTYPES.Correction)9:
             // The OLED table is copied only when the helper returns a path. A null result leaves
             // the current white-point file as it is.
-            string oledLut = efg(LANROREX.PathFileBldr.WhitePointLut_OLED(displayFolder), false);
+            string oledLut = LANROREX.Utils.GetTextFromFile(LANROREX.PathFileBldr.WhitePointLut_OLED(displayFolder), false);
             if (oledLut != null) {
                 ehp(oledLut, LANROREX.PathFileBldr.WhitePointLut(displayFolder), true);
             }
@@ -116,7 +116,7 @@ internal partial class Module1 {
     /// int at offset 4 is set to 1, and three doubles at offsets 8, 16 and 24 are zeroed. Bytes 2-3
     /// are left unset. The offsets must match the struct layout.
     /// </summary>
-    internal static unsafe Probe_Output* InitProbeOutput(Probe_Output* probeOutput) {
+    internal static unsafe QDCMTYPES.Probe_Output* InitProbeOutput(QDCMTYPES.Probe_Output* probeOutput) {
         byte* bytes = (byte*)probeOutput;
         *(sbyte*)bytes = 0;
         *(sbyte*)(bytes + 1) = 0;
@@ -125,6 +125,24 @@ internal partial class Module1 {
         *(double*)(bytes + 16) = 0d;
         *(double*)(bytes + 24) = 0d;
         return probeOutput;
+    }
+    /// <summary>
+    /// Fills a probe result in place from 16-bit RGB. Byte 0 is cleared, byte 1 and the int at
+    /// offset 4 are set to 1, and X, Y and Z are written as doubles at offsets 8, 16 and 24.
+    /// These offsets must match the native layout.
+    /// </summary>
+    internal unsafe static Probe_Output* ejc(Probe_Output* a, ushort r, ushort g, ushort b)
+    {
+        *(sbyte*)a = 0;
+        *(int*)((byte*)a + 4) = 1;
+        *(sbyte*)((byte*)a + 1) = 1;
+        double green = g;
+        double red = r;
+        double blue = b;
+        *(double*)((byte*)a + 8) = green * 0.185554 + red * 0.5767309 + blue * 0.1881852;
+        *(double*)((byte*)a + 16) = green * 0.6273491 + red * 0.2973769 + blue * 0.0752741;
+        *(double*)((byte*)a + 24) = red * 0.0270343 + green * 0.0706872 + blue * 0.9911085;
+        return a;
     }
     /// <summary>
     /// Sets an int of -1 at offset 0, 3 at offset 4 and 100 at offset 12. Bytes 8-11 are not

@@ -1387,19 +1387,21 @@ internal partial class Module1
 		return (std.di*)(*(int*)_Tuple);
 	}
 
-	/// <summary>
-	/// Copies one measured colour into the engine record. refDatum receives three consecutive
-	/// doubles: R at byte 0, G at byte 8 and B at byte 16. With R=0.5, G=0.25 and B=1.0, record
-	/// bytes 0-23 hold those values in that order.
-	/// </summary>
-	internal unsafe static void ebs(LANROREX.ColorData_RGB rgbDatum, refData* refDatum)
-	{
-		// Both the colour object and the record pointer are required, and the check runs before
-		// any write into refDatum.
-		bool arg = rgbDatum != null && refDatum != null;
-		LANROREX.DBG.Assert(arg, "Empty handle or pointer");
-		*(double*)refDatum = rgbDatum.R;
-		*(double*)((IntPtr)refDatum + 8) = rgbDatum.G;
-		*(double*)((IntPtr)refDatum + 16) = rgbDatum.B;
-	}
+
+    internal unsafe static DCCM.RESULT eif(string folder)
+    {
+        euf(folder);
+        DCCM.RESULT result = DCCM.RESULT.SUCCESS;
+        return result;
+    }
+
+    internal unsafe static std.eo* eig(std.eo* _Ostr, std.di* _Str)
+    {
+        sbyte* pointer;
+        uint size = (uint)_Str->_Mysize;
+        // Strings of 16 or more reserved chars live on the heap, so the first word holds a pointer
+        // to the data; shorter strings are stored inline in the object itself.
+        pointer = ((16u <= (uint)_Str->_Myres) ? ((sbyte*) * (int*)_Str) : ((sbyte*)_Str));
+        return eii(_Ostr, pointer, size);
+    }
 }

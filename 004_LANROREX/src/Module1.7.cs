@@ -16,8 +16,8 @@ using LANROREX;
                 DBG.Assert(false, "Null device ptr");
                 return DCCM.RESULT.EMPTY_DATA_POINTER;
             }
-            QDCMTYPES.Correction correction = Module1.eey(calibMode, dataOption);
-            string configPath = Module1.evu(strFolder, correction);
+            QDCMTYPES.Correction correction = Module1.GetCorrection(calibMode, dataOption);
+            string configPath = LANROREX.PathBldr.HDRConfigFilePathFrom(strFolder, correction);
             if (configPath == null)
             {
                 if (observer != null)
@@ -135,24 +135,6 @@ using LANROREX;
             return result;
         }
 
-        /// <summary>
-        /// Fills a probe result in place from 16-bit RGB. Byte 0 is cleared, byte 1 and the int at
-        /// offset 4 are set to 1, and X, Y and Z are written as doubles at offsets 8, 16 and 24.
-        /// These offsets must match the native layout.
-        /// </summary>
-        internal unsafe static Probe_Output* ejc(Probe_Output* a, ushort r, ushort g, ushort b)
-        {
-            *(sbyte*)a = 0;
-            *(int*)((byte*)a + 4) = 1;
-            *(sbyte*)((byte*)a + 1) = 1;
-            double green = g;
-            double red = r;
-            double blue = b;
-            *(double*)((byte*)a + 8) = green * 0.185554 + red * 0.5767309 + blue * 0.1881852;
-            *(double*)((byte*)a + 16) = green * 0.6273491 + red * 0.2973769 + blue * 0.0752741;
-            *(double*)((byte*)a + 24) = red * 0.0270343 + green * 0.0706872 + blue * 0.9911085;
-            return a;
-        }
 
         /// <summary>
         /// Copies the native XYZ buffer into managed measurements, runs the managed overload, then
@@ -165,9 +147,9 @@ using LANROREX;
             {
                 measurements[i] = new ColorMeasurement_RGBXYZ();
             }
-            Module1.eck(xyzMeasurementData, measurements, (uint)sizeMeasurementData);
+            Module1.FromXyzMeasurements(xyzMeasurementData, measurements, (uint)sizeMeasurementData);
             DCCM.RESULT result = Module1.eje(calibConfig, probe, contextPipe, measurements, observer);
-            Module1.ecj(measurements, xyzMeasurementData, (uint)sizeMeasurementData);
+            Module1.ToXyzMeasurements(measurements, xyzMeasurementData, (uint)sizeMeasurementData);
             return result;
         }
 
@@ -246,7 +228,7 @@ using LANROREX;
 
             // PQ decoding yields absolute cd/m². Dividing by 10000 brings it to the 0..1 range the
             // matrices and tone-mapping LUT expect.
-            if (hdrParams.signalGamma == QDCMTYPES.UserPickGamma.ITUR_BT2100_PQ)
+            if (hdrParams.signalGamma == QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_SMPTE_2084)
             {
                 for (int i = 0; i < linearRGB.Length; i++)
                 {
@@ -254,11 +236,11 @@ using LANROREX;
                 }
             }
 
-            double[,] xyzData = NumericalUtils.TransposeMatrix(NumericalUtils.MultiplyMatrices(ColorUtils.GetConversionCoeffs(QDCMTYPES.Gamut.BT2100_SMPTE_ST_2084).RGBtoXYZ_3x3, NumericalUtils.TransposeMatrix(Module1.ebx(linearRGB))));
-            double[] toneMappedLum = ColorUtils.ComputeToneMappedLuminance(Module1.ecc(xyzData), normToneMappingLUT);
-            ColorData_XYZ[] adjustedXYZ = ColorUtils.AdjustChrominanceForToneMappedLuminance(Module1.ecc(xyzData), toneMappedLum);
-            ConversionCoeffsRGBXYZ conversionCoeffs = ColorUtils.GetConversionCoeffs(QDCMTYPES.Gamut.DCI_P3_SMPTE_RP_431_2_2011);
-            ColorData_RGB[] targetRGB = ColorUtils.ManageOOGOORdata(Module1.eca(NumericalUtils.TransposeMatrix(NumericalUtils.MultiplyMatrices(conversionCoeffs.XYZtoRGB_3x3, NumericalUtils.TransposeMatrix(Module1.ebx(adjustedXYZ))))), conversionCoeffs, ManagementStrategyForOOGOOR.CHOP);
+            double[,] xyzData = NumericalUtils.TransposeMatrix(NumericalUtils.MultiplyMatrices(ColorUtils.GetConversionCoeffs(QDCMTYPES.Gamut.BT2020).RGBtoXYZ_3x3, NumericalUtils.TransposeMatrix(Module1.ToArray2D(linearRGB))));
+            double[] toneMappedLum = ColorUtils.ComputeToneMappedLuminance(Module1.ToXyzArray(xyzData), normToneMappingLUT);
+            ColorData_XYZ[] adjustedXYZ = ColorUtils.AdjustChrominanceForToneMappedLuminance(Module1.ToXyzArray(xyzData), toneMappedLum);
+            ConversionCoeffsRGBXYZ conversionCoeffs = ColorUtils.GetConversionCoeffs(QDCMTYPES.Gamut.DCI_P3);
+            ColorData_RGB[] targetRGB = ColorUtils.ManageOOGOORdata(Module1.ToRgbArray(NumericalUtils.TransposeMatrix(NumericalUtils.MultiplyMatrices(conversionCoeffs.XYZtoRGB_3x3, NumericalUtils.TransposeMatrix(Module1.ToArray2D(adjustedXYZ))))), conversionCoeffs, ManagementStrategyForOOGOOR.CHOP);
             ColorData_RGB[] outputRGB;
             if (isHwPCCenabled)
             {
@@ -273,7 +255,7 @@ using LANROREX;
             }
             else
             {
-                ColorData_RGB[] panelRGB = ColorUtils.ManageOOGOORdata(Module1.eca(NumericalUtils.MultiplyMatrices(ColorUtils.GetPolynomialStructure(panelPCC.GetLength(1), Module1.ebx(targetRGB)), NumericalUtils.TransposeMatrix(panelPCC))), conversionCoeffs, ManagementStrategyForOOGOOR.CHOP);
+                ColorData_RGB[] panelRGB = ColorUtils.ManageOOGOORdata(Module1.ToRgbArray(NumericalUtils.MultiplyMatrices(ColorUtils.GetPolynomialStructure(panelPCC.GetLength(1), Module1.ToArray2D(targetRGB)), NumericalUtils.TransposeMatrix(panelPCC))), conversionCoeffs, ManagementStrategyForOOGOOR.CHOP);
                 panelRGB[0] = new ColorData_RGB(0.0, 0.0, 0.0);
                 // Panel gamma is re-applied only for the three standard curves listed. Any other
                 // choice leaves the output linear.
@@ -290,7 +272,7 @@ using LANROREX;
                     }
                 }
             }
-            return ColorUtils.NormalizeGamutMapLUT(Module1.efs(lutInput, outputRGB), 4096.0);
+            return ColorUtils.NormalizeGamutMapLUT(Module1.CreateGamutMapLUT(lutInput, outputRGB), 4096.0);
         }
 
         /// <summary>
@@ -300,12 +282,12 @@ using LANROREX;
         internal static GamutMapLUTEntry[] ejn(double[] gamutMapNodes, double[,] normToneMappingLUT, double[,] panelPCC, [MarshalAs(UnmanagedType.U1)] bool isPGCembedded, [MarshalAs(UnmanagedType.U1)] bool isHwPCCenabled, UserPickCalibPanelGamma panelGamma)
         {
             ColorData_RGB[] lutInput = ColorUtils.GenerateGamutMapLUTinputFromNodes(gamutMapNodes, 4096.0);
-            ColorData_RGB[] linearRGB = ColorUtils.ApplyInverseGammaCorrection(lutInput, QDCMTYPES.UserPickGamma.DCI_DEFAULT_2_6);
-            ConversionCoeffsRGBXYZ conversionCoeffs = ColorUtils.GetConversionCoeffs(QDCMTYPES.Gamut.DCI_P3_SMPTE_RP_431_2_2011);
-            double[,] xyzData = NumericalUtils.TransposeMatrix(NumericalUtils.MultiplyMatrices(conversionCoeffs.RGBtoXYZ_3x3, NumericalUtils.TransposeMatrix(Module1.ebx(linearRGB))));
-            double[] toneMappedLum = ColorUtils.ComputeToneMappedLuminance(Module1.ecc(xyzData), normToneMappingLUT);
-            ColorData_XYZ[] adjustedXYZ = ColorUtils.AdjustChrominanceForToneMappedLuminance(Module1.ecc(xyzData), toneMappedLum);
-            ColorData_RGB[] targetRGB = ColorUtils.ManageOOGOORdata(Module1.eca(NumericalUtils.TransposeMatrix(NumericalUtils.MultiplyMatrices(conversionCoeffs.XYZtoRGB_3x3, NumericalUtils.TransposeMatrix(Module1.ebx(adjustedXYZ))))), conversionCoeffs, ManagementStrategyForOOGOOR.CHOP);
+            ColorData_RGB[] linearRGB = ColorUtils.ApplyInverseGammaCorrection(lutInput, QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_2P6);
+            ConversionCoeffsRGBXYZ conversionCoeffs = ColorUtils.GetConversionCoeffs(QDCMTYPES.Gamut.DCI_P3);
+            double[,] xyzData = NumericalUtils.TransposeMatrix(NumericalUtils.MultiplyMatrices(conversionCoeffs.RGBtoXYZ_3x3, NumericalUtils.TransposeMatrix(Module1.ToArray2D(linearRGB))));
+            double[] toneMappedLum = ColorUtils.ComputeToneMappedLuminance(Module1.ToXyzArray(xyzData), normToneMappingLUT);
+            ColorData_XYZ[] adjustedXYZ = ColorUtils.AdjustChrominanceForToneMappedLuminance(Module1.ToXyzArray(xyzData), toneMappedLum);
+            ColorData_RGB[] targetRGB = ColorUtils.ManageOOGOORdata(Module1.ToRgbArray(NumericalUtils.TransposeMatrix(NumericalUtils.MultiplyMatrices(conversionCoeffs.XYZtoRGB_3x3, NumericalUtils.TransposeMatrix(Module1.ToArray2D(adjustedXYZ))))), conversionCoeffs, ManagementStrategyForOOGOOR.CHOP);
             ColorData_RGB[] outputRGB;
             if (isHwPCCenabled)
             {
@@ -318,7 +300,7 @@ using LANROREX;
             }
             else
             {
-                ColorData_RGB[] panelRGB = ColorUtils.ManageOOGOORdata(Module1.eca(NumericalUtils.MultiplyMatrices(ColorUtils.GetPolynomialStructure(panelPCC.GetLength(1), Module1.ebx(targetRGB)), NumericalUtils.TransposeMatrix(panelPCC))), conversionCoeffs, ManagementStrategyForOOGOOR.CHOP);
+                ColorData_RGB[] panelRGB = ColorUtils.ManageOOGOORdata(Module1.ToRgbArray(NumericalUtils.MultiplyMatrices(ColorUtils.GetPolynomialStructure(panelPCC.GetLength(1), Module1.ToArray2D(targetRGB)), NumericalUtils.TransposeMatrix(panelPCC))), conversionCoeffs, ManagementStrategyForOOGOOR.CHOP);
                 panelRGB[0] = new ColorData_RGB(0.0, 0.0, 0.0);
                 if (isPGCembedded && (panelGamma == UserPickCalibPanelGamma.SDTV_REC601 || panelGamma == UserPickCalibPanelGamma.HDTV_REC709 || panelGamma == UserPickCalibPanelGamma.PC_INTERNET_SRGB))
                 {
@@ -333,7 +315,7 @@ using LANROREX;
                     }
                 }
             }
-            return ColorUtils.NormalizeGamutMapLUT(Module1.efs(lutInput, outputRGB), 4096.0);
+            return ColorUtils.NormalizeGamutMapLUT(Module1.CreateGamutMapLUT(lutInput, outputRGB), 4096.0);
         }
 
         /// <summary>
@@ -344,7 +326,7 @@ using LANROREX;
         internal static GamutMapLUTEntry[] ejo(double[] gamutMapNodes, double[,] normToneMappingLUT, double[,] panelPCC, [MarshalAs(UnmanagedType.U1)] bool isPGCembedded, UserPickCalibPanelGamma panelGamma)
         {
             ColorData_RGB[] baseRGBarr = ColorUtils.GenerateGamutMapLUTinputFromNodes(gamutMapNodes, 4096.0);
-            ColorData_RGB[] linearRGB = ColorUtils.ApplyInverseGammaCorrection(baseRGBarr, QDCMTYPES.UserPickGamma.CNET_RGBCIE709_GAMMA_0_45);
+            ColorData_RGB[] linearRGB = ColorUtils.ApplyInverseGammaCorrection(baseRGBarr, QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_SMPTE_2084);
             double[,] gamutConversion = new double[3, 3];
             gamutConversion[0, 0] = 1.343578659584;
             gamutConversion[0, 1] = -0.282180244794;
@@ -355,13 +337,13 @@ using LANROREX;
             gamutConversion[2, 0] = 0.002822012068;
             gamutConversion[2, 1] = -0.019597890069;
             gamutConversion[2, 2] = 1.016777188107;
-            ConversionCoeffsRGBXYZ conversionCoeffs = ColorUtils.GetConversionCoeffs(QDCMTYPES.Gamut.DCI_P3_DC_ONLY_ITUR_BT2020);
-            ColorData_RGB[] convertedRGB = ColorUtils.ManageOOGOORdata(Module1.eca(NumericalUtils.TransposeMatrix(NumericalUtils.MultiplyMatrices(gamutConversion, NumericalUtils.TransposeMatrix(Module1.ebx(linearRGB))))), conversionCoeffs, ManagementStrategyForOOGOOR.CHOP);
-            double[,] xyzData = NumericalUtils.TransposeMatrix(NumericalUtils.MultiplyMatrices(conversionCoeffs.RGBtoXYZ_3x3, NumericalUtils.TransposeMatrix(Module1.ebx(convertedRGB))));
-            double[] toneMappedLum = ColorUtils.ComputeToneMappedLuminance(Module1.ecc(xyzData), normToneMappingLUT);
-            ColorData_XYZ[] adjustedXYZ = ColorUtils.AdjustChrominanceForToneMappedLuminance(Module1.ecc(xyzData), toneMappedLum);
-            double[,] inputCArrayRGB = NumericalUtils.TransposeMatrix(NumericalUtils.MultiplyMatrices(conversionCoeffs.XYZtoRGB_3x3, NumericalUtils.TransposeMatrix(Module1.ebx(adjustedXYZ))));
-            ColorData_RGB[] panelRGB = ColorUtils.ManageOOGOORdata(Module1.eca(NumericalUtils.MultiplyMatrices(ColorUtils.GetPolynomialStructure(panelPCC.GetLength(1), inputCArrayRGB), NumericalUtils.TransposeMatrix(panelPCC))), conversionCoeffs, ManagementStrategyForOOGOOR.OOG_CHOP_OOR_CLIP);
+            ConversionCoeffsRGBXYZ conversionCoeffs = ColorUtils.GetConversionCoeffs(QDCMTYPES.Gamut.DISPLAY_P3);
+            ColorData_RGB[] convertedRGB = ColorUtils.ManageOOGOORdata(Module1.ToRgbArray(NumericalUtils.TransposeMatrix(NumericalUtils.MultiplyMatrices(gamutConversion, NumericalUtils.TransposeMatrix(Module1.ToArray2D(linearRGB))))), conversionCoeffs, ManagementStrategyForOOGOOR.CHOP);
+            double[,] xyzData = NumericalUtils.TransposeMatrix(NumericalUtils.MultiplyMatrices(conversionCoeffs.RGBtoXYZ_3x3, NumericalUtils.TransposeMatrix(Module1.ToArray2D(convertedRGB))));
+            double[] toneMappedLum = ColorUtils.ComputeToneMappedLuminance(Module1.ToXyzArray(xyzData), normToneMappingLUT);
+            ColorData_XYZ[] adjustedXYZ = ColorUtils.AdjustChrominanceForToneMappedLuminance(Module1.ToXyzArray(xyzData), toneMappedLum);
+            double[,] inputCArrayRGB = NumericalUtils.TransposeMatrix(NumericalUtils.MultiplyMatrices(conversionCoeffs.XYZtoRGB_3x3, NumericalUtils.TransposeMatrix(Module1.ToArray2D(adjustedXYZ))));
+            ColorData_RGB[] panelRGB = ColorUtils.ManageOOGOORdata(Module1.ToRgbArray(NumericalUtils.MultiplyMatrices(ColorUtils.GetPolynomialStructure(panelPCC.GetLength(1), inputCArrayRGB), NumericalUtils.TransposeMatrix(panelPCC))), conversionCoeffs, ManagementStrategyForOOGOOR.OOG_CHOP_OOR_CLIP);
             panelRGB[0] = new ColorData_RGB(0.0, 0.0, 0.0);
             ColorData_RGB[] outputRGB;
             if (isPGCembedded && (panelGamma == UserPickCalibPanelGamma.SDTV_REC601 || panelGamma == UserPickCalibPanelGamma.HDTV_REC709 || panelGamma == UserPickCalibPanelGamma.PC_INTERNET_SRGB))
@@ -376,7 +358,7 @@ using LANROREX;
                     outputRGB[i] = new ColorData_RGB(panelRGB[i]);
                 }
             }
-            return ColorUtils.NormalizeGamutMapLUT(Module1.efs(baseRGBarr, outputRGB), 4096.0);
+            return ColorUtils.NormalizeGamutMapLUT(Module1.CreateGamutMapLUT(baseRGBarr, outputRGB), 4096.0);
         }
 
         /// <summary>
@@ -389,9 +371,9 @@ using LANROREX;
         {
             int count = codedInput.Length;
             double masteringMinNorm = masteringDisplayMinY / 10000.0;
-            double range = ColorUtils.ApplyGammaCorrection(masteringDisplayMaxY / 10000.0, QDCMTYPES.UserPickGamma.CNET_RGBCIE709_GAMMA_0_45) - ColorUtils.ApplyGammaCorrection(masteringMinNorm, QDCMTYPES.UserPickGamma.CNET_RGBCIE709_GAMMA_0_45);
-            double minLum = (ColorUtils.ApplyGammaCorrection(targetDisplayMinY / 10000.0, QDCMTYPES.UserPickGamma.CNET_RGBCIE709_GAMMA_0_45) - ColorUtils.ApplyGammaCorrection(masteringMinNorm, QDCMTYPES.UserPickGamma.CNET_RGBCIE709_GAMMA_0_45)) / range;
-            double maxLum = (ColorUtils.ApplyGammaCorrection(targetDisplayMaxY / 10000.0, QDCMTYPES.UserPickGamma.CNET_RGBCIE709_GAMMA_0_45) - ColorUtils.ApplyGammaCorrection(masteringMinNorm, QDCMTYPES.UserPickGamma.CNET_RGBCIE709_GAMMA_0_45)) / range;
+            double range = ColorUtils.ApplyGammaCorrection(masteringDisplayMaxY / 10000.0, QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_SMPTE_2084) - ColorUtils.ApplyGammaCorrection(masteringMinNorm, QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_SMPTE_2084);
+            double minLum = (ColorUtils.ApplyGammaCorrection(targetDisplayMinY / 10000.0, QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_SMPTE_2084) - ColorUtils.ApplyGammaCorrection(masteringMinNorm, QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_SMPTE_2084)) / range;
+            double maxLum = (ColorUtils.ApplyGammaCorrection(targetDisplayMaxY / 10000.0, QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_SMPTE_2084) - ColorUtils.ApplyGammaCorrection(masteringMinNorm, QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_SMPTE_2084)) / range;
             // The knee starts at 1.5 * maxLum - 0.5. For example, maxLum 0.8 puts the knee at 0.7.
             // Below the knee, values pass through unchanged. When maxLum is 1.0 the knee sits at
             // 1.0 and the curve is the identity apart from the lift.
@@ -402,7 +384,7 @@ using LANROREX;
             double[] output = new double[count];
             for (int i = 0; i < count; i++)
             {
-                normalized[i] = (codedInput[i] - ColorUtils.ApplyGammaCorrection(masteringMinNorm, QDCMTYPES.UserPickGamma.CNET_RGBCIE709_GAMMA_0_45)) / range;
+                normalized[i] = (codedInput[i] - ColorUtils.ApplyGammaCorrection(masteringMinNorm, QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_SMPTE_2084)) / range;
                 // Inputs outside the mastering range are clamped to [0, 1] first, so the knee
                 // branch below always covers the rest of the range.
                 if (normalized[i] > 1.0)
@@ -433,7 +415,7 @@ using LANROREX;
                 // This undoes the normalisation: the mastering minimum is added back in gamma
                 // space, then linearised. The result is a normalised (0..1 of 10000) luminance,
                 // not a coded value.
-                output[i] = ColorUtils.ApplyInverseGammaCorrection(ColorUtils.ApplyGammaCorrection(masteringMinNorm, QDCMTYPES.UserPickGamma.CNET_RGBCIE709_GAMMA_0_45) + lifted[i] * range, QDCMTYPES.UserPickGamma.CNET_RGBCIE709_GAMMA_0_45);
+                output[i] = ColorUtils.ApplyInverseGammaCorrection(ColorUtils.ApplyGammaCorrection(masteringMinNorm, QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_SMPTE_2084) + lifted[i] * range, QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_SMPTE_2084);
             }
             return output;
         }
@@ -448,7 +430,7 @@ using LANROREX;
             bool flag = true;
             int num = outputRGBforGrayNodesInGMLUT.Length;
             // Output codes are on a 0..4095 scale and are normalised to 0..1 here.
-            double[,] matrix = NumericalUtils.ScaleMatrix(Module1.ebx(outputRGBforGrayNodesInGMLUT), 1.0 / 4095.0);
+            double[,] matrix = NumericalUtils.ScaleMatrix(Module1.ToArray2D(outputRGBforGrayNodesInGMLUT), 1.0 / 4095.0);
             // When panel gamma is embedded in the 3D LUT, the codes are gamma-encoded and must be
             // linearised before the matrix step.
             if (calibrationConfig.embedPGCinHDR3DLUT == flag)
@@ -461,7 +443,7 @@ using LANROREX;
                     }
                 }
             }
-            ConversionCoeffsRGBXYZ conversionCoeffs = ColorUtils.GetConversionCoeffs(QDCMTYPES.Gamut.DCI_P3_SMPTE_RP_431_2_2011);
+            ConversionCoeffsRGBXYZ conversionCoeffs = ColorUtils.GetConversionCoeffs(QDCMTYPES.Gamut.DCI_P3);
             double[,] panelRGB;
             if (calibrationConfig.useHwPCCforGM == flag)
             {
@@ -476,13 +458,13 @@ using LANROREX;
             }
             else
             {
-                QDCMTYPES.Correction correction = Module1.eey(calibrationConfig.eCalibMode, calibrationConfig.dataAppendAndConstraintOption);
-                double[,] pcc = Module1.eil(Module1.evr(calibrationConfig.strDisplayFolder, correction, DCCM.ConfigurationHelper.GetDefaultPolynomialOrderForVirtualPCC(hdrCalibSwVer)));
+                QDCMTYPES.Correction correction = Module1.GetCorrection(calibrationConfig.eCalibMode, calibrationConfig.dataAppendAndConstraintOption);
+                double[,] pcc = Module1.eil(LANROREX.PathBldr.VirtualPCCFilePathFrom(calibrationConfig.strDisplayFolder, correction, DCCM.ConfigurationHelper.GetDefaultPolynomialOrderForVirtualPCC(hdrCalibSwVer)));
                 if (pcc == null)
                 {
                     return null;
                 }
-                panelRGB = Module1.ebx(ColorUtils.ManageOOGOORdata(Module1.eca(NumericalUtils.MultiplyMatrices(ColorUtils.GetPolynomialStructure(pcc.GetLength(1), matrix), NumericalUtils.TransposeMatrix(pcc))), conversionCoeffs, ManagementStrategyForOOGOOR.OOG_CHOP_OOR_CLIP));
+                panelRGB = Module1.ToArray2D(ColorUtils.ManageOOGOORdata(Module1.ToRgbArray(NumericalUtils.MultiplyMatrices(ColorUtils.GetPolynomialStructure(pcc.GetLength(1), matrix), NumericalUtils.TransposeMatrix(pcc))), conversionCoeffs, ManagementStrategyForOOGOOR.OOG_CHOP_OOR_CLIP));
             }
             double[,] xyzData = NumericalUtils.TransposeMatrix(NumericalUtils.MultiplyMatrices(conversionCoeffs.RGBtoXYZ_3x3, NumericalUtils.TransposeMatrix(panelRGB)));
             double[,] grayEntries = new double[num, 2];
@@ -512,7 +494,7 @@ using LANROREX;
                     double luminanceRange = targetDisplayMaxLuminance - targetDisplayMinLuminance;
                     for (int n = 0; n < num; n++)
                     {
-                        result[n, 0] = ColorUtils.ApplyInverseGammaCorrection(grayEntries[n, 0] / 4095.0, QDCMTYPES.UserPickGamma.DCI_DEFAULT_2_6) * luminanceRange + targetDisplayMinLuminance;
+                        result[n, 0] = ColorUtils.ApplyInverseGammaCorrection(grayEntries[n, 0] / 4095.0, QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_2P6) * luminanceRange + targetDisplayMinLuminance;
                         result[n, 1] = grayEntries[n, 1] / targetDisplayMaxLuminance * luminanceRange + targetDisplayMinLuminance;
                     }
                 }
@@ -536,7 +518,7 @@ using LANROREX;
             {
                 // Nodes are on a 4096 scale (0.000244140625 = 1/4096). They are linearised with
                 // the 0.45 gamma and scaled to cd/m², so node 4096 maps to 10000.
-                nodeLuminance[i] = ColorUtils.ApplyInverseGammaCorrection(gamutMapNodes[i] * 0.000244140625, QDCMTYPES.UserPickGamma.CNET_RGBCIE709_GAMMA_0_45) * 10000.0;
+                nodeLuminance[i] = ColorUtils.ApplyInverseGammaCorrection(gamutMapNodes[i] * 0.000244140625, QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_SMPTE_2084) * 10000.0;
             }
             double[] result = new double[gamutMapNodes.Length];
             for (int i = 0; i < gamutMapNodes.Length; i++)
@@ -585,7 +567,7 @@ using LANROREX;
             double[] grayLuminance = new double[grayCount];
             for (int i = 0; i < grayCount; i++)
             {
-                grayLuminance[i] = ColorUtils.ApplyInverseGammaCorrection(gamutMapLUTgrayEntries[i, 0] * 0.000244140625, QDCMTYPES.UserPickGamma.CNET_RGBCIE709_GAMMA_0_45) * 10000.0;
+                grayLuminance[i] = ColorUtils.ApplyInverseGammaCorrection(gamutMapLUTgrayEntries[i, 0] * 0.000244140625, QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_SMPTE_2084) * 10000.0;
             }
             int lutRows = curTMLUT.GetLength(0);
             double[,] result = new double[lutRows, 2];

@@ -129,15 +129,15 @@ internal partial class Module1
     internal static void ehk(string message)
     {
         LANROREX.ErrorList.Instance().Add(message);
-        eto(message);
+        LANROREX.Utils.ShowMessage(message);
     }
     internal static void ehl(string message)
     {
-        eto(message);
+        LANROREX.Utils.ShowMessage(message);
     }
     internal static void ehm(string message)
     {
-        eto(message);
+        LANROREX.Utils.ShowMessage(message);
     }
     internal static bool ehn(string text, string pathFile, bool withMessages)
     {
@@ -256,35 +256,47 @@ internal partial class Module1
         {
             case LANROREX.UserPickCalibPanelGamma.HDTV_REC709:
                 {
-                    return UserPickGamma.GAMMA_REC709;
+                    return UserPickGamma.USER_PICK_GAMMA_REC_709;
                 }
             case LANROREX.UserPickCalibPanelGamma.PC_INTERNET_SRGB:
                 {
-                    return UserPickGamma.GAMMA_SRGB;
+                    return UserPickGamma.USER_PICK_GAMMA_PC_INTERNET;
                 }
             case LANROREX.UserPickCalibPanelGamma.SDTV_REC601:
                 {
-                    return UserPickGamma.GAMMA_REC601;
+                    return UserPickGamma.USER_PICK_GAMMA_2P2;
                 }
             case LANROREX.UserPickCalibPanelGamma.HDTV_REC709_WPC:
                 {
-                    return UserPickGamma.GAMMA_REC709_WPC;
+                    return UserPickGamma.USER_PICK_GAMMA_REC_709_WPC;
                 }
             case LANROREX.UserPickCalibPanelGamma.PC_INTERNET_SRGB_WPC:
                 {
-                    return UserPickGamma.GAMMA_SRGB_WPC;
+                    return UserPickGamma.USER_PICK_GAMMA_PC_INTERNET_WPC;
                 }
             case LANROREX.UserPickCalibPanelGamma.SDTV_REC601_WPC:
                 {
-                    return UserPickGamma.GAMMA_REC601_WPC;
+                    return UserPickGamma.USER_PICK_GAMMA_2P2_WPC;
                 }
             case LANROREX.UserPickCalibPanelGamma.NONE:
                 {
-                    return UserPickGamma.PURE_EXPONENT;
+                    return UserPickGamma.USER_PICK_GAMMA_CUSTOM;
+                }
+            case LANROREX.UserPickCalibPanelGamma.GAMMA_22:
+                {
+                    return UserPickGamma.GAMMA_22;
+                }
+            case LANROREX.UserPickCalibPanelGamma.GAMMA_24:
+                {
+                    return UserPickGamma.GAMMA_24;
+                }
+            case LANROREX.UserPickCalibPanelGamma.GAMMA_26:
+                {
+                    return UserPickGamma.GAMMA_26;
                 }
         }
         LANROREX.DBG.Assert(false, "Missing code for this UserPickCalibPanelGamma");
-        return UserPickGamma.GAMMA_230;
+        return UserPickGamma.USER_PICK_GAMMA_2P3;
     }
 
     internal static unsafe DCCM.RESULT ehw(MemContext* pCtx)
@@ -340,7 +352,7 @@ internal partial class Module1
                             // null is returned and no calibration is queued.
                             if (customGamutRGBprimaries != null && customGamutRGBprimaries.Length == 3)
                             {
-                                DCCM.GamutCalibrationContext item = new DCCM.GamutCalibrationContext(Gamut.GAMUT_CUSTOM, calibrationConfig.targetWP, customGamutRGBprimaries);
+                                DCCM.GamutCalibrationContext item = new DCCM.GamutCalibrationContext(Gamut.CUSTOM, calibrationConfig.targetWP, customGamutRGBprimaries);
                                 queue.Enqueue(item);
                             }
                             else
@@ -351,33 +363,33 @@ internal partial class Module1
                         }
                         else
                         {
-                            DCCM.GamutCalibrationContext item2 = new DCCM.GamutCalibrationContext(Gamut.GAMUT_WCG_HDR, calibrationConfig.targetWP);
+                            DCCM.GamutCalibrationContext item2 = new DCCM.GamutCalibrationContext(Gamut.BT2020, calibrationConfig.targetWP);
                             queue.Enqueue(item2);
                         }
                     }
                     else
                     {
-                        DCCM.GamutCalibrationContext item3 = new DCCM.GamutCalibrationContext(Gamut.GAMUT_NTSC, calibrationConfig.targetWP);
+                        DCCM.GamutCalibrationContext item3 = new DCCM.GamutCalibrationContext(Gamut.BT601_525, calibrationConfig.targetWP);
                         queue.Enqueue(item3);
                     }
                 }
                 else
                 {
-                    DCCM.GamutCalibrationContext item4 = new DCCM.GamutCalibrationContext(Gamut.GAMUT_SRGB, calibrationConfig.targetWP);
+                    DCCM.GamutCalibrationContext item4 = new DCCM.GamutCalibrationContext(Gamut.SRGB, calibrationConfig.targetWP);
                     queue.Enqueue(item4);
                 }
             }
             else
             {
-                DCCM.GamutCalibrationContext item5 = new DCCM.GamutCalibrationContext(Gamut.GAMUT_DCI, calibrationConfig.targetWP);
+                DCCM.GamutCalibrationContext item5 = new DCCM.GamutCalibrationContext(Gamut.DCI_P3, calibrationConfig.targetWP);
                 queue.Enqueue(item5);
             }
         }
         else
         {
-            DCCM.GamutCalibrationContext item6 = new DCCM.GamutCalibrationContext(Gamut.GAMUT_SRGB, calibrationConfig.targetWP);
+            DCCM.GamutCalibrationContext item6 = new DCCM.GamutCalibrationContext(Gamut.SRGB, calibrationConfig.targetWP);
             queue.Enqueue(item6);
-            DCCM.GamutCalibrationContext item7 = new DCCM.GamutCalibrationContext(Gamut.GAMUT_DCI, calibrationConfig.targetWP);
+            DCCM.GamutCalibrationContext item7 = new DCCM.GamutCalibrationContext(Gamut.DCI_P3, calibrationConfig.targetWP);
             queue.Enqueue(item7);
         }
         return queue;
@@ -391,33 +403,18 @@ internal partial class Module1
         // uploaded, yet success is still returned.
         if (contextPipe.HasGlobalDither() == flag)
         {
-            uint[] lUTData = efc();
+            uint[] lUTData = GetDitherPattern();
             contextPipe.UploadGlobalDITHER((int)ditherConfig.redStrength, (int)ditherConfig.greenStrength, (int)ditherConfig.blueStrength, (int)ditherConfig.temporalEnable, lUTData, ditherConfig.enable);
         }
         else if (contextPipe.HasGlobalDitherWithLumaMode() == flag)
         {
-            uint[] lUTData2 = efc();
+            uint[] lUTData2 = GetDitherPattern();
             contextPipe.UploadGlobalDITHER_hw_ver_2p0p0((int)ditherConfig.redStrength, (int)ditherConfig.greenStrength, (int)ditherConfig.blueStrength, (int)ditherConfig.temporalEnable, lUTData2, ditherConfig.enable, ditherConfig.ditherMode);
         }
         return DCCM.RESULT.SUCCESS;
     }
 
-    internal unsafe static DCCM.RESULT eif(string folder)
-    {
-        euf(folder);
-        DCCM.RESULT result = DCCM.RESULT.SUCCESS;
-        return result;
-    }
 
-    internal unsafe static std.eo* eig(std.eo* _Ostr, std.di* _Str)
-    {
-        sbyte* pointer;
-        uint size = (uint)_Str->_Mysize;
-        // Strings of 16 or more reserved chars live on the heap, so the first word holds a pointer
-        // to the data; shorter strings are stored inline in the object itself.
-        pointer = ((16u <= (uint)_Str->_Myres) ? ((sbyte*) * (int*)_Str) : ((sbyte*)_Str));
-        return eii(_Ostr, pointer, size);
-    }
 
     internal unsafe static sbyte* eih(std.di* a)
     {
@@ -438,7 +435,7 @@ internal partial class Module1
       '\n'
     };
         LANROREX.GamutMapLUTEntry[] array2 = new LANROREX.GamutMapLUTEntry[numLUTentries];
-        string text = efi(filenameGamutMapLUT, ".txt", false);
+        string text = LANROREX.FileUtils.GetStrFromFile(filenameGamutMapLUT, ".txt");
         bool flag = text == null;
         LANROREX.GamutMapLUTEntry[] result;
         if (flag)
@@ -496,7 +493,7 @@ internal partial class Module1
       '\r',
       '\n'
     };
-        string text = efj(filenamePCCM, 0, false);
+        string text = LANROREX.LANROREXFileUtils2.ReadLineFromFile(filenamePCCM, 0, false);
         bool flag = text == null;
         double[,] result;
         if (flag)
@@ -537,7 +534,7 @@ internal partial class Module1
             {
                 // Each row is read separately by index 0 to 2, and every row must match the column
                 // count taken above or the whole read fails with null.
-                text = efj(filenamePCCM, (short)idx, false);
+                text = LANROREX.LANROREXFileUtils2.ReadLineFromFile(filenamePCCM, (short)idx, false);
                 bool flag2 = text == null;
                 if (flag2)
                 {
@@ -784,15 +781,15 @@ internal partial class Module1
             hDRMetadataConfig.tone_map[i, 0] = (ushort)codedTMLUT[i, 0];
             hDRMetadataConfig.tone_map[i, 1] = (ushort)codedTMLUT[i, 1];
         }
-        Correction folderIndex = eey(calibMode, dataOption);
+        Correction folderIndex = GetCorrection(calibMode, dataOption);
         string hrdConfigFileName;
         string pccfileName;
 
         string strDeviceFolder = LANROREX.PathBldr.DeviceFolderFromDisplayFolder(strDisplayFolder);
-        DCCM.HDRCalibrationSwVer mdpHwVerAssociated = enw(LANROREX.FolderAssociator.GetMdpHwVerAssociatedWith(strDeviceFolder));
+        DCCM.HDRCalibrationSwVer mdpHwVerAssociated = GetHdrCalibrationSwVersion(LANROREX.FolderAssociator.GetMdpHwVerAssociatedWith(strDeviceFolder));
 
-        pccfileName = evs(strDisplayFolder, folderIndex, DCCM.ConfigurationHelper.GetDefaultPolynomialOrderForVirtualPCC(mdpHwVerAssociated));
-        hrdConfigFileName = evu(strDisplayFolder, folderIndex);
+        pccfileName = LANROREX.PathBldr.VirtualPCCFilePathFrom(strDisplayFolder, folderIndex, DCCM.ConfigurationHelper.GetDefaultPolynomialOrderForVirtualPCC(mdpHwVerAssociated));
+        hrdConfigFileName = LANROREX.PathBldr.HDRConfigFilePathFrom(strDisplayFolder, folderIndex);
 
         // If either file name cannot be built, nothing is written and a save failure is returned.
         if (pccfileName != null && hrdConfigFileName != null)
@@ -858,7 +855,7 @@ internal partial class Module1
                 string hrdConfigFolder;
                 // The backup copy is written to a second path built from the same display folder
                 // and correction index.
-                hrdConfigFolder = evv(strDisplayFolder, folderIndex);
+                hrdConfigFolder = LANROREX.PathBldr.HDRConfigBackupFilePathFrom(strDisplayFolder, folderIndex);
                 hDRMetadataConfig.writeHDRConfigToFile(hrdConfigFolder, false);
             }
 

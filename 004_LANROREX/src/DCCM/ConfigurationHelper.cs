@@ -48,7 +48,7 @@ namespace DCCM
                 var associatedMdpHwVer                              = FolderAssociator.GetMdpHwVerAssociatedWith(devFolder);
                 // Stage defaults differ by HDR calibration version, derived from the MDP hardware
                 // linked to the display folder.
-                var hdrCalibSwVer                                   = ConvertMdpToHdrCalibrationVersion(associatedMdpHwVer);
+                var hdrCalibSwVer                                   = Module1.GetHdrCalibrationSwVersion(associatedMdpHwVer);
 			    switch (hdrCalibStage)
 			    {
 			    case HDRCalibrationStage.GC_GT_WPC:
@@ -117,11 +117,11 @@ namespace DCCM
             {
                 switch (userPickSourceGamma)
                 {
-                    case QDCMTYPES.UserPickGamma.HDTV_REC709:
+                    case QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_REC_709:
                         calibPanelGamma = UserPickCalibPanelGamma.HDTV_REC709;
                         break;
 
-                    case QDCMTYPES.UserPickGamma.PC_INTERNET_SRGB:
+                    case QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_PC_INTERNET:
                         calibPanelGamma = UserPickCalibPanelGamma.PC_INTERNET_SRGB;
                         break;
 

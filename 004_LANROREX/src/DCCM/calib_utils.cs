@@ -103,7 +103,7 @@ namespace DCCM
                 var panelDepth = calibrationConfig.panelDepth;
                 DBG.Assert(panelDepth.r == panelDepth.g && panelDepth.g == panelDepth.b, "Inconsistent panel depth between RGB channels");
 
-                var pipesResult = ConfigureCalibrationPipes(contextPipe, observer, logStream, UserPickCalibPanelGamma.NONE, null, null, null, QDCMTYPES.UserPickGamma.NONE, calibrationConfig.igcDitherConfig, calibrationConfig.ditherConfig, null, null);
+                var pipesResult = ConfigureCalibrationPipes(contextPipe, observer, logStream, UserPickCalibPanelGamma.NONE, null, null, null, QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_UNKNOWN, calibrationConfig.igcDitherConfig, calibrationConfig.ditherConfig, null, null);
                 if (pipesResult != DCCM.RESULT.SUCCESS)
                 {
                     return pipesResult;
@@ -554,51 +554,5 @@ namespace DCCM
 
         #endregion
 
-    }
-}
-
-internal partial struct rgbcolour
-{
-    internal rgbcolour(ushort valR, ushort valG, ushort valB) : this()
-    {
-        R = valR;
-        G = valG;
-        B = valB;
-    }
-
-    internal rgbcolour(ToneRamp eRamp, ushort value) : this()
-    {
-        R = 0;
-        G = 0;
-        B = 0;
-        switch (eRamp)
-        {
-            case ToneRamp.RED:
-                R = value;
-                break;
-            case ToneRamp.GREEN:
-                G = value;
-                break;
-            case ToneRamp.BLUE:
-                B = value;
-                break;
-            case ToneRamp.GRAY:
-                // For GRAY, all three channels get the same value. An unlisted ramp leaves the
-                // colour black.
-                B = value;
-                G = value;
-                R = value;
-                break;
-        }
-    }
-}
-
-internal partial struct Tone_Info
-{
-    internal Tone_Info(int iters, colour_functions tone, int brightness) : this()
-    {
-        this.iters      = iters;
-        this.tone       = tone;
-        this.brightness = brightness;
     }
 }
