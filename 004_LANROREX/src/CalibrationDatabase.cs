@@ -58,6 +58,15 @@ namespace LANROREX
 		public string id;
 		public Settings settings;
 		public Data data;
+
+		/// <summary>
+		/// The id is the settings signature, so data calibrated with the same settings share it.
+		/// </summary>
+		public Calib_data(Settings settings)
+		{
+			this.settings = settings;
+			id = Module1.GetSettingsSignature(settings);
+		}
  
 		/// <summary>
 		/// Any technology other than LCD or OLED maps to UNINITIALIZED.

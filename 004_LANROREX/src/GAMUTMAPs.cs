@@ -45,9 +45,9 @@ namespace LANROREX
                         __gmUnity[i].@out.b = b;
                     }
 
-            __gmUnity_17x17x17 = new GAMUTMAPs().gen_3dLUT(UserPickGM.kIdentity_17x17x17);
+            __gmUnity_17x17x17 = new GAMUTMAPs().gen_3dLUT(UserPickGM.USER_PICK_GM_NONE_17x17x17);
 
-            __gmColorInvert_17x17x17 = new GAMUTMAPs().gen_3dLUT(UserPickGM.kIdentity_17x17x17);
+            __gmColorInvert_17x17x17 = new GAMUTMAPs().gen_3dLUT(UserPickGM.USER_PICK_GM_NONE_17x17x17);
             for (i = 0; i < __gmColorInvert_17x17x17.Length; ++i)
             {
                 __gmColorInvert_17x17x17[i].@out.r = 0x1000 - __gmColorInvert_17x17x17[i].@in.r;

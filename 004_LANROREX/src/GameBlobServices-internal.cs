@@ -165,7 +165,7 @@ namespace LANROREX
         {
             // The table must contain the keys SKIN, SKY and GREENERY, or the lookups below throw
             // KeyNotFoundException.
-            PA_MEM_COL_ADJ_TABLE memColorsTable = Utility.getGameBlobMemColTable();
+            PA_MEM_COL_ADJ_TABLE memColorsTable = PA_MEM_COL_ADJS_defaults.Create();
 
             is_GameBlob_enabled = false;
 
@@ -190,9 +190,9 @@ namespace LANROREX
 
             satThresh = 0.0f;
 
-            memory_color_skin_type = (uint)PA_COL_TYPE.PA_COL_SKIN;
-            memory_color_sky_type = (uint)PA_COL_TYPE.PA_COL_SKY;
-            memory_color_foliage_type = (uint)PA_COL_TYPE.PA_COL_NZ_GRASS;
+            memory_color_skin_type = (uint)LANROREX.MDPDataModels.disp_mem_col_type.SKIN;
+            memory_color_sky_type = (uint)LANROREX.MDPDataModels.disp_mem_col_type.SKY;
+            memory_color_foliage_type = (uint)LANROREX.MDPDataModels.disp_mem_col_type.FOLIAGE;
 
             memory_color_skin_flags = (uint)disp_game_blob_memory_color_flags.NONE;
             memory_color_sky_flags = (uint)disp_game_blob_memory_color_flags.NONE;
@@ -317,8 +317,8 @@ namespace LANROREX
                 xmlWriter.WriteElementString("Value", Convert.ToString(memory_color_skin.GetAdjVal().regionMid));
                 // The two edges are collapsed into one edge-type number. Only the pair's type is
                 // stored, not each edge separately.
-                xmlWriter.WriteElementString("ValEdgeType", Convert.ToString((int)TrapezoidEdgeMapper.getTrapezoidEdgeTypeFromEdges(memory_color_skin.GetAdjVal().trapezoidEdgeLeft, memory_color_skin.GetAdjVal().trapezoidEdgeRight)));
-                xmlWriter.WriteElementString("SatEdgeType", Convert.ToString((int)TrapezoidEdgeMapper.getTrapezoidEdgeTypeFromEdges(memory_color_skin.GetAdjSat().trapezoidEdgeLeft, memory_color_skin.GetAdjSat().trapezoidEdgeRight)));
+                xmlWriter.WriteElementString("ValEdgeType", Convert.ToString((int)Module1.cir(memory_color_skin.GetAdjVal().trapezoidEdgeLeft, memory_color_skin.GetAdjVal().trapezoidEdgeRight)));
+                xmlWriter.WriteElementString("SatEdgeType", Convert.ToString((int)Module1.cir(memory_color_skin.GetAdjSat().trapezoidEdgeLeft, memory_color_skin.GetAdjSat().trapezoidEdgeRight)));
                 xmlWriter.WriteEndElement();
                 xmlWriter.WriteStartElement("range");
                 xmlWriter.WriteElementString("flags", Convert.ToString(memory_color_skin_range_flags));
@@ -355,8 +355,8 @@ namespace LANROREX
                 xmlWriter.WriteElementString("Hue", Convert.ToString(memory_color_sky.GetAdjHue().regionMid));
                 xmlWriter.WriteElementString("Saturation", Convert.ToString(memory_color_sky.GetAdjSat().regionMid));
                 xmlWriter.WriteElementString("Value", Convert.ToString(memory_color_sky.GetAdjVal().regionMid));
-                xmlWriter.WriteElementString("ValEdgeType", Convert.ToString((int)TrapezoidEdgeMapper.getTrapezoidEdgeTypeFromEdges(memory_color_sky.GetAdjVal().trapezoidEdgeLeft, memory_color_sky.GetAdjVal().trapezoidEdgeRight)));
-                xmlWriter.WriteElementString("SatEdgeType", Convert.ToString((int)TrapezoidEdgeMapper.getTrapezoidEdgeTypeFromEdges(memory_color_sky.GetAdjSat().trapezoidEdgeLeft, memory_color_sky.GetAdjSat().trapezoidEdgeRight)));
+                xmlWriter.WriteElementString("ValEdgeType", Convert.ToString((int)Module1.cir(memory_color_sky.GetAdjVal().trapezoidEdgeLeft, memory_color_sky.GetAdjVal().trapezoidEdgeRight)));
+                xmlWriter.WriteElementString("SatEdgeType", Convert.ToString((int)Module1.cir(memory_color_sky.GetAdjSat().trapezoidEdgeLeft, memory_color_sky.GetAdjSat().trapezoidEdgeRight)));
                 xmlWriter.WriteEndElement();
                 xmlWriter.WriteStartElement("range");
                 xmlWriter.WriteElementString("flags", Convert.ToString(memory_color_sky_range_flags));
@@ -392,8 +392,8 @@ namespace LANROREX
                 xmlWriter.WriteElementString("Hue", Convert.ToString(memory_color_foliage.GetAdjHue().regionMid));
                 xmlWriter.WriteElementString("Saturation", Convert.ToString(memory_color_foliage.GetAdjSat().regionMid));
                 xmlWriter.WriteElementString("Value", Convert.ToString(memory_color_foliage.GetAdjVal().regionMid));
-                xmlWriter.WriteElementString("ValEdgeType", Convert.ToString((int)TrapezoidEdgeMapper.getTrapezoidEdgeTypeFromEdges(memory_color_foliage.GetAdjVal().trapezoidEdgeLeft, memory_color_foliage.GetAdjVal().trapezoidEdgeRight)));
-                xmlWriter.WriteElementString("SatEdgeType", Convert.ToString((int)TrapezoidEdgeMapper.getTrapezoidEdgeTypeFromEdges(memory_color_foliage.GetAdjSat().trapezoidEdgeLeft, memory_color_foliage.GetAdjSat().trapezoidEdgeRight)));
+                xmlWriter.WriteElementString("ValEdgeType", Convert.ToString((int)Module1.cir(memory_color_foliage.GetAdjVal().trapezoidEdgeLeft, memory_color_foliage.GetAdjVal().trapezoidEdgeRight)));
+                xmlWriter.WriteElementString("SatEdgeType", Convert.ToString((int)Module1.cir(memory_color_foliage.GetAdjSat().trapezoidEdgeLeft, memory_color_foliage.GetAdjSat().trapezoidEdgeRight)));
                 xmlWriter.WriteEndElement();
                 xmlWriter.WriteStartElement("range");
                 xmlWriter.WriteElementString("flags", Convert.ToString(memory_color_foliage_range_flags));
@@ -431,8 +431,8 @@ namespace LANROREX
                 xmlWriter.WriteElementString("saturation", Convert.ToString(six_zone_thresholds.GetSatOffsetThreshold()));
                 xmlWriter.WriteElementString("value", Convert.ToString(six_zone_thresholds.GetValOffsetThreshold()));
                 xmlWriter.WriteEndElement();
-                xmlWriter.WriteElementString("value_edge_type", Convert.ToString((int)TrapezoidEdgeMapper.getTrapezoidEdgeTypeFromEdges(six_zone_thresholds.GetValEdgeLeft(), six_zone_thresholds.GetValEdgeRight())));
-                xmlWriter.WriteElementString("saturation_edge_type", Convert.ToString((int)TrapezoidEdgeMapper.getTrapezoidEdgeTypeFromEdges(six_zone_thresholds.GetSatEdgeLeft(), six_zone_thresholds.GetSatEdgeRight())));
+                xmlWriter.WriteElementString("value_edge_type", Convert.ToString((int)Module1.cir(six_zone_thresholds.GetValEdgeLeft(), six_zone_thresholds.GetValEdgeRight())));
+                xmlWriter.WriteElementString("saturation_edge_type", Convert.ToString((int)Module1.cir(six_zone_thresholds.GetSatEdgeLeft(), six_zone_thresholds.GetSatEdgeRight())));
                 xmlWriter.WriteEndElement(); // threshold
             }
 
@@ -544,7 +544,7 @@ namespace LANROREX
                 {
                     // Only this path can fail softly. A false result makes the whole method return
                     // null, even though the XML was built.
-                    bool msg = Utility.SaveToFileW(strToEncrypt, (string)file, true /*use indent for viewing*/);
+                    bool msg = Utils.SaveStringAsFile(strToEncrypt, (string)file, true);
 
                     if(msg == false)
                     {

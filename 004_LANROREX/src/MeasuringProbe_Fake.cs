@@ -88,7 +88,7 @@ namespace LANROREX
                 ParamValue current = enumerator.Current;
                 Param param = new Param("FakeInt", Param.Type.INT);
 
-                if (current.GetParam().op_Equality(param))
+                if (current.GetParam() == param)
                 {
                     current.GetValueINT();
                 }
@@ -96,7 +96,7 @@ namespace LANROREX
                 {
                     Param param2 = new Param("FakeFloat", Param.Type.FLOAT);
 
-                    if (current.GetParam().op_Equality(param2))
+                    if (current.GetParam() == param2)
                     {
                         current.GetValueFLOAT();
                     }
@@ -104,7 +104,7 @@ namespace LANROREX
                     {
                         Param param3 = new Param("FakeString", Param.Type.STRING);
 
-                        if (!current.GetParam().op_Equality(param3))
+                        if (!(current.GetParam() == param3))
                         {
                             return 0;
                         }

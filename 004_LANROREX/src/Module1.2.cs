@@ -237,43 +237,6 @@ internal unsafe partial class Module1
         _invalid_parameter_noinfo_noreturn(); return (null);
     }
 
-    /// <summary>
-    /// Maps each left/right edge pair to a trapezoid type. Any pair not listed, including values
-    /// outside the two edge kinds, asserts and then falls back to NORMAL.
-    /// </summary>
-    internal static trapezoid_edge_type cir(TRAPEZOID_EDGE left, TRAPEZOID_EDGE right)
-    {
-
-        if (left == TRAPEZOID_EDGE.STEP)
-        {
-            if (right == TRAPEZOID_EDGE.STEP)
-            {
-                return trapezoid_edge_type.NORMAL;
-            }
-            else if (right == TRAPEZOID_EDGE.SLOPE)
-            {
-                return trapezoid_edge_type.RIGHT_SLOP;
-            }
-
-        }
-        else if (left == TRAPEZOID_EDGE.SLOPE)
-        {
-            if (right == TRAPEZOID_EDGE.STEP)
-            {
-                return trapezoid_edge_type.LEFT_SLOP;
-            }
-            else if (right == TRAPEZOID_EDGE.SLOPE)
-            {
-                // Slopes on both sides map to LEFT_RECT.
-                return trapezoid_edge_type.LEFT_RECT;
-            }
-
-        }
-
-        LANROREX.DBG.Assert(false, "Missing code to handle this left-right combination");
-        return trapezoid_edge_type.NORMAL; //keep the compiler happy
-    }
-
     internal static void cis(PCCV src, pcc_coeff* dst)
     {
         dst->c = src.c;

@@ -131,7 +131,7 @@ internal partial class Module1 {
     /// offset 4 are set to 1, and X, Y and Z are written as doubles at offsets 8, 16 and 24.
     /// These offsets must match the native layout.
     /// </summary>
-    internal unsafe static Probe_Output* ejc(Probe_Output* a, ushort r, ushort g, ushort b)
+    internal unsafe static QDCMTYPES.Probe_Output* ejc(QDCMTYPES.Probe_Output* a, ushort r, ushort g, ushort b)
     {
         *(sbyte*)a = 0;
         *(int*)((byte*)a + 4) = 1;

@@ -211,4 +211,41 @@ internal unsafe partial class Module1
         }
         return BitConverter.ToUInt32(bytes, 0);
     }
+
+    /// <summary>
+    /// Maps each left/right edge pair to a trapezoid type. Any pair not listed, including values
+    /// outside the two edge kinds, asserts and then falls back to NORMAL.
+    /// </summary>
+    internal static trapezoid_edge_type cir(QDCMTYPES.TRAPEZOID_EDGE left, QDCMTYPES.TRAPEZOID_EDGE right)
+    {
+
+        if (left == QDCMTYPES.TRAPEZOID_EDGE.STEP)
+        {
+            if (right == QDCMTYPES.TRAPEZOID_EDGE.STEP)
+            {
+                return trapezoid_edge_type.NORMAL;
+            }
+            else if (right == QDCMTYPES.TRAPEZOID_EDGE.SLOPE)
+            {
+                return trapezoid_edge_type.RIGHT_SLOP;
+            }
+
+        }
+        else if (left == QDCMTYPES.TRAPEZOID_EDGE.SLOPE)
+        {
+            if (right == QDCMTYPES.TRAPEZOID_EDGE.STEP)
+            {
+                return trapezoid_edge_type.LEFT_SLOP;
+            }
+            else if (right == QDCMTYPES.TRAPEZOID_EDGE.SLOPE)
+            {
+                // Slopes on both sides map to LEFT_RECT.
+                return trapezoid_edge_type.LEFT_RECT;
+            }
+
+        }
+
+        LANROREX.DBG.Assert(false, "Missing code to handle this left-right combination");
+        return trapezoid_edge_type.NORMAL; //keep the compiler happy
+    }
 }

@@ -284,15 +284,15 @@ internal partial class Module1
                 }
             case LANROREX.UserPickCalibPanelGamma.GAMMA_22:
                 {
-                    return UserPickGamma.GAMMA_22;
+                    return UserPickGamma.USER_PICK_GAMMA_2P2;
                 }
             case LANROREX.UserPickCalibPanelGamma.GAMMA_24:
                 {
-                    return UserPickGamma.GAMMA_24;
+                    return UserPickGamma.USER_PICK_GAMMA_2P4;
                 }
             case LANROREX.UserPickCalibPanelGamma.GAMMA_26:
                 {
-                    return UserPickGamma.GAMMA_26;
+                    return UserPickGamma.USER_PICK_GAMMA_2P6;
                 }
         }
         LANROREX.DBG.Assert(false, "Missing code for this UserPickCalibPanelGamma");

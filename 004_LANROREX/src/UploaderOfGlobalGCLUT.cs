@@ -133,7 +133,7 @@ namespace LANROREX
                     else if (line == "ROUNDING") { readDisplayId = false; readRounding = true; target = null; }
                     else if (target != null) { target.Add(Convert.ToUInt16(line, 10)); }
                     else if (readDisplayId) { _displayId = Convert.ToUInt32(line, 10); }
-                    else if (readRounding) { _rounding = (Convert.ToInt32(line, 10) == 8) ? GC_ROUNDING.ROUND_10_BITS_TO_8_BITS : GC_ROUNDING.DO_NOT_ROUND; }
+                    else if (readRounding) { _rounding = (Convert.ToInt32(line, 10) == 8) ? GC_ROUNDING.ROUND_10_BITS_TO_8_BITS : GC_ROUNDING.GC_ROUNDING_OFF; }
                 }
                 if (red.Count != LUTSIZE || green.Count != LUTSIZE || blue.Count != LUTSIZE) {
                     return false;

@@ -179,7 +179,7 @@ namespace LANROREX
 
             private static QDCMTYPES.TRAPEZOID_EDGE ToEdge(UInt16 flag)
             {
-                return (flag == 1) ? QDCMTYPES.TRAPEZOID_EDGE.ENABLED : QDCMTYPES.TRAPEZOID_EDGE.SLOPE;
+                return (flag == 1) ? QDCMTYPES.TRAPEZOID_EDGE.STEP : QDCMTYPES.TRAPEZOID_EDGE.SLOPE;
             }
             #endregion
 

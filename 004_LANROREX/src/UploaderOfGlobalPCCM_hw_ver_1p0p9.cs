@@ -257,6 +257,24 @@ namespace LANROREX
                 rplain += "]\n";
                 return rplain;
             }
+            /// <summary>
+            /// Reads the bracketed list PCCMToString writes back into a new matrix.
+            /// </summary>
+            private void ParsePCCM(string plain)
+            {
+                string[] vals = plain.Trim().TrimStart('[').TrimEnd(']').Split(',');
+                _pccm = new QDCMTYPES.PCCM();
+                QDCMTYPES.PCCV[] rows = { _pccm.r, _pccm.g, _pccm.b };
+                for (int i = 0; i < rows.Length; ++i)
+                {
+                    QDCMTYPES.PCCV v = rows[i];
+                    int k = i * 11;
+                    v.r = double.Parse(vals[k]); v.g = double.Parse(vals[k + 1]); v.b = double.Parse(vals[k + 2]);
+                    v.rg = double.Parse(vals[k + 3]); v.gb = double.Parse(vals[k + 4]); v.rb = double.Parse(vals[k + 5]);
+                    v.rr = double.Parse(vals[k + 6]); v.gg = double.Parse(vals[k + 7]); v.bb = double.Parse(vals[k + 8]);
+                    v.rgb = double.Parse(vals[k + 9]); v.c = double.Parse(vals[k + 10]);
+                }
+            }
             #endregion
 
             private uint _displayId;

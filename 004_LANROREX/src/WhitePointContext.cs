@@ -80,6 +80,21 @@ namespace LANROREX
         }
 
         /// <summary>
+        /// Takes the target white point and the two gammas from the settings the display folder's
+        /// white point calibration was made with; without that calibration the state is kept.
+        /// </summary>
+        private void Load()
+        {
+            Settings settings = (__displayfolder != null) ? new CalibrationDatabase().getSettingsFromFile(__displayfolder, QDCMTYPES.Correction.WhitePoint) : null;
+            if (settings == null)
+                return;
+            Calib_data mapper = new Calib_data(settings);
+            Target = new PointFloat((float)settings.target_WP.x, (float)settings.target_WP.y);
+            SourceGamma = mapper.mapSrcContentGamma(settings.content_gamma);
+            PanelGamma = mapper.mapSrcContentGamma(settings.panel_gamma);
+        }
+
+        /// <summary>
         /// Private, so instances come only from Get. Defaults are lumin loss 50, backlight 100,
         /// both gammas 2.2, estimated gamma on and no scale factor.
         /// </summary>

@@ -7,7 +7,7 @@ namespace LANROREX
 		public static Boolean Save(String deviceFolder, UInt16 displayId, String allEntries)
 		{
 			// Writes to "<deviceFolder>\\Panel <displayId>\\<version>.WhitePointLut.txt".
-			return SaveStringArrayLinesToTextFile(allEntries, PathFileBldr.WhitePointLut(PathBldr.DisplayFolderFrom(deviceFolder, displayId)),true);
+			return Utils.SaveStringAsFile(allEntries, PathFileBldr.WhitePointLut(PathBldr.DisplayFolderFrom(deviceFolder, displayId)),true);
 		}
 	}
 

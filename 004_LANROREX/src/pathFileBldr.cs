@@ -218,6 +218,13 @@ namespace LANROREX {
 			return parentDir + "\\Extensions\\" + marketingName + "\\";
 		}
 
+		// The tuning folder the text retriever passes over; it bears the name the Extensions
+		// folders give tuning data.
+		public static String ENLIGHTENMENT_TUNING_FOLDER_NAME()
+		{
+			return "Tune";
+		}
+
 		public static String ExtensionsPanelGCFolder(String marketingName)
 		{
 			return ExtensionsRootFolder(marketingName)+ "Tune\\Destination\\Panel GC";

@@ -21,7 +21,7 @@ namespace msclr.interop
 
 		protected virtual void Dispose(bool disposing)
 		{
-			uq_delete_object.FreeMem(_ptr);
+			System.Runtime.InteropServices.Marshal.FreeHGlobal((IntPtr)_ptr);
 		}
 
 		public void Dispose()
