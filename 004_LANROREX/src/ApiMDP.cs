@@ -17,7 +17,7 @@ namespace LANROREX
     /// hardware versions, several uploader fields exist for it; the dispatch code expects only one
     /// of them to be non-null and tries them from the oldest version upward.
     /// </summary>
-    internal class ApiMDP : IApiMDP
+    public class ApiMDP : IApiMDP
     {
         private string __marketingName;
         private IApiDevice __apiDevice;

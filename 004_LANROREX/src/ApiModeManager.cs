@@ -46,7 +46,7 @@ namespace LANROREX
 			var mdpVer = __device.GetMdpVersion();
 			// An unknown generation leaves __initialized false, so LoadMode and SaveMode call
 			// Initialize again on every call.
-			if (mdpVer.generation == HardwareGeneration.HW_GEN_UNKNOWN)
+			if (mdpVer.generation == Generation.MDP_INVALID)
 				__initialized = false;
 			else
 			{
@@ -224,7 +224,7 @@ namespace LANROREX
             {
                 // HDR modes need the compose-matrix file for their correction. File.Copy throws if
                 // the display folder has no such file, and it overwrites an earlier copy.
-                string displaylutFile = LANROREX.PathBldr.tfnmFor_UserMadeComposeMatrixes(displayFolder, descr.correction);
+                string displaylutFile = LANROREX.PathBldr.HDRConfigFilePathFrom(displayFolder, descr.correction);
                 string modelutFile = innerFolder + "\\" + Path.GetFileName(displaylutFile);
                 File.Copy(displaylutFile, modelutFile, true);
             }
@@ -258,7 +258,7 @@ namespace LANROREX
 			if (_descr.isHDRMode())
 			{
 				string displayFolder = DisplayFolderFrom(__deviceFolder, (UInt16)displayId);
-				string displaylutFile = PathBldr.tfnmFor_UserMadeComposeMatrixes(displayFolder, _descr.correction);
+				string displaylutFile = PathBldr.HDRConfigFilePathFrom(displayFolder, _descr.correction);
 				
 				// Only the file name is kept, so this must match the name used when the mode was
 				// saved.
@@ -652,6 +652,81 @@ namespace LANROREX
 
 			return true;
 		}
+		/// <summary>
+		/// Sends the listed modes to the device in one save-modes session: each mode is opened
+		/// with its attributes and the colour temperature level, then its capabilities' call
+		/// traces are uploaded from its folder. The session keeps the modes only when every mode
+		/// went through; the first listed mode is the default.
+		/// </summary>
+		public bool SaveModesToDevice(uint displayId, List<string> modes, int colorTempLevel)
+		{
+			if (!__initialized)
+				Initialize();
+			if (modes == null || modes.Count == 0 || !ModesValidationCheck(displayId, modes))
+				return false;
+			List<uint> displayIdList = new List<uint>();
+			displayIdList.Add(displayId);
+			if (!__mdp.StartSaveModesProc(displayIdList, MODES_ORIGIN.DISPLAY_LAB, (uint)modes.Count, 0))
+				return false;
+			bool ok = true;
+			foreach (var modeName in modes)
+			{
+				ok = SendStartOfModeToDevice(displayId, modeName, (uint)__globalCapabilitiesToSave.Count, colorTempLevel) &&
+					 LoadMode(displayId, modeName);
+				if (!ok)
+					break;
+			}
+			return __mdp.StopSaveModesProc(displayIdList, MODES_ORIGIN.DISPLAY_LAB, ok) && ok;
+		}
+		#region MODE FOLDER LAYOUT
+		// The display folder holds the modes in this subfolder, one folder per mode.
+		static string PathIdentifier()
+		{
+			return "Modes";
+		}
+		static string PathIdentifierModeDescription()
+		{
+			return "DESCR.XML";
+		}
+		// One encrypted call-trace file per capability in the mode folder.
+		static string DescriptionFor(uint displayId, HWCapability capability)
+		{
+			return capability.ToString() + ".encrypted";
+		}
+		static string DescriptionForValTargetWhitePoint()
+		{
+			return "TARGET_WHITE_POINT.txt";
+		}
+		static string DescriptionForValUInt32Setting(string valueType, deviceSetting setting)
+		{
+			return valueType + "_" + setting.ToString() + ".txt";
+		}
+		/// <summary>
+		/// Reads the DESCR file SaveDisplayModeDescr writes; null when it is missing or unreadable.
+		/// </summary>
+		static DisplayModeDescr LoadDisplayModeDescr(String folder)
+		{
+			string file = folder + "\\" + PathIdentifierModeDescription();
+			if (!File.Exists(file))
+				return null;
+			try
+			{
+				XElement attributes = XDocument.Load(file).Element("attributes");
+				if (attributes == null || attributes.Element("correction") == null)
+					return null;
+				XElement intent = attributes.Element("renderIntent");
+				XElement isMerge = attributes.Element("isMerge");
+				return new DisplayModeDescr(
+					(Correction)Enum.Parse(typeof(Correction), attributes.Element("correction").Value),
+					(intent != null) ? intent.Value : null,
+					(isMerge != null) ? bool.Parse(isMerge.Value) : true);
+			}
+			catch (Exception)
+			{
+				return null;
+			}
+		}
+		#endregion
         protected virtual void Dispose(bool disposing)
         {
         }

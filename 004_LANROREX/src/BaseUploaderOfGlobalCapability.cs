@@ -5,7 +5,7 @@ namespace LANROREX
     /// <summary>
     /// Uploads call traces to the device and keeps the most recent trace per display id.
     /// </summary>
-    internal abstract class BaseUploaderOfGlobalCapability
+    public abstract class BaseUploaderOfGlobalCapability
     {
         /// <summary>
         /// Each trace is uploaded before it is recorded. If an upload throws, the traces after it

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 namespace LANROREX
 {
-    partial class UploaderOfGlobalDITHER : BaseUploaderOfGlobalCapability, IUploaderOfGlobalDITHER
+    public partial class UploaderOfGlobalDITHER : BaseUploaderOfGlobalCapability, IUploaderOfGlobalDITHER
     {
         //generic
         #region IUploaderOfGlobalDITHER Members

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 namespace LANROREX
 {
-    partial class UploaderOfGlobalDITHER_hw_ver_2p0p0 : BaseUploaderOfGlobalCapability, IUploaderOfGlobalDITHER_hw_ver_2p0p0
+    public partial class UploaderOfGlobalDITHER_hw_ver_2p0p0 : BaseUploaderOfGlobalCapability, IUploaderOfGlobalDITHER_hw_ver_2p0p0
     {
         //generic
         #region IUploaderOfGlobalDITHER_hw_ver_2p0p0 Members

@@ -6,7 +6,7 @@ using System.Runtime.InteropServices;
 
 namespace LANROREX
 {
-    partial class UploaderOfGlobalGAMUTMAP : BaseUploaderOfGlobalCapability, IUploaderOfGlobalGAMUTMAP
+    public partial class UploaderOfGlobalGAMUTMAP : BaseUploaderOfGlobalCapability, IUploaderOfGlobalGAMUTMAP
     {
         /// <summary>
         /// Fine table entry count. 4913 is 17 cubed.

@@ -6,7 +6,7 @@ using System.Runtime.InteropServices;
 
 namespace LANROREX
 {
-    partial class UploaderOfGlobalGAMUTMAP_hw_ver_1p1p0 : BaseUploaderOfGlobalCapability, IUploaderOfGlobalGAMUTMAP
+    public partial class UploaderOfGlobalGAMUTMAP_hw_ver_1p1p0 : BaseUploaderOfGlobalCapability, IUploaderOfGlobalGAMUTMAP
     {
         /// <summary>
         /// Same fine size as the older layout. Here the coarse table is 2197 entries, which is 13

@@ -7,7 +7,7 @@ using System.Runtime.InteropServices;
 
 namespace LANROREX
 {
-    partial class UploaderOfGlobalGCLUT : BaseUploaderOfGlobalCapability, IUploaderOfGlobalGCLUT
+    public partial class UploaderOfGlobalGCLUT : BaseUploaderOfGlobalCapability, IUploaderOfGlobalGCLUT
     {
         /// <summary>
         /// Length of each per-channel gamma table; every file-loading path allocates this many

@@ -5,7 +5,7 @@ namespace LANROREX
 	using System.Windows.Forms;
 	using System.Runtime.InteropServices;
 
-    internal partial class UploaderOfGlobalIGCLUT : BaseUploaderOfGlobalCapability, IUploaderOfGlobalIGCLUT
+    public partial class UploaderOfGlobalIGCLUT : BaseUploaderOfGlobalCapability, IUploaderOfGlobalIGCLUT
     {
 	    /// <summary>
 	    /// Files loaded by the file overload are read into arrays of this length, while FromString

@@ -5,7 +5,7 @@ using System.Runtime.InteropServices;
 
 namespace LANROREX
 {
-    internal partial class UploaderOfGlobalIGCLUT_hw_ver_1p1p0 : BaseUploaderOfGlobalCapability, IUploaderOfGlobalIGCLUT_hw_ver_1p1p0
+    public partial class UploaderOfGlobalIGCLUT_hw_ver_1p1p0 : BaseUploaderOfGlobalCapability, IUploaderOfGlobalIGCLUT_hw_ver_1p1p0
     {
         /// <summary>
         /// Table length for this hardware version. The file loader, FromString and the 256 bound in

@@ -6,7 +6,7 @@ using QDCMTYPES;
 
 namespace LANROREX
 {
-    internal partial class UploaderOfGlobalIGCLUT_hw_ver_2p0p0 : BaseUploaderOfGlobalCapability,
+    public partial class UploaderOfGlobalIGCLUT_hw_ver_2p0p0 : BaseUploaderOfGlobalCapability,
         IUploaderOfGlobalIGCLUT_hw_ver_2p0p0
     {
         /// <summary>

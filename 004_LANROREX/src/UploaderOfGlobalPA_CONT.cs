@@ -4,7 +4,7 @@ using System.Collections.Generic;
 namespace LANROREX
 {
     //------------------------------------------------------------------------------
-    internal partial class UploaderOfGlobalPA_CONT : BaseUploaderOfGlobalCapability, IUploaderOfGlobalPA_CONT
+    public partial class UploaderOfGlobalPA_CONT : BaseUploaderOfGlobalCapability, IUploaderOfGlobalPA_CONT
     {
         //------------------------------------------------------------------------------
         public virtual

@@ -6,7 +6,7 @@ namespace LANROREX
 	/// <summary>
 	/// Uploader module of GlobalPA operation
 	/// </summary>
-	internal partial class UploaderOfGlobalPA_DITHER : BaseUploaderOfGlobalCapability, IUploaderOfGlobalPA_DITHER
+	public partial class UploaderOfGlobalPA_DITHER : BaseUploaderOfGlobalCapability, IUploaderOfGlobalPA_DITHER
 	{
 		/// <summary>
 		/// Sends each given record to the device through the base class's shared Upload routine.

@@ -4,7 +4,7 @@ using System.Runtime.InteropServices;
 
 namespace LANROREX
 {
-    internal partial class UploaderOfGlobalPA_HUE : BaseUploaderOfGlobalCapability, IUploaderOfGlobalPA_HUE
+    public partial class UploaderOfGlobalPA_HUE : BaseUploaderOfGlobalCapability, IUploaderOfGlobalPA_HUE
     {
         public UploaderOfGlobalPA_HUE(IApiDevice device) : base(device)
         {

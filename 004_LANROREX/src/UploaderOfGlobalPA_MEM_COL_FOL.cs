@@ -4,7 +4,7 @@ using QDCMTYPES;
 
 namespace LANROREX
 {
-    partial class UploaderOfGlobalPA_MEM_COL_FOL : BaseUploaderOfGlobalCapability, IUploaderOfGlobalPA_MEM_COL_FOL
+    public partial class UploaderOfGlobalPA_MEM_COL_FOL : BaseUploaderOfGlobalCapability, IUploaderOfGlobalPA_MEM_COL_FOL
     {
         public partial class CallTrace : BaseCallTrace
         {

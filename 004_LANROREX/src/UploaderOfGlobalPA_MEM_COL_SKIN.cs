@@ -4,7 +4,7 @@ using QDCMTYPES;
 
 namespace LANROREX
 {
-    partial class UploaderOfGlobalPA_MEM_COL_SKIN : BaseUploaderOfGlobalCapability, IUploaderOfGlobalPA_MEM_COL_SKIN
+    public partial class UploaderOfGlobalPA_MEM_COL_SKIN : BaseUploaderOfGlobalCapability, IUploaderOfGlobalPA_MEM_COL_SKIN
     {
         public virtual void UploadGlobalPA_MEM_COL_SKIN(List<ICallTrace> callTraces)
         {

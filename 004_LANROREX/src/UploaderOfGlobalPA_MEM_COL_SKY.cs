@@ -4,7 +4,7 @@ using Microsoft.SqlServer.Server;
 
 namespace LANROREX
 {
-    partial class UploaderOfGlobalPA_MEM_COL_SKY : BaseUploaderOfGlobalCapability, IUploaderOfGlobalPA_MEM_COL_SKY
+    public partial class UploaderOfGlobalPA_MEM_COL_SKY : BaseUploaderOfGlobalCapability, IUploaderOfGlobalPA_MEM_COL_SKY
     {
         /// <summary>
         /// Re-sends previously recorded call traces through the base class Upload. Unlike the

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 namespace LANROREX
 {
     //------------------------------------------------------------------------------
-    internal partial class UploaderOfGlobalPA_SAT : BaseUploaderOfGlobalCapability, IUploaderOfGlobalPA_SAT
+    public partial class UploaderOfGlobalPA_SAT : BaseUploaderOfGlobalCapability, IUploaderOfGlobalPA_SAT
     {
         //------------------------------------------------------------------------------
         public virtual

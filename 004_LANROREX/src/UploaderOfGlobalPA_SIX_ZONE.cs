@@ -4,7 +4,7 @@ using Microsoft.SqlServer.Server;
 
 namespace LANROREX
 {
-    partial class UploaderOfGlobalPA_SIX_ZONE : BaseUploaderOfGlobalCapability , IUploaderOfGlobalPA_SIX_ZONE
+    public partial class UploaderOfGlobalPA_SIX_ZONE : BaseUploaderOfGlobalCapability , IUploaderOfGlobalPA_SIX_ZONE
     {
         /// <summary>
         /// This is the number of entries in each hue, saturation and value curve. FromString

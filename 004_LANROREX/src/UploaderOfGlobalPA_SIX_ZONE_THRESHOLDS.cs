@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 namespace LANROREX
 {
-    partial class UploaderOfGlobalPA_SIX_ZONE_THRESHOLDS : BaseUploaderOfGlobalCapability, IUploaderOfGlobalPA_SIX_ZONE_THRESHOLDS
+    public partial class UploaderOfGlobalPA_SIX_ZONE_THRESHOLDS : BaseUploaderOfGlobalCapability, IUploaderOfGlobalPA_SIX_ZONE_THRESHOLDS
     {
         //generic
         #region IUploaderOfGlobalPA_SIX_ZONE_THRESHOLDS Members

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 namespace LANROREX
 {
     //------------------------------------------------------------------------------
-    internal partial class UploaderOfGlobalPA_VAL : BaseUploaderOfGlobalCapability, IUploaderOfGlobalPA_VAL
+    public partial class UploaderOfGlobalPA_VAL : BaseUploaderOfGlobalCapability, IUploaderOfGlobalPA_VAL
     {
         //------------------------------------------------------------------------------
         public virtual

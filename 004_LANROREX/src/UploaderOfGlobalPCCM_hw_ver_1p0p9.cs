@@ -5,7 +5,7 @@ using System.Linq;
 
 namespace LANROREX
 {
-    partial class UploaderOfGlobalPCCM : BaseUploaderOfGlobalCapability, IUploaderOfGlobalPCCM
+    public partial class UploaderOfGlobalPCCM : BaseUploaderOfGlobalCapability, IUploaderOfGlobalPCCM
     {
         //generic
         #region IUploaderOfGlobalPCCM Members

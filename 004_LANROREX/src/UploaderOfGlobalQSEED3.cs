@@ -8,7 +8,7 @@ namespace LANROREX
 	/// <summary>
 	/// Uploader module of GlobalQSEED3 operation
 	/// </summary>
-	internal partial class UploaderOfGlobalQSEED3 : BaseUploaderOfGlobalCapability, IUploaderOfGlobalQSEED3
+	public partial class UploaderOfGlobalQSEED3 : BaseUploaderOfGlobalCapability, IUploaderOfGlobalQSEED3
 	{
 		/// <summary>
 		/// Public static and not read-only, so any caller can change this shared value.

@@ -8,7 +8,7 @@ namespace LANROREX
 	/// <summary>
 	/// Uploader module of GlobalQSEED3_hw_ver_1p1p0 operation
 	/// </summary>
-	internal partial class UploaderOfGlobalQSEED3_hw_ver_1p1p0 : BaseUploaderOfGlobalCapability, IUploaderOfGlobalQSEED3_hw_ver_1p1p0
+	public partial class UploaderOfGlobalQSEED3_hw_ver_1p1p0 : BaseUploaderOfGlobalCapability, IUploaderOfGlobalQSEED3_hw_ver_1p1p0
 	{
 		public virtual void UploadGlobalQSEED3_hw_ver_1p1p0(List<ICallTrace> callTraces)
 		{

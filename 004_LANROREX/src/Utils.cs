@@ -60,5 +60,41 @@ namespace LANROREX
             }
             return true;
         }
+
+        public static void ShowWarning(string message)
+        {
+            DBG.Log(message);
+            MessageBox.Show(message, "Warning", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+        }
+
+        /// <summary>
+        /// A name the file system takes as a folder name: not empty, no leading or trailing dot and
+        /// none of the platform's invalid file name characters.
+        /// </summary>
+        public static bool IsNameValid(string name)
+        {
+            if (string.IsNullOrEmpty(name) || name.StartsWith(".") || name.EndsWith("."))
+            {
+                return false;
+            }
+            return name.IndexOfAny(Path.GetInvalidFileNameChars()) < 0;
+        }
+
+        /// <summary>
+        /// Moves the folder to its new name; false, with a message, when that fails.
+        /// </summary>
+        public static bool RenameFolder(string oldFolder, string newFolder)
+        {
+            try
+            {
+                Directory.Move(oldFolder, newFolder);
+                return true;
+            }
+            catch (Exception e)
+            {
+                ShowMessage("Can't rename " + oldFolder + " to " + newFolder + ":\n" + e.Message);
+                return false;
+            }
+        }
     }
 }

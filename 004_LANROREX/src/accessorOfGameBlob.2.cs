@@ -4,7 +4,7 @@ using System.Collections.Generic;
 namespace LANROREX
 {
 
-	internal partial class AccessorOfGameBlob : BaseUploaderOfGlobalCapability, IAccessorOfGameBlob
+	public partial class AccessorOfGameBlob : BaseUploaderOfGlobalCapability, IAccessorOfGameBlob
 	{
 		public AccessorOfGameBlob(IApiDevice device) : base(device)
 		{

@@ -3,7 +3,7 @@ using System.IO;
 
 namespace LANROREX
 {
-	internal class AccessorOfPersistable : IAccessorOfPersistable
+	public class AccessorOfPersistable : IAccessorOfPersistable
 	{
 		/// <summary>
 		/// The persistable writes itself to the file Exists looks for.

@@ -1,12 +1,25 @@
-using LANROREX;
-
-namespace DCCM
+namespace LANROREX
 {
     /// <summary>
     /// Hands the tool's settings to the display pipe's blocks.
     /// </summary>
     internal class BridgeToPartner
     {
+        /// <summary>
+        /// Sends a game blob to the listed displays, or to every display of the device when the
+        /// list is null; enable switches the game profile on or off.
+        /// </summary>
+        internal static DCCM.RESULT SetGameBlobParams(IApiMDP apiMDP, System.Collections.Generic.List<uint> displayIds, string blob, bool enable)
+        {
+            IAccessorOfGameBlob accessor = apiMDP as IAccessorOfGameBlob;
+            if (accessor == null || blob == null)
+            {
+                return DCCM.RESULT.EMPTY_DATA_POINTER;
+            }
+            accessor.SetGameBlob(displayIds ?? apiMDP.GetDevice().GetDisplayIds(), blob, enable);
+            return DCCM.RESULT.SUCCESS;
+        }
+
         /// <summary>
         /// Uploads the global dither of the config through the pipe, in the variant the hardware
         /// has (with luma mode or without), with the tool's dither pattern. A null config, or
