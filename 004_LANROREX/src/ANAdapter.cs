@@ -63,6 +63,11 @@ namespace LANROREX
 			return (Settings)FromXml(xmlSettings, typeof(Settings), null);
 		}
 
+		public static Data LoadXmlData(XElement xmlData)
+		{
+			return (Data)FromXml(xmlData, typeof(Data), null);
+		}
+
 		private static XElement FindCalibData(XDocument xmlCalibDatabase, string id)
 		{
 			if (xmlCalibDatabase.Root == null)

@@ -1,7 +1,10 @@
 namespace LANROREX {
 /// <summary>
-/// Holds no members yet.
+/// Static utility class
 /// </summary>
 internal class FunctionProvider_GetIGCDitherConfigFromGMDescFile{
+public static QDCMTYPES.IGC_DITHERCONFIG GetIGCDitherConfigFromGMDescFile(string displayFolder, QDCMTYPES.Correction correction) {
+	return FunctionProvider_GetIGCDitherConfigFromDescFile.GetIGCDitherConfigFromDescFile(displayFolder, correction);
+}
 }
 }

@@ -1,7 +1,10 @@
 namespace LANROREX {
 /// <summary>
-/// Holds no members yet.
+/// Static utility class
 /// </summary>
 internal class FunctionProvider_GetIGCDitherConfigFromWPC_OLED_DescFile{
+public static QDCMTYPES.IGC_DITHERCONFIG GetIGCDitherConfigFromWPC_OLED_DescFile(string displayFolder) {
+	return FunctionProvider_GetIGCDitherConfigFromDescFile.GetIGCDitherConfigFromDescFile(displayFolder, QDCMTYPES.Correction.WPC_OLED);
+}
 }
 }

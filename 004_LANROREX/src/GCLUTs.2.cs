@@ -77,6 +77,21 @@ namespace LANROREX
                     gclutEntriesForThisGamma = __entries1p25;
                     break;
 
+                // The assumed panel gammas 1.7 to 2.8 (the Panel GC page's presets) are the power
+                // 1/gamma, like 2.2, built for each call.
+                case QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_1P7:
+                case QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_1P8:
+                case QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_1P9:
+                case QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_2P0:
+                case QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_2P1:
+                case QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_2P3:
+                case QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_2P4:
+                case QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_2P5:
+                case QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_2P6:
+                case QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_2P7:
+                case QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_2P8:
+                    gclutEntriesForThisGamma = PanelGammaEntriesFor(eUserPickGamma);
+                    break;
 
                 default:
                     // An unsupported curve asserts and then falls through with a null result, so
@@ -161,6 +176,21 @@ namespace LANROREX
                     gclutEntriesForThisGamma = __entries1p25;
                     break;
 
+                // The assumed panel gammas 1.7 to 2.8 (the Panel GC page's presets) are the power
+                // 1/gamma, like 2.2, built for each call.
+                case QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_1P7:
+                case QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_1P8:
+                case QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_1P9:
+                case QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_2P0:
+                case QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_2P1:
+                case QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_2P3:
+                case QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_2P4:
+                case QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_2P5:
+                case QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_2P6:
+                case QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_2P7:
+                case QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_2P8:
+                    gclutEntriesForThisGamma = PanelGammaEntriesFor(eUserPickGamma);
+                    break;
 
                 default:
                     DBG.Assert(false, "\n\nUnsupported UserPickGamma\n\n");

@@ -321,6 +321,13 @@ namespace LANROREX
             __initializedStatics = true;
         }
 
+        private static ushort[] PanelGammaEntriesFor(QDCMTYPES.UserPickGamma eUserPickGamma)
+        {
+            // The pick's GUI text is its gamma, e.g. "2.4".
+            double gamma = double.Parse(QDCMTYPES.UserPickGammaToStringMapper.MapToUserString(eUserPickGamma), System.Globalization.CultureInfo.InvariantCulture);
+            return BuildTable(v => Math.Pow(v, 1.0 / gamma), false);
+        }
+
         private static ushort[] BuildTable(Func<double, double> curve, bool roundTo8bit)
         {
             ushort[] table = new ushort[1024];

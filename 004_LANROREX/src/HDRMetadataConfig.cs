@@ -218,5 +218,92 @@ namespace LANROREX
                 return Module1.ehp(content, file, true);
             }
         }
+
+        /// <summary>
+        /// Reads back a file writeHDRConfigToFile wrote, encrypted or plain: the fields are set
+        /// from it, the tone map and sampling grids filled as far as the caller allocated them,
+        /// and the file's XML, the blob SetHDRInfoBlob sends, is returned. Null when the file is
+        /// missing or holds no hdr_lib XML.
+        /// </summary>
+        public string readHDRConfigFromFile(string file)
+        {
+            string content = FileUtils.GetStrFromFile(file, ".xml");
+            if (content == null)
+            {
+                return null;
+            }
+            XmlDocument doc = new XmlDocument();
+            try
+            {
+                doc.LoadXml(content);
+            }
+            catch (XmlException)
+            {
+                return null;
+            }
+            XmlElement root = doc.DocumentElement;
+            if (root == null || root.Name != "hdr_lib")
+            {
+                return null;
+            }
+
+            // Numbers are parsed in the current culture, the one the writer formatted them in.
+            this.version = System.Convert.ToSingle(root.GetAttribute("version"));
+            this.panel_color_mode = TextOf(root, "panel_color_mode");
+            this.panel_max_luminance = System.Convert.ToDouble(TextOf(root, "panel_max_luminance"));
+            this.panel_min_luminance = System.Convert.ToDouble(TextOf(root, "panel_min_luminance"));
+            this.nominal_peak_luminance = System.Convert.ToDouble(TextOf(root, "nominal_peak_luminance"));
+            this.SDR_peak_luminance = System.Convert.ToDouble(TextOf(root, "SDR_peak_luminance"));
+            this.output_gamma_space = TextOf(root, "output_gamma_space/space");
+            this.output_gamma_value = System.Convert.ToDouble(TextOf(root, "output_gamma_space/val"));
+            ReadPCCV(root, "panel_pcc/r", panel_pcc.r);
+            ReadPCCV(root, "panel_pcc/g", panel_pcc.g);
+            ReadPCCV(root, "panel_pcc/b", panel_pcc.b);
+
+            // The points are x, y pairs in order.
+            XmlNodeList xs = root.SelectNodes("tone_map/points/x");
+            XmlNodeList ys = root.SelectNodes("tone_map/points/y");
+            for (int index = 0; index < tone_map.GetLength(0) && index < xs.Count && index < ys.Count; ++index)
+            {
+                tone_map[index, 0] = System.Convert.ToUInt16(xs[index].InnerText);
+                tone_map[index, 1] = System.Convert.ToUInt16(ys[index].InnerText);
+            }
+            ReadGrid(root, "sampling_grid/red/p", sampling_grid_r);
+            ReadGrid(root, "sampling_grid/green/p", sampling_grid_g);
+            ReadGrid(root, "sampling_grid/blue/p", sampling_grid_b);
+            this.dspp_sampling_grid_type = TextOf(root, "dspp_sampling_grid/type");
+            this.dspp_sampling_grid_size = System.Convert.ToUInt32(TextOf(root, "dspp_sampling_grid/size"));
+            return content;
+        }
+
+        private static string TextOf(XmlElement root, string path)
+        {
+            XmlNode node = root.SelectSingleNode(path);
+            return (node != null) ? node.InnerText : null;
+        }
+
+        private static void ReadPCCV(XmlElement root, string path, QDCMTYPES.PCCV pccv)
+        {
+            pccv.c = System.Convert.ToDouble(TextOf(root, path + "/c"));
+            pccv.r = System.Convert.ToDouble(TextOf(root, path + "/r"));
+            pccv.g = System.Convert.ToDouble(TextOf(root, path + "/g"));
+            pccv.b = System.Convert.ToDouble(TextOf(root, path + "/b"));
+            pccv.rg = System.Convert.ToDouble(TextOf(root, path + "/rg"));
+            pccv.gb = System.Convert.ToDouble(TextOf(root, path + "/gb"));
+            pccv.rb = System.Convert.ToDouble(TextOf(root, path + "/rb"));
+            pccv.rr = System.Convert.ToDouble(TextOf(root, path + "/rr"));
+            pccv.gg = System.Convert.ToDouble(TextOf(root, path + "/gg"));
+            pccv.bb = System.Convert.ToDouble(TextOf(root, path + "/bb"));
+            pccv.rgb = System.Convert.ToDouble(TextOf(root, path + "/rgb"));
+        }
+
+        private static void ReadGrid(XmlElement root, string path, ushort[] grid)
+        {
+            XmlNodeList points = root.SelectNodes(path);
+            for (int index = 0; index < grid.Length && index < points.Count; ++index)
+            {
+                grid[index] = System.Convert.ToUInt16(points[index].InnerText);
+            }
+        }
     }
 }

@@ -55,6 +55,15 @@ namespace LANROREX {
 			return CorrectionFolderFrom(displayFolder, correction) + "\\" + "PCC_Order_" + polynomialOrder + ".txt";
 		}
 
+		/// <summary>
+		/// The subfolder of a display folder that holds a correction's own panel gamma files, with
+		/// its leading separator, so callers append it to the display folder.
+		/// </summary>
+		public static String GammaSubfolderPath(QDCMTYPES.Correction correction)
+		{
+			return "\\" + PathFileBldr.CorrectionToString(correction);
+		}
+
 		private static String CorrectionFolderFrom(String displayFolder, QDCMTYPES.Correction correction)
 		{
 			return displayFolder + "\\" + PathFileBldr.CorrectionToString(correction);

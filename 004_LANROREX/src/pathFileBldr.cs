@@ -179,6 +179,28 @@ namespace LANROREX {
 			return correction.ToString();
 		}
 
+		/// <summary>
+		/// One channel file of a panel gamma set in folder, from the set's name without the gamma
+		/// prefix: "&lt;version&gt;.LUT_&lt;core&gt;_R.txt" and its _G and _B twins, the names
+		/// FileNameBldr.WildcardRedGamma finds.
+		/// </summary>
+		public static String GammaPathFileFromCore(String folder, String core, QDCMTYPES.ColorChannel channel)
+		{
+			String postfix;
+			switch (channel) {
+			case QDCMTYPES.ColorChannel.GREEN:
+				postfix = FileNameBldr.PostfixGreenGamma();
+				break;
+			case QDCMTYPES.ColorChannel.BLUE:
+				postfix = FileNameBldr.PostfixBlueGamma();
+				break;
+			default:
+				postfix = FileNameBldr.PostfixRedGamma();
+				break;
+			}
+			return folder + "\\" + FileNameBldr.StringVersionPrefix() + FileNameBldr.PrefixGamma() + core + postfix;
+		}
+
 		public static String CalibrationHTML(String displayFolder, String file)
 		{
 			String file2 = displayFolder + "\\" + file;
