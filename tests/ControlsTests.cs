@@ -4,6 +4,8 @@ using Xunit;
 
 namespace Talvavan.RALDALIN.Tools.Tests
 {
+    using XYZ = Talvavan.RALDALIN.Tools.UI.XYZ;
+
     public class ControlsTests
     {
         [Fact]

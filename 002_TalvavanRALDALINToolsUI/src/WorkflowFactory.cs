@@ -88,14 +88,19 @@ namespace Talvavan.RALDALIN.Tools.UI
 
             // Probe, target white point, calibration, report.
             flow = Add("WORKFLOW_WHITE_POINT", "White Point", WorkflowCategory.Calibration);
+            flow.AddItem(typeof(ProbeView), "Probe");
 
             // Probe, panel configuration, target white point, calibration, gamut report.
             flow = Add("WORKFLOW_SRGB_GAMUT_MAPPING_3DLUT", "sRGB Gamut Mapping (3D LUT)", WorkflowCategory.Calibration);
+            flow.AddItem(typeof(ProbeView), "Probe");
             flow = Add("WORKFLOW_P3_GAMUT_MAPPING", "P3 Gamut Mapping", WorkflowCategory.Calibration);
+            flow.AddItem(typeof(ProbeView), "Probe");
             flow = Add("WORKFLOW_GAMUT_MAPPING_CUSTOM", "Custom Gamut Mapping", WorkflowCategory.Calibration);
+            flow.AddItem(typeof(ProbeView), "Probe");
 
             // Probe, panel configuration, HDR calibration, tone map, validation, report.
             flow = Add("WORKFLOW_HDR", "HDR", WorkflowCategory.Calibration);
+            flow.AddItem(typeof(ProbeView), "Probe");
 
             // Tuning options, then the views the plug-ins register in category "Tune".
             flow = Add("WORKFLOW_TUNING", "Tuning", WorkflowCategory.Tuning);
@@ -103,6 +108,7 @@ namespace Talvavan.RALDALIN.Tools.UI
 
             // Probe, panel configuration, measurement, colour error, report.
             flow = Add("WORKFLOW_COLOR_ERROR_ESTIMATION", "Color Error Estimation", WorkflowCategory.Validation);
+            flow.AddItem(typeof(ProbeView), "Probe");
         }
     }
 }

@@ -80,6 +80,25 @@ namespace LANROREX
             return isCallable;
         }
 
+        /// <summary>
+        /// Loads CASDK2Net.dll from the folder CASDK2IsCallable found it in and creates its Ca200
+        /// object. False when the SDK is not there.
+        /// </summary>
+        private bool CreateCa200Instance()
+        {
+            if (!CASDK2IsCallable())
+            {
+                return false;
+            }
+            string sdkFile = Application.StartupPath + "\\CASDK2Net.dll";
+            if (!File.Exists(sdkFile))
+            {
+                sdkFile = "C:\\Program Files (x86)\\KONICA MINOLTA\\CA-S40\\CA-SDK2\\x86\\lib\\CASDK2Net.dll";
+            }
+            __pCa200Instance = Assembly.LoadFrom(sdkFile).CreateInstance("CASDK2.CASDK2Ca200");
+            return null != __pCa200Instance;
+        }
+
         public int CASDK2Ca200_AutoConnect()
         {
             // Returns 1 when no SDK instance can be created. Once connected, further calls return

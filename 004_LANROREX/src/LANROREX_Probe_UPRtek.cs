@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Text;
 
 
 namespace LANROREX
@@ -54,6 +55,28 @@ namespace LANROREX
             }
 
             return s__instance;
+        }
+
+        /// <summary>
+        /// Starts the library (no hot-plug monitoring; MeasuringProbe_UPRtekMD100N.Close stops it)
+        /// and keeps one probe for each spectrometer the scan finds.
+        /// </summary>
+        public virtual List<IMeasuringProbe> FindConnectedMeasuringProbes()
+        {
+            __probes = new List<IMeasuringProbe>();
+            if (UPRtekProxy.mk_Init(0, 0) && UPRtekProxy.mk_SpDevScan())
+            {
+                StringBuilder name = new StringBuilder(256);
+                bool found = UPRtekProxy.mk_FindFirst(name);
+                while (found)
+                {
+                    __probes.Add(new MeasuringProbe_UPRtekMD100N(name.ToString()));
+                    name.Clear();
+                    found = UPRtekProxy.mk_FindNext(name);
+                }
+                UPRtekProxy.mk_FindClose();
+            }
+            return __probes;
         }
     }
 }

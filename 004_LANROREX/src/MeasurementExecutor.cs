@@ -4,7 +4,7 @@ using QDCMTYPES;
 using LANROREX;
 namespace LANROREX
 {
-    internal class MeasurementExecutor
+    public class MeasurementExecutor
     {
         /// <summary>
         /// Shared by every caller, since the flag and last value are static.
@@ -26,7 +26,7 @@ namespace LANROREX
         /// probe accepts a reading (1). While watching for a repeated colour, a reading equal to the
         /// previous one counts as stale (the display has not changed yet) and is measured again.
         /// A probe that simulates measurements gets its reading computed from the tone: the tone's
-        /// colour at its brightness, converted to XYZ by Module1.ejc.
+        /// code values, converted to XYZ by Module1.ejc.
         /// </summary>
         public static unsafe int ExecuteDoMeasureXYZ(IMeasuringProbe probe, Tone_Info* pToneInfo, Probe_Output* pResult, int maxAttempts)
         {
@@ -40,8 +40,7 @@ namespace LANROREX
                 }
                 if (probe.DoesSimulateMeasurements() != 0 && pToneInfo != null)
                 {
-                    rgbcolour tone = new rgbcolour((ToneRamp)pToneInfo->tone, (ushort)pToneInfo->brightness);
-                    Module1.ejc(pResult, tone.R, tone.G, tone.B);
+                    Module1.ejc(pResult, pToneInfo->colour.R, pToneInfo->colour.G, pToneInfo->colour.B);
                 }
                 ColorData_XYZ measured = new ColorData_XYZ(pResult->XYZ.X, pResult->XYZ.Y, pResult->XYZ.Z);
                 ColorData_XYZ last = GetLastMeasuredXYZ();
@@ -57,6 +56,38 @@ namespace LANROREX
                 return result;
             }
             return result;
+        }
+
+        /// <summary>
+        /// Measures the colour shown, whose code values are given, once through the probe's
+        /// MeasureXYZ. Returns the reading as XYZ, or null when the probe rejects it.
+        /// </summary>
+        public static unsafe PointDouble3D ExecuteMeasureXYZ(IMeasuringProbe probe, ushort r, ushort g, ushort b)
+        {
+            Tone_Info toneInfo = new Tone_Info(r, g, b);
+            return ExecuteMeasureXYZ(probe, &toneInfo);
+        }
+
+        /// <summary>
+        /// The same with the tone Module1.InitToneInfo lays out, for a probe that reads whatever is
+        /// shown (the probes' parameterless MeasureXYZ).
+        /// </summary>
+        public static unsafe PointDouble3D ExecuteMeasureXYZ(IMeasuringProbe probe)
+        {
+            Tone_Info toneInfo = new Tone_Info();
+            Module1.InitToneInfo(&toneInfo);
+            return ExecuteMeasureXYZ(probe, &toneInfo);
+        }
+
+        static unsafe PointDouble3D ExecuteMeasureXYZ(IMeasuringProbe probe, Tone_Info* pToneInfo)
+        {
+            Probe_Output result = new Probe_Output();
+            Module1.InitProbeOutput(&result);
+            if (probe.MeasureXYZ(pToneInfo, &result) != 1)
+            {
+                return null;
+            }
+            return new PointDouble3D(result.XYZ.X, result.XYZ.Y, result.XYZ.Z);
         }
     }
 

@@ -6,7 +6,7 @@ using System.Runtime.InteropServices;
 
 namespace LANROREX
 {
-    internal class MeasuringProbe_CA410 : IMeasuringProbe, IDisposable
+    public class MeasuringProbe_CA410 : IMeasuringProbe, IDisposable
     {
         private string __uid;
         private CASDK2NetProxy __pCaSdk2Proxy;
@@ -14,6 +14,50 @@ namespace LANROREX
         unsafe public virtual int MeasureXYZ(Tone_Info* pToneInfo, QDCMTYPES.Probe_Output* pResult)
         {
             return MeasurementExecutor.ExecuteDoMeasureXYZ(this, pToneInfo, pResult, 5);
+        }
+
+        /// <summary>
+        /// The proxy is already connected (see the constructor); the probe is open when the SDK
+        /// reports it connected.
+        /// </summary>
+        public virtual int Open()
+        {
+            bool isConnected = false;
+            if (__pCaSdk2Proxy.CASDK2Probe_get_ConnectionStatus(ref isConnected) != 0)
+            {
+                return 0;
+            }
+            return isConnected ? 1 : 0;
+        }
+
+        public virtual PointDouble3D MeasureXYZ()
+        {
+            return MeasurementExecutor.ExecuteMeasureXYZ(this);
+        }
+
+        /// <summary>
+        /// One SDK measurement; the SDK's 0 means success, and its X, Y, Z become the reading.
+        /// </summary>
+        unsafe public virtual int DoMeasureXYZ(Tone_Info* pToneInfo, QDCMTYPES.Probe_Output* pResult)
+        {
+            pResult->nBad = 0;
+            pResult->XYZ_status2 = 0;
+            pResult->XYZ_status = __pCaSdk2Proxy.CASDK2Ca_Measure();
+            if (pResult->XYZ_status != 0)
+            {
+                return 0;
+            }
+            double x = 0.0;
+            double y = 0.0;
+            double z = 0.0;
+            __pCaSdk2Proxy.CASDK2Probe_get_X(ref x);
+            __pCaSdk2Proxy.CASDK2Probe_get_Y(ref y);
+            __pCaSdk2Proxy.CASDK2Probe_get_Z(ref z);
+            pResult->XYZ.X = x;
+            pResult->XYZ.Y = y;
+            pResult->XYZ.Z = z;
+            pResult->XYZ_status2 = 1;
+            return 1;
         }
 
         unsafe public virtual int SetIntegrationMode(QDCMTYPES.Integration_Control* A_0)
@@ -55,7 +99,7 @@ namespace LANROREX
         {
             foreach (ParamValue current in paramValues)
             {
-                if (!current.GetParam().op_Equality(new Param("Channel", Param.Type.INT)))
+                if (!(current.GetParam() == new Param("Channel", Param.Type.INT)))
                 {
                     return 0;
                 }

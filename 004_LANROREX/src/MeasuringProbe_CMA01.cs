@@ -5,7 +5,7 @@ using System.Runtime.InteropServices;
 
 namespace LANROREX
 {
-    internal class MeasuringProbe_CMA01 : IMeasuringProbe, IDisposable
+    public class MeasuringProbe_CMA01 : IMeasuringProbe, IDisposable
     {
         private string __uid;
         private string __nameSerialNum;
@@ -18,6 +18,43 @@ namespace LANROREX
         unsafe public virtual int MeasureXYZ(Tone_Info* pToneInfo, QDCMTYPES.Probe_Output* pResult)
         {
             return MeasurementExecutor.ExecuteDoMeasureXYZ(this, pToneInfo, pResult, 5);
+        }
+
+        /// <summary>
+        /// Enables the meter; the id the library returns (-1 when none) is kept for Close.
+        /// </summary>
+        public virtual int Open()
+        {
+            __probeId = CMA01Proxy.ESpectro_EnableColorMeter();
+            return __probeId >= 0 ? 1 : 0;
+        }
+
+        public virtual PointDouble3D MeasureXYZ()
+        {
+            return MeasurementExecutor.ExecuteMeasureXYZ(this);
+        }
+
+        /// <summary>
+        /// The meter reads xyY; the reading is turned into XYZ as CMA01Proxy describes. A reading
+        /// with y = 0 is rejected.
+        /// </summary>
+        unsafe public virtual int DoMeasureXYZ(Tone_Info* pToneInfo, QDCMTYPES.Probe_Output* pResult)
+        {
+            double x = 0.0;
+            double y = 0.0;
+            double Y = 0.0;
+            pResult->nBad = 0;
+            pResult->XYZ_status2 = 0;
+            pResult->XYZ_status = CMA01Proxy.ESpectro_ColorMeter_GetxyY(&x, &y, &Y);
+            if (y == 0.0)
+            {
+                return 0;
+            }
+            pResult->XYZ.X = x * Y / y;
+            pResult->XYZ.Y = Y;
+            pResult->XYZ.Z = (1.0 - x - y) * Y / y;
+            pResult->XYZ_status2 = 1;
+            return 1;
         }
 
         unsafe public virtual int SetIntegrationMode(QDCMTYPES.Integration_Control* A_0)
@@ -58,7 +95,7 @@ namespace LANROREX
         {
             foreach (ParamValue current in paramValues)
             {
-                if (!current.GetParam().op_Equality(new Param("Channel", Param.Type.INT)))
+                if (!(current.GetParam() == new Param("Channel", Param.Type.INT)))
                 {
                     return 0;
                 }

@@ -114,7 +114,7 @@ public class UPRtekProxy : IDisposable
     }
     #endregion
 }
-internal class MeasuringProbe_UPRtekMD100N : IMeasuringProbe, IDisposable
+public class MeasuringProbe_UPRtekMD100N : IMeasuringProbe, IDisposable
 {
     private string __uid;
 
@@ -134,6 +134,47 @@ internal class MeasuringProbe_UPRtekMD100N : IMeasuringProbe, IDisposable
     public virtual unsafe int MeasureXYZ(Tone_Info* pToneInfo, QDCMTYPES.Probe_Output* pResult)
     {
         return MeasurementExecutor.ExecuteDoMeasureXYZ(this, pToneInfo, pResult, 5);
+    }
+
+    /// <summary>
+    /// Opens the device by the name the explorer found; the library's id (negative when it fails)
+    /// is kept for the measurements and Close.
+    /// </summary>
+    public virtual int Open()
+    {
+        __probeId = UPRtekProxy.mk_OpenSpDev(__nameSerialNum);
+        return __probeId >= 0 ? 1 : 0;
+    }
+
+    public virtual PointDouble3D MeasureXYZ()
+    {
+        return MeasurementExecutor.ExecuteMeasureXYZ(this);
+    }
+
+    /// <summary>
+    /// One capture with automatic exposure, then the CIE 1931 X, Y and Z of it.
+    /// </summary>
+    public virtual unsafe int DoMeasureXYZ(Tone_Info* pToneInfo, QDCMTYPES.Probe_Output* pResult)
+    {
+        float x = 0f;
+        float y = 0f;
+        float z = 0f;
+        pResult->nBad = 0;
+        pResult->XYZ_status2 = 0;
+        pResult->XYZ_status = -1;
+        if (!UPRtekProxy.mk_Msr_Capture(__probeId, 1, 0) ||
+            !UPRtekProxy.mk_GetData(__probeId, UPRtekProxy.DATA_CIE_X, &x) ||
+            !UPRtekProxy.mk_GetData(__probeId, UPRtekProxy.DATA_CIE_Y, &y) ||
+            !UPRtekProxy.mk_GetData(__probeId, UPRtekProxy.DATA_CIE_Z, &z))
+        {
+            return 0;
+        }
+        pResult->XYZ.X = x;
+        pResult->XYZ.Y = y;
+        pResult->XYZ.Z = z;
+        pResult->XYZ_status = 0;
+        pResult->XYZ_status2 = 1;
+        return 1;
     }
 
     public virtual unsafe int SetIntegrationMode(QDCMTYPES.Integration_Control* integrationControl)
