@@ -45,9 +45,9 @@ namespace Talvavan.RALDALIN.Tools.Tests
             Assert.Equal(27.1492, WhitePointDE.DE2000(new double[] { 50, 2.5, 0 }, new double[] { 73, 25, -18 }), 4);
 
             WhitePointDE de = WhitePointDE.GetInstance();
-            Assert.True(de.CalculateDE(new XYZ(0.9505, 1.0, 1.089), new XYZ(0.47525, 0.5, 0.5445)));
+            Assert.True(de.CalculateDE(new UI.XYZ(0.9505, 1.0, 1.089), new UI.XYZ(0.47525, 0.5, 0.5445)));
             Assert.Equal(0, de.DeltaE, 3);
-            Assert.False(de.CalculateDE(new XYZ(0.9505, 1.0, 1.089), new XYZ(0, 0, 0)));
+            Assert.False(de.CalculateDE(new UI.XYZ(0.9505, 1.0, 1.089), new UI.XYZ(0, 0, 0)));
         }
 
         [Fact]

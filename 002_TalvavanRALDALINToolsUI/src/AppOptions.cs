@@ -22,5 +22,13 @@ namespace Talvavan.RALDALIN.Tools.UI
 
             return sInstance;
         }
+
+        /// <summary>
+        /// The value of an option, empty where none is set.
+        /// </summary>
+        public string GetOption(string key)
+        {
+            return GetConfig(key);
+        }
     }
 }

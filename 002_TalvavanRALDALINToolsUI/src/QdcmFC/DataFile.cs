@@ -12,6 +12,12 @@ namespace Talvavan.RALDALIN.Tools.UI.QdcmFC
     {
         static DataFile sInstance = null;
 
+        /// <summary>
+        /// The maxCount value that makes the core's content retrievers hand out each file's
+        /// content instead of its path.
+        /// </summary>
+        const uint CONTENT = 0xFEDCCDEF;
+
         private DataFile()
         {
             this.Name = "DataFile";
@@ -55,7 +61,7 @@ namespace Talvavan.RALDALIN.Tools.UI.QdcmFC
                 // The selected display ID is narrowed to ushort, keeping its low 16 bits, before
                 // the lookup.
                 ushort panelId = (ushort)mDevice.SelectedDisplayID;
-                var data = QDCM.HtmlContentRetriever.GetForCalibModesFrom(config, panelId);
+                var data = HtmlContentRetriever.GetForCalibModesFrom(config, panelId, CONTENT);
                 var content = MapData(data);
 
                 intent.SetData("data", content);
@@ -75,7 +81,7 @@ namespace Talvavan.RALDALIN.Tools.UI.QdcmFC
             try
             {
                 ushort panelId = (ushort)mDevice.SelectedDisplayID;
-                var data = QDCM.TextContentRetriever.GetForPathsFrom(config, panelId);
+                var data = TextContentRetriever.GetForPathsFrom(config, panelId, CONTENT);
                 intent.SetData("data", data);
             }
             catch
@@ -91,7 +97,7 @@ namespace Talvavan.RALDALIN.Tools.UI.QdcmFC
             try
             {
                 ushort panelId = (ushort)mDevice.SelectedDisplayID;
-                var data = QDCM.TextContentRetriever.GetForPathsFrom(config, panelId);
+                var data = TextContentRetriever.GetForPathsFrom(config, panelId, CONTENT);
                 var filename = intent.GetData("filename", string.Empty);
                 var content = string.Empty;
 
@@ -113,11 +119,11 @@ namespace Talvavan.RALDALIN.Tools.UI.QdcmFC
                 if (content != string.Empty)
                 {
                     intent.SetData("content", content);
-                    intent.Status = IntentStatus.Success;
+                    intent.Status = IntentStatus.Done;
                 }
                 else
                 {
-                    intent.Status = IntentStatus.Failed;
+                    intent.Status = IntentStatus.Error;
                 }
             }
             catch
@@ -133,14 +139,14 @@ namespace Talvavan.RALDALIN.Tools.UI.QdcmFC
             try
             {
                 ushort panelId = (ushort)mDevice.SelectedDisplayID;
-                var data = QDCM.HtmlContentRetriever.GetForCorrectionsFrom(config, panelId);
+                var data = HtmlContentRetriever.GetForCorrectionsFrom(config, panelId, CONTENT);
                 var content = MapData(data);
 
                 intent.SetData("correction", content);
 
                 // If this second lookup throws, "correction" is already set but "validation" is
                 // not.
-                data = QDCM.HtmlContentRetriever.GetForGamutMappingErrorEstimationsFrom(config, panelId);
+                data = HtmlContentRetriever.GetForGamutMappingErrorEstimationsFrom(config, panelId, CONTENT);
                 content = MapData(data);
 
                 intent.SetData("validation", content);
@@ -171,7 +177,7 @@ namespace Talvavan.RALDALIN.Tools.UI.QdcmFC
             try
             {
                 var type = intent.GetData("type", string.Empty);
-                var mktName = QDCM.MdpVersion.GetMarketingNameFromMdpVersion(Device.Version);
+                var mktName = MdpVersion.GetMarketingNameFromMdpVersion(Device.Version);
 
                 var path = string.Empty;
                 // The type must match exactly, including case. Any other type leaves the path
@@ -179,13 +185,13 @@ namespace Talvavan.RALDALIN.Tools.UI.QdcmFC
                 switch (type)
                 {
                     case "CECM":
-                        path = QDCM.PathBldr.GetExtensionsCECMFolderFrom(mktName);
+                        path = PathBldr.GetExtensionsCECMFolderFrom(mktName);
                         break;
                     case "Gamut":
-                        path = QDCM.PathBldr.GetExtensionsGamutFolderFrom(mktName);
+                        path = PathBldr.GetExtensionsGamutFolderFrom(mktName);
                         break;
                     case "PanelGC":
-                        path = QDCM.PathBldr.GetExtensionsPanelGCFolderFrom(mktName);
+                        path = PathBldr.GetExtensionsPanelGCFolderFrom(mktName);
                         break;
                     default:
                         break;
@@ -194,11 +200,11 @@ namespace Talvavan.RALDALIN.Tools.UI.QdcmFC
                 if (path != string.Empty)
                 {
                     intent.SetData("folder", path);
-                    intent.Status = IntentStatus.Success;
+                    intent.Status = IntentStatus.Done;
                 }
                 else
                 {
-                    intent.Status = IntentStatus.Failed;
+                    intent.Status = IntentStatus.Error;
                 }
             }
             catch

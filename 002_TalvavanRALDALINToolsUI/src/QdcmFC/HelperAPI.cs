@@ -5,12 +5,15 @@ using Talvavan.RALDALIN.Tools.Framework;
 using UI = Talvavan.RALDALIN.Tools.UI.Properties;
 using System.Collections.Concurrent;
 using System.Windows.Forms;
+using System.Drawing;
+using QDCMTYPES;
 
 namespace Talvavan.RALDALIN.Tools.UI.QdcmFC
 {
     /// <summary>
-    /// Routes calibration intents to virtual hooks. The base hooks do nothing or return null, so a
-    /// derived class must override them before any handler produces data.
+    /// Routes calibration intents to virtual hooks. The correction list, correction apply and
+    /// white point LUT hooks do nothing or return null until a derived class overrides them; the
+    /// current correction and the frame capture hooks answer through the connected device.
     /// </summary>
     class HelperAPI : SubBlock
     {
@@ -103,11 +106,11 @@ namespace Talvavan.RALDALIN.Tools.UI.QdcmFC
                 intent.SetData("count", count);
 
                 intent.SetData("lut", values);
-                intent.Status = IntentStatus.Success;
+                intent.Status = IntentStatus.Done;
             }
             else
             {
-                intent.Status = IntentStatus.Failed;
+                intent.Status = IntentStatus.Error;
             }
         }
 
@@ -155,7 +158,25 @@ namespace Talvavan.RALDALIN.Tools.UI.QdcmFC
             return;
         }
 
-        protected virtual void GetCorrection(Intent intent) { }
+        /// <summary>
+        /// The applied correction by name ("correction") and as the core's enum
+        /// ("correction_enum"), and while a device is connected the PCC matrix it holds ("pccm").
+        /// </summary>
+        protected virtual void GetCorrection(Intent intent)
+        {
+            var name = AppContext.Get().GetItem("correction", "None");
+            intent.SetData("correction", name);
+            intent.SetData("correction_enum", StringToCorrectionMapper.MapToCorrection(name));
+            if (mDevice != null && mDevice.IsConnected)
+            {
+                PCCM pccm = mDevice.MDP.GetGlobalPCCM(mDevice.SelectedDisplayID);
+                if (pccm != null)
+                {
+                    intent.SetData("pccm", pccm);
+                }
+            }
+            intent.Status = IntentStatus.Done;
+        }
 
 
         protected virtual void SaveWhitePointLUT(string folder, string lut)
@@ -171,10 +192,47 @@ namespace Talvavan.RALDALIN.Tools.UI.QdcmFC
             return null;
         }
 
-        protected virtual void CaptureFrame(Intent intent) { }
+        /// <summary>
+        /// Captures the selected display through the core's output frame accessor: "pixel_format",
+        /// "capture_source", "full_frame" and "rectangle" in; the frame's "pixels" (PixelRGB[x, y]),
+        /// "width", "height" and "pixel_format" out. A capture that brings no pixels is an Error.
+        /// </summary>
+        protected virtual void CaptureFrame(Intent intent)
+        {
+            var format = intent.GetData("pixel_format", PIXEL_FORMAT.PIXEL_FORMAT_RGB080808);
+            var source = intent.GetData("capture_source", FRAME_CAPTURE_SOURCE_MODE.FRAME_CAPTURE_SOURCE_MODE_DSPP);
+            var full = intent.GetData("full_frame", true);
+            var rect = intent.GetData("rectangle", Rectangle.Empty);
 
-        protected virtual void HandleFrameFormat(Intent intent) { }
-        protected virtual void HandleFrameSourceAvailability(Intent intent) { }
+            OutputFrameResult frame = mDevice.MDP.GetOutputFramePixels(mDevice.SelectedDisplayID, format, source, full, rect);
+            if (frame.success && frame.pixelsRGB != null && frame.pixelsRGB.Length > 0)
+            {
+                intent.SetData("pixels", frame.pixelsRGB);
+                intent.SetData("width", (int)frame.width);
+                intent.SetData("height", (int)frame.height);
+                intent.SetData("pixel_format", frame.pixelFormat);
+                intent.Status = IntentStatus.Done;
+            }
+            else
+            {
+                intent.PostError("Unable to capture frame.");
+            }
+        }
+
+        protected virtual void HandleFrameFormat(Intent intent)
+        {
+            OutputFramePixelFormatAvailability formats = mDevice.MDP.GetOutputFramePixelFormatAvailability(mDevice.SelectedDisplayID);
+            intent.SetData("can_get_rgb080808", formats.canGetRGB080808);
+            intent.SetData("can_get_rgb101010", formats.canGetRGB101010);
+            intent.Status = IntentStatus.Done;
+        }
+
+        protected virtual void HandleFrameSourceAvailability(Intent intent)
+        {
+            intent.SetData("can_capture_dspp", mDevice.MDP.CanGetOutputFrameFromDSPP(mDevice.SelectedDisplayID));
+            intent.SetData("can_capture_lm", mDevice.MDP.CanGetOutputFrameFromLM(mDevice.SelectedDisplayID));
+            intent.Status = IntentStatus.Done;
+        }
         #endregion
     }
 }

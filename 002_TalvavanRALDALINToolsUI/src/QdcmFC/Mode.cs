@@ -59,14 +59,14 @@ namespace Talvavan.RALDALIN.Tools.UI.QdcmFC
 			if (string.Empty == name)
 			{
 				intent.SetData("error", "Empty Name");
-				intent.Status = IntentStatus.ERROR;
+				intent.Status = IntentStatus.Error;
 				return;
 			}
 			// The default of -1 means a request without "id" always fails here.
 			if (id < 0)
 			{
 				intent.SetData("error", "Invalid ID");
-				intent.Status = IntentStatus.ERROR;
+				intent.Status = IntentStatus.Error;
 				return;
 			}
 
@@ -75,12 +75,12 @@ namespace Talvavan.RALDALIN.Tools.UI.QdcmFC
 
 			if (0 != error)
 			{
-				intent.Status = IntentStatus.ERROR;
+				intent.Status = IntentStatus.Error;
 				HandleModeError(intent, error);
 			}
 			else
 			{
-				intent.Status = IntentStatus.COMPLETED;
+				intent.Status = IntentStatus.Done;
 			}
 		}
 
@@ -94,7 +94,7 @@ namespace Talvavan.RALDALIN.Tools.UI.QdcmFC
 			if (string.Empty == name)
 			{
 				intent.SetData("error", "Empty Name");
-				intent.Status = IntentStatus.ERROR;
+				intent.Status = IntentStatus.Error;
 				return;
 			}
 
@@ -111,7 +111,7 @@ namespace Talvavan.RALDALIN.Tools.UI.QdcmFC
 			if (string.Empty == old_name)
 			{
 				intent.SetData("error", "Empty Name");
-				intent.Status = IntentStatus.ERROR;
+				intent.Status = IntentStatus.Error;
 				return;
 			}
 
@@ -119,7 +119,7 @@ namespace Talvavan.RALDALIN.Tools.UI.QdcmFC
 			if (string.Empty == new_name)
 			{
 				intent.SetData("error", "Empty Name");
-				intent.Status = IntentStatus.ERROR;
+				intent.Status = IntentStatus.Error;
 				return;
 			}
 
@@ -130,7 +130,7 @@ namespace Talvavan.RALDALIN.Tools.UI.QdcmFC
 			if (id < 0)
 			{
 				intent.SetData("error", "Invalid ID");
-				intent.Status = IntentStatus.ERROR;
+				intent.Status = IntentStatus.Error;
 				return;
 			}
 
@@ -138,12 +138,12 @@ namespace Talvavan.RALDALIN.Tools.UI.QdcmFC
 
 			if (0 != error)
 			{
-				intent.Status = IntentStatus.ERROR;
+				intent.Status = IntentStatus.Error;
 				HandleModeError(intent, error);
 			}
 			else
 			{
-				intent.Status = IntentStatus.COMPLETED;
+				intent.Status = IntentStatus.Done;
 			}
 		}
 
@@ -182,7 +182,7 @@ namespace Talvavan.RALDALIN.Tools.UI.QdcmFC
 			if (string.Empty == name)
 			{
 				intent.SetData("error", "Empty Name");
-				intent.Status = IntentStatus.ERROR;
+				intent.Status = IntentStatus.Error;
 				return;
 			}
 
@@ -203,7 +203,7 @@ namespace Talvavan.RALDALIN.Tools.UI.QdcmFC
 			if (null == list)
 			{
 				intent.SetData("error", "No Data");
-				intent.Status = IntentStatus.ERROR;
+				intent.Status = IntentStatus.Error;
 				return;
 			}
 
