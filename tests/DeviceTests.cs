@@ -1,9 +1,11 @@
+extern alias core;
+
 using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using DisplayStandIn;
-using LANROREX;
+using core::LANROREX;
 using QDCMTYPES;
 using Talvavan.RALDALIN.Tools.Framework;
 using Talvavan.RALDALIN.Tools.UI;
