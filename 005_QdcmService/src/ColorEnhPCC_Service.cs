@@ -180,7 +180,7 @@ namespace QdcmService
             getIntent.Run();
 
             String intentResponse = null;
-            if (getIntent.Status == QStatus.ERROR)
+            if (getIntent.Status == IntentStatus.Error)
             {
                 intentResponse = "Error";
             }
@@ -588,7 +588,7 @@ namespace QdcmService
             setIntent.Run();
 
             String intentResponse = null;
-            if (setIntent.Status == QStatus.ERROR)
+            if (setIntent.Status == IntentStatus.Error)
             {
                 intentResponse = "Error";
             }
@@ -610,7 +610,7 @@ namespace QdcmService
             setIntent.Run();
 
             String intentResponse = null;
-            if (setIntent.Status == QStatus.ERROR)
+            if (setIntent.Status == IntentStatus.Error)
             {
                 intentResponse = "Error";
             }

@@ -5,16 +5,6 @@ using Talvavan.RALDALIN.Tools.Framework.Data;
 namespace QdcmService
 {
     /// <summary>
-    /// Every field is typed ValueType, so each holds a boxed value of any value type and starts out
-    /// null.
-    /// </summary>
-    public class CnfgCapPA_MEM_COL
-    {
-        public ValueType PWL0, PWL1;
-        public ValueType HUE, SAT, VAL;
-    }
-
-    /// <summary>
     /// A default instance holds the default InterfaceTypes value.
     /// </summary>
     public struct HwInterfaceType
@@ -121,6 +111,34 @@ namespace QdcmService
             __colorList = null;
             __deviceFolder = null;
         }
+        /// <summary>
+        /// Answers the actions registered above. The colour set is kept here; the measurement
+        /// configuration and RGB conversion have nothing behind them in this service yet, so they
+        /// are only acknowledged.
+        /// </summary>
+        private void HandleIntent(Intent intent)
+        {
+            if (intent == null)
+                return;
+
+            string action = intent.Action;
+            switch (action)
+            {
+                case "UPDATE_CUSTOM_COLOR_SET":
+                    SetColorPatchSetValues(intent.GetData("customColorSet") as String[]);
+                    break;
+                case "GET_CUSTOM_COLOR_SET":
+                    intent.SetData("customColorSet", GetColorPatchSetValues());
+                    break;
+                case "CUSTOM_COLOR_MEASUREMENT_CONFIG":
+                case "CUSTOM_COLOR_RGB_CONVERSION":
+                    break;
+                default:
+                    return;
+            }
+            intent.SetData("response", "[Calibration Custom Color Measurement Service] RECV:" + action);
+        }
+
            private String[] GetColorPatchSetValues()
         {
             String[] ret = __colorList;
@@ -251,7 +269,7 @@ namespace QdcmService
 
             requestIntent.Run();
 
-            if (requestIntent.Status == Intent.INTENT_STATUS.FAILURE)
+            if (requestIntent.Status == IntentStatus.Error)
                 status = "Error";
             else if (action == "GET_WORKSPACE")
             {

@@ -155,7 +155,7 @@ namespace QdcmService
 			intent.Action = "ENABLE_DITHER";
 			intent.SetData("enable", enable);
 			intent.Run();
-			if (intent.Status == Status.FAILED)
+			if (intent.Status == IntentStatus.Error)
 			{
 				Console.WriteLine("Error");
 			}
@@ -168,7 +168,7 @@ namespace QdcmService
             intent.Action = "ENABLE_PA_DITHER";
 			intent.SetData("enable", enable);
 			intent.Run();
-			if (intent.Status == Status.FAILED)
+			if (intent.Status == IntentStatus.Error)
 			{
 				Console.WriteLine("Error");
 			}
@@ -187,7 +187,7 @@ namespace QdcmService
             intent.SetData("offset", offset);
             intent.SetData("matrix", matrix);
             intent.Run();
-            if (intent.Status == Status.FAILED)
+            if (intent.Status == IntentStatus.Error)
             {
                 Console.WriteLine("Error");
             }
@@ -210,7 +210,7 @@ namespace QdcmService
             intent.SetData("matrix", matrix);
             intent.SetData("dither_mode", ditherMode);
             intent.Run();
-            if (intent.Status == Status.FAILED)
+            if (intent.Status == IntentStatus.Error)
             {
                 Console.WriteLine("Error");
             }

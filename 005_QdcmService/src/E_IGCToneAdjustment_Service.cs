@@ -86,19 +86,19 @@ namespace QdcmService {
       List<DataPoint> secondControlPoints = null;
 
       // Segments pair neighbours by index, so the points must be ordered by x first.
-      ReportService.SortDataPoints(ctx.freedrawControlDataPoints);
+      Module1.SortPoints(ctx.freedrawControlDataPoints);
 
       if (ctx.freedrawControlDataPoints.Count >= 3 && !ctx.linearModeOn) {
         ctx.freedrawGeneratedDataPoints.Clear();
         firstControlPoints = new List<DataPoint>();
         secondControlPoints = new List<DataPoint>();
-        ReportService.CalcCurveControlPoints(ctx.freedrawControlDataPoints, firstControlPoints, secondControlPoints);
+        Module1.ComputeControlPoints(ctx.freedrawControlDataPoints, firstControlPoints, secondControlPoints);
 
         // Adjusts each segment's two curve control points before sampling. The LUT path below
         // applies the same step, so the drawn curve and the LUT come from the same control points.
         if (__freedrawDebugApplyConstraint) {
           for (int i = 0; i < ctx.freedrawControlDataPoints.Count - 1; i++) {
-            ReportService.ApplyCurveControlPointConstraint(
+            Module1.ClampControlPoints(
               ctx.freedrawControlDataPoints[i],
               firstControlPoints[i],
               secondControlPoints[i],
@@ -113,7 +113,7 @@ namespace QdcmService {
           // Samples each segment in parameter steps of 0.05 for display only. The segment's start
           // point is added just above.
           for (double x = 0; x <= 1.0; x += 0.05) {
-            generatedDataPoint = ReportService.CalcCurveInterpolationValue(
+            generatedDataPoint = Module1.BezierPoint(
               ctx.freedrawControlDataPoints[pointIndex],
               firstControlPoints[pointIndex],
               secondControlPoints[pointIndex],
@@ -174,7 +174,7 @@ namespace QdcmService {
           // first or after the last control point are not written.
           for (double x = X; x <= XMax; x++)
           {
-            double y = ReportService.CalcLinearInterpolationValue(
+            double y = Module1.LinearInterpolate(
               ctx.freedrawControlDataPoints[i].XValue,
               ctx.freedrawControlDataPoints[i].YValues[0],
               ctx.freedrawControlDataPoints[i + 1].XValue,
@@ -201,16 +201,16 @@ namespace QdcmService {
       List<DataPoint> secondControlPoints = null;
 
       // Sorted again so the LUT is correct even if the plot was not regenerated first.
-      ReportService.SortDataPoints(ctx.freedrawControlDataPoints);
+      Module1.SortPoints(ctx.freedrawControlDataPoints);
 
       if (ctx.freedrawControlDataPoints.Count >= 3) {
         firstControlPoints = new List<DataPoint>();
         secondControlPoints = new List<DataPoint>();
-        ReportService.CalcCurveControlPoints(ctx.freedrawControlDataPoints, firstControlPoints, secondControlPoints);
+        Module1.ComputeControlPoints(ctx.freedrawControlDataPoints, firstControlPoints, secondControlPoints);
 
         if (__freedrawDebugApplyConstraint) {
           for (int i = 0; i < ctx.freedrawControlDataPoints.Count - 1; i++) {
-            ReportService.ApplyCurveControlPointConstraint(
+            Module1.ClampControlPoints(
               ctx.freedrawControlDataPoints[i],
               firstControlPoints[i],
               secondControlPoints[i],
@@ -238,7 +238,7 @@ namespace QdcmService {
           // points themselves: the start is added above, the end by the next segment or after the
           // loop.
           for (double x = delta; x < 1.0; x += delta) {
-            generatedDataPoint = ReportService.CalcCurveInterpolationValue(
+            generatedDataPoint = Module1.BezierPoint(
               ctx.freedrawControlDataPoints[pointIndex],
               firstControlPoints[pointIndex],
               secondControlPoints[pointIndex],
@@ -472,6 +472,125 @@ namespace QdcmService {
 
     private void Initialize() {
       InitializeFreedraw();
+    }
+
+    /// <summary>
+    /// Answers the IGC_FREEDRAW_* actions registered above. The lists handed out are the service's
+    /// own, so a view that edits the control point list changes the curve here.
+    /// </summary>
+    private void HandleIntent(Intent intent) {
+      if (intent == null)
+        return;
+
+      string action = intent.Action;
+      string response = "[IGC Tone Adjustment Service] RECV:" + action;
+
+      switch (action) {
+        case "IGC_FREEDRAW_GET_CONTROL_POINT_LIST":
+          intent.SetData("control_points", __freedrawCtx.freedrawControlDataPoints);
+          break;
+
+        case "IGC_FREEDRAW_REFRESH_INTERPOLATED_POINTS_LIST":
+          GenerateInterpolatedFreedrawPlot(__freedrawCtx);
+          break;
+
+        case "IGC_FREEDRAW_GET_INTERPOLATED_POINTS_LIST":
+          intent.SetData("points", __freedrawCtx.freedrawGeneratedDataPoints);
+          break;
+
+        case "IGC_FREEDRAW_APPLY_HWLUT":
+          UpdateRegistersWithFreedrawAdjustmentCurve(__freedrawCtx);
+          break;
+
+        case "IGC_FREEDRAW_SAVE_TO_FILE":
+          intent.SetData("success", SaveToFiles(intent.GetData("adjustmentLutTxtFileName") as string,
+                                                 intent.GetData("controlPointsXmlFileName") as string));
+          break;
+
+        case "IGC_FREEDRAW_SET_DEBUG_APPLY_CONSTRAINT":
+          __freedrawDebugApplyConstraint = (bool)intent.GetData("enable");
+          break;
+
+        case "IGC_FREEDRAW_SET_LINEAR_MODE":
+          __freedrawCtx.linearModeOn = (bool)intent.GetData("enable");
+          break;
+
+        case "IGC_FREEDRAW_RESTORE_CONTROL_POINTS_FROM_SAVE_FILE":
+          RestoreControlPointsFromSaveFile(intent, intent.GetData("controlPointsFileName") as string);
+          break;
+
+        case "IGC_FREEDRAW_RESTORE_CONTROL_POINTS_FROM_STRING":
+          intent.SetData("success", RestoreControlPointsFromString(intent.GetData("controlPointsString") as string));
+          break;
+
+        default:
+          return;
+      }
+
+      intent.SetData("response", response);
+    }
+
+    /// <summary>
+    /// Writes the adjustment LUT (one hexadecimal entry per input level, a line each) and the
+    /// control points file; false when either cannot be written.
+    /// </summary>
+    private bool SaveToFiles(string adjustmentLutTxtFileName, string controlPointsXmlFileName) {
+      try {
+        ushort[] yLut = PrepareFreedrawDataAndGenerateIGCAdjustmentLUT(__freedrawCtx);
+        File.WriteAllLines(adjustmentLutTxtFileName, yLut.Select(y => y.ToString("X3")).ToArray());
+        SaveControlPointsDataToFile(controlPointsXmlFileName);
+        return true;
+      }
+      catch (Exception ex) {
+        LOG.Debug("Tone Adjustment", ex.Message);
+        return false;
+      }
+    }
+
+    /// <summary>
+    /// Reads a file SaveControlPointsDataToFile wrote: "success", and "linearModeOn" when the
+    /// file holds the curve mode.
+    /// </summary>
+    private void RestoreControlPointsFromSaveFile(Intent intent, string controlPointsFileName) {
+      XmlDocument doc = new XmlDocument();
+      try {
+        doc.Load(controlPointsFileName);
+      }
+      catch (Exception ex) {
+        LOG.Debug("Tone Adjustment", ex.Message);
+        intent.SetData("success", false);
+        return;
+      }
+
+      XmlNode points = doc.SelectSingleNode("/IGCToneAdjustmentData/curveControlPoints");
+      XmlNode curveIM = doc.SelectSingleNode("/IGCToneAdjustmentData/curveIM");
+      bool success = (points != null) && RestoreControlPointsFromString(points.InnerText);
+      if (success && curveIM != null) {
+        __freedrawCtx.linearModeOn = (curveIM.InnerText == "l");
+        intent.SetData("linearModeOn", __freedrawCtx.linearModeOn);
+      }
+      else if (success) {
+        __freedrawCtx.linearModeOn = false;
+      }
+      intent.SetData("success", success);
+    }
+
+    /// <summary>
+    /// True when the string held x,y pairs that were read; otherwise the curve falls back to its
+    /// two end points.
+    /// </summary>
+    private bool RestoreControlPointsFromString(string cpString) {
+      __freedrawCtx.freedrawControlDataPoints.Clear();
+      try {
+        RestoreControlPointsListFromString(__freedrawCtx, cpString);
+      }
+      catch (FormatException) {
+        __freedrawCtx.freedrawControlDataPoints.Clear();
+        RestoreControlPointsListFromString(__freedrawCtx, null);
+        return false;
+      }
+      string[] items = (cpString ?? "").Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
+      return items.Length >= 2 && items.Length % 2 == 0;
     }
 
     private string GetDisplayFolder() {

@@ -362,7 +362,7 @@ namespace QdcmService {
                // a caller can tell "no ROI" apart from a black region.
                Color empty_color = Color.Empty;
                intent.SetData ("color", empty_color);
-               intent.Status = IntentStatus.DONE_OK;
+               intent.Status = IntentStatus.Done;
             }
 
             intent.SetData ("response", msg_format);
@@ -414,7 +414,7 @@ namespace QdcmService {
                         0, 
                         0};
                intent.SetData ("color", color);
-               intent.Status = IntentStatus.DONE_OK;
+               intent.Status = IntentStatus.Done;
             }
 
             intent.SetData ("response", msg_format);
@@ -522,6 +522,124 @@ namespace QdcmService {
          intent.SetData ("full_frame", getFullFrame);
          intent.SetData ("rectangle", rect);
          intent.Run();
+      }
+
+      /// <summary>
+      /// Completes a GET_FRAME_PIXELS request once the frame has arrived: the reply's "pixels"
+      /// (PixelRGB[x, y]) go to the load or current-ROI step the caller's action names, and the
+      /// caller's intent is then marked with the request's final status.
+      /// </summary>
+      private void HandleIntentStatusDone_GetOutputFramePixels(object sender, EventArgs e) {
+         Intent intent = (Intent) sender;
+         if ((IntentStatus.Done != intent.Status) && (IntentStatus.Error != intent.Status)) {
+            return;
+         }
+         Intent callerIntent = intent.GetData ("callerIntent") as Intent;
+         PixelRGB[,] pixels = intent.GetData ("pixels") as PixelRGB[,];
+         if ((IntentStatus.Done == intent.Status) && (null != pixels)) {
+            string action = callerIntent.Action;
+            if (action.Equals ("FRAMECAPTURE_LOAD_FROM_FRAMECAPTURE_8BIT", StringComparison.InvariantCultureIgnoreCase)) {
+               __Finish_LoadCaptureImageFromFrameCapture8bit (pixels);
+            } else if (action.Equals ("FRAMECAPTURE_LOAD_FROM_FRAMECAPTURE_10BIT", StringComparison.InvariantCultureIgnoreCase)) {
+               __Finish_LoadCaptureImageFromFrameCapture10bit (pixels);
+            } else if (action.Equals ("FRAMECAPTURE_GET_CURRENT_8BIT_ROI_COLOR", StringComparison.InvariantCultureIgnoreCase)) {
+               callerIntent.SetData ("color", __Finish_GetCurrentFrameCapture8bitRoiColor (pixels));
+            } else if (action.Equals ("FRAMECAPTURE_GET_CURRENT_10BIT_ROI_COLOR", StringComparison.InvariantCultureIgnoreCase)) {
+               callerIntent.SetData ("color", __Finish_GetCurrentFrameCapture10bitRoiColor (pixels));
+            }
+            callerIntent.Status = IntentStatus.Done;
+         } else {
+            callerIntent.Status = IntentStatus.Error;
+         }
+      }
+
+      /// <summary>
+      /// Centres a roiSize square on the point (a boxed Point in original-image coordinates); the
+      /// point also marks the ROI as set.
+      /// </summary>
+      private void __SetFrameCapRoi(ValueType point, int roiSize) {
+         Point center = (Point) point;
+         __frameCapClickedPointForROI = point;
+         __frameCapRoiSize = roiSize;
+         __frameCapSelectedRect = new Rectangle(center.X - roiSize / 2, center.Y - roiSize / 2, roiSize, roiSize);
+      }
+
+      private Color __GetOriginalFrameCapture8bitRoiColor(ValueType point, int roiSize) {
+         __SetFrameCapRoi (point, roiSize);
+         PixelRGB rgb = CalculateROIColorFromPixelArray8bit (__frameCapCapturedPixelsOriginal8bit, __frameCapSelectedRect);
+         return Color.FromArgb ((Int32) rgb.R, (Int32) rgb.G, (Int32) rgb.B);
+      }
+
+      private ushort[] __GetOriginalFrameCapture10bitRoiColor(ValueType point, int roiSize) {
+         __SetFrameCapRoi (point, roiSize);
+         PixelRGB rgb = CalculateROIColorFromPixelArray10bit (__frameCapCapturedPixelsOriginal10bit, __frameCapSelectedRect);
+         return new ushort[3] { rgb.R, rgb.G, rgb.B };
+      }
+
+      private bool __SaveOriginalFrameCap8bitToPngFile(string file) {
+         return __SaveFrameCapPixels (__frameCapCapturedPixelsOriginal8bit, false, file, true);
+      }
+
+      /// <summary>
+      /// PNG through GDI+ holds 8 bits per channel, so the 10-bit values are shifted down by two,
+      /// as for the displayed bitmap.
+      /// </summary>
+      private bool __SaveOriginalFrameCap10bitToPngFile(string file) {
+         return __SaveFrameCapPixels (__frameCapCapturedPixelsOriginal10bit, true, file, true);
+      }
+
+      private bool __SaveOriginalFrameCap8bitToRawBinaryFile(string file) {
+         return __SaveFrameCapPixels (__frameCapCapturedPixelsOriginal8bit, false, file, false);
+      }
+
+      private bool __SaveOriginalFrameCap10bitToRawBinaryFile(string file) {
+         return __SaveFrameCapPixels (__frameCapCapturedPixelsOriginal10bit, true, file, false);
+      }
+
+      /// <summary>
+      /// Writes the pixels row by row, R, G, B per pixel: as a PNG, or raw with one byte per
+      /// channel for 8-bit data and two (little-endian) for 10-bit data. False when there is no
+      /// such capture or the file cannot be written.
+      /// </summary>
+      private bool __SaveFrameCapPixels(PixelRGB[,] pixels, bool tenBit, string file, bool png) {
+         if (null == pixels) {
+            return false;
+         }
+         int width = pixels.GetLength (0);
+         int height = pixels.GetLength (1);
+         int shift = tenBit ? 2 : 0;
+         try {
+            if (png) {
+               using (Bitmap bitmap = new Bitmap(width, height, PixelFormat.Format24bppRgb)) {
+                  for (int y = 0; (y < height); y += 1) {
+                     for (int x = 0; (x < width); x += 1) {
+                        bitmap.SetPixel (x, y, Color.FromArgb (pixels[x, y].R >> shift, pixels[x, y].G >> shift, pixels[x, y].B >> shift));
+                     }
+                  }
+                  bitmap.Save (file, ImageFormat.Png);
+               }
+            } else {
+               using (System.IO.BinaryWriter writer = new System.IO.BinaryWriter(System.IO.File.Create (file))) {
+                  for (int y = 0; (y < height); y += 1) {
+                     for (int x = 0; (x < width); x += 1) {
+                        if (tenBit) {
+                           writer.Write (pixels[x, y].R);
+                           writer.Write (pixels[x, y].G);
+                           writer.Write (pixels[x, y].B);
+                        } else {
+                           writer.Write ((byte) pixels[x, y].R);
+                           writer.Write ((byte) pixels[x, y].G);
+                           writer.Write ((byte) pixels[x, y].B);
+                        }
+                     }
+                  }
+               }
+            }
+            return true;
+         } catch (Exception ex) {
+            LOG.Debug ("Frame Capture", ex.Message);
+            return false;
+         }
       }
 
       private void __InitializeFrameCapture() {

@@ -228,7 +228,7 @@ namespace QdcmService
             intent.Run();
 
             responseMessage = null;
-            if (intent.Status == IntentStatus.RESP_INTENTSTATUS_FAILURE)
+            if (intent.Status == IntentStatus.Error)
             {
                 responseMessage = "Error";
             }

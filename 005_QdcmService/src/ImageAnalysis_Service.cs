@@ -293,11 +293,214 @@ namespace QdcmService
             data.pixels = counter;
             data.percentage = ((double)counter / (double)(__width * __height));
         }
+
+        /// <summary>
+        /// Fills the histogram of the given depth from the whole capture, or from the ROI
+        /// (x1, y1)-(x2, y2) inclusive when enableROI is set.
+        /// </summary>
+        void CalculateIntensityFrequencyOfChannel(ChannelData data, int bitDepth, bool enableROI, int x1, int y1, int x2, int y2)
+        {
+            if (data == null) return;
+            CalculateIntensityFrequencyOfChannelFromPoints(data, bitDepth, GetRegionPoints(enableROI, x1, y1, x2, y2));
+        }
+
+        /// <summary>
+        /// Fills the histogram of the given depth from the pixels at the points only, and notes
+        /// its largest bin for the chart scale.
+        /// </summary>
+        void CalculateIntensityFrequencyOfChannelFromPoints(ChannelData data, int bitDepth, List<Point> points)
+        {
+            if (data == null) return;
+            int[] histogram = (bitDepth == 8 ? data.intensityFrequency8BitData : data.intensityFrequency10BitData);
+            Array.Clear(histogram, 0, histogram.Length);
+
+            foreach (Point point in points)
+            {
+                histogram[data.rawPixelData[point.X, point.Y]]++;
+            }
+
+            int largest = 0;
+            foreach (int count in histogram)
+            {
+                largest = Math.Max(largest, count);
+            }
+            data.largestHistoCount = largest;
+            data.totalPixels = points.Count;
+        }
+
+        /// <summary>
+        /// Statistics of the pixel values from xStart to xEnd (inclusive) over the whole capture,
+        /// or over the ROI (x1, y1)-(x2, y2) when enableROI is set.
+        /// </summary>
+        void CalculateStatisticalMeanMedianAndMinMaxOfColor(ChannelData data, int xStart, int xEnd, bool enableROI, int x1, int y1, int x2, int y2)
+        {
+            if (data == null) return;
+            List<int> values = new List<int>();
+
+            foreach (Point point in GetRegionPoints(enableROI, x1, y1, x2, y2))
+            {
+                int pixelValue = data.rawPixelData[point.X, point.Y];
+                if (pixelValue >= xStart && pixelValue <= xEnd)
+                {
+                    values.Add(pixelValue);
+                }
+            }
+            SetStatistics(data, values);
+        }
+
+        void CalculateStatisticalMeanMedianAndMinMaxOfColorFromPoints(ChannelData data, List<Point> points)
+        {
+            if (data == null) return;
+            SetStatistics(data, GetPixelValuesFromPoints(data, points).ConvertAll(item => item.pixelValue));
+        }
+
+        /// <summary>
+        /// Mean, median, min, max, count, share of the frame and (population) deviation of the
+        /// values; all zero when there are none.
+        /// </summary>
+        void SetStatistics(ChannelData data, List<int> values)
+        {
+            values.Sort();
+            int count = values.Count;
+            double sum = 0;
+            foreach (int value in values)
+            {
+                sum += value;
+            }
+            data.pixels = count;
+            data.percentage = ((double)count / (double)(__width * __height));
+            data.mean = (count > 0 ? sum / count : 0);
+            data.minPixel = (count > 0 ? values[0] : 0);
+            data.maxPixel = (count > 0 ? values[count - 1] : 0);
+            data.median = (count == 0 ? 0 : (count % 2 != 0 ? values[count / 2] : (values[count / 2 - 1] + values[count / 2]) / 2.0));
+
+            double sumOfSquares = 0;
+            foreach (int value in values)
+            {
+                sumOfSquares += Math.Pow(value - data.mean, 2.0);
+            }
+            data.stdDev = (count > 0 ? Math.Sqrt(sumOfSquares / count) : 0);
+        }
+
+        List<XYPixelValue> GetPixelValuesFromPoints(ChannelData data, List<Point> points)
+        {
+            List<XYPixelValue> values = new List<XYPixelValue>();
+            foreach (Point point in points)
+            {
+                XYPixelValue value = new XYPixelValue();
+                value.x = point.X;
+                value.y = point.Y;
+                value.pixelValue = data.rawPixelData[point.X, point.Y];
+                values.Add(value);
+            }
+            return values;
+        }
+
+        /// <summary>
+        /// Every pixel of the capture, or of the ROI (x1, y1)-(x2, y2) inclusive, clipped to the
+        /// capture.
+        /// </summary>
+        List<Point> GetRegionPoints(bool enableROI, int x1, int y1, int x2, int y2)
+        {
+            int left = 0, top = 0, right = __width - 1, bottom = __height - 1;
+            if (enableROI)
+            {
+                left = Math.Max(left, Math.Min(x1, x2));
+                right = Math.Min(right, Math.Max(x1, x2));
+                top = Math.Max(top, Math.Min(y1, y2));
+                bottom = Math.Min(bottom, Math.Max(y1, y2));
+            }
+
+            List<Point> points = new List<Point>();
+            for (int i = left; i <= right; i++)
+            {
+                for (int j = top; j <= bottom; j++)
+                {
+                    points.Add(new Point(i, j));
+                }
+            }
+            return points;
+        }
         #endregion
         #endregion Service Class Methods
 
 
         #region Helper Methods
+        /// <summary>
+        /// Analyses an image file as an 8-bit capture.
+        /// </summary>
+        void ProcessBitmapCaptureData(string bmpFilePath)
+        {
+            using (Bitmap bitmap = new Bitmap(bmpFilePath))
+            {
+                PixelRGB[,] pixels = new PixelRGB[bitmap.Width, bitmap.Height];
+                for (int i = 0; i < bitmap.Width; i++)
+                {
+                    for (int j = 0; j < bitmap.Height; j++)
+                    {
+                        Color color = bitmap.GetPixel(i, j);
+                        pixels[i, j] = new PixelRGB(color.R, color.G, color.B);
+                    }
+                }
+                ProcessCaptureData(pixels, 8);
+            }
+        }
+
+        /// <summary>
+        /// Keeps the capture's size, one raw plane per channel (Value is the largest of R, G and B)
+        /// and an 8-bit bitmap of it (10-bit values shifted down by two).
+        /// </summary>
+        void ProcessCaptureData(PixelRGB[,] pixels, int bitDepth)
+        {
+            int width = pixels.GetLength(0);
+            int height = pixels.GetLength(1);
+            int shift = (bitDepth == 8 ? 0 : 2);
+            SetCurrentCaptureDimensions(width, height);
+
+            __redChannelData.rawPixelData = new int[width, height];
+            __greenChannelData.rawPixelData = new int[width, height];
+            __blueChannelData.rawPixelData = new int[width, height];
+            __valueChannelData.rawPixelData = new int[width, height];
+            Bitmap bitmap = new Bitmap(width, height);
+
+            for (int i = 0; i < width; i++)
+            {
+                for (int j = 0; j < height; j++)
+                {
+                    PixelRGB pixel = pixels[i, j];
+                    __redChannelData.rawPixelData[i, j] = pixel.R;
+                    __greenChannelData.rawPixelData[i, j] = pixel.G;
+                    __blueChannelData.rawPixelData[i, j] = pixel.B;
+                    __valueChannelData.rawPixelData[i, j] = Math.Max(pixel.R, Math.Max(pixel.G, pixel.B));
+                    bitmap.SetPixel(i, j, Color.FromArgb(pixel.R >> shift, pixel.G >> shift, pixel.B >> shift));
+                }
+            }
+            __frameCaptureBmp = bitmap;
+        }
+
+        /// <summary>
+        /// Completes START_FRAMECAPTURE once GET_FRAME_PIXELS has its reply: the frame's "pixels"
+        /// (PixelRGB[x, y]) are analysed and the caller's intent gets the request's final status.
+        /// </summary>
+        void HandleIntentStatus_GetOutputFramePixels(object sender, EventArgs e)
+        {
+            Intent i = (Intent)sender;
+            if (i.Status != IntentStatus.Done && i.Status != IntentStatus.Error) return;
+
+            Intent callerIntent = i.GetData("callerIntent") as Intent;
+            PixelRGB[,] pixels = i.GetData("pixels") as PixelRGB[,];
+            if (i.Status == IntentStatus.Done && pixels != null)
+            {
+                ProcessCaptureData(pixels, (PIXEL_FORMAT)i.GetData("pixel_format") == PIXEL_FORMAT.PIXEL_FORMAT_RGB080808 ? 8 : 10);
+                callerIntent.SetData("response", "[ImageAnalysis Service] RECV:" + callerIntent.Action);
+                callerIntent.Status = IntentStatus.Done;
+            }
+            else
+            {
+                callerIntent.Status = IntentStatus.Error;
+            }
+        }
+
         void GetOutputFramePixelsAsync(PIXEL_FORMAT pixelFormat, bool getFullFrame, Rectangle rect, Intent callerIntent)
         {
             Intent i = null;

@@ -116,10 +116,10 @@ namespace QdcmService
             __memColorSelectionText = "SKIN";
 
             // initialize memory color
-            __memColArray = (Dictionary<string, PA_MEM_COL_ADJS>)calibrateMC_Data.GetDefaultAdjustmentsInQdcmType();
+            __memColArray = (Dictionary<string, PA_MEM_COL_ADJS>)Module1.CreateDefaultMemoryColorAdjustments();
 
             // copy defaults
-            __memColArrayDefaultValues = (Dictionary<string, PA_MEM_COL_ADJS>)calibrateMC_Data.GetDefaultAdjustmentsInQdcmType();
+            __memColArrayDefaultValues = (Dictionary<string, PA_MEM_COL_ADJS>)Module1.CreateDefaultMemoryColorAdjustments();
 
             // initialize Hue min. and max. for zones
             __memColHueRegionMin = new Dictionary<string, int>(MEMORY_COLOR_MAX);

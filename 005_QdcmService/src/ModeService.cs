@@ -1,10 +1,7 @@
 using System;
 using Talvavan.RALDALIN.Tools.Framework;
-using Talvavan.RALDALIN.Base.QDCM.PlatformManager;
 using System.IO.Compression;
-using Talvavan.RALDALIN.Base.QDCM.Platform;
 using Talvavan.RALDALIN.Tools.Framework.Data;
-using Talvavan.RALDALIN.Base.QDCM.Data;
 
 
 namespace QdcmService
@@ -61,11 +58,50 @@ namespace QdcmService
             RegisterDataTypes();
         }
 
+        /// <summary>
+        /// Answers the mode actions registered above; "response" is "OK" when the step succeeded,
+        /// else "Error".
+        /// </summary>
+        private void HandleIntent(Intent intent)
+        {
+            if (intent == null)
+                return;
+
+            string mode = intent.GetData("mode") as string;
+            bool ret;
+            switch (intent.Action)
+            {
+                case "SAVE_MODE":
+                    ret = SaveMode(mode, (UInt32)intent.GetData("id"));
+                    break;
+                case "LOAD_MODE":
+                    ret = LoadMode(mode);
+                    break;
+                case "VALIDATE_MODE":
+                    ret = ValidateMode(mode);
+                    break;
+                case "IMPORT_MODE":
+                    ret = ImportMode(mode, intent.GetData("folder") as string);
+                    break;
+                case "SAVE_MODES_TO_DEVICE":
+                    ret = SaveModesToDevice(intent.GetData("modeList") as String[]);
+                    break;
+                default:
+                    return;
+            }
+
+            intent.SetData("response", ret ? "OK" : "Error");
+        }
+
+        /// <summary>
+        /// mode is the mode's folder; it is packed into a .mode archive of the same name beside it.
+        /// </summary>
         private bool SaveMode(string mode,UInt32 modeId)
         {
 
             bool ret ;
-            ret = true;
+            string folder = mode.TrimEnd('/', '\\');
+            ret = ModesFileGenerator.SaveCompressedModeFile(System.IO.Path.GetFileName(folder), folder, System.IO.Path.GetDirectoryName(folder));
 
             return ret;
         }

@@ -5,6 +5,7 @@ using System.Windows.Forms.DataVisualization.Charting;
 using System.Drawing;
 using Talvavan.RALDALIN.Tools.Framework;
 using QDCMTYPES;
+using LANROREX;
 
 namespace QdcmService
 {
@@ -273,7 +274,7 @@ namespace QdcmService
       __hueFreedrawCtx.FREEDRAW_POINT_THRESH_BUFFER_X = threshBufferX;
       __hueFreedrawCtx.FREEDRAW_POINT_THRESH_BUFFER_Y = hueThreshBufferY;
       __hueFreedrawCtx.FREEDRAW_MAX_NUM_CONTROL_POINTS = maxControlPoints;
-      __hueFreedrawCtx.colorAttribute = SIX_ZONE_ATTRIBUTE.SIX_ZONE_HUE;
+      __hueFreedrawCtx.colorAttribute = SIX_ZONE_ATTRIBUTE.HUE;
       // The context holds the same array object as the service field. GenerateLUT384 writing
       // ctx.LUT384 therefore changes what UploadLUTs sends.
       __hueFreedrawCtx.LUT384 = __hueMultizoneLUT384;
@@ -286,7 +287,7 @@ namespace QdcmService
       __satFreedrawCtx.FREEDRAW_POINT_THRESH_BUFFER_X = threshBufferX;
       __satFreedrawCtx.FREEDRAW_POINT_THRESH_BUFFER_Y = threshBufferY;
       __satFreedrawCtx.FREEDRAW_MAX_NUM_CONTROL_POINTS = maxControlPoints;
-      __satFreedrawCtx.colorAttribute = SIX_ZONE_ATTRIBUTE.SIX_ZONE_SATURATION;
+      __satFreedrawCtx.colorAttribute = SIX_ZONE_ATTRIBUTE.SAT;
       __satFreedrawCtx.LUT384 = __satMultizoneLUT384;
       __satFreedrawCtx.cubicInterpolation = false;
 
@@ -297,7 +298,7 @@ namespace QdcmService
       __briFreedrawCtx.FREEDRAW_POINT_THRESH_BUFFER_X = threshBufferX;
       __briFreedrawCtx.FREEDRAW_POINT_THRESH_BUFFER_Y = threshBufferY;
       __briFreedrawCtx.FREEDRAW_MAX_NUM_CONTROL_POINTS = maxControlPoints;
-      __briFreedrawCtx.colorAttribute = SIX_ZONE_ATTRIBUTE.SIX_ZONE_BRIGHTNESS;
+      __briFreedrawCtx.colorAttribute = SIX_ZONE_ATTRIBUTE.VAL;
       __briFreedrawCtx.LUT384 = __briMultizoneLUT384;
       __briFreedrawCtx.cubicInterpolation = false;
 
@@ -826,7 +827,7 @@ namespace QdcmService
       coefficientsB = null;
       double position;
       DataPoint s = null;
-      Module1.aap(ctx.freedrawControlDataPoints);
+      Module1.SortPoints(ctx.freedrawControlDataPoints);
       // The sampled curve is built only with at least three control points and cubicInterpolation
       // on. With the setting Initialize gives all three contexts, the else branch copies the
       // control points unchanged.
@@ -836,10 +837,10 @@ namespace QdcmService
         coefficientsA = new List<DataPoint>();
         
         coefficientsB = new List<DataPoint>();
-        Module1.aak(ctx.freedrawControlDataPoints, coefficientsA, coefficientsB);
+        Module1.ComputeControlPoints(ctx.freedrawControlDataPoints, coefficientsA, coefficientsB);
         for (i = 0; i < (ctx.freedrawControlDataPoints.Count - 1); i++)
         {
-          Module1.aaq(ctx.freedrawControlDataPoints[i], coefficientsA[i],
+          Module1.ClampControlPoints(ctx.freedrawControlDataPoints[i], coefficientsA[i],
               coefficientsB[i], ctx.freedrawControlDataPoints[i + 1]);
         }
         for (i = 0; i < (ctx.freedrawControlDataPoints.Count - 1); i++)
@@ -849,7 +850,7 @@ namespace QdcmService
           // position 1.0 itself is sampled.
           for (position = 0; (position <= 1.0); position += 0.05)
           {
-            interpolated = Module1.aaj(ctx.freedrawControlDataPoints[i], coefficientsA[i], coefficientsB[i],
+            interpolated = Module1.BezierPoint(ctx.freedrawControlDataPoints[i], coefficientsA[i], coefficientsB[i],
                           ctx.freedrawControlDataPoints[i + 1], position);
             // Each sample is clamped to the plot's Y range, for example -45..45 for hue.
             if (interpolated.YValues[0] < ctx.FREEDRAW_Y_MIN)
@@ -878,7 +879,7 @@ namespace QdcmService
     private DataPoint CheckControlPointHit(MultiZoneFreedrawContext ctx, double x_data, double y_data)
     {
       DataPoint hitPoint = null;
-      hitPoint = Module1.aam(ctx.freedrawControlDataPoints, x_data, y_data,
+      hitPoint = Module1.FindPointNear(ctx.freedrawControlDataPoints, x_data, y_data,
                       ctx.FREEDRAW_POINT_THRESH_BUFFER_X, ctx.FREEDRAW_POINT_THRESH_BUFFER_Y);
       return hitPoint;
     }
@@ -893,6 +894,153 @@ namespace QdcmService
         ctx.freedrawControlDataPoints.Remove(p);
         GenerateInterpolatedFreedrawPlot(ctx);
       }
+    }
+
+    /// <summary>
+    /// Adds a point inside the curve's X range, its y clamped to the Y range. False when the curve
+    /// already holds its maximum number of points, x lies outside the range or a point stands at
+    /// that x already.
+    /// </summary>
+    private Boolean AddNewControlPoint(MultiZoneFreedrawContext ctx, double x_data, double y_data)
+    {
+      if (ctx.freedrawControlDataPoints.Count >= ctx.FREEDRAW_MAX_NUM_CONTROL_POINTS ||
+          x_data < ctx.FREEDRAW_X_MIN || x_data > ctx.FREEDRAW_X_MAX ||
+          Module1.FindPointAtX(ctx.freedrawControlDataPoints, x_data) != null)
+        return false;
+      DataPoint point = new DataPoint(x_data, Math.Min(Math.Max(y_data, ctx.FREEDRAW_Y_MIN), ctx.FREEDRAW_Y_MAX));
+      point.MarkerBorderColor = Color.Black;
+      point.MarkerSize = 6;
+      point.MarkerStyle = MarkerStyle.Circle;
+      ctx.freedrawControlDataPoints.Add(point);
+      Module1.SortPoints(ctx.freedrawControlDataPoints);
+      return true;
+    }
+
+    /// <summary>
+    /// Moves a point within the plot limits. The points at X_MIN and X_MAX keep their x, as they
+    /// are never removed either, and a point cannot pass its neighbours.
+    /// </summary>
+    private void UpdateControlPointPosition(MultiZoneFreedrawContext ctx, DataPoint p, double x_data, double y_data)
+    {
+      Int32 index = ctx.freedrawControlDataPoints.IndexOf(p);
+      if (index < 0)
+        return;
+      if (p.XValue != ctx.FREEDRAW_X_MIN && p.XValue != ctx.FREEDRAW_X_MAX)
+      {
+        Double left = (index > 0) ? ctx.freedrawControlDataPoints[index - 1].XValue : ctx.FREEDRAW_X_MIN;
+        Double right = (index < ctx.freedrawControlDataPoints.Count - 1) ? ctx.freedrawControlDataPoints[index + 1].XValue : ctx.FREEDRAW_X_MAX;
+        if (x_data > left && x_data < right)
+          p.XValue = x_data;
+      }
+      p.YValues[0] = Math.Min(Math.Max(y_data, ctx.FREEDRAW_Y_MIN), ctx.FREEDRAW_Y_MAX);
+    }
+
+    /// <summary>
+    /// Reads "x,y,x,y,..." (the form GetControlPointsString writes). With clearExisting the
+    /// curve keeps only its end points before the new ones go in; a new point at the x of an
+    /// existing one replaces it. Returns "" on success, else what was wrong, leaving the curve
+    /// unchanged.
+    /// </summary>
+    private string RestoreControlPointsListFromString(MultiZoneFreedrawContext ctx, string cpString, Boolean clearExisting)
+    {
+      String[] items = (cpString ?? "").Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
+      List<DataPoint> points = new List<DataPoint>();
+      if (items.Length < 2 || items.Length % 2 != 0)
+        return "Control points must be given as x,y pairs: " + cpString;
+      for (Int32 i = 0; i < items.Length; i += 2)
+      {
+        Double x, y;
+        if (!Double.TryParse(items[i].Trim(), out x) || !Double.TryParse(items[i + 1].Trim(), out y))
+          return "Invalid control point: " + items[i] + "," + items[i + 1];
+        if (x < ctx.FREEDRAW_X_MIN || x > ctx.FREEDRAW_X_MAX || y < ctx.FREEDRAW_Y_MIN || y > ctx.FREEDRAW_Y_MAX)
+          return String.Format("Control point {0},{1} is outside {2}..{3}, {4}..{5}", x, y,
+                               ctx.FREEDRAW_X_MIN, ctx.FREEDRAW_X_MAX, ctx.FREEDRAW_Y_MIN, ctx.FREEDRAW_Y_MAX);
+        DataPoint point = new DataPoint(x, y);
+        point.MarkerBorderColor = Color.Black;
+        point.MarkerSize = 6;
+        point.MarkerStyle = MarkerStyle.Circle;
+        points.Add(point);
+      }
+      if (clearExisting)
+        ctx.freedrawControlDataPoints.RemoveAll(p => p.XValue != ctx.FREEDRAW_X_MIN && p.XValue != ctx.FREEDRAW_X_MAX);
+      foreach (DataPoint point in points)
+      {
+        ctx.freedrawControlDataPoints.Remove(Module1.FindPointAtX(ctx.freedrawControlDataPoints, point.XValue));
+        ctx.freedrawControlDataPoints.Add(point);
+      }
+      Module1.SortPoints(ctx.freedrawControlDataPoints);
+      return "";
+    }
+
+    /// <summary>
+    /// Writes each curve's interpolation ("c" cubic, "l" linear) and control points.
+    /// </summary>
+    private Boolean ExportControlPointDataTo(string file)
+    {
+      try
+      {
+        using (System.Xml.XmlWriter writer = System.Xml.XmlWriter.Create(file))
+        {
+          writer.WriteStartElement("multiZoneExport");
+          writer.WriteElementString("hueCurveIM", IsHueUsingCubicInterpolation() ? "c" : "l");
+          writer.WriteElementString("hueCurveControlPoints", GetHueControlPointsString());
+          writer.WriteElementString("saturationCurveIM", IsSaturationUsingCubicInterpolation() ? "c" : "l");
+          writer.WriteElementString("saturationCurveControlPoints", GetSaturationControlPointsString());
+          writer.WriteElementString("brightnessCurveIM", IsBrightnessUsingCubicInterpolation() ? "c" : "l");
+          writer.WriteElementString("brightnessCurveControlPoints", GetBrightnessControlPointsString());
+          writer.WriteEndElement();
+        }
+        return true;
+      }
+      catch (Exception ex)
+      {
+        Debug.WriteLine(ex.Message);
+        return false;
+      }
+    }
+
+    /// <summary>
+    /// Replaces the chosen curves by those of an exported file. False, with no curve changed,
+    /// when the file cannot be read or a chosen curve is missing or invalid in it.
+    /// </summary>
+    private Boolean ImportControlPointDataFrom(string file, Boolean importHue, Boolean importSaturation, Boolean importBrightness)
+    {
+      System.Xml.XmlDocument doc = new System.Xml.XmlDocument();
+      try
+      {
+        doc.Load(file);
+      }
+      catch (Exception ex)
+      {
+        Debug.WriteLine(ex.Message);
+        return false;
+      }
+      Dictionary<string, MultiZoneFreedrawContext> chosen = new Dictionary<string, MultiZoneFreedrawContext>();
+      if (importHue) chosen.Add("hue", __hueFreedrawCtx);
+      if (importSaturation) chosen.Add("saturation", __satFreedrawCtx);
+      if (importBrightness) chosen.Add("brightness", __briFreedrawCtx);
+      Dictionary<string, MultiZoneFreedrawContext> imported = new Dictionary<string, MultiZoneFreedrawContext>();
+      foreach (var item in chosen)
+      {
+        System.Xml.XmlNode im = doc.SelectSingleNode("/multiZoneExport/" + item.Key + "CurveIM");
+        System.Xml.XmlNode cp = doc.SelectSingleNode("/multiZoneExport/" + item.Key + "CurveControlPoints");
+        MultiZoneFreedrawContext copy = new MultiZoneFreedrawContext();
+        copy.FREEDRAW_X_MIN = item.Value.FREEDRAW_X_MIN;
+        copy.FREEDRAW_X_MAX = item.Value.FREEDRAW_X_MAX;
+        copy.FREEDRAW_Y_MIN = item.Value.FREEDRAW_Y_MIN;
+        copy.FREEDRAW_Y_MAX = item.Value.FREEDRAW_Y_MAX;
+        if (im == null || cp == null || RestoreControlPointsListFromString(copy, cp.InnerText, true) != "")
+          return false;
+        copy.cubicInterpolation = (im.InnerText == "c");
+        imported.Add(item.Key, copy);
+      }
+      foreach (var item in imported)
+      {
+        chosen[item.Key].freedrawControlDataPoints.Clear();
+        chosen[item.Key].freedrawControlDataPoints.AddRange(item.Value.freedrawControlDataPoints);
+        chosen[item.Key].cubicInterpolation = item.Value.cubicInterpolation;
+      }
+      return imported.Count > 0;
     }
 
     private void GenerateLUT384(MultiZoneFreedrawContext ctx)
@@ -922,7 +1070,7 @@ namespace QdcmService
           var endX = ctx.freedrawControlDataPoints[i + 1].XValue;
           for (x = startX; x <= endX; x += 1.0)
           {
-            var y = Module1.aai(ctx.freedrawControlDataPoints[i].XValue,
+            var y = Module1.LinearInterpolate(ctx.freedrawControlDataPoints[i].XValue,
                                     ctx.freedrawControlDataPoints[i].YValues[0],
                                     ctx.freedrawControlDataPoints[i + 1].XValue,
                                     ctx.freedrawControlDataPoints[i + 1].YValues[0], x);
@@ -965,16 +1113,16 @@ namespace QdcmService
       List<DataPoint> coefficientsB;
       List<DataPoint> coefficientsA = null;
       coefficientsB = null;
-      Module1.aap(ctx.freedrawControlDataPoints);
+      Module1.SortPoints(ctx.freedrawControlDataPoints);
       if (ctx.freedrawControlDataPoints.Count >= 3)
       {
         coefficientsA = new List<DataPoint>();
         
         coefficientsB = new List<DataPoint>();
-        Module1.aak(ctx.freedrawControlDataPoints, coefficientsA, coefficientsB);
+        Module1.ComputeControlPoints(ctx.freedrawControlDataPoints, coefficientsA, coefficientsB);
         for (i = 0; i < (ctx.freedrawControlDataPoints.Count - 1); i++)
         {
-          Module1.aaq(ctx.freedrawControlDataPoints[i], coefficientsA[i],
+          Module1.ClampControlPoints(ctx.freedrawControlDataPoints[i], coefficientsA[i],
               coefficientsB[i], ctx.freedrawControlDataPoints[i + 1]);
         }
         for (i = 0; i < (ctx.freedrawControlDataPoints.Count - 1); i++)
@@ -997,7 +1145,7 @@ namespace QdcmService
           // start point is added above and the final end point after the loop.
           for (position = step; position < 1.0; position += step)
           {
-            interpolated = Module1.aaj(ctx.freedrawControlDataPoints[i], coefficientsA[i], coefficientsB[i],
+            interpolated = Module1.BezierPoint(ctx.freedrawControlDataPoints[i], coefficientsA[i], coefficientsB[i],
                             ctx.freedrawControlDataPoints[i + 1], position);
             if (interpolated.YValues[0] < ctx.FREEDRAW_Y_MIN)
               interpolated.YValues[0] = ctx.FREEDRAW_Y_MIN;

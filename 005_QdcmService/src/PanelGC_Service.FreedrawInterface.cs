@@ -294,10 +294,10 @@ namespace QdcmService
 			way = null;
 			to_dp = null;
 			from_dp = null;
-			// Module1.aap runs on the control point list before the count check, here and in
+			// Module1.SortPoints runs on the control point list before the count check, here and in
 			// GenerateHighSampleCountInterpolatedFreedrawPlotPoints, so the plot and the LUT start
 			// from the same list.
-			Module1.aap(ctx.freedrawControlDataPoints);
+			Module1.SortPoints(ctx.freedrawControlDataPoints);
 			if (ctx.freedrawControlDataPoints.Count >= 3 && ctx.linearModeOn == false)
 			{
 				ctx.freedrawGeneratedDataPoints.Clear();
@@ -305,13 +305,13 @@ namespace QdcmService
 				way = new System.Collections.Generic.List<DataPoint>();
 				// all and way are indexed by segment below, so this call must yield at least Count
 				// - 1 entries in each.
-				Module1.aak(ctx.freedrawControlDataPoints, all, way);
+				Module1.ComputeControlPoints(ctx.freedrawControlDataPoints, all, way);
 				if (__freedrawDebugApplyConstraint == true)
 				{
 					j = 0;
 					while (j < ctx.freedrawControlDataPoints.Count - 1)
 					{
-						Module1.aaq(ctx.freedrawControlDataPoints[j], all[j], way[j], ctx.freedrawControlDataPoints[j + 1]);
+						Module1.ClampControlPoints(ctx.freedrawControlDataPoints[j], all[j], way[j], ctx.freedrawControlDataPoints[j + 1]);
 						j++;
 					}
 				}
@@ -327,7 +327,7 @@ namespace QdcmService
 					// point or after the loop.
 					while (dTime <= 1.0)
 					{
-						utter = Module1.aaj(ctx.freedrawControlDataPoints[i], all[i], way[i], ctx.freedrawControlDataPoints[i + 1], dTime);
+						utter = Module1.BezierPoint(ctx.freedrawControlDataPoints[i], all[i], way[i], ctx.freedrawControlDataPoints[i + 1], dTime);
 						// Samples are clamped to [FREEDRAW_Y_MIN, FREEDRAW_Y_MAX] so the plot
 						// stays within the LUT output range.
 						if (utter.YValues[0] < PanelGC_Service.FreedrawContext.FREEDRAW_Y_MIN)
@@ -377,7 +377,7 @@ namespace QdcmService
 			in_values = new System.Collections.Generic.List<double>();
 			out_values = new System.Collections.Generic.List<double>();
 			// Curve mode samples densely and then picks the nearest sample for each integer level.
-			// Linear mode, or only two points, evaluates Module1.aai at each integer x.
+			// Linear mode, or only two points, evaluates Module1.LinearInterpolate at each integer x.
 			if (ctx.freedrawControlDataPoints.Count >= 3 && ctx.linearModeOn == false)
 			{
 				GenerateHighSampleCountInterpolatedFreedrawPlotPoints(ctx, in_values, out_values);
@@ -396,7 +396,7 @@ namespace QdcmService
 					// segments is written twice, and the later segment wins.
 					for (in_v = ctx.freedrawControlDataPoints[segment + 1].XValue; in_end <= (double)in_v; in_end += 1.0)
 					{
-						slope = Module1.aai(ctx.freedrawControlDataPoints[segment].XValue, ctx.freedrawControlDataPoints[segment].YValues[0], ctx.freedrawControlDataPoints[segment + 1].XValue, ctx.freedrawControlDataPoints[segment + 1].YValues[0], in_end);
+						slope = Module1.LinearInterpolate(ctx.freedrawControlDataPoints[segment].XValue, ctx.freedrawControlDataPoints[segment].YValues[0], ctx.freedrawControlDataPoints[segment + 1].XValue, ctx.freedrawControlDataPoints[segment + 1].YValues[0], in_end);
 						lut[((int)in_end)] = slope;
 					}
 					segment++;
@@ -431,18 +431,18 @@ namespace QdcmService
 			utter = null;
 			way = null;
 			all = null;
-			Module1.aap(ctx.freedrawControlDataPoints);
+			Module1.SortPoints(ctx.freedrawControlDataPoints);
 			if (ctx.freedrawControlDataPoints.Count >= 3)
 			{
 				all = new System.Collections.Generic.List<DataPoint>();
 				way = new System.Collections.Generic.List<DataPoint>();
-				Module1.aak(ctx.freedrawControlDataPoints, all, way);
+				Module1.ComputeControlPoints(ctx.freedrawControlDataPoints, all, way);
 				if (__freedrawDebugApplyConstraint == true)
 				{
 					j = 0;
 					while (j < ctx.freedrawControlDataPoints.Count - 1)
 					{
-						Module1.aaq(ctx.freedrawControlDataPoints[j], all[j], way[j], ctx.freedrawControlDataPoints[j + 1]);
+						Module1.ClampControlPoints(ctx.freedrawControlDataPoints[j], all[j], way[j], ctx.freedrawControlDataPoints[j + 1]);
 						j++;
 					}
 				}
@@ -464,7 +464,7 @@ namespace QdcmService
 					dTime = timeInc;
 					while (dTime < 1.0)
 					{
-						utter = Module1.aaj(ctx.freedrawControlDataPoints[i], all[i], way[i], ctx.freedrawControlDataPoints[i + 1], dTime);
+						utter = Module1.BezierPoint(ctx.freedrawControlDataPoints[i], all[i], way[i], ctx.freedrawControlDataPoints[i + 1], dTime);
 						if (utter.YValues[0] < PanelGC_Service.FreedrawContext.FREEDRAW_Y_MIN)
 						{
 							utter.YValues[0] = PanelGC_Service.FreedrawContext.FREEDRAW_Y_MIN;

@@ -33,7 +33,7 @@ namespace QdcmService
 		private System.Collections.Generic.List<object> __panelGammas;
 		private QDCMTYPES.CorrectionsModeCategoryForPanelGamma __correctionsModeCategory;
 		/// <summary>
-		/// When true, Module1.aaq runs over every curve segment before sampling. This happens for
+		/// When true, Module1.ClampControlPoints runs over every curve segment before sampling. This happens for
 		/// both the chart plot and the uploaded LUT, so the two agree.
 		/// </summary>
 		private bool __freedrawDebugApplyConstraint;

@@ -2,6 +2,7 @@ using Talvavan.RALDALIN.Tools.Framework;
 using System;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
+using LANROREX;
 
 namespace QdcmService
 {
@@ -181,11 +182,11 @@ namespace QdcmService
             __sixZoneCurrentSelectionIndex = 0;
 
             // Initialize the dictionary of Six Zones ADJ settings
-            __sixZoneArray = Utilities.InitializeSixZoneADJs();
+            __sixZoneArray = Module1.CreateDefaultSixZoneAdjustments();
             // The reset methods copy fields from the defaults into the current table. The two
             // tables must therefore hold separate values, which is why each is filled by its own
             // call.
-            __sixZoneArrayDefaultValues = Utilities.InitializeSixZoneADJs();
+            __sixZoneArrayDefaultValues = Module1.CreateDefaultSixZoneAdjustments();
 
             // Initialize the index for each six zone
             __sixZoneArrayIndex = new Dictionary<string, uint>((int)NUMBER_OF_ZONES);
@@ -263,9 +264,9 @@ namespace QdcmService
             __sixZonesSaturationAdj[__sixZoneArrayIndex[__sixZoneCurrentSelectionText]] = sat;
             __sixZonesBrightnessAdj[__sixZoneArrayIndex[__sixZoneCurrentSelectionText]] = val;
 
-            Utilities.UpdateSixZoneLUT(SIX_ZONE_ATTRIBUTE.HUE, __sixZoneArrayIndex, __sixZonesHueAdj, __sixZonesHueLUT);
-            Utilities.UpdateSixZoneLUT(SIX_ZONE_ATTRIBUTE.SAT, __sixZoneArrayIndex, __sixZonesSaturationAdj, __sixZonesSaturationLUT);
-            Utilities.UpdateSixZoneLUT(SIX_ZONE_ATTRIBUTE.VAL, __sixZoneArrayIndex, __sixZonesBrightnessAdj, __sixZonesBrightnessLUT);
+            Module1.ApplySixZoneInput(SIX_ZONE_ATTRIBUTE.HUE, __sixZoneArrayIndex, __sixZonesHueAdj, __sixZonesHueLUT);
+            Module1.ApplySixZoneInput(SIX_ZONE_ATTRIBUTE.SAT, __sixZoneArrayIndex, __sixZonesSaturationAdj, __sixZonesSaturationLUT);
+            Module1.ApplySixZoneInput(SIX_ZONE_ATTRIBUTE.VAL, __sixZoneArrayIndex, __sixZonesBrightnessAdj, __sixZonesBrightnessLUT);
 
             UploadLUTs();
             UploadThresholds();
@@ -298,9 +299,9 @@ namespace QdcmService
                 __sixZonesBrightnessAdj[__sixZoneArrayIndex[key]] = __sixZoneArrayDefaultValues[key].GetAdjVal().adj;
             }
 
-            Utilities.UpdateSixZoneLUT(SIX_ZONE_ATTRIBUTE.HUE, __sixZoneArrayIndex, __sixZonesHueAdj, __sixZonesHueLUT);
-            Utilities.UpdateSixZoneLUT(SIX_ZONE_ATTRIBUTE.SAT, __sixZoneArrayIndex, __sixZonesSaturationAdj, __sixZonesSaturationLUT);
-            Utilities.UpdateSixZoneLUT(SIX_ZONE_ATTRIBUTE.VAL, __sixZoneArrayIndex, __sixZonesBrightnessAdj, __sixZonesBrightnessLUT);
+            Module1.ApplySixZoneInput(SIX_ZONE_ATTRIBUTE.HUE, __sixZoneArrayIndex, __sixZonesHueAdj, __sixZonesHueLUT);
+            Module1.ApplySixZoneInput(SIX_ZONE_ATTRIBUTE.SAT, __sixZoneArrayIndex, __sixZonesSaturationAdj, __sixZonesSaturationLUT);
+            Module1.ApplySixZoneInput(SIX_ZONE_ATTRIBUTE.VAL, __sixZoneArrayIndex, __sixZonesBrightnessAdj, __sixZonesBrightnessLUT);
 
             UploadLUTs();
             UploadThresholds();
@@ -326,7 +327,7 @@ namespace QdcmService
 
             response = null;
 
-            if (intent.Status == IntentStatus.ERROR)
+            if (intent.Status == IntentStatus.Error)
             {
                 response = "Error";
             }
@@ -367,7 +368,7 @@ namespace QdcmService
 
             response = null;
 
-            if (intent.Status == IntentStatus.ERROR)
+            if (intent.Status == IntentStatus.Error)
             {
                 response = "Error";
             }
@@ -562,7 +563,7 @@ namespace QdcmService
 
             __sixZonesHueAdj[(int)__sixZoneArrayIndex[__sixZoneCurrentSelectionText]] = hue_value;
 
-            Utilities.UpdateSixZoneLUT(SIX_ZONE_ATTRIBUTE.HUE, __sixZoneArrayIndex, __sixZonesHueAdj, __sixZonesHueLUT);
+            Module1.ApplySixZoneInput(SIX_ZONE_ATTRIBUTE.HUE, __sixZoneArrayIndex, __sixZonesHueAdj, __sixZonesHueLUT);
 
             UploadLUTs();
         }
@@ -573,7 +574,7 @@ namespace QdcmService
 
             __sixZonesSaturationAdj[(int)__sixZoneArrayIndex[__sixZoneCurrentSelectionText]] = saturation_value;
 
-            Utilities.UpdateSixZoneLUT(SIX_ZONE_ATTRIBUTE.SAT, __sixZoneArrayIndex, __sixZonesSaturationAdj, __sixZonesSaturationLUT);
+            Module1.ApplySixZoneInput(SIX_ZONE_ATTRIBUTE.SAT, __sixZoneArrayIndex, __sixZonesSaturationAdj, __sixZonesSaturationLUT);
 
             UploadLUTs();
         }
@@ -601,7 +602,7 @@ namespace QdcmService
 
             __sixZonesBrightnessAdj[__sixZoneArrayIndex[__sixZoneCurrentSelectionText]] = brightness_value;
 
-            Utilities.UpdateSixZoneLUT(SIX_ZONE_ATTRIBUTE.VAL, __sixZoneArrayIndex, __sixZonesBrightnessAdj, __sixZonesBrightnessLUT);
+            Module1.ApplySixZoneInput(SIX_ZONE_ATTRIBUTE.VAL, __sixZoneArrayIndex, __sixZonesBrightnessAdj, __sixZonesBrightnessLUT);
 
             UploadLUTs();
         }
@@ -706,9 +707,9 @@ namespace QdcmService
                 __sixZoneArray[__sixZoneCurrentSelectionText].GetAdjSat().adj = __sixZonesBrightnessAdj[__sixZoneCurrentSelectionIndex];
                 __sixZoneArray[__sixZoneCurrentSelectionText].GetAdjVal().adj = __sixZonesSaturationAdj[__sixZoneCurrentSelectionIndex];
 
-                Utilities.UpdateSixZoneLUT(SIX_ZONE_ATTRIBUTE.HUE, __sixZoneArrayIndex, __sixZonesHueAdj, __sixZonesHueLUT);
-                Utilities.UpdateSixZoneLUT(SIX_ZONE_ATTRIBUTE.SAT, __sixZoneArrayIndex, __sixZonesSaturationAdj, __sixZonesSaturationLUT);
-                Utilities.UpdateSixZoneLUT(SIX_ZONE_ATTRIBUTE.VAL, __sixZoneArrayIndex, __sixZonesBrightnessAdj, __sixZonesBrightnessLUT);
+                Module1.ApplySixZoneInput(SIX_ZONE_ATTRIBUTE.HUE, __sixZoneArrayIndex, __sixZonesHueAdj, __sixZonesHueLUT);
+                Module1.ApplySixZoneInput(SIX_ZONE_ATTRIBUTE.SAT, __sixZoneArrayIndex, __sixZonesSaturationAdj, __sixZonesSaturationLUT);
+                Module1.ApplySixZoneInput(SIX_ZONE_ATTRIBUTE.VAL, __sixZoneArrayIndex, __sixZonesBrightnessAdj, __sixZonesBrightnessLUT);
 
                 UploadLUTs();
             }

@@ -144,6 +144,12 @@ namespace Talvavan.RALDALIN.Tools.Framework
         protected abstract void RegisterHandlers();
 
         protected abstract void RegisterDataTypes();
+
+        /// <summary>
+        /// Services that hold resources override this; the base holds none.
+        /// </summary>
+        public virtual void Dispose()
+        { }
         #endregion
         #endregion
 
