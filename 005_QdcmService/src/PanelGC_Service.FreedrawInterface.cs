@@ -670,6 +670,121 @@ namespace QdcmService
 			writer.Close();
 		}
 
+		/// <summary>
+		/// Saves the curve in the extensions folder: modeName.txt, one LUT for all channels, or in
+		/// separate RGB mode modeName_R.txt, _G.txt and _B.txt; the control points go beside it in
+		/// modeName.xml. False when there is no such folder or a file cannot be written.
+		/// </summary>
+		private bool FreedrawSaveAsExtension(string modeName)
+		{
+			string folder = GetExtensionsFolder();
+			if (string.IsNullOrEmpty(folder) || !LANROREX.Utils.IsNameValid(modeName))
+			{
+				return false;
+			}
+			try
+			{
+				Directory.CreateDirectory(folder);
+				if (__freedrawSeparateRGBMode)
+				{
+					SaveGCLUTFile(PrepareFreedrawDataAndGenerateGCLUT(__freedrawRedCtx), folder + "\\" + modeName + LANROREX.FileNameBldr.PostfixRedGamma());
+					SaveGCLUTFile(PrepareFreedrawDataAndGenerateGCLUT(__freedrawGreenCtx), folder + "\\" + modeName + LANROREX.FileNameBldr.PostfixGreenGamma());
+					SaveGCLUTFile(PrepareFreedrawDataAndGenerateGCLUT(__freedrawBlueCtx), folder + "\\" + modeName + LANROREX.FileNameBldr.PostfixBlueGamma());
+				}
+				else
+				{
+					SaveGCLUTFile(PrepareFreedrawDataAndGenerateGCLUT(__freedrawCombinedCtx), folder + "\\" + modeName + ".txt");
+				}
+				SaveControlPointsDataToFile(folder, modeName, false);
+				return true;
+			}
+			catch (Exception ex)
+			{
+				LOG.Debug("Panel GC Service", ex.Message);
+				return false;
+			}
+		}
+
+		/// <summary>
+		/// Saves the curve as a panel gamma set of the current correction, named
+		/// &lt;modeName&gt;_ADJUSTED (the Combined curve for every channel unless separate RGB mode
+		/// is on), with its control points; formattedModeName is the name the corrections list
+		/// shows for it.
+		/// </summary>
+		private bool FreedrawSaveAsCorrection(string modeName, ref string formattedModeName)
+		{
+			string core = modeName + LANROREX.FileNameBldr.PostfixCustomAdjustedGamma();
+			string folder = GetDeviceFolder() + LANROREX.PathBldr.GammaSubfolderPath(GetCorrection());
+			try
+			{
+				Directory.CreateDirectory(folder);
+				SaveGCLUTFile(PrepareFreedrawDataAndGenerateGCLUT(__freedrawSeparateRGBMode ? __freedrawRedCtx : __freedrawCombinedCtx), LANROREX.PathFileBldr.GammaPathFileFromCore(folder, core, QDCMTYPES.ColorChannel.RED));
+				SaveGCLUTFile(PrepareFreedrawDataAndGenerateGCLUT(__freedrawSeparateRGBMode ? __freedrawGreenCtx : __freedrawCombinedCtx), LANROREX.PathFileBldr.GammaPathFileFromCore(folder, core, QDCMTYPES.ColorChannel.GREEN));
+				SaveGCLUTFile(PrepareFreedrawDataAndGenerateGCLUT(__freedrawSeparateRGBMode ? __freedrawBlueCtx : __freedrawCombinedCtx), LANROREX.PathFileBldr.GammaPathFileFromCore(folder, core, QDCMTYPES.ColorChannel.BLUE));
+				formattedModeName = LANROREX.FileNameBldr.PrefixGamma() + core;
+				SaveControlPointsDataToFile(folder, formattedModeName, true);
+				return true;
+			}
+			catch (Exception ex)
+			{
+				LOG.Debug("Panel GC Service", ex.Message);
+				return false;
+			}
+		}
+
+		/// <summary>
+		/// One LUT entry per line, as GCLUTUtils reads them back.
+		/// </summary>
+		private static void SaveGCLUTFile(ushort[] vals, string file)
+		{
+			File.WriteAllLines(file, Array.ConvertAll(vals, val => val.ToString()));
+		}
+
+		/// <summary>
+		/// Reads a file SaveControlPointsDataToFile wrote back into the four curves and their
+		/// modes, and regenerates their plots. False, with nothing changed, when the file cannot be
+		/// read or lacks one of its elements.
+		/// </summary>
+		private bool RestoreFreedrawPlotFromSavedControlPointsFile(string cpFileName, ref bool separateRGBMode, ref bool linearModeOn_Combined, ref bool linearModeOn_Red, ref bool linearModeOn_Green, ref bool linearModeOn_Blue)
+		{
+			System.Xml.XmlDocument doc = new System.Xml.XmlDocument();
+			try
+			{
+				doc.Load(cpFileName);
+			}
+			catch (Exception ex)
+			{
+				LOG.Debug("Panel GC Service", ex.Message);
+				return false;
+			}
+			string[] names = { "separateRGBEnabled", "combinedCurveIM", "combinedCurveControlPoints", "redCurveIM", "redCurveControlPoints", "greenCurveIM", "greenCurveControlPoints", "blueCurveIM", "blueCurveControlPoints" };
+			string[] values = new string[names.Length];
+			for (int i = 0; i < names.Length; i++)
+			{
+				System.Xml.XmlNode node = doc.SelectSingleNode("/rgbToneAdjustmentExport/" + names[i]);
+				if (node == null)
+				{
+					return false;
+				}
+				values[i] = node.InnerText;
+			}
+			separateRGBMode = bool.Parse(values[0]);
+			__freedrawSeparateRGBMode = separateRGBMode;
+			PanelGC_Service.FreedrawContext[] contexts = { __freedrawCombinedCtx, __freedrawRedCtx, __freedrawGreenCtx, __freedrawBlueCtx };
+			for (int i = 0; i < contexts.Length; i++)
+			{
+				contexts[i].linearModeOn = (values[1 + 2 * i] == "l");
+				contexts[i].freedrawControlDataPoints.Clear();
+				RestoreControlPointsListFromString(contexts[i], values[2 + 2 * i]);
+				GenerateInterpolatedFreedrawPlot(contexts[i]);
+			}
+			linearModeOn_Combined = __freedrawCombinedCtx.linearModeOn;
+			linearModeOn_Red = __freedrawRedCtx.linearModeOn;
+			linearModeOn_Green = __freedrawGreenCtx.linearModeOn;
+			linearModeOn_Blue = __freedrawBlueCtx.linearModeOn;
+			return true;
+		}
+
 		private void RestoreControlPointsListFromString(PanelGC_Service.FreedrawContext ctx, string cpString)
 		{
 			DataPoint dp = null;

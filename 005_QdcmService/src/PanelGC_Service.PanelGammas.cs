@@ -104,6 +104,39 @@ namespace QdcmService
 		}
 
 		/// <summary>
+		/// Lists every extension file in the extensions folder; AddUserPickPanelGammaExtension
+		/// skips those already listed and turns three channel files into one set.
+		/// </summary>
+		private void AddNewExtensionsForAssumedPanelGammasList()
+		{
+			string folder = GetExtensionsFolder();
+			if (string.IsNullOrEmpty(folder) || !System.IO.Directory.Exists(folder))
+			{
+				return;
+			}
+			string[] files = System.IO.Directory.GetFiles(folder, "*.txt");
+			System.Array.Sort(files);
+			foreach (string file in files)
+			{
+				AddUserPickPanelGammaExtension(file);
+			}
+		}
+
+		/// <summary>
+		/// The panel GC extensions folder of the connected device, as the program's
+		/// GET_EXTENSION_FOLDER answers it; null while nothing answers.
+		/// </summary>
+		private string GetExtensionsFolder()
+		{
+			Intent intent = new Intent();
+			intent.Action = "GET_EXTENSION_FOLDER";
+			intent.SetData("type", "PanelGC");
+			intent.Run();
+			string folder = intent.GetData("folder") as string;
+			return folder;
+		}
+
+		/// <summary>
 		/// Clears first, so the list ends up empty, not stale, when the device folder is missing.
 		/// Only gamma sets for the current correction are listed.
 		/// </summary>

@@ -1,0 +1,277 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms.DataVisualization.Charting;
+using System.Xml.Linq;
+using QDCMTYPES;
+using Talvavan.RALDALIN.Tools.Framework;
+using Xunit;
+
+namespace Talvavan.RALDALIN.Tools.Tests
+{
+    /// <summary>
+    /// The services plug-in as the program loads it (Loader: every type in bin/services whose
+    /// direct base is Service is created and started), each asked through Intent.Run as a view
+    /// asks. The device side is played by Device below, which records what the services send.
+    /// </summary>
+    public class ServicesTests
+    {
+        static readonly List<Service> Started = new List<Service>();
+        static readonly Device Display = new Device();
+
+        static ServicesTests()
+        {
+            MainFrame.Get();
+            Display.Start();
+            string dir = Path.GetDirectoryName(typeof(ServicesTests).Assembly.Location);
+            Assembly asm = Assembly.LoadFrom(Path.Combine(dir, "services", "QdcmService.dll"));
+            foreach (Type t in asm.GetTypes().Where(t => t.BaseType == typeof(Service)))
+            {
+                Service s = (Service)asm.CreateInstance(t.FullName);
+                s.Start();
+                Started.Add(s);
+            }
+        }
+
+        /// <summary>Answers what the program's device side answers, and keeps what it is sent.</summary>
+        class Device : Service
+        {
+            public readonly Dictionary<string, Intent> Sent = new Dictionary<string, Intent>();
+            public PixelRGB[,] Frame;
+            public string ExtensionFolder;
+
+            public Device() : base("Test Device") { }
+
+            protected override void RegisterHandlers()
+            {
+                foreach (string action in new[] { "SET_PA_SIX_ZONE", "SET_PCC", "SET_GAMUT_MAP", "SET_PA_MEM", "SET_PA_DITHER", "SET_IGC_ADJUSTMENT", "GET_FRAME_PIXELS", "GET_EXTENSION_FOLDER" })
+                    SetIntentHandler(action, Handle);
+            }
+
+            protected override void RegisterDataTypes() { }
+
+            void Handle(Intent intent)
+            {
+                Sent[intent.Action] = intent;
+                if (intent.Action == "GET_EXTENSION_FOLDER")
+                    intent.SetData("folder", ExtensionFolder);
+                if (intent.Action == "GET_FRAME_PIXELS")
+                {
+                    intent.SetData("pixels", Frame);
+                    intent.Status = IntentStatus.Done;
+                }
+            }
+        }
+
+        static Intent Run(string action, params object[] pairs)
+        {
+            var intent = new Intent { Action = action };
+            for (int i = 0; i < pairs.Length; i += 2)
+                intent.SetData((string)pairs[i], pairs[i + 1]);
+            intent.Run();
+            return intent;
+        }
+
+        /// <summary>Runs an action the service completes later, and waits for its Done.</summary>
+        static Intent RunAndWait(string action, params object[] pairs)
+        {
+            var done = new ManualResetEventSlim();
+            var intent = new Intent { Action = action };
+            for (int i = 0; i < pairs.Length; i += 2)
+                intent.SetData((string)pairs[i], pairs[i + 1]);
+            intent.StatusChanged += (s, e) => { if (((Intent)s).Status == IntentStatus.Done) done.Set(); };
+            intent.Run();
+            Assert.True(done.Wait(10000), action + " never completed");
+            return intent;
+        }
+
+        static string TempFolder()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "services-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            return dir;
+        }
+
+        [Fact]
+        public void AllThirteenServicesStartAndAreListed()
+        {
+            string file = Path.Combine(TempFolder(), "services.xml");
+            Run("EXPORT_SERVICE_LIST", "filename", file);
+            var names = XDocument.Load(file).Root.Elements("service").Select(e => (string)e.Attribute("name")).ToList();
+            Assert.Equal(13, Started.Count);
+            Assert.All(Started, s => Assert.Contains(s.Name, names));
+        }
+
+        [Fact]
+        public void SampleServiceEchoesTheString()
+        {
+            Assert.Equal("[Sample Service] RECV:abc", Run("SET_SAMPLE_STRING", "string", "abc").GetData("response"));
+        }
+
+        [Fact]
+        public void SixZoneHueAdjustmentIsReportedAndSentAsTheZonesLutEntry()
+        {
+            Run("SET_PA_SIX_ZONE_SELECTED_SIX_ZONE", "selected_zone_text", "Yellows", "selected_zone_index", 1);
+            Run("SET_PA_SIX_ZONE_HUE_ADJUSTMENT", "value", 20);
+            var values = (ValueType[])Run("GET_PA_SIX_ZONE_VALUES").GetData("zone_values");
+            Assert.Equal(20, values[0]);
+            // Yellows sits at 1/6 of the 384-entry curve, red at 0.
+            var hue = (int[])Display.Sent["SET_PA_SIX_ZONE"].GetData("hue_lut");
+            Assert.Equal(20, hue[64]);
+            Assert.Equal(0, hue[0]);
+        }
+
+        [Fact]
+        public void MultiZoneControlPointShapesTheUploadedHueCurve()
+        {
+            var add = Run("PA_MULTIZONE_ADD_NEW_CONTROL_POINT", "attribute", "hue", "x_data", 45.0, "y_data", 30.0);
+            Assert.True((bool)add.GetData("isSuccess"));
+            Assert.False((bool)Run("PA_MULTIZONE_ADD_NEW_CONTROL_POINT", "attribute", "hue", "x_data", 45.0, "y_data", 10.0).GetData("isSuccess"));
+            Run("APPLY_PA_MULTIZONE_HWLUT", "attribute", "hue");
+            // 45 degrees is entry 48 of 384.
+            var hue = (int[])Display.Sent["SET_PA_SIX_ZONE"].GetData("hue_lut");
+            Assert.Equal(30, hue[48]);
+
+            string file = Path.Combine(TempFolder(), "mz.xml");
+            Assert.True((bool)Run("SET_PA_MULTIZONE_EXPORT_CONTROL_POINTS_TO_FILE", "file", file).GetData("exportSuccess"));
+            Run("PA_MULTIZONE_UPDATE_CONTROL_POINT_LIST_FROM_STRING", "attribute", "hue", "control_point_string", "45,0", "clearExisting", false);
+            Assert.True((bool)Run("SET_PA_MULTIZONE_IMPORT_CONTROL_POINTS_FROM_FILE", "file", file, "importHue", true, "importSaturation", false, "importBrightness", false).GetData("importSuccess"));
+            var points = (List<DataPoint>)Run("GET_PA_MULTIZONE_CONTROL_POINT_LISTS").GetData("hue_control_points");
+            Assert.Equal(30.0, points.Single(p => p.XValue == 45.0).YValues[0]);
+        }
+
+        [Fact]
+        public void ToneAdjustmentInterpolatesAfterAControlPointChange()
+        {
+            Assert.True((bool)Run("IGC_FREEDRAW_RESTORE_CONTROL_POINTS_FROM_STRING", "controlPointsString", "0,0,4095,4095").GetData("success"));
+            var controls = (List<DataPoint>)Run("IGC_FREEDRAW_GET_CONTROL_POINT_LIST").GetData("control_points");
+            controls.Add(new DataPoint(2048, 3000));
+            Run("IGC_FREEDRAW_REFRESH_INTERPOLATED_POINTS_LIST");
+            var points = (List<DataPoint>)Run("IGC_FREEDRAW_GET_INTERPOLATED_POINTS_LIST").GetData("points");
+            Assert.True(points.Count > 3);
+            Assert.Contains(points, p => p.XValue > 1000 && p.XValue < 2048 && p.YValues[0] > p.XValue);
+
+            Run("IGC_FREEDRAW_APPLY_HWLUT");
+            var lut = (Dictionary<ushort, ushort>)Display.Sent["SET_IGC_ADJUSTMENT"].GetData("valsAdjustment");
+            Assert.Equal(4096, lut.Count);
+            Assert.Equal(3000, lut[2048]);
+        }
+
+        [Fact]
+        public void ModeSavedThenImportedComesBackWhole()
+        {
+            string root = TempFolder();
+            string mode = Path.Combine(root, "Cinema");
+            Directory.CreateDirectory(mode);
+            File.WriteAllText(Path.Combine(mode, "DESCR.txt"), "Cinema");
+            Assert.Equal("OK", Run("SAVE_MODE", "mode", mode, "id", 1u).GetData("response"));
+            string target = Path.Combine(root, "imported");
+            Assert.Equal("OK", Run("IMPORT_MODE", "mode", Path.Combine(root, "Cinema.mode"), "folder", target).GetData("response"));
+            Assert.Equal("Cinema", File.ReadAllText(Path.Combine(target, "Cinema", "DESCR.txt")));
+        }
+
+        [Fact]
+        public void CustomColorSetIsKept()
+        {
+            Run("UPDATE_CUSTOM_COLOR_SET", "customColorSet", new[] { "Red", "Skin" });
+            Assert.Equal(new[] { "Red", "Skin" }, (string[])Run("GET_CUSTOM_COLOR_SET").GetData("customColorSet"));
+        }
+
+        [Fact]
+        public void DitherPaUpdateReachesTheDevice()
+        {
+            var elements = (List<uint>)Run("GET_DEFAULT_4X4_DITHER_MATRIX_ELEMENTS").GetData("elements");
+            Assert.Equal(Enumerable.Range(0, 16).Select(i => (uint)i), elements.OrderBy(e => e));
+            Run("UPDATE_PA_DITHER", "strength", 3u, "offset", 1u, "matrix", elements.ToArray());
+            Assert.Equal(3u, Display.Sent["SET_PA_DITHER"].GetData("strength"));
+        }
+
+        [Fact]
+        public void NoColourEnhancementUploadsTheWhitePointDiagonal()
+        {
+            Run("SET_USERPICK_COLORENHPCC", "index", 0, "item", new ItemUserPickColorEnhPCC(UserPickColorEnhPCC.USER_PICK_COLOR_ENH_PCC_NONE));
+            Run("UPDATE_CECM_ADJUSTMENT");
+            var pcc = (double[])Display.Sent["SET_PCC"].GetData("pcc_3x11");
+            Assert.Equal(new[] { 1.0, 1.0, 1.0 }, new[] { pcc[0], pcc[12], pcc[24] });
+            Assert.Equal(0.0, pcc[1]);
+        }
+
+        [Fact]
+        public void GamutPresetUploadsItsMap()
+        {
+            Run("SET_USERPICK_GM", "index", 0, "item", new ItemUserPickGM(UserPickGM.USER_PICK_GM_NONE_17x17x17));
+            Run("UPDATE_GM_ADJUSTMENT");
+            Assert.Equal(17 * 17 * 17, ((GAMUTMAPEntry[])Display.Sent["SET_GAMUT_MAP"].GetData("gm_entries")).Length);
+        }
+
+        [Fact]
+        public void MemoryColourResetReturnsTheZoneToItsDefaults()
+        {
+            Run("SET_PA_MEM_SELECTED_ZONE", "selected_zone_text", "SKY");
+            var settings = (PA_MEM_COL_ADJS)Run("GET_PA_MEM_ZONE_SETTINGS").GetData("settings");
+            settings.SetAdjEnable(true);
+            settings.SetProtectContrast(true);
+            settings.GetAdjHue().adj = 7;
+            Run("SET_PA_MEM_ZONE_SETTINGS", "settings", settings);
+            Assert.Equal(7, ((PA_MEM_COL_ADJS)Display.Sent["SET_PA_MEM"].GetData("settings")).GetAdjHue().adj);
+
+            Run("SET_PA_MEM_DEFAULT_ADJUSTMENTS", "all_zones", false);
+            var reset = (PA_MEM_COL_ADJS)Run("GET_PA_MEM_ZONE_SETTINGS").GetData("settings");
+            Assert.False(reset.GetAdjEnable());
+            Assert.False(reset.GetProtectContrast());
+            Assert.Equal(0, reset.GetAdjHue().adj);
+        }
+
+        [Fact]
+        public void FrameCaptureLoadsAFrameAndAveragesTheRoi()
+        {
+            var frame = new PixelRGB[4, 3];
+            for (int x = 0; x < 4; x++)
+                for (int y = 0; y < 3; y++)
+                    frame[x, y] = x < 2 ? new PixelRGB(10, 20, 30) : new PixelRGB(50, 60, 70);
+            Display.Frame = frame;
+            RunAndWait("FRAMECAPTURE_LOAD_FROM_FRAMECAPTURE_8BIT", "capture_source", FRAME_CAPTURE_SOURCE_MODE.FRAME_CAPTURE_SOURCE_MODE_DSPP);
+            Assert.Equal(4, ((Bitmap)Run("FRAMECAPTURE_GET_BITMAP_OBJECT").GetData("bitmap")).Width);
+
+            var color = (Color)Run("FRAMECAPTURE_GET_ORIGINAL_8BIT_ROI_COLOR", "point", (ValueType)new Point(2, 1), "roiSize", 2).GetData("color");
+            Assert.Equal(Color.FromArgb(30, 40, 50), color);
+            Assert.True((bool)Run("FRAMECAPTURE_GET_IS_FRAME_CAP_ROI_SET").GetData("isFrameCapRoiSet"));
+        }
+
+        [Fact]
+        public void ImageAnalysisStatisticsOfACapture()
+        {
+            var frame = new PixelRGB[2, 2];
+            frame[0, 0] = new PixelRGB(10, 0, 0);
+            frame[1, 0] = new PixelRGB(20, 0, 0);
+            frame[0, 1] = new PixelRGB(30, 0, 0);
+            frame[1, 1] = new PixelRGB(40, 0, 0);
+            Display.Frame = frame;
+            RunAndWait("START_FRAMECAPTURE", "bit_depth", 8);
+            Run("CALC_MEAN_MEDIAN_MINMAX", "channel", 0, "x_start", 0, "x_end", 255, "enable_roi", false, "enable_line_profile", false,
+                "line_profile_points", null, "x1_pixel_coord", 0, "y1_pixel_coord", 0, "x2_pixel_coord", 0, "y2_pixel_coord", 0);
+            var red = (double[])Run("GET_DATA_STATISTICS", "channel", 0).GetData("red_stats");
+            Assert.Equal(new[] { 25.0, 25.0, 10.0, 40.0, 4.0 }, red.Take(5));
+        }
+
+        [Fact]
+        public void PanelGammaCurveSavedAsExtensionJoinsTheAssumedList()
+        {
+            Display.ExtensionFolder = TempFolder();
+            var lists = Run("PGC_FREEDRAW_GET_CONTROL_POINT_LISTS");
+            var combined = (List<DataPoint>)lists.GetData("combined_control_points");
+            combined.Clear();
+            combined.Add(new DataPoint(0, 0));
+            combined.Add(new DataPoint(1023, 1023));
+            Assert.True((bool)Run("PGC_FREEDRAW_SAVE_AS_EXTENSION", "modeName", "Straight").GetData("success"));
+            Run("REFRESH_ASSUMED_PGC_LIST_WITH_NEW_EXTENSIONS");
+            var list = (List<object>)Run("GET_USERPICK_PGC_LIST").GetData("pgc_list");
+            Assert.Contains(list, item => item.ToString() == "Straight");
+            Assert.Equal("512", File.ReadAllLines(Path.Combine(Display.ExtensionFolder, "Straight.txt"))[512]);
+        }
+    }
+}
