@@ -146,10 +146,12 @@ namespace Talvavan.RALDALIN.Tools.Framework
         protected abstract void RegisterDataTypes();
 
         /// <summary>
-        /// Services that hold resources override this; the base holds none.
+        /// A disposed service stops answering; services that hold resources override this.
         /// </summary>
         public virtual void Dispose()
-        { }
+        {
+            this.Stop();
+        }
         #endregion
         #endregion
 
