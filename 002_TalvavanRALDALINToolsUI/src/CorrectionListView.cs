@@ -63,6 +63,13 @@ namespace Talvavan.RALDALIN.Tools.UI
                 UpdateCorrectionList();
         }
 
+        /** The chosen correction is engaged when the user moves on */
+        public override void OnNext()
+        {
+            if (listCorrection.SelectedItem != null)
+                mVM.Apply(listCorrection.SelectedItem.ToString());
+        }
+
         /** Update the Correction List */
         private void UpdateCorrectionList() {
 			// Controls must be updated on the UI thread. Calls from other threads are re-run
