@@ -8,10 +8,44 @@ public partial class CalibrationSequence_WHITE_POINT
 {
 	/// <summary>
 	/// Entry point for the sequence: it calls the eight-argument Run overload with nulls and zeros,
-	/// so any values the caller set up in the constructor are not passed through this call.
+	/// the run's defaults for the settings the constructor does not take.
 	/// </summary>
 	public virtual CalibrationResult	Run()
 	{	return Run(null, null, null, 0, 0, 0, null, 0);	}
+
+	/// <summary>
+	/// The run with the settings an LCD white point calibration leaves at their defaults: the
+	/// colour pattern (null: each colour full screen on black), the dither configurations (null:
+	/// none), the display technology, the panel gamma the pipes apply while measuring (NONE: the
+	/// native panel), the custom panel gamma and the colour patch set recorded with the result.
+	/// </summary>
+	public virtual CalibrationResult	Run(
+		QDCMTYPES.ColorPattern			colorPatternConfig,
+		QDCMTYPES.DITHERCONFIG			ditherConfig,
+		QDCMTYPES.IGC_DITHERCONFIG		igcDitherConfig,
+		UserPickDisplayTechnology		eDisplayTechnology,
+		UserPickCalibPanelGamma			eCalibPanelGamma,
+		double											customPanelGamma,
+		string											userStrColorPatchSet,
+		ColorPatchSet								eColorPatchSet
+	)
+	{
+		DCCM.CalibrationConfigContext calibrationConfig = new DCCM.CalibrationConfigContext();
+		calibrationConfig.eUserPickSourceGamma	= __eUserPickSourceGamma;
+		calibrationConfig.userStrSourceGamma		= __userStringSourceGamma;
+		calibrationConfig.useNativeWP						= false;
+		calibrationConfig.targetWP							= new ColorData_xy(__xWhitePoint, __yWhitePoint);
+		calibrationConfig.colorPatternConfig		= colorPatternConfig;
+		calibrationConfig.ditherConfig					= ditherConfig;
+		calibrationConfig.igcDitherConfig				= igcDitherConfig;
+		calibrationConfig.eDisplayTechnology		= eDisplayTechnology;
+		calibrationConfig.eCalibPanelGamma			= eCalibPanelGamma;
+		calibrationConfig.customPanelGamma			= customPanelGamma;
+		calibrationConfig.userStrColorPatchSet	= userStrColorPatchSet;
+		calibrationConfig.eColorPatchSet				= eColorPatchSet;
+		return DCCM.Calibration.Function_RunWhitePointSequence(__params, calibrationConfig, __eUserPickPanelGamma,
+																														__colorTempWhitePoint, __estimateGamma, QDCMTYPES.Correction.WhitePoint);
+	}
 
 
 	public CalibrationSequence_WHITE_POINT(

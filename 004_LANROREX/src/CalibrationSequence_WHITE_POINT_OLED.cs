@@ -33,6 +33,38 @@ namespace LANROREX
 		}
 
 		/// <summary>
+		/// Runs the white point calibration with this sequence's pattern, dither and target
+		/// settings. A given point receives the measured native white XYZ and a given scale factor
+		/// the computed RGB scale factors.
+		/// </summary>
+		public virtual CalibrationResult Run(PointDouble3D nativeWhiteXYZ, RgbScaleFactor scaleFactor)
+		{
+			DCCM.CalibrationConfigContext calibrationConfig = new DCCM.CalibrationConfigContext();
+			calibrationConfig.eUserPickSourceGamma = __eUserPickSourceGamma;
+			calibrationConfig.userStrSourceGamma = __userStringSourceGamma;
+			calibrationConfig.useNativeWP = __useNativeWhitePoint;
+			calibrationConfig.targetWP = new ColorData_xy(__xWhitePoint, __yWhitePoint);
+			calibrationConfig.colorPatternConfig = __colorPatternConfig;
+			calibrationConfig.ditherConfig = __ditherConfig;
+			calibrationConfig.igcDitherConfig = __igcDitherConfig;
+			calibrationConfig.eDisplayTechnology = UserPickDisplayTechnology.OLED;
+			calibrationConfig.eColorPatchSet = __eColorPatchSet;
+			calibrationConfig.userStrColorPatchSet = __userStringColorPatchSet;
+			CalibrationResult result = Calibration.Function_RunWhitePointSequence(__params, calibrationConfig, __eUserPickPanelGamma, __colorTempWhitePoint, false, Correction.WPC_OLED);
+			if (result == CalibrationResult.OK && nativeWhiteXYZ != null)
+			{
+				nativeWhiteXYZ.X = calibrationConfig.nativeWP_XYZ.X;
+				nativeWhiteXYZ.Y = calibrationConfig.nativeWP_XYZ.Y;
+				nativeWhiteXYZ.Z = calibrationConfig.nativeWP_XYZ.Z;
+			}
+			if (result == CalibrationResult.OK && scaleFactor != null)
+			{
+				scaleFactor.Copy(WhitePointContext.Get().ScaleFactor);
+			}
+			return result;
+		}
+
+		/// <summary>
 		/// Builds its own CommonCalibrationParams from the caller's, so later changes to the
 		/// caller's object don't reach this sequence. The remaining reference arguments are kept as
 		/// given.

@@ -148,7 +148,7 @@ using LANROREX;
                 measurements[i] = new ColorMeasurement_RGBXYZ();
             }
             Module1.FromXyzMeasurements(xyzMeasurementData, measurements, (uint)sizeMeasurementData);
-            DCCM.RESULT result = Module1.eje(calibConfig, probe, contextPipe, measurements, observer);
+            DCCM.RESULT result = DCCM.Calibration.Function_MeasurePattern(calibConfig, probe, contextPipe, measurements, observer);
             Module1.ToXyzMeasurements(measurements, xyzMeasurementData, (uint)sizeMeasurementData);
             return result;
         }
@@ -232,7 +232,7 @@ using LANROREX;
             {
                 for (int i = 0; i < linearRGB.Length; i++)
                 {
-                    linearRGB[i] = linearRGB[i].op_Division(10000.0);
+                    linearRGB[i] = linearRGB[i] / 10000.0;
                 }
             }
 

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.IO;
 using System.Runtime.InteropServices;
 
@@ -91,7 +92,40 @@ namespace LANROREX
             Calib_data mapper = new Calib_data(settings);
             Target = new PointFloat((float)settings.target_WP.x, (float)settings.target_WP.y);
             SourceGamma = mapper.mapSrcContentGamma(settings.content_gamma);
-            PanelGamma = mapper.mapSrcContentGamma(settings.panel_gamma);
+            PanelGamma = FunctionProvider_GetPanelItemUserPickGammaFromGMDescFile.GetPanelItemUserPickGammaFromGMDescFile(__displayfolder, QDCMTYPES.Correction.WhitePoint).GetUserPickGamma();
+        }
+
+        /// <summary>
+        /// Runs the white point calibration of one display: the panel's native red, green, blue
+        /// and white are shown through the display pipe and measured with the probe, and the RGB
+        /// scale factors that move the white to the target are recorded in the display folder
+        /// (PathBldr.DisplayFolderFrom(deviceFolder, displayId)) with the run's log and uploaded.
+        /// An LCD run is the WhitePoint correction (estimating the panel gamma when
+        /// IsEstimatedGamma()), an OLED run the WPC_OLED correction, whose target may be the
+        /// native white. The run uses BacklightLevel, SourceGamma and PanelGamma and leaves its
+        /// outcome in Native, Target, CTLevel, Luminloss, PanelGamma and ScaleFactor.
+        /// </summary>
+        public CalibrationResult Calibrate(IApiMDP mdp, uint displayId, IMeasuringProbe probe, string deviceFolder,
+                                           UserPickDisplayTechnology displayTechnology, bool useNativeWhitePoint,
+                                           ushort colorTemp, double x, double y, IObserverOfCalibrationRun observer)
+        {
+            __apidev = mdp.GetDevice();
+            __displayfolder = PathBldr.DisplayFolderFrom(deviceFolder, (ushort)displayId);
+            bool oled = displayTechnology == UserPickDisplayTechnology.OLED;
+            RgbBitDepth depth = new RgbBitDepth(8, 8, 8);
+            CommonCalibrationParams @params = new CommonCalibrationParams(probe, mdp, (ushort)displayId, QDCMTYPES.GC_ROUNDING.ROUND_10_BITS_TO_8_BITS,
+                BacklightLevel, 400, depth, depth, oled ? CalibMode.WHITE_POINT_OLED : CalibMode.WHITE_POINT,
+                oled ? "White Point (OLED)" : "White Point", null, observer, deviceFolder, __apidev.GetESN().ToString());
+            ICalibrationSequence sequence = oled
+                ? (ICalibrationSequence)new CalibrationSequence_WHITE_POINT_OLED(@params, SourceGamma, null, PanelGamma, colorTemp, x, y,
+                    ColorPatchSet.COLOR_PATCH_SET_WHITE_POINT, null, false, useNativeWhitePoint, null, null, null)
+                : new CalibrationSequence_WHITE_POINT(@params, SourceGamma, null, PanelGamma, colorTemp, x, y, __estimateGamma);
+
+            List<uint> displayIds = new List<uint> { displayId };
+            __apidev.EngageForCalibration(displayIds);
+            CalibrationResult result = sequence.Run();
+            __apidev.DisengageFromCalibration(displayIds);
+            return result;
         }
 
         /// <summary>
