@@ -294,10 +294,10 @@ namespace QdcmService
 			way = null;
 			to_dp = null;
 			from_dp = null;
-			// Module1.aap runs on the control point list before the count check, here and in
+			// Module1.SortPoints runs on the control point list before the count check, here and in
 			// GenerateHighSampleCountInterpolatedFreedrawPlotPoints, so the plot and the LUT start
 			// from the same list.
-			Module1.aap(ctx.freedrawControlDataPoints);
+			Module1.SortPoints(ctx.freedrawControlDataPoints);
 			if (ctx.freedrawControlDataPoints.Count >= 3 && ctx.linearModeOn == false)
 			{
 				ctx.freedrawGeneratedDataPoints.Clear();
@@ -305,13 +305,13 @@ namespace QdcmService
 				way = new System.Collections.Generic.List<DataPoint>();
 				// all and way are indexed by segment below, so this call must yield at least Count
 				// - 1 entries in each.
-				Module1.aak(ctx.freedrawControlDataPoints, all, way);
+				Module1.ComputeControlPoints(ctx.freedrawControlDataPoints, all, way);
 				if (__freedrawDebugApplyConstraint == true)
 				{
 					j = 0;
 					while (j < ctx.freedrawControlDataPoints.Count - 1)
 					{
-						Module1.aaq(ctx.freedrawControlDataPoints[j], all[j], way[j], ctx.freedrawControlDataPoints[j + 1]);
+						Module1.ClampControlPoints(ctx.freedrawControlDataPoints[j], all[j], way[j], ctx.freedrawControlDataPoints[j + 1]);
 						j++;
 					}
 				}
@@ -327,7 +327,7 @@ namespace QdcmService
 					// point or after the loop.
 					while (dTime <= 1.0)
 					{
-						utter = Module1.aaj(ctx.freedrawControlDataPoints[i], all[i], way[i], ctx.freedrawControlDataPoints[i + 1], dTime);
+						utter = Module1.BezierPoint(ctx.freedrawControlDataPoints[i], all[i], way[i], ctx.freedrawControlDataPoints[i + 1], dTime);
 						// Samples are clamped to [FREEDRAW_Y_MIN, FREEDRAW_Y_MAX] so the plot
 						// stays within the LUT output range.
 						if (utter.YValues[0] < PanelGC_Service.FreedrawContext.FREEDRAW_Y_MIN)
@@ -377,7 +377,7 @@ namespace QdcmService
 			in_values = new System.Collections.Generic.List<double>();
 			out_values = new System.Collections.Generic.List<double>();
 			// Curve mode samples densely and then picks the nearest sample for each integer level.
-			// Linear mode, or only two points, evaluates Module1.aai at each integer x.
+			// Linear mode, or only two points, evaluates Module1.LinearInterpolate at each integer x.
 			if (ctx.freedrawControlDataPoints.Count >= 3 && ctx.linearModeOn == false)
 			{
 				GenerateHighSampleCountInterpolatedFreedrawPlotPoints(ctx, in_values, out_values);
@@ -396,7 +396,7 @@ namespace QdcmService
 					// segments is written twice, and the later segment wins.
 					for (in_v = ctx.freedrawControlDataPoints[segment + 1].XValue; in_end <= (double)in_v; in_end += 1.0)
 					{
-						slope = Module1.aai(ctx.freedrawControlDataPoints[segment].XValue, ctx.freedrawControlDataPoints[segment].YValues[0], ctx.freedrawControlDataPoints[segment + 1].XValue, ctx.freedrawControlDataPoints[segment + 1].YValues[0], in_end);
+						slope = Module1.LinearInterpolate(ctx.freedrawControlDataPoints[segment].XValue, ctx.freedrawControlDataPoints[segment].YValues[0], ctx.freedrawControlDataPoints[segment + 1].XValue, ctx.freedrawControlDataPoints[segment + 1].YValues[0], in_end);
 						lut[((int)in_end)] = slope;
 					}
 					segment++;
@@ -431,18 +431,18 @@ namespace QdcmService
 			utter = null;
 			way = null;
 			all = null;
-			Module1.aap(ctx.freedrawControlDataPoints);
+			Module1.SortPoints(ctx.freedrawControlDataPoints);
 			if (ctx.freedrawControlDataPoints.Count >= 3)
 			{
 				all = new System.Collections.Generic.List<DataPoint>();
 				way = new System.Collections.Generic.List<DataPoint>();
-				Module1.aak(ctx.freedrawControlDataPoints, all, way);
+				Module1.ComputeControlPoints(ctx.freedrawControlDataPoints, all, way);
 				if (__freedrawDebugApplyConstraint == true)
 				{
 					j = 0;
 					while (j < ctx.freedrawControlDataPoints.Count - 1)
 					{
-						Module1.aaq(ctx.freedrawControlDataPoints[j], all[j], way[j], ctx.freedrawControlDataPoints[j + 1]);
+						Module1.ClampControlPoints(ctx.freedrawControlDataPoints[j], all[j], way[j], ctx.freedrawControlDataPoints[j + 1]);
 						j++;
 					}
 				}
@@ -464,7 +464,7 @@ namespace QdcmService
 					dTime = timeInc;
 					while (dTime < 1.0)
 					{
-						utter = Module1.aaj(ctx.freedrawControlDataPoints[i], all[i], way[i], ctx.freedrawControlDataPoints[i + 1], dTime);
+						utter = Module1.BezierPoint(ctx.freedrawControlDataPoints[i], all[i], way[i], ctx.freedrawControlDataPoints[i + 1], dTime);
 						if (utter.YValues[0] < PanelGC_Service.FreedrawContext.FREEDRAW_Y_MIN)
 						{
 							utter.YValues[0] = PanelGC_Service.FreedrawContext.FREEDRAW_Y_MIN;
@@ -668,6 +668,121 @@ namespace QdcmService
 			writer.WriteEndElement();
 			writer.Flush();
 			writer.Close();
+		}
+
+		/// <summary>
+		/// Saves the curve in the extensions folder: modeName.txt, one LUT for all channels, or in
+		/// separate RGB mode modeName_R.txt, _G.txt and _B.txt; the control points go beside it in
+		/// modeName.xml. False when there is no such folder or a file cannot be written.
+		/// </summary>
+		private bool FreedrawSaveAsExtension(string modeName)
+		{
+			string folder = GetExtensionsFolder();
+			if (string.IsNullOrEmpty(folder) || !LANROREX.Utils.IsNameValid(modeName))
+			{
+				return false;
+			}
+			try
+			{
+				Directory.CreateDirectory(folder);
+				if (__freedrawSeparateRGBMode)
+				{
+					SaveGCLUTFile(PrepareFreedrawDataAndGenerateGCLUT(__freedrawRedCtx), folder + "\\" + modeName + LANROREX.FileNameBldr.PostfixRedGamma());
+					SaveGCLUTFile(PrepareFreedrawDataAndGenerateGCLUT(__freedrawGreenCtx), folder + "\\" + modeName + LANROREX.FileNameBldr.PostfixGreenGamma());
+					SaveGCLUTFile(PrepareFreedrawDataAndGenerateGCLUT(__freedrawBlueCtx), folder + "\\" + modeName + LANROREX.FileNameBldr.PostfixBlueGamma());
+				}
+				else
+				{
+					SaveGCLUTFile(PrepareFreedrawDataAndGenerateGCLUT(__freedrawCombinedCtx), folder + "\\" + modeName + ".txt");
+				}
+				SaveControlPointsDataToFile(folder, modeName, false);
+				return true;
+			}
+			catch (Exception ex)
+			{
+				LOG.Debug("Panel GC Service", ex.Message);
+				return false;
+			}
+		}
+
+		/// <summary>
+		/// Saves the curve as a panel gamma set of the current correction, named
+		/// &lt;modeName&gt;_ADJUSTED (the Combined curve for every channel unless separate RGB mode
+		/// is on), with its control points; formattedModeName is the name the corrections list
+		/// shows for it.
+		/// </summary>
+		private bool FreedrawSaveAsCorrection(string modeName, ref string formattedModeName)
+		{
+			string core = modeName + LANROREX.FileNameBldr.PostfixCustomAdjustedGamma();
+			string folder = GetDeviceFolder() + LANROREX.PathBldr.GammaSubfolderPath(GetCorrection());
+			try
+			{
+				Directory.CreateDirectory(folder);
+				SaveGCLUTFile(PrepareFreedrawDataAndGenerateGCLUT(__freedrawSeparateRGBMode ? __freedrawRedCtx : __freedrawCombinedCtx), LANROREX.PathFileBldr.GammaPathFileFromCore(folder, core, QDCMTYPES.ColorChannel.RED));
+				SaveGCLUTFile(PrepareFreedrawDataAndGenerateGCLUT(__freedrawSeparateRGBMode ? __freedrawGreenCtx : __freedrawCombinedCtx), LANROREX.PathFileBldr.GammaPathFileFromCore(folder, core, QDCMTYPES.ColorChannel.GREEN));
+				SaveGCLUTFile(PrepareFreedrawDataAndGenerateGCLUT(__freedrawSeparateRGBMode ? __freedrawBlueCtx : __freedrawCombinedCtx), LANROREX.PathFileBldr.GammaPathFileFromCore(folder, core, QDCMTYPES.ColorChannel.BLUE));
+				formattedModeName = LANROREX.FileNameBldr.PrefixGamma() + core;
+				SaveControlPointsDataToFile(folder, formattedModeName, true);
+				return true;
+			}
+			catch (Exception ex)
+			{
+				LOG.Debug("Panel GC Service", ex.Message);
+				return false;
+			}
+		}
+
+		/// <summary>
+		/// One LUT entry per line, as GCLUTUtils reads them back.
+		/// </summary>
+		private static void SaveGCLUTFile(ushort[] vals, string file)
+		{
+			File.WriteAllLines(file, Array.ConvertAll(vals, val => val.ToString()));
+		}
+
+		/// <summary>
+		/// Reads a file SaveControlPointsDataToFile wrote back into the four curves and their
+		/// modes, and regenerates their plots. False, with nothing changed, when the file cannot be
+		/// read or lacks one of its elements.
+		/// </summary>
+		private bool RestoreFreedrawPlotFromSavedControlPointsFile(string cpFileName, ref bool separateRGBMode, ref bool linearModeOn_Combined, ref bool linearModeOn_Red, ref bool linearModeOn_Green, ref bool linearModeOn_Blue)
+		{
+			System.Xml.XmlDocument doc = new System.Xml.XmlDocument();
+			try
+			{
+				doc.Load(cpFileName);
+			}
+			catch (Exception ex)
+			{
+				LOG.Debug("Panel GC Service", ex.Message);
+				return false;
+			}
+			string[] names = { "separateRGBEnabled", "combinedCurveIM", "combinedCurveControlPoints", "redCurveIM", "redCurveControlPoints", "greenCurveIM", "greenCurveControlPoints", "blueCurveIM", "blueCurveControlPoints" };
+			string[] values = new string[names.Length];
+			for (int i = 0; i < names.Length; i++)
+			{
+				System.Xml.XmlNode node = doc.SelectSingleNode("/rgbToneAdjustmentExport/" + names[i]);
+				if (node == null)
+				{
+					return false;
+				}
+				values[i] = node.InnerText;
+			}
+			separateRGBMode = bool.Parse(values[0]);
+			__freedrawSeparateRGBMode = separateRGBMode;
+			PanelGC_Service.FreedrawContext[] contexts = { __freedrawCombinedCtx, __freedrawRedCtx, __freedrawGreenCtx, __freedrawBlueCtx };
+			for (int i = 0; i < contexts.Length; i++)
+			{
+				contexts[i].linearModeOn = (values[1 + 2 * i] == "l");
+				contexts[i].freedrawControlDataPoints.Clear();
+				RestoreControlPointsListFromString(contexts[i], values[2 + 2 * i]);
+				GenerateInterpolatedFreedrawPlot(contexts[i]);
+			}
+			linearModeOn_Combined = __freedrawCombinedCtx.linearModeOn;
+			linearModeOn_Red = __freedrawRedCtx.linearModeOn;
+			linearModeOn_Green = __freedrawGreenCtx.linearModeOn;
+			linearModeOn_Blue = __freedrawBlueCtx.linearModeOn;
+			return true;
 		}
 
 		private void RestoreControlPointsListFromString(PanelGC_Service.FreedrawContext ctx, string cpString)

@@ -144,6 +144,14 @@ namespace Talvavan.RALDALIN.Tools.Framework
         protected abstract void RegisterHandlers();
 
         protected abstract void RegisterDataTypes();
+
+        /// <summary>
+        /// A disposed service stops answering; services that hold resources override this.
+        /// </summary>
+        public virtual void Dispose()
+        {
+            this.Stop();
+        }
         #endregion
         #endregion
 
