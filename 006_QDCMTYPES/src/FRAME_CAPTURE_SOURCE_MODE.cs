@@ -6,5 +6,6 @@ namespace QDCMTYPES
     public enum FRAME_CAPTURE_SOURCE_MODE
     {
         FRAME_CAPTURE_SOURCE_MODE_DSPP = 0,
+        FRAME_CAPTURE_SOURCE_MODE_LM = 1,
     }
 }

@@ -5,6 +5,7 @@ using Talvavan.RALDALIN.Tools.UI;
 using System;
 using System.Collections.Generic;
 using System.Xml.Linq;
+using static QdcmViews.WorkflowViewSettings;
 
 namespace QdcmViews
 {
@@ -128,7 +129,7 @@ namespace QdcmViews
 
             intent.Run();
 
-            if (intent.Status == Intent.StatusCode.Error)
+            if (intent.Status == IntentStatus.Error)
             {
                 
                 Console.WriteLine("Error");
@@ -174,7 +175,7 @@ namespace QdcmViews
                 intent.SetData("enable", false);
                 intent.Run();
 
-                if (intent.Status == Intent.StatusCode.Error)
+                if (intent.Status == IntentStatus.Error)
                 {
 
                     Console.WriteLine("Error");
@@ -202,13 +203,16 @@ namespace QdcmViews
                 intent.SetData("red", red);
                 intent.SetData("green", green);
                 intent.SetData("blue", blue);
-                intent.SetData("mode", (uint)mode);
+                // The service takes the mode as the temporal enable; this page has no luma choice,
+                // so it asks for colour interleave.
+                intent.SetData("temporal_enable", (uint)mode);
+                intent.SetData("dither_mode", QDCMTYPES.DITHER_MODE.DYNAMIC_DITHER_NORMAL);
                 // The matrix is sent as 16 uints in row-major order.
                 intent.SetData("matrix", __matrixElements);
                 
                 intent.Run();
 
-                if (intent.Status == Intent.StatusCode.Error)
+                if (intent.Status == IntentStatus.Error)
                 {
 
                     Console.WriteLine("Error");
@@ -452,6 +456,44 @@ namespace QdcmViews
             }
 
             xnode.Add(xelement);
+        }
+
+        /// <summary>
+        /// Restores what SaveSetting wrote under "dither", then sends the device one update.
+        /// </summary>
+        public virtual bool LoadSetting(XElement xnode)
+        {
+            XElement xelement = (null == xnode) ? null : xnode.Element("dither");
+            if (null == xelement)
+            {
+                return false;
+            }
+            try
+            {
+                checkBoxEnable.Checked = bool.Parse(LoadItem(xelement, "checkBoxEnableChecked"));
+                StartControlSettingTransaction();
+                listBoxRedStrength  .SelectedIndex = int.Parse(LoadItem(xelement, "listBoxRedStrengthIndex"));
+                listBoxGreenStrength.SelectedIndex = int.Parse(LoadItem(xelement, "listBoxGreenStrengthIndex"));
+                listBoxBlueStrength .SelectedIndex = int.Parse(LoadItem(xelement, "listBoxBlueStrengthIndex"));
+                comboBoxMode        .Text          = LoadItem(xelement, "comboBoxModeText");
+                List<uint> elements = new List<uint>();
+                for (int i = 0; i < __matrixNumericUpDowns.Count; ++i)
+                {
+                    elements.Add(uint.Parse(LoadItem(xelement, "matrixNumericUpDownValue" + i.ToString())));
+                }
+                SetListOfMatrixElementsToMatrixNumericUpDowns(elements);
+            }
+            catch (Exception ex)
+            {
+                LOG.Trace("Dither", ex);
+                return false;
+            }
+            finally
+            {
+                EndControlSettingTransaction();
+            }
+            UpdateDither();
+            return true;
         }
 
         public virtual void ApplyDefault ()

@@ -11,6 +11,7 @@ namespace QdcmViews
     using System.Runtime.InteropServices;
     using System.Windows.Forms;
     using System.Xml.Linq;
+    using static QdcmViews.WorkflowViewSettings;
 
     public partial class DitherPA : UserControl, IWorkflowView
     {
@@ -320,7 +321,7 @@ namespace QdcmViews
             int num = 0;
             Intent intent = new Intent { Action = "GET_DEFAULT_4X4_DITHER_MATRIX_ELEMENTS" };
             intent.Run();
-            if (intent.Status == Status.Error)
+            if (intent.Status == IntentStatus.Error)
             {
                 Console.WriteLine("Error");
             }
@@ -357,7 +358,7 @@ namespace QdcmViews
                     intent = new Intent { Action = "ENABLE_DITHER_PA_HW" };
                     intent.SetData("enable", false);
                     intent.Run();
-                    if (intent.Status == Status.Error)
+                    if (intent.Status == IntentStatus.Error)
                     {
                         Console.WriteLine("Error");
                     }
@@ -392,7 +393,7 @@ namespace QdcmViews
                     intent.SetData("offset", (uint)num2);
                     intent.SetData("matrix", arrayOfMatrixElementsFromMatrixNumericUpDowns);
                     intent.Run();
-                    if (intent.Status == Status.Error)
+                    if (intent.Status == IntentStatus.Error)
                     {
                         Console.WriteLine("Error");
                     }
@@ -574,9 +575,9 @@ namespace QdcmViews
                 XElement content = new XElement("pa_dither");
                 bool isChecked = this.checkBoxEnable.Checked;
                 // bool.ToString stores "True" or "False".
-                this.SaveItem(content, "checkBoxEnableChecked", isChecked.ToString());
-                this.SaveItem(content, "comboBoxStrengthText", this.comboBoxStrength.Text);
-                this.SaveItem(content, "comboBoxOffsetText", this.comboBoxOffset.Text);
+                SaveItem(content, "checkBoxEnableChecked", isChecked.ToString());
+                SaveItem(content, "comboBoxStrengthText", this.comboBoxStrength.Text);
+                SaveItem(content, "comboBoxOffsetText", this.comboBoxOffset.Text);
                 List<uint> list2 = this.GetListOfMatrixElementsFromMatrixNumericUpDowns();
                 int num = 0;
                 // Each element is saved under its row-by-row index, from matrixNumericUpDownValue0
@@ -584,11 +585,47 @@ namespace QdcmViews
                 foreach (int num2 in list2)
                 {
                     int num3 = num;
-                    this.SaveItem(content, "matrixNumericUpDownValue" + num3.ToString(), num2.ToString());
+                    SaveItem(content, "matrixNumericUpDownValue" + num3.ToString(), num2.ToString());
                     num++;
                 }
                 xnode.Add(content);
             }
+        }
+
+        /// <summary>
+        /// Restores what SaveSetting wrote under "pa_dither", then sends the device one update.
+        /// </summary>
+        public virtual bool LoadSetting(XElement xnode)
+        {
+            XElement content = (null == xnode) ? null : xnode.Element("pa_dither");
+            if (null == content)
+            {
+                return false;
+            }
+            try
+            {
+                this.checkBoxEnable.Checked = bool.Parse(LoadItem(content, "checkBoxEnableChecked"));
+                this.StartControlSettingTransaction();
+                this.comboBoxStrength.Text = LoadItem(content, "comboBoxStrengthText");
+                this.comboBoxOffset.Text = LoadItem(content, "comboBoxOffsetText");
+                List<uint> elements = new List<uint>();
+                for (int i = 0; i < this.__matrixNumericUpDowns.Count; i++)
+                {
+                    elements.Add(uint.Parse(LoadItem(content, "matrixNumericUpDownValue" + i.ToString())));
+                }
+                this.SetListOfMatrixElementsToMatrixNumericUpDowns(elements);
+            }
+            catch (Exception exception)
+            {
+                LOG.Trace("PA Dither", exception);
+                return false;
+            }
+            finally
+            {
+                this.EndControlSettingTransaction();
+            }
+            this.UpdatePADither();
+            return true;
         }
 
         public virtual void ApplyDefault()

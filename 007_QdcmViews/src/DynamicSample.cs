@@ -127,7 +127,7 @@ namespace QdcmViews
                 intent.Run();
 
                 // On a device query error, panelSub is left unchanged.
-                if (intent.Status == StatusCode.Error)
+                if (intent.Status == IntentStatus.Error)
                 {
                     return;
                 }

@@ -1471,6 +1471,57 @@ namespace QdcmViews
             }
         }
 
+        /// <summary>
+        /// The next capture uses the checked format. The image shown was captured in the other
+        /// format, so it is cleared and a new capture is needed before picking a ROI.
+        /// </summary>
+        private void radioButtonFrameCapPixelFormat_CheckedChanged(object sender, EventArgs e)
+        {
+            if (((RadioButton)sender).Checked)
+            {
+                this.__frameCapUISelectedPixelFormat = (this.radioButtonFrameCap8bit.Checked ? PIXEL_FORMAT.PIXEL_FORMAT_RGB080808
+                                                                                              : PIXEL_FORMAT.PIXEL_FORMAT_RGB101010);
+                this.ClearFrameCapDisplay();
+                this.ClearFrameCapRGBHSVcolorInfoControls();
+            }
+        }
+
+        /// <summary>
+        /// The next capture and the current-colour queries use the checked source.
+        /// </summary>
+        private void radioButtonFrameCapSource_CheckedChanged(object sender, EventArgs e)
+        {
+            if (((RadioButton)sender).Checked)
+            {
+                this.__frameCapUISelectedCaptureSource = (this.radioButtonFrameCapSourceDSPP.Checked ? FRAME_CAPTURE_SOURCE_MODE.FRAME_CAPTURE_SOURCE_MODE_DSPP
+                                                                                                     : FRAME_CAPTURE_SOURCE_MODE.FRAME_CAPTURE_SOURCE_MODE_LM);
+            }
+        }
+
+        /// <summary>
+        /// The clicked point is divided by the zoom to give the ROI origin in original-image
+        /// pixels, e.g. (50, 20) at 0.25 gives (200, 80).
+        /// </summary>
+        private void pictureBoxFrameCapture_MouseClick(object sender, MouseEventArgs e)
+        {
+            if (null != pictureBoxFrameCapture.Image)
+            {
+                this.__frameCapClickedPointForROIUIScaledToOriginalSize = new Point((int)((float)e.X / this.__frameCapScaleFactorUI),
+                                                                                    (int)((float)e.Y / this.__frameCapScaleFactorUI));
+                this.RefreshFrameCaptureROI();
+            }
+        }
+
+        /// <summary>
+        /// A copy of bmp scaled by scaleFactor in both directions (at least 1x1).
+        /// </summary>
+        private Image FrameCapZoomBitmap(Bitmap bmp, float scaleFactor)
+        {
+            int width = Math.Max(1, (int)(bmp.Width * scaleFactor));
+            int height = Math.Max(1, (int)(bmp.Height * scaleFactor));
+            return new Bitmap(bmp, width, height);
+        }
+
         private void SetFrameCapDimensionLabel(int width, int height)
         {
             this.labelFrameCapDimensions.Text = string.Format("Width x Height: {0} x {1}", width, height);
@@ -1566,7 +1617,7 @@ namespace QdcmViews
 
                 // A failed query leaves the result false, so the device is treated as having no
                 // frame capture.
-                if (intent.Status != IntentStatus.Failed)
+                if (intent.Status != IntentStatus.Error)
                 {
                     hasFrameCapture = (bool)intent.GetData("has_frame_capture");
                 }

@@ -7,6 +7,7 @@ using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
 using System.Xml.Linq;
+using static QdcmViews.WorkflowViewSettings;
 
 namespace QdcmViews
 {
@@ -70,6 +71,10 @@ namespace QdcmViews
 		private ValueType __zoomStartPoint;
 		private ValueType __zoomEndPoint;
 		private bool __showHelpInfo;
+		/// <summary>
+		/// How near (in pixels) the mouse must be to a control point or the curve to pick it.
+		/// </summary>
+		private const int FREEDRAW_HIT_PIXELS = 6;
 		private FreedrawContext __freedrawCtx;
 		protected bool mAllowNext;
 		protected bool mAllowBack;
@@ -744,7 +749,7 @@ namespace QdcmViews
 			Intent intent_info = new Intent();
 			intent_info.Action = "GET_OPTIONS";
 			intent_info.Run();
-			if (intent_info.Status == ExecutionStatus.Failed)
+			if (intent_info.Status == IntentStatus.Error)
 			{
 				LOG.Error("Panel GC view", "Error: Unable to get toggle interval. Defaulting to 3 seconds.");
 				return 3 * 1000;
@@ -786,13 +791,13 @@ namespace QdcmViews
 
 		private void WaitCursor()
 		{
-			Cursor.Current = Cursors.WaitCursor;
-			Cursor.Show();
+			System.Windows.Forms.Cursor.Current = Cursors.WaitCursor;
+			System.Windows.Forms.Cursor.Show();
 		}
 
 		private void NormalCursor()
 		{
-			Cursor.Current = Cursors.Arrow;
+			System.Windows.Forms.Cursor.Current = Cursors.Arrow;
 		}
 
 		// --- 
@@ -932,7 +937,7 @@ namespace QdcmViews
 			Intent intent = new Intent();
 			intent.Action = "IGC_FREEDRAW_REFRESH_INTERPOLATED_POINTS_LIST";
 			intent.Run();
-			if (intent.Status == ExecutionStatus.Failed)
+			if (intent.Status == IntentStatus.Error)
 				return;
 
 			// The series is rebuilt only after a successful refresh, from the generated-points
@@ -1261,7 +1266,7 @@ namespace QdcmViews
 			Intent intent = new Intent();
 			intent.Action = "IGC_FREEDRAW_GET_CONTROL_POINT_LIST";
 			intent.Run();
-			if (intent.Status == ExecutionStatus.Failed)
+			if (intent.Status == IntentStatus.Error)
 			{
 				// A failed request yields a fresh empty list that nothing else holds.
 				return new List<DataPoint>();
@@ -1282,7 +1287,7 @@ namespace QdcmViews
 			Intent intent = new Intent();
 			intent.Action = "IGC_FREEDRAW_GET_INTERPOLATED_POINTS_LIST";
 			intent.Run();
-			if (intent.Status == ExecutionStatus.Failed)
+			if (intent.Status == IntentStatus.Error)
 			{
 				// A failed request yields a fresh empty list that nothing else holds.
 				return new List<DataPoint>();
@@ -1664,6 +1669,204 @@ namespace QdcmViews
 
 		// ---
 
+		/// <summary>
+		/// Moves pt towards (x, y) inside the plot, keeping the control points in X order; the
+		/// requested position may be applied only in part.
+		/// </summary>
+		private void SetControlPointPosition(FreedrawContext ctx, DataPoint pt, double x, double y)
+		{
+			FreedrawEditing.MoveControlPoint(ctx.freedrawControlDataPoints, pt, x, y,
+											 FreedrawContext.FREEDRAW_X_MIN, FreedrawContext.FREEDRAW_X_MAX,
+											 FreedrawContext.FREEDRAW_Y_MIN, FreedrawContext.FREEDRAW_Y_MAX);
+		}
+
+		/// <summary>
+		/// Left button: a control point is selected and dragged; on the curve a new point is made
+		/// and dragged; elsewhere a zoom box starts. Right button removes the control point under
+		/// the mouse (not the end points) and updates the device at once.
+		/// </summary>
+		private void chartIGCToneAdjustmentPlot_MouseDown(object sender, MouseEventArgs e)
+		{
+			FreedrawContext ctx = __freedrawCtx;
+			// The arrow keys that move the selected point go to the focused chart.
+			chartIGCToneAdjustmentPlot.Focus();
+			ctx.freedrawMouseDownPoint = e.Location;
+			ctx.freedrawMouseMoved = false;
+
+			DataPoint hitPoint = FreedrawEditing.FindControlPointAt(ctx.freedrawChart.ChartAreas[0], ctx.freedrawControlDataPoints, e.Location, FREEDRAW_HIT_PIXELS, FREEDRAW_HIT_PIXELS);
+			if (e.Button == MouseButtons.Right)
+			{
+				if (hitPoint != null && !FreedrawEditing.IsEndPoint(ctx.freedrawControlDataPoints, hitPoint))
+				{
+					ClearSelectedControlPoint(ctx);
+					ctx.freedrawControlDataPoints.Remove(hitPoint);
+					GenerateInterpolatedFreedrawPlot(ctx);
+					UpdateRegistersWithFreedrawCurve();
+					ctx.freedrawRecentAction = FreedrawRecentAction.FREEDRAW_RECENT_ACTION_REMOVE_POINT;
+					AddCurrentFreedrawStateToUndoList();
+				}
+				return;
+			}
+			if (e.Button != MouseButtons.Left)
+				return;
+
+			ctx.freedrawRecentAction = FreedrawRecentAction.FREEDRAW_RECENT_ACTION_NONE;
+			if (hitPoint == null)
+			{
+				hitPoint = FreedrawEditing.AddControlPointOnCurve(ctx.freedrawChart.ChartAreas[0], ctx.freedrawControlDataPoints, ctx.freedrawGeneratedDataPoints,
+																  e.Location, FREEDRAW_HIT_PIXELS, ctx.FREEDRAW_MAX_NUM_CONTROL_POINTS);
+				if (hitPoint != null)
+				{
+					ctx.freedrawRecentAction = FreedrawRecentAction.FREEDRAW_RECENT_ACTION_ADD_POINT;
+					GenerateInterpolatedFreedrawPlot(ctx);
+				}
+			}
+
+			if (hitPoint != null)
+			{
+				SetSelectedControlPoint(ctx, hitPoint);
+				ctx.freedrawDragInProgress = true;
+				ctx.freedrawDragDataPoint = hitPoint;
+				ctx.freedrawDragDataPointRecentActionPosition = new DataPoint(hitPoint.XValue, hitPoint.YValues[0]);
+			}
+			else
+			{
+				__zoomStartPoint = e.Location;
+				__zoomEndPoint = null;
+			}
+		}
+
+		/// <summary>
+		/// Shows the plot coordinates under the mouse; drags the point or the zoom box.
+		/// </summary>
+		private void chartIGCToneAdjustmentPlot_MouseMove(object sender, MouseEventArgs e)
+		{
+			FreedrawContext ctx = __freedrawCtx;
+			ChartArea area = ctx.freedrawChart.ChartAreas[0];
+			double x = area.AxisX.PixelPositionToValue(e.X);
+			double y = area.AxisY.PixelPositionToValue(e.Y);
+			labelCoordinates.Text = string.Format("x: {0} y: {1}", (int)Math.Round(x), (int)Math.Round(y));
+
+			if (ctx.freedrawDragInProgress)
+			{
+				DataPoint pt = ctx.freedrawDragDataPoint;
+				ctx.freedrawMouseMoved = true;
+				SetControlPointPosition(ctx, pt, x, y);
+
+				StartControlSettingTransaction();
+				numericUpDownSelectedControlPointX.Value = Convert.ToDecimal((int)pt.XValue);
+				numericUpDownSelectedControlPointY.Value = Convert.ToDecimal((int)pt.YValues[0]);
+				EndControlSettingTransaction();
+
+				GenerateInterpolatedFreedrawPlot(ctx);
+			}
+			else if (__zoomStartPoint != null)
+			{
+				__zoomEndPoint = e.Location;
+				chartIGCToneAdjustmentPlot.Invalidate();
+			}
+		}
+
+		/// <summary>
+		/// Ends a drag: an added or moved point goes to the device and into the undo list. Ends a
+		/// zoom box: the box becomes the visible range.
+		/// </summary>
+		private void chartIGCToneAdjustmentPlot_MouseUp(object sender, MouseEventArgs e)
+		{
+			FreedrawContext ctx = __freedrawCtx;
+			if (ctx.freedrawDragInProgress)
+			{
+				DataPoint pt = ctx.freedrawDragDataPoint;
+				DataPoint start = ctx.freedrawDragDataPointRecentActionPosition;
+				ctx.freedrawDragInProgress = false;
+				ctx.freedrawDragDataPoint = null;
+				bool moved = pt.XValue != start.XValue || pt.YValues[0] != start.YValues[0];
+				if (moved && ctx.freedrawRecentAction != FreedrawRecentAction.FREEDRAW_RECENT_ACTION_ADD_POINT)
+				{
+					ctx.freedrawRecentAction = FreedrawRecentAction.FREEDRAW_RECENT_ACTION_MOVE_POINT;
+				}
+				if (ctx.freedrawRecentAction != FreedrawRecentAction.FREEDRAW_RECENT_ACTION_NONE)
+				{
+					UpdateRegistersWithFreedrawCurve();
+					AddCurrentFreedrawStateToUndoList();
+				}
+			}
+			else if (__zoomStartPoint != null)
+			{
+				if (__zoomEndPoint != null)
+				{
+					System.Drawing.Point p1 = (System.Drawing.Point)__zoomStartPoint;
+					System.Drawing.Point p2 = (System.Drawing.Point)__zoomEndPoint;
+					// A box of a few pixels is a click, not a zoom.
+					if (Math.Abs(p2.X - p1.X) > 5 && Math.Abs(p2.Y - p1.Y) > 5)
+					{
+						ChartArea area = ctx.freedrawChart.ChartAreas[0];
+						double x1 = area.AxisX.PixelPositionToValue(p1.X), x2 = area.AxisX.PixelPositionToValue(p2.X);
+						double y1 = area.AxisY.PixelPositionToValue(p1.Y), y2 = area.AxisY.PixelPositionToValue(p2.Y);
+						SetZoom(Math.Min(x1, x2), Math.Max(x1, x2), Math.Min(y1, y2), Math.Max(y1, y2));
+					}
+				}
+				__zoomStartPoint = null;
+				__zoomEndPoint = null;
+				chartIGCToneAdjustmentPlot.Invalidate();
+			}
+		}
+
+		/// <summary>
+		/// Zooms in (wheel forward) or out around the plot point under the mouse.
+		/// </summary>
+		private void chartIGCToneAdjustmentPlot_MouseWheel(object sender, MouseEventArgs e)
+		{
+			ChartArea area = __freedrawCtx.freedrawChart.ChartAreas[0];
+			double x = area.AxisX.PixelPositionToValue(e.X);
+			double y = area.AxisY.PixelPositionToValue(e.Y);
+			double factor = (e.Delta > 0) ? 0.8 : 1.25;
+			double xMin = Convert.ToDouble(numericUpDownZoomXAxisMin.Value), xMax = Convert.ToDouble(numericUpDownZoomXAxisMax.Value);
+			double yMin = Convert.ToDouble(numericUpDownZoomYAxisMin.Value), yMax = Convert.ToDouble(numericUpDownZoomYAxisMax.Value);
+			SetZoom(x - (x - xMin) * factor, x + (xMax - x) * factor, y - (y - yMin) * factor, y + (yMax - y) * factor);
+		}
+
+		/// <summary>
+		/// Shows the given range through the zoom boxes, each value kept inside its box's limits.
+		/// </summary>
+		private void SetZoom(double xMin, double xMax, double yMin, double yMax)
+		{
+			ResetZoom();
+			SetZoomBoxValue(numericUpDownZoomXAxisMin, xMin);
+			SetZoomBoxValue(numericUpDownZoomXAxisMax, xMax);
+			SetZoomBoxValue(numericUpDownZoomYAxisMin, yMin);
+			SetZoomBoxValue(numericUpDownZoomYAxisMax, yMax);
+		}
+
+		private void SetZoomBoxValue(NumericUpDown box, double value)
+		{
+			decimal decValue = Convert.ToDecimal(Math.Round(value));
+			box.Value = Math.Max(box.Minimum, Math.Min(box.Maximum, decValue));
+		}
+
+		/// <summary>
+		/// Draws the zoom box being dragged, and shows the help once after the first entry of a run.
+		/// </summary>
+		private void chartIGCToneAdjustmentPlot_OnPaint(object sender, PaintEventArgs e)
+		{
+			if (__zoomStartPoint != null && __zoomEndPoint != null)
+			{
+				System.Drawing.Point p1 = (System.Drawing.Point)__zoomStartPoint;
+				System.Drawing.Point p2 = (System.Drawing.Point)__zoomEndPoint;
+				System.Drawing.Rectangle box = new System.Drawing.Rectangle(Math.Min(p1.X, p2.X), Math.Min(p1.Y, p2.Y), Math.Abs(p2.X - p1.X), Math.Abs(p2.Y - p1.Y));
+				using (System.Drawing.Pen pen = new System.Drawing.Pen(System.Drawing.Color.White))
+				{
+					pen.DashStyle = System.Drawing.Drawing2D.DashStyle.Dash;
+					e.Graphics.DrawRectangle(pen, box);
+				}
+			}
+			if (__showHelpInfo)
+			{
+				__showHelpInfo = false;
+				ShowHelpInfo();
+			}
+		}
+
 		private void ClearSelectedControlPoint(FreedrawContext ctx)
 		{
 			DataPoint currDataPoint = ctx.freedrawSelectedDataPoint;
@@ -1900,6 +2103,67 @@ namespace QdcmViews
 			SaveItem(xnode0, "undoListSelectedIndex", listBoxUndoList.SelectedIndex);
 			
 			xnode.Add(xnode0);
+		}
+
+		/// <summary>
+		/// Restores what SaveSetting wrote under "igctoneadjustment": the undo list, its
+		/// numbering and selection, and the current curve, which is then sent to the device.
+		/// </summary>
+		public virtual bool LoadSetting(XElement xnode)
+		{
+			XElement xnode0 = (null == xnode) ? null : xnode.Element("igctoneadjustment");
+			if (null == xnode0)
+				return false;
+
+			bool success;
+			// The transaction keeps the undo list and linear mode box handlers from acting on the
+			// changes made here.
+			StartControlSettingTransaction();
+			try
+			{
+				listBoxUndoList.Items.Clear();
+				XElement xnodeN = xnode0.Element("undoList");
+				if (null != xnodeN)
+				{
+					foreach (XElement xnodeK in xnodeN.Elements())
+					{
+						FreedrawUndoItem undoItem = new FreedrawUndoItem();
+						undoItem.name = LoadItem(xnodeK, "name");
+						undoItem.linearModeOn = (LoadItem(xnodeK, "im") == "l");
+						string[] values = LoadItem(xnodeK, "controlPoints").Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
+						for (int i = 0; i + 1 < values.Length; i += 2)
+						{
+							undoItem.controlPointsList.Add(new DataPoint(double.Parse(values[i]), double.Parse(values[i + 1])));
+						}
+						listBoxUndoList.Items.Add(undoItem);
+					}
+				}
+				__undoCount = uint.Parse(LoadItem(xnode0, "undoListCount"));
+				listBoxUndoList.SelectedIndex = int.Parse(LoadItem(xnode0, "undoListSelectedIndex"));
+
+				bool linearModeOn = (LoadItem(xnode0, "curveIM") == "l");
+				SetLinearModeOn(__freedrawCtx, linearModeOn);
+				checkBoxLinearInterp.Checked = linearModeOn;
+				success = RestoreControlPointsListFromString(LoadItem(xnode0, "curveControlPoints"));
+			}
+			catch (Exception ex)
+			{
+				LOG.Trace("Tone Adjustment", ex);
+				success = false;
+			}
+			finally
+			{
+				EndControlSettingTransaction();
+			}
+
+			if (success)
+			{
+				ClearSelectedControlPoint(__freedrawCtx);
+				SetControlPointListMarkerProperties(__freedrawCtx, System.Drawing.Color.White, MarkerStyle.Circle, 6);
+				GenerateInterpolatedFreedrawPlot(__freedrawCtx);
+				UpdateRegistersWithFreedrawCurve();
+			}
+			return success;
 		}
 
 		public virtual void ApplyDefault()

@@ -1,13 +1,5 @@
 using System.Windows.Forms;
 using Talvavan.RALDALIN.Tools.Framework;
-using Talvavan.RALDALIN.Tools.Data;
-using QdcmInterface;
-using AdcmInterface;
-using QdcmViews.TableClasses;
-using QdcmViews.ProgressUI;
-using QdcmViews.Service;
-using QdcmViews.general;
-using QdcmViews.Common;
 
 namespace QdcmViews
 {
@@ -23,15 +15,14 @@ namespace QdcmViews
             RegisterSampleControl();  // create a register item , add a user control to workflow
             registerSharpnessView();
             registerPanelResponsePlotView();
-            registerColorEnhPCC();
             registerPanelGcView();
             registerSixZonePA();
             registerMemoryColor();
             registerMultiZonePA();
             registerDither();
             registerDitherPA();
-            registerGamut();
             registerFrameCapture();
+            registerHistogramView();
             registerIGCToneAdjustment();
         }
 
@@ -86,6 +77,42 @@ namespace QdcmViews
         {
             PanelGcControl_V1 ctrl = new PanelGcControl_V1();
             ViewDescriptor vd = new ViewDescriptor("Panel Gamma Correction");
+            vd.Group = "WorkflowItem";
+            vd.View = ctrl;
+            //custom properties
+            vd.SetValue("category", "Tune");
+            vd.SetValue("layer", "Layer 1");
+            RegisterView(vd);
+        }
+
+        private void registerSixZonePA()
+        {
+            SixZonePA ctrl = new SixZonePA();
+            ViewDescriptor vd = new ViewDescriptor("Six Zone PA");
+            vd.Group = "WorkflowItem";
+            vd.View = ctrl;
+            //custom properties
+            vd.SetValue("category", "Tune");
+            vd.SetValue("layer", "Layer 1");
+            RegisterView(vd);
+        }
+
+        private void registerMemoryColor()
+        {
+            MemoryColor ctrl = new MemoryColor();
+            ViewDescriptor vd = new ViewDescriptor("Memory Color");
+            vd.Group = "WorkflowItem";
+            vd.View = ctrl;
+            //custom properties
+            vd.SetValue("category", "Tune");
+            vd.SetValue("layer", "Layer 1");
+            RegisterView(vd);
+        }
+
+        private void registerMultiZonePA()
+        {
+            MultiZonePAControl ctrl = new MultiZonePAControl();
+            ViewDescriptor vd = new ViewDescriptor("Multi-Zone PA");
             vd.Group = "WorkflowItem";
             vd.View = ctrl;
             //custom properties

@@ -9,15 +9,13 @@ namespace QdcmViews
     using System.Threading;
     using System.Windows.Forms;
     using System.Xml.Linq;
+    using static QdcmViews.WorkflowViewSettings;
 
 
-    using QDCMEX;
     using QDCMTYPES;
     using Talvavan.RALDALIN.Tools;
     using Talvavan.RALDALIN.Tools.UI;
     using Talvavan.RALDALIN.Tools.Framework;
-    using Talvavan.RALDALIN.Tools.QdcmFileControl;
-    using Talvavan.RALDALIN.Tools.QdcmFileControl.Constants;
 
     public partial class MemoryColor : UserControl, IWorkflowView
     {
@@ -1400,7 +1398,7 @@ namespace QdcmViews
             Intent intent = new Intent();
             intent.Action = "GET_OPTIONS";
             intent.Run();
-            if (intent.Status == IntentStatusCode.IS_ERROR)
+            if (intent.Status == IntentStatus.Error)
             {
                 LOG.Error("Memory Color view", "Error: " + "Unable to get toggle interval. Defaulting to 3 seconds.");
                 return 3000;
@@ -1505,6 +1503,51 @@ namespace QdcmViews
             // handle that case. PopulateGUIControls checks for it, and the loop in SaveSetting
             // dereferences it directly.
             return intent.GetData("settings") as QDCMTYPES.PA_MEM_COL_ADJS;
+        }
+
+        // This function sends the values the page shows for the active zone to the pa decode service.
+        // It starts from the service's copy of the zone, so fields the page does not show keep their values.
+        private void SetMemoryColorSettings()
+        {
+            QDCMTYPES.PA_MEM_COL_ADJS mcs = GetMemoryColorSettings();
+            if (mcs == null) return;
+
+            mcs.SetAdjEnable(checkBoxEnable.Checked);
+            mcs.SetBlendingEnable(checkBoxEnableBlending.Checked);
+            mcs.SetProtectSixZone(checkBoxProtectMultiColorZone.Checked);
+            mcs.SetProtectContrast(checkBoxProtectContrast.Checked);
+
+            // The page shows the hue bounds folded into -180..180; the service keeps them in 0..359.
+            PA_MEM_COL_ADJ hue = mcs.GetAdjHue();
+            hue.regionMin = (Convert.ToInt32(numericUpDownHueRangeMin.Value) + 360) % 360;
+            hue.regionMax = (Convert.ToInt32(numericUpDownHueRangeMax.Value) + 360) % 360;
+            hue.regionMid = Convert.ToInt32(numericUpDownHueRangeOffset.Value);
+            hue.adj = trackBarHue.Value;
+            hue.memColorProtect = checkBoxProtectHue.Checked;
+
+            // A checked "Smooth Edge" box is a sloped edge, as LoadSaturationRangeThresholds shows it.
+            PA_MEM_COL_ADJ saturation = mcs.GetAdjSat();
+            saturation.regionMin = Convert.ToInt32(numericUpDownSatRangeMin.Value);
+            saturation.regionMax = Convert.ToInt32(numericUpDownSatRangeMax.Value);
+            saturation.regionMid = Convert.ToInt32(numericUpDownSatRangeOffset.Value);
+            saturation.adj = trackBarSaturation.Value;
+            saturation.trapezoidEdgeLeft = checkBoxSatSmoothEdgeLeft.Checked ? QDCMTYPES.TRAPEZOID_EDGE.SLOPE : QDCMTYPES.TRAPEZOID_EDGE.STEP;
+            saturation.trapezoidEdgeRight = checkBoxSatSmoothEdgeRight.Checked ? QDCMTYPES.TRAPEZOID_EDGE.SLOPE : QDCMTYPES.TRAPEZOID_EDGE.STEP;
+            saturation.memColorProtect = checkBoxProtectSaturation.Checked;
+
+            PA_MEM_COL_ADJ value = mcs.GetAdjVal();
+            value.regionMin = Convert.ToInt32(numericUpDownBrightnessRangeMin.Value);
+            value.regionMax = Convert.ToInt32(numericUpDownBrightnessRangeMax.Value);
+            value.regionMid = Convert.ToInt32(numericUpDownBrightnessRangeOffset.Value);
+            value.adj = trackBarBrightness.Value;
+            value.trapezoidEdgeLeft = checkBoxBrightnessSmoothEdgeLeft.Checked ? QDCMTYPES.TRAPEZOID_EDGE.SLOPE : QDCMTYPES.TRAPEZOID_EDGE.STEP;
+            value.trapezoidEdgeRight = checkBoxBrightnessSmoothEdgeRight.Checked ? QDCMTYPES.TRAPEZOID_EDGE.SLOPE : QDCMTYPES.TRAPEZOID_EDGE.STEP;
+            value.memColorProtect = checkBoxProtectBrightness.Checked;
+
+            Intent intent = new Intent();
+            intent.Action = "SET_PA_MEM_ZONE_SETTINGS";
+            intent.SetData("settings", mcs);
+            intent.Run();
         }
 
         // This function will apply the settings of the left side threshold. The left side includes : "hue range min", "hue range max", "hue range offset".
@@ -2750,6 +2793,74 @@ namespace QdcmViews
                 xnode.Add(node);
             }  //end save
         }  // end SaveSetting
+
+        // Restores what SaveSetting wrote under "memorycolor": each zone's values are sent to the pa decode
+        // service, then the saved zone is selected again and the page is filled from the service.
+        public virtual bool LoadSetting(XElement xnode)
+        {
+            XElement node = (null == xnode) ? null : xnode.Element("memorycolor");
+            if (null == node)
+            {
+                return false;
+            }
+            try
+            {
+                foreach (string col in __memCols)
+                {
+                    SetZone(col);
+                    QDCMTYPES.PA_MEM_COL_ADJS settings = GetMemoryColorSettings();
+                    settings.SetAdjEnable(bool.Parse(LoadItem(node, col + "Enable")));
+                    settings.SetBlendingEnable(bool.Parse(LoadItem(node, "enableBlending")));
+                    settings.SetProtectSixZone(bool.Parse(LoadItem(node, "protectMultizone")));
+                    settings.SetProtectContrast(bool.Parse(LoadItem(node, "protectContrast")));
+
+                    PA_MEM_COL_ADJ hue = settings.GetAdjHue();
+                    hue.regionMin = (int.Parse(LoadItem(node, col + "HueRangeMin")) + 360) % 360;
+                    hue.regionMax = (int.Parse(LoadItem(node, col + "HueRangeMax")) + 360) % 360;
+                    hue.regionMid = int.Parse(LoadItem(node, col + "HueRangeOffset"));
+                    hue.adj = int.Parse(LoadItem(node, col + "HueAdjust"));
+                    hue.memColorProtect = bool.Parse(LoadItem(node, "protectHue"));
+
+                    PA_MEM_COL_ADJ saturation = settings.GetAdjSat();
+                    saturation.regionMin = int.Parse(LoadItem(node, col + "SaturationRangeMin"));
+                    saturation.regionMax = int.Parse(LoadItem(node, col + "SaturationRangeMax"));
+                    saturation.regionMid = int.Parse(LoadItem(node, col + "SaturationRangeOffset"));
+                    saturation.adj = int.Parse(LoadItem(node, col + "SaturationAdjust"));
+                    saturation.trapezoidEdgeLeft = LoadItem(node, col + "SaturationSmoothEdgeLeft") == "slope" ? QDCMTYPES.TRAPEZOID_EDGE.SLOPE : QDCMTYPES.TRAPEZOID_EDGE.STEP;
+                    saturation.trapezoidEdgeRight = LoadItem(node, col + "SaturationSmoothEdgeRight") == "slope" ? QDCMTYPES.TRAPEZOID_EDGE.SLOPE : QDCMTYPES.TRAPEZOID_EDGE.STEP;
+                    saturation.memColorProtect = bool.Parse(LoadItem(node, "protectSaturation"));
+
+                    PA_MEM_COL_ADJ value = settings.GetAdjVal();
+                    value.regionMin = int.Parse(LoadItem(node, col + "BrightnessRangeMin"));
+                    value.regionMax = int.Parse(LoadItem(node, col + "BrightnessRangeMax"));
+                    value.regionMid = int.Parse(LoadItem(node, col + "BrightnessRangeOffset"));
+                    value.adj = int.Parse(LoadItem(node, col + "BrightnessAdjust"));
+                    value.trapezoidEdgeLeft = LoadItem(node, col + "BrightnessSmoothEdgeLeft") == "slope" ? QDCMTYPES.TRAPEZOID_EDGE.SLOPE : QDCMTYPES.TRAPEZOID_EDGE.STEP;
+                    value.trapezoidEdgeRight = LoadItem(node, col + "BrightnessSmoothEdgeRight") == "slope" ? QDCMTYPES.TRAPEZOID_EDGE.SLOPE : QDCMTYPES.TRAPEZOID_EDGE.STEP;
+                    value.memColorProtect = bool.Parse(LoadItem(node, "protectBrightness"));
+
+                    Intent intent = new Intent();
+                    intent.Action = "SET_PA_MEM_ZONE_SETTINGS";
+                    intent.SetData("settings", settings);
+                    intent.Run();
+                }
+
+                int selectedIndex = int.Parse(LoadItem(node, "selectedMemoryColorIndex"));
+                RadioButton[] tabs = new RadioButton[] { tabSkin, tabSky, tabGreen };
+                mSelectedTabIndex = selectedIndex;
+                StartControlSettingTransaction();
+                tabs[selectedIndex].Checked = true;
+                EndControlSettingTransaction();
+                SetZone(__memCols[selectedIndex]);
+                PopulateGUIControls();
+            }
+            catch (Exception ex)
+            {
+                LOG.Trace("Memory Color PA", ex);
+                return false;
+            }
+            return true;
+        }
 
         public virtual void ApplyDefault()
         {

@@ -125,7 +125,7 @@ namespace QdcmViews
                 intentGetDeviceInfo.Run();
 
                 // When the query fails the view stays empty and ctrlWorkflowView stays null.
-                if (intentGetDeviceInfo.Status != IntentStatus.FAILED)
+                if (intentGetDeviceInfo.Status != IntentStatus.Error)
                 {
                     string mdpVer = (intentGetDeviceInfo.GetData("mdp") as string);
                     // The cast throws if "has_frame_capture" is missing or not a bool; only the V2

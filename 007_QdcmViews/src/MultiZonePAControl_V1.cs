@@ -8,6 +8,7 @@ using System.Resources;
 using Talvavan.RALDALIN.Tools.Framework;
 using Talvavan.RALDALIN.Tools.UI;
 using System.Xml.Linq;
+using static QdcmViews.WorkflowViewSettings;
 using System.Windows.Forms;
 using System.IO;
 
@@ -1558,12 +1559,12 @@ namespace QdcmViews
 		{            
             // The backend restores the default adjustments for this attribute. The chart is
             // redrawn from freedrawGeneratedDataPoints, the list shared with the backend, and is
-            // left untouched when the backend reports NO_DATA.
+            // left untouched when the backend reports an error.
             Intent intent = new Intent();
             intent.Action = "SET_PA_MULTIZONE_DEFAULT_ADJUSTMENTS";
             intent.SetData("attribute", ctx.attribute);
             intent.Run();
-            if (intent.Status != NotificationStatus.NO_DATA)
+            if (intent.Status != IntentStatus.Error)
             {
                 // The series is cleared before the points are re-added, so points from an earlier
                 // draw do not remain alongside the new curve.
@@ -1586,7 +1587,7 @@ namespace QdcmViews
             intent.Action = "REFRESH_PA_MULTIZONE_INTERPOLATED_POINTS_LIST";
             intent.SetData("attribute", ctx.attribute);
             intent.Run();
-            if (intent.Status != NotificationStatus.NO_DATA)
+            if (intent.Status != IntentStatus.Error)
             {
                 ctx.freedrawSeries.Points.Clear();
                  foreach (DataPoint tempp in ctx.freedrawGeneratedDataPoints)
@@ -1643,6 +1644,116 @@ namespace QdcmViews
 			HandleFreedrawMouseMove(__briFreedrawCtx, e );
 		}
 
+		/// <summary>
+		/// Left button: a hit on a control point starts dragging it; elsewhere the backend is asked
+		/// to add a point there, which is then dragged. Right button: a hit control point is
+		/// removed. The device is updated at once for an add or a removal.
+		/// </summary>
+		private void HandleFreedrawMouseDown(MultiZoneFreedrawViewContext ctx, MouseEventArgs e)
+		{
+			ChartArea area = ctx.freedrawChart.ChartAreas["ChartArea1"];
+			double xData = area.AxisX.PixelPositionToValue(e.X);
+			double yData = area.AxisY.PixelPositionToValue(e.Y);
+			ctx.freedrawMouseDownPoint = e.Location;
+			ctx.freedrawMouseMoved = false;
+
+			DataPoint hitPoint = CheckControlPointHit(ctx, xData, yData);
+			if (e.Button == MouseButtons.Right)
+			{
+				if (hitPoint != null)
+				{
+					Intent intent = new Intent();
+					intent.Action = "PA_MULTIZONE_REMOVE_CONTROL_POINT";
+					intent.SetData("attribute", ctx.attribute);
+					intent.SetData("point", hitPoint);
+					intent.Run();
+					GenerateInterpolatedFreedrawPlot(ctx);
+					ApplyFreedrawProfile(ctx);
+					UpdateToggleButtonStates();
+				}
+			}
+			else if (e.Button == MouseButtons.Left)
+			{
+				if (hitPoint == null)
+				{
+					Intent intent = new Intent();
+					intent.Action = "PA_MULTIZONE_ADD_NEW_CONTROL_POINT";
+					intent.SetData("attribute", ctx.attribute);
+					intent.SetData("x_data", xData);
+					intent.SetData("y_data", yData);
+					intent.Run();
+					if (intent.GetData<bool>("isSuccess", false))
+					{
+						GenerateInterpolatedFreedrawPlot(ctx);
+						ApplyFreedrawProfile(ctx);
+						UpdateToggleButtonStates();
+						hitPoint = CheckControlPointHit(ctx, xData, yData);
+					}
+				}
+				if (hitPoint != null)
+				{
+					ctx.freedrawDragDataPoint = hitPoint;
+					ctx.freedrawDragInProgress = true;
+				}
+			}
+		}
+
+		/// <summary>
+		/// While a point is dragged it follows the mouse, kept inside the plot limits, and the curve
+		/// is redrawn; the device waits for the button release.
+		/// </summary>
+		private void HandleFreedrawMouseMove(MultiZoneFreedrawViewContext ctx, MouseEventArgs e)
+		{
+			if (ctx.freedrawDragInProgress)
+			{
+				ChartArea area = ctx.freedrawChart.ChartAreas["ChartArea1"];
+				double xData = Math.Max(ctx.FREEDRAW_X_MIN, Math.Min(ctx.FREEDRAW_X_MAX, area.AxisX.PixelPositionToValue(e.X)));
+				double yData = Math.Max(ctx.FREEDRAW_Y_MIN, Math.Min(ctx.FREEDRAW_Y_MAX, area.AxisY.PixelPositionToValue(e.Y)));
+				ctx.freedrawMouseMoved = true;
+
+				Intent intent = new Intent();
+				intent.Action = "PA_MULTIZONE_UPDATE_CONTROL_POINT_POSITION";
+				intent.SetData("attribute", ctx.attribute);
+				intent.SetData("point", ctx.freedrawDragDataPoint);
+				intent.SetData("x_data", xData);
+				intent.SetData("y_data", yData);
+				intent.Run();
+				GenerateInterpolatedFreedrawPlot(ctx);
+			}
+		}
+
+		/// <summary>
+		/// Ends a drag; a point that moved is sent to the device now.
+		/// </summary>
+		private void HandleFreedrawMouseUp(MultiZoneFreedrawViewContext ctx, MouseEventArgs e)
+		{
+			if (ctx.freedrawDragInProgress)
+			{
+				ctx.freedrawDragInProgress = false;
+				ctx.freedrawDragDataPoint = null;
+				if (ctx.freedrawMouseMoved)
+				{
+					ApplyFreedrawProfile(ctx);
+					UpdateToggleButtonStates();
+				}
+				ctx.freedrawMouseMoved = false;
+			}
+		}
+
+		/// <summary>
+		/// The control point the backend finds within its hit buffers of (xData, yData), or null.
+		/// </summary>
+		private DataPoint CheckControlPointHit(MultiZoneFreedrawViewContext ctx, double xData, double yData)
+		{
+			Intent intent = new Intent();
+			intent.Action = "PA_MULTIZONE_CHECK_CONTROL_POINT_HIT";
+			intent.SetData("attribute", ctx.attribute);
+			intent.SetData("x_data", xData);
+			intent.SetData("y_data", yData);
+			intent.Run();
+			return intent.GetData("hitPoint") as DataPoint;
+		}
+
 		private void ApplyFreedrawProfile(MultiZoneFreedrawViewContext ctx)
 		{
             Intent intent = new Intent();
@@ -1680,7 +1791,7 @@ namespace QdcmViews
             intent.SetData("control_point_string", cpString);
             intent.SetData("clearExisting", clearExisting);
             intent.Run();
-            if (intent.Status != NotificationStatus.NO_DATA)
+            if (intent.Status != IntentStatus.Error)
             {
                 // Parse errors from the backend are only logged. The redraw in update_xy_Coord
                 // still runs afterwards.
@@ -2170,7 +2281,7 @@ namespace QdcmViews
                 intent.SetData("importSaturation", opts.GetSaturationChecked());
                 intent.SetData("importBrightness", opts.GetBrightnessChecked());
                 intent.Run();
-                if (intent.Status != NotificationStatus.NO_DATA)
+                if (intent.Status != IntentStatus.Error)
                 {
                     // The backend must supply a bool under "importSuccess" whenever it returns
                     // data. A missing or non-bool value makes this cast throw.
@@ -2205,7 +2316,7 @@ namespace QdcmViews
                 intent.Action = "SET_PA_MULTIZONE_EXPORT_CONTROL_POINTS_TO_FILE";
                 intent.SetData("file", selectedFile);
                 intent.Run();
-                if (intent.Status != NotificationStatus.NO_DATA)
+                if (intent.Status != IntentStatus.Error)
                 {
                     bool exportSuccess = (bool)intent.GetData("exportSuccess");
                     if (!exportSuccess) {
@@ -2268,7 +2379,7 @@ namespace QdcmViews
             // attribute or a null list gives an empty list, so callers never receive null.
             intent.Run();
 
-            if (intent.Status == NotificationStatus.NO_DATA)
+            if (intent.Status == IntentStatus.Error)
             {
                 return new List<DataPoint>();
             }
@@ -2305,7 +2416,7 @@ namespace QdcmViews
             intent.Action = "GET_PA_MULTIZONE_INTERPOLATED_POINTS_LISTS";
             intent.Run();
 
-            if (intent.Status == NotificationStatus.NO_DATA)
+            if (intent.Status == IntentStatus.Error)
             {
                 return new List<DataPoint>();
             }
@@ -2343,9 +2454,9 @@ namespace QdcmViews
             Intent intent = new Intent();
             intent.Action = action;
             intent.Run();
-            // NO_DATA maps to 0 here and to null in the string variant, so a caller cannot tell
+            // An error maps to 0 here and to null in the string variant, so a caller cannot tell
             // "no backend answer" from a real zero.
-            if (intent.Status == NotificationStatus.NO_DATA)
+            if (intent.Status == IntentStatus.Error)
             {
                 return 0;
             }
@@ -2365,7 +2476,7 @@ namespace QdcmViews
             Intent intent = new Intent();
             intent.Action = action;
             intent.Run();
-            if (intent.Status == NotificationStatus.NO_DATA)
+            if (intent.Status == IntentStatus.Error)
             {
                 return null;
             }
@@ -2494,6 +2605,41 @@ namespace QdcmViews
             SaveItem(colorzone, "freedrawBrightnessRangeMax", stringFreedrawBrightnessRangeMax);
 
             xnode.Add(colorzone);
+        }
+
+        /// <summary>
+        /// Restores what SaveSetting wrote under "multicolorzone": the three control point lists
+        /// and the thresholds, then sends the curves to the device.
+        /// </summary>
+        public virtual bool LoadSetting(XElement xnode)
+        {
+            XElement colorzone = (xnode == null) ? null : xnode.Element("multicolorzone");
+            if (colorzone == null)
+            {
+                return false;
+            }
+            try
+            {
+                RestoreControlPointsListFromString(__hueFreedrawCtx, LoadItem(colorzone, "hueControlPoints"), true);
+                RestoreControlPointsListFromString(__satFreedrawCtx, LoadItem(colorzone, "saturationControlPoints"), true);
+                RestoreControlPointsListFromString(__briFreedrawCtx, LoadItem(colorzone, "brightnessControlPoints"), true);
+                LoadRangeThresholds(Convert.ToInt32(decimal.Parse(LoadItem(colorzone, "freedrawSaturationRangeMin"))),
+                                    Convert.ToInt32(decimal.Parse(LoadItem(colorzone, "freedrawBrightnessRangeMin"))),
+                                    Convert.ToInt32(decimal.Parse(LoadItem(colorzone, "freedrawBrightnessRangeMax"))));
+            }
+            catch (Exception ex)
+            {
+                LOG.Trace("Multi-color Zone PA", ex);
+                return false;
+            }
+            GenerateInterpolatedFreedrawPlot(__hueFreedrawCtx);
+            GenerateInterpolatedFreedrawPlot(__satFreedrawCtx);
+            GenerateInterpolatedFreedrawPlot(__briFreedrawCtx);
+            ApplyFreedrawProfile(__hueFreedrawCtx);
+            ApplyFreedrawProfile(__satFreedrawCtx);
+            ApplyFreedrawProfile(__briFreedrawCtx);
+            UpdateToggleButtonStates();
+            return true;
         }
 
         public virtual void ApplyDefault()

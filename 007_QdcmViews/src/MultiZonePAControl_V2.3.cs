@@ -3,6 +3,7 @@ using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
 using System.Xml.Linq;
+using static QdcmViews.WorkflowViewSettings;
 using System.Collections.Generic;
 using Talvavan.RALDALIN.Tools.Framework;
 using Talvavan.RALDALIN.Tools.UI;
@@ -254,50 +255,50 @@ namespace QdcmViews
 
                 // Adding Control Points for Freedraw-Controls [Hue, Saturation, Brightness]
                 // Hue Control Points
-                this.SaveItem(node, "hueControlPoints", this.GetControlPointsString(__hueFreedrawCtx));
+                SaveItem(node, "hueControlPoints", this.GetControlPointsString(__hueFreedrawCtx));
                 
                 // Saturation Control Points
-                this.SaveItem(node, "saturationControlPoints",
+                SaveItem(node, "saturationControlPoints",
 				    this.GetControlPointsString(__satFreedrawCtx));
                 
                 // Brightness Control Points
-                this.SaveItem(node, "brightnessControlPoints",
+                SaveItem(node, "brightnessControlPoints",
 				    this.GetControlPointsString(__briFreedrawCtx));
                 
 				// Adding Range Values for Saturation
-                this.SaveItem(node, "freedrawSaturationRangeMin", 
+                SaveItem(node, "freedrawSaturationRangeMin", 
 					Convert.ToString(this.numericUpDownSaturationRangeMin.Value));
                 
 				// The decimal values are written with the current culture through
 				// Convert.ToString, so a reader must parse them with the same culture.
-				this.SaveItem(node, "freedrawSaturationRangeMax",
+				SaveItem(node, "freedrawSaturationRangeMax",
 				    Convert.ToString(this.numericUpDownSaturationRangeMax.Value));
                 
-				this.SaveItem(node, "freedrawSaturationRangeOffset",
+				SaveItem(node, "freedrawSaturationRangeOffset",
 					Convert.ToString(this.numericUpDownSaturationRangeOffset.Value));
                 
 				// Adding Range Values for Brightness
-                this.SaveItem(node, "freedrawBrightnessRangeMin", 
+                SaveItem(node, "freedrawBrightnessRangeMin", 
 					Convert.ToString(this.numericUpDownBrightnessRangeMin.Value));
                 
-				this.SaveItem(node, "freedrawBrightnessRangeMax",
+				SaveItem(node, "freedrawBrightnessRangeMax",
 				    Convert.ToString(this.numericUpDownBrightnessRangeMax.Value));
                 
-				this.SaveItem(node, "freedrawBrightnessRangeOffset",
+				SaveItem(node, "freedrawBrightnessRangeOffset",
 					Convert.ToString(this.numericUpDownBrightnessRangeOffset.Value));
                 
 				// Adding Range Threshold Values for Saturation
-                this.SaveItem(node, "freedrawSaturationRangeThresholdSoftEdgeLeft",
+                SaveItem(node, "freedrawSaturationRangeThresholdSoftEdgeLeft",
 					Convert.ToString(this.checkBoxSaturationThresholdSoftEdgeLeft.Checked));
 
-                this.SaveItem(node, "freedrawSaturationRangeThresholdSoftEdgeRight",
+                SaveItem(node, "freedrawSaturationRangeThresholdSoftEdgeRight",
 					Convert.ToString(this.checkBoxSaturationThresholdSoftEdgeRight.Checked));
                 
 				// Adding Range Threshold Values for Brightness
-                this.SaveItem(node, "freedrawBrightnessRangeThresholdSoftEdgeLeft",
+                SaveItem(node, "freedrawBrightnessRangeThresholdSoftEdgeLeft",
 					Convert.ToString(this.checkBoxBrightnessThresholdSoftEdgeLeft.Checked));
 
-                this.SaveItem(node, "freedrawBrightnessRangeThresholdSoftEdgeRight",
+                SaveItem(node, "freedrawBrightnessRangeThresholdSoftEdgeRight",
 					Convert.ToString(this.checkBoxBrightnessThresholdSoftEdgeRight.Checked));
 
 				// The child is attached only after it is fully populated, so xnode never holds a
@@ -324,27 +325,5 @@ namespace QdcmViews
         {
         }
 		#endregion
-
-        [HandleProcessCorruptedStateExceptions]
-        protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
-        {
-            // base.Dispose(true) sits in finally, so the base control is always disposed even if
-            // the cleanup call throws.
-            if (disposing)
-            {
-                try
-                {
-                    fn();
-                }
-                finally
-                {
-                    base.Dispose(true);
-                }
-            }
-            else
-            {
-                base.Dispose(false);
-            }
-        }
     }
 }

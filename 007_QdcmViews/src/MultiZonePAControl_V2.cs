@@ -3,11 +3,7 @@ using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
 
 using Talvavan.RALDALIN.Tools;
-using Talvavan.RALDALIN.Tools.EX;
 using Talvavan.RALDALIN.Tools.Framework;
-using Talvavan.RALDALIN.Tools.Globals;
-using Talvavan.RALDALIN.Tools.TreeView;
-using Talvavan.RALDALIN.Tools.TreeView.vs2005;
 using Talvavan.RALDALIN.Tools.UI;
 
 namespace QdcmViews
@@ -117,16 +113,16 @@ namespace QdcmViews
     /// Defaults for the saturation and brightness range limits, offsets and soft-edge settings; the
     /// per-instance fields below hold the values currently in use.
     /// </summary>
-    static int FREEDRAW_SATURATION_RANGE_MIN_DEFAULT;
-    static int FREEDRAW_SATURATION_RANGE_MAX_DEFAULT;
-    static int FREEDRAW_SATURATION_RANGE_OFFSET_DEFAULT;
-    static int FREEDRAW_BRIGHTNESS_RANGE_MIN_DEFAULT;
-    static int FREEDRAW_BRIGHTNESS_RANGE_MAX_DEFAULT;
-    static int FREEDRAW_BRIGHTNESS_RANGE_OFFSET_DEFAULT;
-    static string FREEDRAW_SATURATION_RANGE_TRAPEZOID_EDGE_LEFT_DEFAULT;
-    static string FREEDRAW_SATURATION_RANGE_TRAPEZOID_EDGE_RIGHT_DEFAULT;
-    static string FREEDRAW_BRIGHTNESS_RANGE_TRAPEZOID_EDGE_LEFT_DEFAULT;
-    static string FREEDRAW_BRIGHTNESS_RANGE_TRAPEZOID_EDGE_RIGHT_DEFAULT;
+    static int FREEDRAW_SATURATION_RANGE_MIN_DEFAULT = 10;
+    static int FREEDRAW_SATURATION_RANGE_MAX_DEFAULT = 100;
+    static int FREEDRAW_SATURATION_RANGE_OFFSET_DEFAULT = 33;
+    static int FREEDRAW_BRIGHTNESS_RANGE_MIN_DEFAULT = 0;
+    static int FREEDRAW_BRIGHTNESS_RANGE_MAX_DEFAULT = 100;
+    static int FREEDRAW_BRIGHTNESS_RANGE_OFFSET_DEFAULT = 33;
+    static string FREEDRAW_SATURATION_RANGE_TRAPEZOID_EDGE_LEFT_DEFAULT = "slope";
+    static string FREEDRAW_SATURATION_RANGE_TRAPEZOID_EDGE_RIGHT_DEFAULT = "slope";
+    static string FREEDRAW_BRIGHTNESS_RANGE_TRAPEZOID_EDGE_LEFT_DEFAULT = "slope";
+    static string FREEDRAW_BRIGHTNESS_RANGE_TRAPEZOID_EDGE_RIGHT_DEFAULT = "slope";
 
     /// <summary>
     /// One freedraw context per curve, so hue, saturation and brightness are edited and tracked

@@ -12,7 +12,6 @@ using System.Linq;
 using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
 using System.Runtime.InteropServices;
-using Talvavan.RALDALIN.Tools.Base.CommonUtilities;
 
 namespace QdcmViews
 {
@@ -331,7 +330,7 @@ namespace QdcmViews
                 si.Run();
                 // When the backend reports an error status, the method returns without any message
                 // to the user.
-                if ((Intent.RESULT_ERROR == si.Status))
+                if ((IntentStatus.Error == si.Status))
                 {
                     return;
                 }
@@ -378,7 +377,7 @@ namespace QdcmViews
                     si.Action = "SET_PA_MULTIZONE_EXPORT_CONTROL_POINTS_TO_FILE";
                     si.SetData("file", fileName);
                     si.Run();
-                    if ((Intent.RESULT_ERROR == si.Status))
+                    if ((IntentStatus.Error == si.Status))
                     {
                         return;
                     }
@@ -467,7 +466,7 @@ namespace QdcmViews
             {
                 intentGet.Action = "GET_PA_MULTIZONE_CONTROL_POINT_LISTS";
                 intentGet.Run();
-                if (Intent.RESULT_ERROR == intentGet.Status)
+                if (IntentStatus.Error == intentGet.Status)
                 {
                     return dataPoints;
                 }
@@ -503,7 +502,7 @@ namespace QdcmViews
                 // which use different data keys.
                 intentGet.Action = "GET_PA_MULTIZONE_INTERPOLATED_POINTS_LISTS";
                 intentGet.Run();
-                if (Intent.RESULT_ERROR == intentGet.Status)
+                if (IntentStatus.Error == intentGet.Status)
                 {
                     return dataPoints;
                 }
@@ -537,7 +536,7 @@ namespace QdcmViews
             {
                 intentGet.Action = action;
                 intentGet.Run();
-                if (Intent.RESULT_ERROR == intentGet.Status)
+                if (IntentStatus.Error == intentGet.Status)
                 {
                     return 0;
                 }
@@ -567,7 +566,7 @@ namespace QdcmViews
             {
                 intentGet.Action = action;
                 intentGet.Run();
-                if (Intent.RESULT_ERROR == intentGet.Status)
+                if (IntentStatus.Error == intentGet.Status)
                 {
                     return null;
                 }

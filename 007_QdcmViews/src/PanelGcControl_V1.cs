@@ -7,10 +7,12 @@ using System.Runtime.ExceptionServices;
 using System.Windows.Forms;
 using QDCMTYPES;
 using LANROREX;
+using CorrectionsModeCategoryForPanelGamma = QDCMTYPES.CorrectionsModeCategoryForPanelGamma;
 using System.IO;
 using Talvavan.RALDALIN.Tools.Framework;
 using Talvavan.RALDALIN.Tools.UI;
 using System.Xml.Linq;
+using static QdcmViews.WorkflowViewSettings;
 
 namespace QdcmViews
 {
@@ -1040,7 +1042,7 @@ namespace QdcmViews
 
             // Both a failed request and a non-positive value give 3000 ms. A positive value is
             // taken as seconds, so 2 becomes 2000 ms.
-            if (intent.Status == IntentStatus.GENERAL_FAILURE)
+            if (intent.Status == IntentStatus.Error)
             {
                 LOG.Error("Panel GC view", "Error: Unable to get toggle interval. Defaulting to 3 seconds.");
                 return 3000;
@@ -1093,14 +1095,14 @@ namespace QdcmViews
         }
 
         /// <summary>
-        /// This runs when GET_GC_INFO changes status. On any status other than SUCCESSFUL nothing
+        /// This runs when GET_GC_INFO changes status. On any status other than Done nothing
         /// is stored, the panel gamma controls are not enabled, and __gcInfoInitialized stays
         /// false, so later correction changes do not engage the panel gamma.
         /// </summary>
         void HandleIntentStatus_GetGCInfo(object sender, EventArgs e)
         {
             Intent intent = (Intent)sender;
-            if (intent.Status == IntentStatus.SUCCESSFUL)
+            if (intent.Status == IntentStatus.Done)
             {
                 // Temporarility store the LUT sizes for later use (in other methods etc).
                 this.__LUT_SIZE = (int)intent.GetData("gc_lut_size");
@@ -1484,6 +1486,18 @@ namespace QdcmViews
         }
 
 
+
+        /// <summary>
+        /// Opens the folder the link shows (extensions or corrections folder).
+        /// </summary>
+        void linkLabelExtensionsFolder_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
+        {
+            string folder = this.linkLabelExtensionsFolder.Text;
+            if (Directory.Exists(folder))
+            {
+                Process.Start(folder);
+            }
+        }
 
         void comboBoxTogglePanelGammas_SelectedIndexChanged(object sender, EventArgs e)
         {
@@ -2363,6 +2377,77 @@ namespace QdcmViews
             this.EndControlSettingTransaction();
         }
 
+        /// <summary>
+        /// Sets the panel dither strengths, mode and luma choice (and, unless preserveEnableState,
+        /// the enable box) to the configuration the correction was calibrated with. Nothing is
+        /// pushed here. False when the correction has no configuration.
+        /// </summary>
+        bool UpdatePanelDitherFromCorrection(Correction correction, string displayFolder, bool preserveEnableState)
+        {
+            DITHERCONFIG ditherConfig = DITHERUtils.GetPanelDitherConfigFromCorrection(correction, displayFolder);
+            if (null == ditherConfig)
+            {
+                LOG.Error("Panel GC", "Error. Failed to load Panel Dither settings.");
+                return false;
+            }
+
+            this.StartControlSettingTransaction();
+            if (!preserveEnableState)
+            {
+                this.checkBoxPanelDitherEnable.Checked = ditherConfig.enable;
+                this.EnablePanelDitherControls(ditherConfig.enable);
+            }
+            this.comboBoxPanelDitherRedStrength.SelectedIndex = (int)this.PanelDitherListBoxIndexFromStrengthValue(ditherConfig.redStrength);
+            this.comboBoxPanelDitherGreenStrength.SelectedIndex = (int)this.PanelDitherListBoxIndexFromStrengthValue(ditherConfig.greenStrength);
+            this.comboBoxPanelDitherBlueStrength.SelectedIndex = (int)this.PanelDitherListBoxIndexFromStrengthValue(ditherConfig.blueStrength);
+            // The mode items are "0" and "1"; any temporal enable other than 0 selects "1".
+            this.comboBoxPanelDitherMode.SelectedIndex = (0 != ditherConfig.temporalEnable) ? 1 : 0;
+            if (this.__hasPanelDitherLumaMode)
+            {
+                this.optionButtonLuma.Checked = (DITHER_MODE.DYNAMIC_DITHER_NORMAL_ENHANCED == ditherConfig.ditherMode);
+                this.optionButtonInterleave.Checked = !this.optionButtonLuma.Checked;
+            }
+            this.EndControlSettingTransaction();
+            return true;
+        }
+
+        /// <summary>
+        /// Pushes the panel dither page to the device: a disabled page sends only the disable, an
+        /// enabled one the strengths, mode (temporal enable), matrix and luma/interleave choice.
+        /// Nothing is sent while a control setting transaction is open.
+        /// </summary>
+        void UpdateRegistersPanelDither()
+        {
+            if (IsControlSettingTransactionInProgress())
+            {
+                return;
+            }
+
+            Intent intent = new Intent();
+            if (!this.checkBoxPanelDitherEnable.Checked)
+            {
+                intent.Action = "ENABLE_DITHER_HW";
+                intent.SetData("enable", false);
+            }
+            else
+            {
+                intent.Action = "UPDATE_DITHER";
+                intent.SetData("enable", true);
+                intent.SetData("red", this.PanelDitherStrengthValueFromListBoxIndex((uint)this.comboBoxPanelDitherRedStrength.SelectedIndex));
+                intent.SetData("green", this.PanelDitherStrengthValueFromListBoxIndex((uint)this.comboBoxPanelDitherGreenStrength.SelectedIndex));
+                intent.SetData("blue", this.PanelDitherStrengthValueFromListBoxIndex((uint)this.comboBoxPanelDitherBlueStrength.SelectedIndex));
+                intent.SetData("temporal_enable", (this.comboBoxPanelDitherMode.Text != "0") ? 1u : 0u);
+                intent.SetData("matrix", this.PanelDitherGetArrayOfMatrixElementsFromMatrixNumericUpDowns());
+                intent.SetData("dither_mode", (this.__hasPanelDitherLumaMode && this.optionButtonLuma.Checked) ? DITHER_MODE.DYNAMIC_DITHER_NORMAL_ENHANCED
+                                                                                                            : DITHER_MODE.DYNAMIC_DITHER_NORMAL);
+            }
+            intent.Run();
+            if (intent.Status == IntentStatus.Error)
+            {
+                LOG.Error("Panel GC", "Error. Failed to update Panel Dither.");
+            }
+        }
+
         void EnablePanelDitherControls(bool enable)
         {
             this.comboBoxPanelDitherRedStrength.Enabled = enable;
@@ -2662,6 +2747,72 @@ namespace QdcmViews
             this.SaveSettingPanelGamma(xnode);
             this.SaveSettingContentGamma(xnode);
             this.SaveSettingPanelDither(xnode);
+        }
+
+        /// <summary>
+        /// Restores what SaveSetting wrote: the panel gamma and toggle picks (by their text), the
+        /// content gamma and dither, and the panel dither page, each pushed to the device.
+        /// </summary>
+        public virtual bool LoadSetting(XElement xnode)
+        {
+            if (null == xnode)
+            {
+                return false;
+            }
+            XElement panelgamma = xnode.Element("panelgamma");
+            XElement contentgamma = xnode.Element("contentgamma");
+            XElement paneldither = xnode.Element("paneldither");
+            if (null == panelgamma || null == contentgamma || null == paneldither)
+            {
+                return false;
+            }
+
+            try
+            {
+                int index = this.comboBoxPanelGammas.FindStringExact(LoadItem(panelgamma, "listBoxGammasSelectedItem"));
+                if (-1 < index)
+                {
+                    this.comboBoxPanelGammas.SelectedIndex = index;
+                }
+                this.comboBoxTogglePanelGammas.SelectedIndex = this.comboBoxTogglePanelGammas.FindStringExact(LoadItem(panelgamma, "listBoxToggleGammasSelectedItem"));
+
+                this.StartControlSettingTransaction();
+                int contentIndex = this.comboBoxContentGammas.FindStringExact(LoadItem(contentgamma, "comboBoxContentGammasSelectedItem"));
+                if (-1 < contentIndex)
+                {
+                    this.comboBoxContentGammas.SelectedIndex = contentIndex;
+                    this.__userPickContentGammaIndex = contentIndex;
+                }
+                this.trackBarContentDitherStrength.Value = int.Parse(LoadItem(contentgamma, "trackBarContentDitherStrengthValue"));
+                this.checkBoxContentDitherEnable.Checked = bool.Parse(LoadItem(contentgamma, "checkBoxContentDitherEnable"));
+
+                bool panelDitherEnable = bool.Parse(LoadItem(paneldither, "checkBoxPanelDitherEnableChecked"));
+                this.checkBoxPanelDitherEnable.Checked = panelDitherEnable;
+                this.EnablePanelDitherControls(panelDitherEnable);
+                this.comboBoxPanelDitherRedStrength.SelectedIndex = int.Parse(LoadItem(paneldither, "comboBoxPanelDitherRedStrengthIndex"));
+                this.comboBoxPanelDitherGreenStrength.SelectedIndex = int.Parse(LoadItem(paneldither, "comboBoxPanelDitherGreenStrengthIndex"));
+                this.comboBoxPanelDitherBlueStrength.SelectedIndex = int.Parse(LoadItem(paneldither, "comboBoxPanelDitherBlueStrengthIndex"));
+                this.comboBoxPanelDitherMode.SelectedIndex = this.comboBoxPanelDitherMode.FindStringExact(LoadItem(paneldither, "comboBoxPanelDitherModeText"));
+                List<UInt32> matrix = new List<UInt32>();
+                for (int i = 0; i < this.__panelDitherMatrixNumericUpDowns.Count; ++i)
+                {
+                    matrix.Add(UInt32.Parse(LoadItem(paneldither, "panelDitherMatrixNumericUpDownValue" + i)));
+                }
+                this.PanelDitherSetListOfMatrixElementsToMatrixNumericUpDowns(matrix);
+            }
+            catch (Exception ex)
+            {
+                LOG.Trace("Panel GC", ex);
+                return false;
+            }
+            finally
+            {
+                this.EndControlSettingTransaction();
+            }
+
+            this.UpdateRegistersContentGamma();
+            this.UpdateRegistersPanelDither();
+            return true;
         }
 
         public virtual void ApplyDefault()

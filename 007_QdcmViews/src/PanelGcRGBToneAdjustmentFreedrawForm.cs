@@ -7,10 +7,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Runtime.ExceptionServices;
 using Talvavan.RALDALIN.Tools.Framework;
-using Talvavan.RALDALIN.Tools.CustomClasses;
 using Talvavan.RALDALIN.Tools.UI;
-using Talvavan.RALDALIN.Tools.Qdcm.Utility;
-using Talvavan.RALDALIN.Tools.Qdcm.Core;
 using System.Windows.Forms.DataVisualization.Charting;
 
 namespace QdcmViews
@@ -1186,7 +1183,7 @@ namespace QdcmViews
             intent.Action = "PGC_FREEDRAW_REFRESH_INTERPOLATED_POINTS_LIST";
             intent.SetData("curveId", ctx.freedrawCurveIdString);
             intent.Run();
-            if (intent.Status == IntentStatus.ERROR) { return; }
+            if (intent.Status == IntentStatus.Error) { return; }
 
             // The series is rebuilt from the list fetched during initialization, so the refresh
             // action has to update that same list object. On an error status the return above
@@ -1727,6 +1724,126 @@ namespace QdcmViews
         // Event Handlers
         ////////////////////////////////////////////////////////////////////////////////
 
+        #region Freedraw Mode: Mouse Event Handlers
+
+        ////////////////////////////////////////////////////////////////////////////////
+        // Freedraw Mode: Mouse Event Handlers
+        ////////////////////////////////////////////////////////////////////////////////
+
+        /// <summary>
+        /// The curve being edited: the checked channel in separate RGB mode, else the combined one.
+        /// </summary>
+        private FreedrawContext GetFocusFreedrawContext()
+        {
+            if (checkBoxFreedrawSeparateRGB.Checked)
+            {
+                if (radioButtonFreedrawRed.Checked)   return __freedrawRedCtx;
+                if (radioButtonFreedrawGreen.Checked) return __freedrawGreenCtx;
+                if (radioButtonFreedrawBlue.Checked)  return __freedrawBlueCtx;
+            }
+            return __freedrawCombinedCtx;
+        }
+
+        /// <summary>
+        /// Left button drags the control point under the mouse, or a new one made on the curve.
+        /// Right button removes the control point under the mouse (not the end points) and
+        /// applies the curve at once.
+        /// </summary>
+        private void chartPanelGammaPlot_MouseDown(object sender, MouseEventArgs e)
+        {
+            FreedrawContext ctx = GetFocusFreedrawContext();
+            ChartArea area = ctx.freedrawChart.ChartAreas[0];
+            ctx.freedrawMouseDownPoint = e.Location;
+            ctx.freedrawMouseMoved = false;
+
+            DataPoint hitPoint = FreedrawEditing.FindControlPointAt(area, ctx.freedrawControlDataPoints, e.Location,
+                                                                    FREEDRAW_POINT_THRESH_BUFFER_X_PIXEL, FREEDRAW_POINT_THRESH_BUFFER_Y_PIXEL);
+            if (e.Button == MouseButtons.Right)
+            {
+                if (hitPoint != null && !FreedrawEditing.IsEndPoint(ctx.freedrawControlDataPoints, hitPoint))
+                {
+                    ctx.freedrawDragDataPointRecentActionPosition = new DataPoint(hitPoint.XValue, hitPoint.YValues[0]);
+                    ctx.freedrawControlDataPoints.Remove(hitPoint);
+                    ctx.freedrawRecentAction = FreedrawRecentAction.FREEDRAW_RECENT_ACTION_REMOVE_POINT;
+                    GenerateInterpolatedFreedrawPlot(ctx);
+                    UpdateRegistersWithFreedrawCurve(ctx);
+                }
+                return;
+            }
+            if (e.Button != MouseButtons.Left)
+            {
+                return;
+            }
+
+            ctx.freedrawRecentAction = FreedrawRecentAction.FREEDRAW_RECENT_ACTION_NONE;
+            if (hitPoint == null)
+            {
+                hitPoint = FreedrawEditing.AddControlPointOnCurve(area, ctx.freedrawControlDataPoints, ctx.freedrawGeneratedDataPoints,
+                                                                  e.Location, FREEDRAW_POINT_THRESH_BUFFER_Y_PIXEL * 2, ctx.FREEDRAW_MAX_NUM_CONTROL_POINTS);
+                if (hitPoint != null)
+                {
+                    ctx.freedrawRecentAction = FreedrawRecentAction.FREEDRAW_RECENT_ACTION_ADD_POINT;
+                    GenerateInterpolatedFreedrawPlot(ctx);
+                }
+            }
+            if (hitPoint != null)
+            {
+                ctx.freedrawDragInProgress = true;
+                ctx.freedrawDragDataPoint = hitPoint;
+                ctx.freedrawDragDataPointRecentActionPosition = new DataPoint(hitPoint.XValue, hitPoint.YValues[0]);
+            }
+        }
+
+        /// <summary>
+        /// Shows the plot coordinates under the mouse and moves a dragged point; the device waits
+        /// for the button release.
+        /// </summary>
+        private void chartPanelGammaPlot_MouseOver(object sender, MouseEventArgs e)
+        {
+            FreedrawContext ctx = GetFocusFreedrawContext();
+            ChartArea area = ctx.freedrawChart.ChartAreas[0];
+            double x = area.AxisX.PixelPositionToValue(e.X);
+            double y = area.AxisY.PixelPositionToValue(e.Y);
+            labelCoordinates.Text = string.Format("x: {0} y: {1}", (int)Math.Round(x), (int)Math.Round(y));
+
+            if (ctx.freedrawDragInProgress)
+            {
+                ctx.freedrawMouseMoved = true;
+                FreedrawEditing.MoveControlPoint(ctx.freedrawControlDataPoints, ctx.freedrawDragDataPoint, x, y,
+                                                 FreedrawContext.FREEDRAW_X_MIN, FreedrawContext.FREEDRAW_X_MAX,
+                                                 FreedrawContext.FREEDRAW_Y_MIN, FreedrawContext.FREEDRAW_Y_MAX);
+                GenerateInterpolatedFreedrawPlot(ctx);
+            }
+        }
+
+        /// <summary>
+        /// Ends a drag; an added or moved point is applied to the device now.
+        /// </summary>
+        private void chartPanelGammaPlot_MouseUp(object sender, MouseEventArgs e)
+        {
+            FreedrawContext ctx = GetFocusFreedrawContext();
+            if (ctx.freedrawDragInProgress)
+            {
+                DataPoint pt = ctx.freedrawDragDataPoint;
+                DataPoint start = ctx.freedrawDragDataPointRecentActionPosition;
+                ctx.freedrawDragInProgress = false;
+                ctx.freedrawDragDataPoint = null;
+                if (pt.XValue != start.XValue || pt.YValues[0] != start.YValues[0])
+                {
+                    if (ctx.freedrawRecentAction != FreedrawRecentAction.FREEDRAW_RECENT_ACTION_ADD_POINT)
+                    {
+                        ctx.freedrawRecentAction = FreedrawRecentAction.FREEDRAW_RECENT_ACTION_MOVE_POINT;
+                    }
+                }
+                if (ctx.freedrawRecentAction != FreedrawRecentAction.FREEDRAW_RECENT_ACTION_NONE)
+                {
+                    UpdateRegistersWithFreedrawCurve(ctx);
+                }
+            }
+        }
+
+        #endregion
+
         #region Freedraw Mode: Separate RGB Event Handlers
 
         ////////////////////////////////////////////////////////////////////////////////
@@ -1942,6 +2059,70 @@ namespace QdcmViews
             }
         }
 
+        /// <summary>
+        /// Restores the four curves, their linear modes and the separate RGB mode from the control
+        /// points file saved beside the selected gamma (the extension's or correction's name with
+        /// ".xml"), then shows and applies them. False when the gamma has no such file or it cannot
+        /// be read.
+        /// </summary>
+        private bool ResetFreedrawPlotWithSavedControlPoints()
+        {
+            string controlPointsFileName;
+            if (__isCorrectionsGammaMode)
+            {
+                controlPointsFileName = __correctionFolder + "\\" + __selectedGammaItemCorrections + ".xml";
+            }
+            else if (__selectedGammaItemAssumed != null && __selectedGammaItemAssumed.GetExtensionFileGamma() != null)
+            {
+                controlPointsFileName = __extensionsFolder + "\\" + __selectedGammaItemAssumed.ToString() + ".xml";
+            }
+            else
+            {
+                return false;
+            }
+            if (!File.Exists(controlPointsFileName))
+            {
+                return false;
+            }
+
+            Intent intent = new Intent();
+            intent.Action = "PGC_FREEDRAW_RESTORE_CONTROL_POINTS_FROM_SAVE_FILE";
+            intent.SetData("controlPointsFileName", controlPointsFileName);
+            intent.Run();
+            if (!intent.GetData<bool>("success", false))
+            {
+                return false;
+            }
+
+            // The boxes follow the file; a box that changes pushes its mode and curve itself.
+            checkBoxLinearInterpCombined.Checked = intent.GetData<bool>("linearModeOnForCombined", false);
+            checkBoxLinearInterpRed.Checked      = intent.GetData<bool>("linearModeOnForRed", false);
+            checkBoxLinearInterpGreen.Checked    = intent.GetData<bool>("linearModeOnForGreen", false);
+            checkBoxLinearInterpBlue.Checked     = intent.GetData<bool>("linearModeOnForBlue", false);
+            __freedrawCombinedCtx.linearModeOn = checkBoxLinearInterpCombined.Checked;
+            __freedrawRedCtx.linearModeOn      = checkBoxLinearInterpRed.Checked;
+            __freedrawGreenCtx.linearModeOn    = checkBoxLinearInterpGreen.Checked;
+            __freedrawBlueCtx.linearModeOn     = checkBoxLinearInterpBlue.Checked;
+
+            foreach (FreedrawContext ctx in new FreedrawContext[] { __freedrawCombinedCtx, __freedrawRedCtx, __freedrawGreenCtx, __freedrawBlueCtx })
+            {
+                LoadInterpolatedPointsIntoPlot(ctx);
+                SetControlPointListMarkerProperties(ctx, Color.White, MarkerStyle.Circle, 6);
+            }
+
+            bool isSeparateRGB = intent.GetData<bool>("separateRGBEnabled", false);
+            if (checkBoxFreedrawSeparateRGB.Checked == isSeparateRGB)
+            {
+                SetFreedrawCurveToDisplay();
+                UpdateRegistersWithFreedrawCurveAllCombinedOrRGB();
+            }
+            else
+            {
+                checkBoxFreedrawSeparateRGB.Checked = isSeparateRGB;
+            }
+            return true;
+        }
+
         private void LoadInterpolatedPointsIntoPlot(FreedrawContext ctx)
         {
             ctx.freedrawSeries.Points.Clear();
@@ -2154,7 +2335,7 @@ namespace QdcmViews
             Intent intent = new Intent();
             intent.Action = "PGC_FREEDRAW_GET_CONTROL_POINT_LISTS";            
             intent.Run();
-            if ((int)intent.Status == (int)IntentStatus.ERROR)
+            if ((int)intent.Status == (int)IntentStatus.Error)
             {
                 List<DataPoint> emptyList = new List<DataPoint>();
                 return emptyList;  
@@ -2200,7 +2381,7 @@ namespace QdcmViews
 			Intent intent = new Intent();
             intent.Action = "PGC_FREEDRAW_GET_INTERPOLATED_POINTS_LISTS";
 			intent.Run();
-            if ((int)intent.Status == (int)IntentStatus.ERROR)
+            if ((int)intent.Status == (int)IntentStatus.Error)
             {
                 List<DataPoint> emptyList = new List<DataPoint>();
                 return emptyList;

@@ -29,7 +29,7 @@ namespace QdcmViews
         #endregion
 
         #region Private fields
-        const uint HTML_CONTENT_KEY = 0x00000000u; // placeholder key for reading encrypted HTML content
+        const uint HTML_CONTENT_KEY = 0xFEDCCDEFu; // HtmlContentRetriever returns the content only for this key
         String _displayFolder;
         String _defaultLoadName;
         String _recentFolder;
@@ -1499,6 +1499,110 @@ namespace QdcmViews
         }
 
         /// <summary>
+        /// Reads the R, G, B, X, Y, Z rows of a tone response report into the red, green and blue
+        /// ramp tables (a row belongs to a channel when the other two inputs are 0; black belongs
+        /// to all three), then builds the tone response table: for each input level found in all
+        /// three ramps, each channel's Y normalized by that channel's largest Y, and the REC601
+        /// reference at that level.
+        /// </summary>
+        private bool ReadToneResponseMeasurementsFromHtml(String htmlDataSourceFile, DataTable tableRed, DataTable tableGreen, DataTable tableBlue, DataTable tableRGBToneResponse)
+        {
+            // Get HTML file content from file
+            String htmlContent = LANROREX.HtmlContentRetriever.GetContentFromFile(htmlDataSourceFile, HTML_CONTENT_KEY);
+
+            // Clear current measurement content
+            tableRed.Rows.Clear();
+            tableGreen.Rows.Clear();
+            tableBlue.Rows.Clear();
+            tableRGBToneResponse.Rows.Clear();
+
+            if (null == htmlContent)
+                return false;
+
+            double maxRedY = 0.0, maxGreenY = 0.0, maxBlueY = 0.0;
+            short maxLevel = 0;
+            string[] htmlLines = htmlContent.Split(new string[] { "<br>", "</h3>" }, StringSplitOptions.RemoveEmptyEntries);
+            bool dataSectionReached = false;
+            foreach (string htmlLine in htmlLines)
+            {
+                // check if line is data section
+                if (htmlLine.Contains("Measurement Data (R,G,B,X,Y,Z):"))
+                {
+                    dataSectionReached = true;
+                    continue;
+                }
+
+                // check for end of data section
+                if (htmlLine.Contains("Go to the Top") ||
+                    htmlLine.Contains("Colour Errors:") ||
+                    htmlLine.Contains("Gamma LUTs successfully generated"))
+                    break;
+
+                // skip lines outside the data section and empty lines
+                if (!dataSectionReached || string.IsNullOrWhiteSpace(htmlLine))
+                    continue;
+
+                // read line as data row
+                string[] tokens = htmlLine.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
+                if (6 != tokens.Length)
+                    return false;
+
+                short parsedIntRed = Convert.ToInt16(tokens[0]);
+                short parsedIntGreen = Convert.ToInt16(tokens[1]);
+                short parsedIntBlue = Convert.ToInt16(tokens[2]);
+                double parsedDoubleX = Convert.ToDouble(tokens[3]);
+                double parsedDoubleY = Convert.ToDouble(tokens[4]);
+                double parsedDoubleZ = Convert.ToDouble(tokens[5]);
+
+                if (0 == parsedIntGreen && 0 == parsedIntBlue)
+                {
+                    tableRed.Rows.Add(parsedIntRed, parsedIntGreen, parsedIntBlue, parsedDoubleX, parsedDoubleY, parsedDoubleZ);
+                    maxRedY = Math.Max(maxRedY, parsedDoubleY);
+                    maxLevel = Math.Max(maxLevel, parsedIntRed);
+                }
+                if (0 == parsedIntRed && 0 == parsedIntBlue)
+                {
+                    tableGreen.Rows.Add(parsedIntRed, parsedIntGreen, parsedIntBlue, parsedDoubleX, parsedDoubleY, parsedDoubleZ);
+                    maxGreenY = Math.Max(maxGreenY, parsedDoubleY);
+                    maxLevel = Math.Max(maxLevel, parsedIntGreen);
+                }
+                if (0 == parsedIntRed && 0 == parsedIntGreen)
+                {
+                    tableBlue.Rows.Add(parsedIntRed, parsedIntGreen, parsedIntBlue, parsedDoubleX, parsedDoubleY, parsedDoubleZ);
+                    maxBlueY = Math.Max(maxBlueY, parsedDoubleY);
+                    maxLevel = Math.Max(maxLevel, parsedIntBlue);
+                }
+            }
+
+            // Without a measured level on each ramp there is no tone response to plot.
+            if (0 == maxLevel || 0.0 == maxRedY || 0.0 == maxGreenY || 0.0 == maxBlueY)
+                return false;
+
+            tableRed.DefaultView.Sort = "Red ASC";
+            tableGreen.DefaultView.Sort = "Green ASC";
+            tableBlue.DefaultView.Sort = "Blue ASC";
+
+            foreach (DataRow redRow in tableRed.Rows)
+            {
+                short level = (short)redRow["Red"];
+                DataRow[] greenRows = tableGreen.Select("Green = " + level);
+                DataRow[] blueRows = tableBlue.Select("Blue = " + level);
+                if (0 == greenRows.Length || 0 == blueRows.Length)
+                    continue;
+
+                tableRGBToneResponse.Rows.Add(
+                    (double)redRow["Y"] / maxRedY,
+                    (double)greenRows[0]["Y"] / maxGreenY,
+                    (double)blueRows[0]["Y"] / maxBlueY,
+                    Math.Pow((double)level / maxLevel, _gammaRec601),
+                    level);
+            }
+            tableRGBToneResponse.DefaultView.Sort = "[RGB Digital Input Level] ASC";
+
+            return 0 < tableRGBToneResponse.Rows.Count;
+        }
+
+        /// <summary>
         /// Fills tableGrayTracking with R, G, B, X, Y, Z, xy chromaticity and the D65 columns. It
         /// clears the table first, so on a false return the rows read before the bad line remain.
         /// </summary>
@@ -2551,7 +2655,7 @@ namespace QdcmViews
             title1.ForeColor = System.Drawing.Color.White;
             title1.Name = "Tone Response Graph";
             this.chartToneResponse.Titles.Add(title1);
-            this.chartToneResponse.MouseMove += new System.Windows.Forms.MouseEventHandler(this.chartToneResponse_MouseMove);
+            this.chartToneResponse.MouseMove += new System.Windows.Forms.MouseEventHandler(this.HandleChartMouseMove);
             // 
             // checkBoxHighlightOutOfRange
             // 

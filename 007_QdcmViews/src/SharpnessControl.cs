@@ -211,6 +211,18 @@ namespace QdcmViews
         }
 
         /// <summary>
+        /// Sends action with value under "value" and keeps the service's "response".
+        /// </summary>
+        void SendMessage(string action, int value)
+        {
+            Intent intent = new Intent();
+            intent.Action = action;
+            intent.SetData("value", value);
+            intent.Run();
+            __response = intent.GetData("response") as string;
+        }
+
+        /// <summary>
         /// The option is in seconds and is returned in milliseconds. For example, 2 gives 2000. An
         /// error or a negative value gives 3000, and 0 gives no pause.
         /// </summary>
@@ -221,7 +233,7 @@ namespace QdcmViews
             intent.SetData("toggle_interval", null);
 
             intent.Run();
-            if (intent.Status == StatusCode.Error)
+            if (intent.Status == IntentStatus.Error)
             {
                 System.Console.WriteLine("Error: Unable to get toggle interval. Defaulting to 3 seconds.");
                 return 3000;

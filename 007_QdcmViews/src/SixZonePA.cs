@@ -706,6 +706,18 @@ namespace QdcmViews
         {            
         }
 
+        /// <summary>
+        /// Stores the colour and, when asked, tells the Changed listeners.
+        /// </summary>
+        void SetHsiColor(ValueType color, bool raiseChanged)
+        {
+            hsiColor = color;
+            if (raiseChanged && Changed != null)
+            {
+                Changed(this, EventArgs.Empty);
+            }
+        }
+
         private void InitializeTrackbars()
         {
 			#region Set images
@@ -749,7 +761,7 @@ namespace QdcmViews
 
 			// The response text is logged only when the request did not fail. An empty text prints
 			// "No Response".
-			if (intentA.Status != ErrorCodes.RESPONSE_ERROR)
+			if (intentA.Status != IntentStatus.Error)
 			{
 				string errorResponse = intentA.GetData("response") as string;
 				Console.WriteLine((errorResponse == string.Empty ? "No Response" : errorResponse));
@@ -767,7 +779,7 @@ namespace QdcmViews
 
             intentA.Run();
 
-            if (intentA.Status != ErrorCodes.RESPONSE_ERROR)
+            if (intentA.Status != IntentStatus.Error)
             {
                 string errorResponse = intentA.GetData("response") as string;
                 Console.WriteLine((errorResponse == string.Empty ? "No Response" : errorResponse));
@@ -791,7 +803,7 @@ namespace QdcmViews
 
 			intentA.Run();
 
-			if (intentA.Status != ErrorCodes.RESPONSE_ERROR)
+			if (intentA.Status != IntentStatus.Error)
 			{
 				string errorResponse = intentA.GetData("response") as string;
 				Console.WriteLine((errorResponse == string.Empty ? "No Response" : errorResponse));
@@ -805,7 +817,7 @@ namespace QdcmViews
 
             intentA.Run();
 
-            if (intentA.Status == ErrorCodes.RESPONSE_ERROR)
+            if (intentA.Status == IntentStatus.Error)
             {
                 Console.WriteLine("Error");
                 return;
@@ -866,7 +878,7 @@ namespace QdcmViews
 
             intentA.Run();
 
-            if (intentA.Status == ErrorCodes.RESPONSE_ERROR)
+            if (intentA.Status == IntentStatus.Error)
             {
                 Console.WriteLine("Error");
                 return;
@@ -906,7 +918,7 @@ namespace QdcmViews
 
 			intentA.Run();
 
-			if (intentA.Status != ErrorCodes.RESPONSE_ERROR)
+			if (intentA.Status != IntentStatus.Error)
 			{
 				string errorResponse = intentA.GetData("response") as string;
 				Console.WriteLine((errorResponse == string.Empty ? "No Response" : errorResponse));
@@ -922,7 +934,7 @@ namespace QdcmViews
 
 			intentA.Run();
 
-			if (intentA.Status != ErrorCodes.RESPONSE_ERROR)
+			if (intentA.Status != IntentStatus.Error)
 			{
 				string errorResponse = intentA.GetData("response") as string;
 				Console.WriteLine((errorResponse == string.Empty ? "No Response" : errorResponse));
@@ -945,7 +957,7 @@ namespace QdcmViews
 			// Get values and update GUI controls to reflect changes			
 			PopulateGUIControls();
 
-			if (intentA.Status != ErrorCodes.RESPONSE_ERROR)
+			if (intentA.Status != IntentStatus.Error)
 			{
 				string errorResponse = intentA.GetData("response") as string;
 				Console.WriteLine((errorResponse == string.Empty ? "No Response" : errorResponse));
@@ -962,7 +974,7 @@ namespace QdcmViews
 
 			intentA.Run();				
 
-			if (intentA.Status != ErrorCodes.RESPONSE_ERROR)
+			if (intentA.Status != IntentStatus.Error)
 			{
 				string errorResponse = intentA.GetData("response") as string;
 				Console.WriteLine((errorResponse == string.Empty ? "No Response" : errorResponse));
@@ -984,7 +996,7 @@ namespace QdcmViews
 			// Get values and update GUI controls to reflect changes
 			PopulateGUIControls();
 
-			if (intentA.Status != ErrorCodes.RESPONSE_ERROR)
+			if (intentA.Status != IntentStatus.Error)
 			{
 				string errorResponse = intentA.GetData("response") as string;
 				Console.WriteLine((errorResponse == string.Empty ? "No Response" : errorResponse));
@@ -1006,7 +1018,7 @@ namespace QdcmViews
 			// Get values and update GUI controls to reflect changes
 			PopulateGUIControls();
 
-			if (intentA.Status != ErrorCodes.RESPONSE_ERROR)
+			if (intentA.Status != IntentStatus.Error)
 			{
 				string errorResponse = intentA.GetData("response") as string;
 				Console.WriteLine((errorResponse == string.Empty ? "No Response" : errorResponse));
@@ -1027,7 +1039,7 @@ namespace QdcmViews
 
             intentA.Run();
 
-            if (intentA.Status != ErrorCodes.RESPONSE_ERROR)
+            if (intentA.Status != IntentStatus.Error)
             {
                 string errorResponse = intentA.GetData("response") as string;
                 Console.WriteLine((errorResponse == string.Empty ? "No Response" : errorResponse));
@@ -1041,7 +1053,7 @@ namespace QdcmViews
 
             intentA.Run();
 
-            if (intentA.Status != ErrorCodes.RESPONSE_ERROR)
+            if (intentA.Status != IntentStatus.Error)
             {
                 string errorResponse = intentA.GetData("response") as string;
                 Console.WriteLine((errorResponse == string.Empty ? "No Response" : errorResponse));
@@ -1066,7 +1078,7 @@ namespace QdcmViews
             // supply all ten entries.
             ValueType[] zoneValues = new ValueType[10];
 
-			if (intentA.Status != ErrorCodes.RESPONSE_ERROR)
+			if (intentA.Status != IntentStatus.Error)
 			{
 				zoneValues = intentA.GetData("zone_values") as ValueType[];
 
@@ -1147,7 +1159,7 @@ namespace QdcmViews
 
             intentA.Run();
 
-            if (intentA.Status == ErrorCodes.RESPONSE_ERROR)
+            if (intentA.Status == IntentStatus.Error)
             {
                 Console.WriteLine("Error: Unable to get toggle interval. Defaulting to 3 seconds.");
                 return 3000;
@@ -1175,7 +1187,7 @@ namespace QdcmViews
 
             intentA.Run();
 
-            if (intentA.Status == ErrorCodes.RESPONSE_ERROR)
+            if (intentA.Status == IntentStatus.Error)
             {
                 Console.WriteLine("Error");
                 return;
@@ -1222,7 +1234,7 @@ namespace QdcmViews
 
             intentA.Run();
 
-            if (intentA.Status == ErrorCodes.RESPONSE_ERROR)
+            if (intentA.Status == IntentStatus.Error)
             {
                 Console.WriteLine("Error");
                 return;
@@ -1271,7 +1283,7 @@ namespace QdcmViews
 
             intentA.Run();
 
-            if (intentA.Status == ErrorCodes.RESPONSE_ERROR)
+            if (intentA.Status == IntentStatus.Error)
             {
                 Console.WriteLine("Error");
                 return;
