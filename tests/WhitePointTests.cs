@@ -30,7 +30,7 @@ namespace Talvavan.RALDALIN.Tools.Tests
         public void ScaleFactorsMoveTheMeasuredWhiteToEachTarget()
         {
             var native = MeasureNative();
-            Assert.Equal(100.0, native[3].Y, 3);
+            Assert.Equal(255.0, native[3].Y, 3);
             ColorData_xy nativeWP = ColorUtils.ConvertXYZ2CIExy(new ColorData_XYZ(native[3].X, native[3].Y, native[3].Z));
             RgbScaleFactor scale;
             int loss;

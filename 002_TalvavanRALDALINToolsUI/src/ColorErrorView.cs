@@ -67,6 +67,10 @@ namespace Talvavan.RALDALIN.Tools.UI
 
             // Title
             txtTitle.Text = title;
+
+            // The page is the workflow's calibration step: the run starts as it is shown, and its
+            // outcome arrives as a "Gamut" change.
+            mVM.RunCalibration();
         }
 
         // Chart Size Changed
@@ -161,6 +165,7 @@ namespace Talvavan.RALDALIN.Tools.UI
             }
             else
             {
+                LoadGamutData(mVM.NativeGamut);
             }
         }
 

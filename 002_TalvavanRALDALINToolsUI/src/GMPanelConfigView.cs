@@ -158,6 +158,15 @@ namespace Talvavan.RALDALIN.Tools.UI
             ResumeLayout();
         }
 
+        /// <summary>
+        /// The values on the page go to the pipe configuration as it is left, for the run that
+        /// follows.
+        /// </summary>
+        public override void LeaveView()
+        {
+            Pull();
+        }
+
         protected override void ShowCustomPanelGamma(bool enable)
         {
             base.ShowCustomPanelGamma(enable);

@@ -139,6 +139,9 @@ namespace Talvavan.RALDALIN.Tools.UI
         {
             // Pages are removed but not disposed, and both lists are cleared together so Find
             // never returns a page no longer shown.
+            // Mono moves the focus out of a removed page by entering the tab control, whose
+            // selected index then points past the pages left; the focus goes to the control first.
+            if (tabMain.ContainsFocus) tabMain.Focus();
             tabMain.TabPages.Clear();
             mPages.Clear();
         }

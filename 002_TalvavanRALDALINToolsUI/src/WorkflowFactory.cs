@@ -93,10 +93,19 @@ namespace Talvavan.RALDALIN.Tools.UI
             // Probe, panel configuration, target white point, calibration, gamut report.
             flow = Add("WORKFLOW_SRGB_GAMUT_MAPPING_3DLUT", "sRGB Gamut Mapping (3D LUT)", WorkflowCategory.Calibration);
             flow.AddItem(typeof(ProbeView), "Probe");
+            flow.AddItem(typeof(GMPanelConfigView), "Panel");
+            flow.AddItem(typeof(ColorErrorView), "Calibration");
+            flow.AddItem(typeof(GamutReportView), "Report");
             flow = Add("WORKFLOW_P3_GAMUT_MAPPING", "P3 Gamut Mapping", WorkflowCategory.Calibration);
             flow.AddItem(typeof(ProbeView), "Probe");
+            flow.AddItem(typeof(GMPanelConfigView), "Panel");
+            flow.AddItem(typeof(ColorErrorView), "Calibration");
+            flow.AddItem(typeof(GamutReportView), "Report");
             flow = Add("WORKFLOW_GAMUT_MAPPING_CUSTOM", "Custom Gamut Mapping", WorkflowCategory.Calibration);
             flow.AddItem(typeof(ProbeView), "Probe");
+            flow.AddItem(typeof(GMPanelConfigView), "Panel");
+            flow.AddItem(typeof(ColorErrorView), "Calibration");
+            flow.AddItem(typeof(GamutReportView), "Report");
 
             // Probe, panel configuration, HDR calibration, tone map, validation, report.
             flow = Add("WORKFLOW_HDR", "HDR", WorkflowCategory.Calibration);
@@ -109,6 +118,9 @@ namespace Talvavan.RALDALIN.Tools.UI
             // Probe, panel configuration, measurement, colour error, report.
             flow = Add("WORKFLOW_COLOR_ERROR_ESTIMATION", "Color Error Estimation", WorkflowCategory.Validation);
             flow.AddItem(typeof(ProbeView), "Probe");
+            flow.AddItem(typeof(GMPanelConfigView), "Panel");
+            flow.AddItem(typeof(ColorErrorView), "Color Error");
+            flow.AddItem(typeof(GamutReportView), "Report");
         }
     }
 }

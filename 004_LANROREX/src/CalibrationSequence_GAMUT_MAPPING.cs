@@ -10,6 +10,38 @@ namespace LANROREX
 	/// </summary>
 	public class CalibrationSequence_GAMUT_MAPPING : ICalibrationSequence
 	{
+		/// <summary>
+		/// Measures the native panel, writes its colour error against the target gamut (when
+		/// asked) and makes a gamut map for each data option, saved as that option's correction;
+		/// the target gamut comes from the calibration mode (custom: the primaries given, else the
+		/// panel's own).
+		/// </summary>
+		public virtual CalibrationResult Run()
+		{
+			CalibrationConfigContext calibrationConfig = new CalibrationConfigContext();
+			calibrationConfig.eColorPatchSet = __eColorPatchSet;
+			calibrationConfig.eGcGtColorPatchSet = __eGcGtColorPatchSet;
+			calibrationConfig.eUserPickSourceGamma = __eUserPickSourceGamma;
+			calibrationConfig.userStrColorPatchSet = __userStrColorPatchSet;
+			calibrationConfig.userStrSourceGamma = __userStringSourceGamma;
+			calibrationConfig.eCalibPanelGamma = __eCalibPanelGamma;
+			calibrationConfig.useNativeWP = __useNativeWP;
+			calibrationConfig.targetWP = new ColorData_xy(__targetWP_x, __targetWP_y);
+			calibrationConfig.gamutMappingNodesPerChannel = __nodesPerChannel;
+			calibrationConfig.dataAppendAndConstraintOption = __dataAppendAndConstraintOption;
+			calibrationConfig.customPanelGamma = __customPanelGamma;
+			calibrationConfig.generatePanelGammaLUT = __generateGammaLUT;
+			calibrationConfig.enableNativePreservingPGC = __enableNativePreservingPGC;
+			calibrationConfig.eDisplayTechnology = __eDisplayTechnology;
+			calibrationConfig.ditherConfig = __ditherConfig;
+			calibrationConfig.igcDitherConfig = __igcDitherConfig;
+			calibrationConfig.colorPatternConfig = __colorPatternConfig;
+			calibrationConfig.dataReuse = __dataReuse;
+			calibrationConfig.customGamutRGBprimaries = __targetChromaticitiesForRGB;
+			calibrationConfig.customGamutExpansionInfo = __gamutExpansionInfo;
+			return DCCM.Calibration.Function_RunGamutMappingSequence(__params, calibrationConfig, __enableColorErrorCalculation, true);
+		}
+
 		private CommonCalibrationParams __params;
 		private ColorPatchSet __eColorPatchSet;
 		private ColorPatchSet __eGcGtColorPatchSet;

@@ -6,6 +6,37 @@ namespace LANROREX
 {
 	public class CalibrationSequence_WIDE_GAMUT_MAPPING : ICalibrationSequence
 	{
+		/// <summary>
+		/// Measures the native panel and writes its colour error against the sRGB gamut. The
+		/// gamut mapping modes of this sequence (1 to 4) have no caller in the program and are
+		/// not run.
+		/// </summary>
+		public virtual CalibrationResult Run()
+		{
+			if (__params == null)
+				return CalibrationResult.Failed_CommonCalibrationParams_null;
+			if (__params.calibMode != CalibMode.WIDE_GAMUT_MAPPING_TO_SRGB_ERROR_ESTIMATION && __params.calibMode != CalibMode.NATIVE_COLOR_ERROR_ANALYSIS)
+			{
+				DBG.Log(SystemLogLevel.Error, "Calibration", Module1.CalibModeToString(__params.calibMode) + ": " + Module1.GetCalibrationResultText(RESULT.UNSUPPORTED_MODE));
+				return CalibrationResult.Failed_Run_error;
+			}
+			CalibrationConfigContext calibrationConfig = new CalibrationConfigContext();
+			calibrationConfig.eColorPatchSet = __eColorPatchSet;
+			calibrationConfig.eUserPickSourceGamma = __eUserPickSourceGamma;
+			calibrationConfig.userStrColorPatchSet = __userStrColorPatchSet;
+			calibrationConfig.userStrSourceGamma = __userStringSourceGamma;
+			calibrationConfig.eCalibPanelGamma = __eCalibPanelGamma;
+			calibrationConfig.useNativeWP = __useNativeWP;
+			calibrationConfig.targetWP = new ColorData_xy(__targetWP_x, __targetWP_y);
+			calibrationConfig.targetColorGamut = Gamut.SRGB;
+			calibrationConfig.customPanelGamma = __customPanelGamma;
+			calibrationConfig.generatePanelGammaLUT = __generateGammaLUT;
+			calibrationConfig.eDisplayTechnology = __eDisplayTechnology;
+			calibrationConfig.ditherConfig = __ditherConfig;
+			calibrationConfig.igcDitherConfig = __igcDitherConfig;
+			return DCCM.Calibration.Function_RunGamutMappingSequence(__params, calibrationConfig, __enableColorErrorCalculation, false);
+		}
+
 		private CommonCalibrationParams __params;
 		private ColorPatchSet __eColorPatchSet;
 		private UserPickGamma __eUserPickSourceGamma;

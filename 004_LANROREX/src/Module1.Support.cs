@@ -153,15 +153,33 @@ internal unsafe partial class Module1
     internal static void eev(TNT.abe* target, TNT.abe* source) { AssignRefVector((void**)target, (void**)source); }
 
     /// <summary>
-    /// The linear RGB of each patch of a patch set. Only the white-point set is defined by its
-    /// name (one white patch); the data of the other sets is not in the source, so they give null,
-    /// which the callers treat as an unsupported set.
+    /// The linear RGB of each patch of a patch set. The white-point set is defined by its name
+    /// (one white patch) and the Macbeth ColorChecker by the chart the program keeps (002
+    /// PatchSet, sRGB codes, row by row); the data of the other sets is not in the source, so
+    /// they give null, which the callers treat as an unsupported set.
     /// </summary>
     internal static LANROREX.ColorData_RGB[] GetLinearRGBForColorPatchSet(LANROREX.ColorPatchSet colorPatchSet)
     {
         if (colorPatchSet == LANROREX.ColorPatchSet.COLOR_PATCH_SET_WHITE_POINT)
         {
             return new LANROREX.ColorData_RGB[] { new LANROREX.ColorData_RGB(1.0, 1.0, 1.0) };
+        }
+        if (colorPatchSet == LANROREX.ColorPatchSet.COLOR_PATCH_SET_24)
+        {
+            int[] chart = {
+                0x735244, 0xC29682, 0x627A9D, 0x576C43, 0x8580B1, 0x67BDAA,
+                0xD67E2C, 0x505BA6, 0xC15A63, 0x5E3C6C, 0x9DBC40, 0xE0A32E,
+                0x383D96, 0x469449, 0xAF363C, 0xE7C71F, 0xBB5695, 0x0885A1,
+                0xF3F3F2, 0xC8C8C8, 0xA0A0A0, 0x7A7A79, 0x555555, 0x343434 };
+            LANROREX.ColorData_RGB[] linear = new LANROREX.ColorData_RGB[chart.Length];
+            for (int i = 0; i < chart.Length; i++)
+            {
+                linear[i] = new LANROREX.ColorData_RGB(
+                    LANROREX.ColorUtils.ApplyInverseGammaCorrection(((chart[i] >> 16) & 0xFF) / 255.0, QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_PC_INTERNET),
+                    LANROREX.ColorUtils.ApplyInverseGammaCorrection(((chart[i] >> 8) & 0xFF) / 255.0, QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_PC_INTERNET),
+                    LANROREX.ColorUtils.ApplyInverseGammaCorrection((chart[i] & 0xFF) / 255.0, QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_PC_INTERNET));
+            }
+            return linear;
         }
         return null;
     }

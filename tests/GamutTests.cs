@@ -1,0 +1,94 @@
+extern alias core;
+
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using core::DCCM;
+using core::LANROREX;
+using DisplayStandIn;
+using QDCMTYPES;
+using Talvavan.RALDALIN.Tools.UI;
+using Xunit;
+
+namespace Talvavan.RALDALIN.Tools.Tests
+{
+    /// <summary>
+    /// Gamut mapping: the core's map for a panel of known primaries, its correction engaged
+    /// through CorrectionVM, and the colour error the report pages give back.
+    /// </summary>
+    public class GamutTests
+    {
+        private static readonly ColorData_xy D65 = new ColorData_xy(0.3127, 0.329);
+
+        [Fact]
+        public void GamutMapOfKnownPrimaries_IsSavedAsCorrection_AndEngagedThroughCorrectionVM()
+        {
+            Environment.SetEnvironmentVariable(DeviceService.EXPLORER_SETTING, "DisplayStandIn.SimulatedDisplaysExplorer, DisplayStandIn");
+            DeviceService ds = DeviceService.Get();
+            Assert.True(ds.ConnectDevice());
+            FCDevice dev = ds.SelectedDevice;
+            string display = ds.GetDataFolder();
+
+            // The simulator's panel (linear, wide primaries), measured at full red, green, blue,
+            // white and the Macbeth chart, mapped to sRGB with the content and panel both linear.
+            IMeasuringProbe probe = new MeasuringProbe_Fake();
+            List<ColorMeasurement_RGBXYZ> measured = new List<ColorMeasurement_RGBXYZ> {
+                new ColorMeasurement_RGBXYZ(0, 0, 0, 255, 0, 0), new ColorMeasurement_RGBXYZ(0, 0, 0, 0, 255, 0),
+                new ColorMeasurement_RGBXYZ(0, 0, 0, 0, 0, 255), new ColorMeasurement_RGBXYZ(0, 0, 0, 255, 255, 255) };
+            foreach (ColorData_RGB code in ColorUtils.GetRGBinfoFor(ColorPatchSet.COLOR_PATCH_SET_24, UserPickGamma.USER_PICK_GAMMA_LINEAR, 8))
+                measured.Add(new ColorMeasurement_RGBXYZ(0, 0, 0, (uint)code.R, (uint)code.G, (uint)code.B));
+            foreach (ColorMeasurement_RGBXYZ m in measured)
+                Assert.Equal(RESULT.SUCCESS, Calibration.Function_MeasureTone(probe, m, 8));
+            var config = new CalibrationConfigContext {
+                strDisplayFolder = display, userStrCalibMode = "sRGB Gamut Mapping", effectiveWP = D65,
+                eUserPickSourceGamma = UserPickGamma.USER_PICK_GAMMA_LINEAR, eCalibPanelGamma = UserPickCalibPanelGamma.NONE,
+                colorPatternConfig = new ColorPattern(new ColorRGB(8)) };
+            Assert.Equal(RESULT.SUCCESS, Calibration.Function_MakeGamutMap(config, new GamutCalibrationContext(Gamut.SRGB, D65), measured.ToArray(),
+                measured.Count, UserPickDataAppendAndContstraintOption.APPEND_NONE, 0, string.Empty, null));
+
+            // sRGB red asks the wide panel for 0.715 of its red and none of the others, and the
+            // colours of the chart, all inside the panel's gamut, come out right.
+            string name = Correction.HW_AMOLED_3_0_1_3_HDR_ADD_ADD_AA.ToString();
+            CorrectionVM corrections = CorrectionVM.Get();
+            Assert.Contains(name, corrections.List);
+            corrections.Apply(name, true);
+            Assert.Equal(name, corrections.Correction);
+            GAMUTMAPEntry red = ((SimulatedDisplay)dev.ApiDevice).GetPanel(dev.SelectedDisplayID).GamutMap[16];
+            Assert.Equal(new uint[] { 4096, 0, 0 }, new[] { red.@in.r, red.@in.g, red.@in.b });
+            Assert.InRange(red.@out.r, 2900u, 2960u);
+            Assert.InRange(red.@out.g + red.@out.b, 0u, 20u);
+
+            GamutMapVM gamut = GamutMapVM.Get();
+            gamut.LoadResults(display, true, 0, CalibMode.WIDE_GAMUT_MAPPING_sRGB, D65.x, D65.y, UserPickGamma.USER_PICK_GAMMA_LINEAR, 8);
+            GamutMapResult option0 = gamut.GetGamutResult(GamutMapDataOption.Option0);
+            Assert.Equal(measured.Count, option0.Size);
+            Assert.InRange(option0.AveDE, 0.0, 0.5);
+        }
+
+        [Fact]
+        public void ColorErrorPage_GivesDE2000OfEachPatchAgainstTheTargetGamut()
+        {
+            // sRGB red, green, blue and white measured as sRGB asks, then green measured as a
+            // wide-gamut panel shows it.
+            string display = Path.Combine(Path.GetTempPath(), "gamut-page");
+            Directory.CreateDirectory(display);
+            File.WriteAllText(display + "\\Gamut_Mapping.html", "<p>Target WP x: 0.3127, Target WP y: 0.3290</p>\n" +
+                "<p>255,0,0,41.24,21.26,1.93<br></p><p>0,255,0,35.76,71.52,11.92<br></p><p>0,0,255,18.05,7.22,95.05<br></p>" +
+                "<p>255,255,255,95.05,100,108.9<br></p><p>0,255,0,18.56,62.73,7.07<br></p>");
+
+            GamutMapVM gamut = GamutMapVM.Get();
+            gamut.LoadResults(display, false, 0, CalibMode.WIDE_GAMUT_MAPPING_TO_SRGB_ERROR_ESTIMATION, 0.3127, 0.329, UserPickGamma.USER_PICK_GAMMA_LINEAR, 8);
+            GamutMapResult native = gamut.NativeGamut;
+            Assert.Equal(5, native.Size);
+            Assert.All(native.DeltaE.Take(4), de => Assert.InRange(de, 0.0, 0.1));
+            Assert.InRange(native.DeltaE[4], 5.0, 30.0);
+            Assert.Equal(0.30, native.Ref_x[4], 2);
+            Assert.Equal(0.21, native.Offset_x[4], 2);
+            Assert.Equal(native.DeltaE.Max(), native.MaxDE, 6);
+            Assert.Equal(native.DeltaE.Average(), native.AveDE, 6);
+            Assert.Equal(display + "\\Gamut_Mapping.html", gamut.NativeReportFile);
+            Assert.Null(gamut.GetGamutResult(GamutMapDataOption.Option0));
+        }
+    }
+}
