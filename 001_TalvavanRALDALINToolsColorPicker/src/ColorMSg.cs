@@ -10,6 +10,8 @@ namespace Talvavan.RALDALIN.Tools.ColorPicker
     using System.Linq;
     using System.Windows;
     using System.Windows.Forms;
+    using Talvavan.RALDALIN.Tools.CIE;
+    using Talvavan.RALDALIN.Tools.UI;
 
     /// <summary>
     /// Text box that accepts only whole numbers within Min..Max, both ends inclusive; the defaults
