@@ -47,14 +47,25 @@ namespace Talvavan.RALDALIN.Tools.UI
                 Form form = window.FindForm();
                 Point start = Cursor.Position;
                 Point origin = form.Location;
-                form.Capture = true;
+                // As the system's drag detection does, the move starts only once the pointer leaves
+                // the drag rectangle; a press released before that stays a click for the control.
+                Rectangle still = new Rectangle(start.X - SystemInformation.DragSize.Width / 2,
+                    start.Y - SystemInformation.DragSize.Height / 2,
+                    SystemInformation.DragSize.Width, SystemInformation.DragSize.Height);
+                bool moving = false;
                 try
                 {
                     while ((Control.MouseButtons & MouseButtons.Left) != 0 && form.Visible)
                     {
                         Application.DoEvents();
                         Point now = Cursor.Position;
-                        form.Location = new Point(origin.X + now.X - start.X, origin.Y + now.Y - start.Y);
+                        if (!moving && !still.Contains(now))
+                        {
+                            moving = true;
+                            form.Capture = true;
+                        }
+                        if (moving)
+                            form.Location = new Point(origin.X + now.X - start.X, origin.Y + now.Y - start.Y);
                         System.Threading.Thread.Sleep(10);
                     }
                 }
