@@ -150,6 +150,7 @@ namespace Talvavan.RALDALIN.Tools.UI
     {
         public ColorPatch Patch { get; set; }
         public CieXYZ Measurement { get; set; }
+        public double DE { get; set; }                  // DE2000 against the patch's target
         public PatchMeasurement() { }
     }
 

@@ -39,6 +39,8 @@ namespace Talvavan.RALDALIN.Tools.UI
         private TabControlEx        tabPatchView;
         private TabPage             tabSet;
         private TabPage             tabCustom;
+        private TabPage             tabResult;
+        private DEList              deList;
         private DataGridView        gridPatchSet;
         private DataGridViewCheckBoxColumn colCheck;
         private DataGridViewTextBoxColumn colName;
@@ -52,6 +54,7 @@ namespace Talvavan.RALDALIN.Tools.UI
         // View status
         private int                 mNumOfSelection = 0;
         private int                 mNumOfColors = 0;
+        private int                 mNumOfResults = 0;
 
         public ValidationView()
         {
@@ -91,9 +94,8 @@ namespace Talvavan.RALDALIN.Tools.UI
         {
             switch (property)
             {
-                // Measurement results need no view refresh here. Only progress updates the bar and
-                // label.
                 case "measurements":
+                    HandleMeasurements();
                     break;
                 case "progress":
                     HandleProgress();
@@ -117,17 +119,19 @@ namespace Talvavan.RALDALIN.Tools.UI
 
             // Set the patch view
             patchView.LoadPatchSet(psv.PatchSet, psv.Rows, psv.Cols);
+            label4.Text = psv.Name + " - " + psv.PatchSet.List.Count + " Colors";
+            tabPatchView.SelectedTab = tabSet;
         }
 
-        // Loads the predefined patch sets on control startup
+        // Loads the patch sets, on control startup and after a set is saved
         private void LoadPatchSets()
         {
             mPatchSetViews = new List<PatchSetView>();
 
             // Load patch sets from view model
             List<PatchSet> sets = mVM.PatchSets;
-            // Indices 0 to 6 are read below, so at least seven sets are needed. With fewer, the
-            // grid stays empty, and sets past index 6 are never imported.
+            // Indices 0 to 6 are the predefined sets, so at least seven sets are needed. With
+            // fewer, the grid stays empty. The custom sets follow them.
             if (sets.Count <= 6)
                 return;
 
@@ -137,9 +141,9 @@ namespace Talvavan.RALDALIN.Tools.UI
             // 12.
             ImportPatchSet(sets[1], 2, 6);
 
-            // The bound is inclusive, so sets 2 to 6 become five rows. Each is shown as a single
-            // line, e.g. a 10-color set becomes 1 row × 10 columns.
-            for (int i = 2; i <= 6;++i )
+            // Each of the rest is shown as a single line, e.g. a 10-color set becomes 1 row × 10
+            // columns.
+            for (int i = 2; i < sets.Count;++i )
             {
                 int n = sets[i].List.Count;
                 ImportPatchSet(sets[i], 1, n);
@@ -271,6 +275,7 @@ namespace Talvavan.RALDALIN.Tools.UI
                 if (sel == null || sel.Count == 0 || mNumOfColors == 0)
                     return;
                 UpdateProgress();
+                tabPatchView.SelectedTab = tabResult;
                 this.mVM.Measure(sel);
             }
             else if (sender == btnNew)
@@ -278,13 +283,61 @@ namespace Talvavan.RALDALIN.Tools.UI
                 PatchSetForm diag = new PatchSetForm();
                 diag.Text = "New Patchset";
                 diag.PatchSetName = "<Untitled Patchset>";
-                diag.ShowDialog();
+                if (diag.ShowDialog() == DialogResult.OK)
+                    SavePatchSet(diag.PatchSet);
             }
             else if (sender == btnEdit)
             {
+                // Only the custom sets can be edited
+                PatchSet set = GetSelectedPatchSet();
+                if (set == null || !mVM.IsCustom(set))
+                    return;
                 PatchSetForm diag = new PatchSetForm();
                 diag.Text = "Edit Patchset";
-                diag.ShowDialog();
+                diag.PatchSetName = set.Name;
+                diag.PatchSet = set;
+                if (diag.ShowDialog() == DialogResult.OK)
+                    SavePatchSet(diag.PatchSet);
+            }
+        }
+
+        // Keeps the set and lists the sets again, with no set ticked
+        private void SavePatchSet(PatchSet set)
+        {
+            mVM.SavePatchSet(set);
+            LoadPatchSets();
+            HandlePatchSetSelection(gridPatchSet, EventArgs.Empty);
+            mNumOfSelection = 0;
+            mNumOfColors = 0;
+            UpdateSelection();
+        }
+
+        // The set of the highlighted row
+        private PatchSet GetSelectedPatchSet()
+        {
+            DataGridViewSelectedRowCollection rows = gridPatchSet.SelectedRows;
+            if (rows == null || rows.Count == 0)
+                return null;
+            PatchSetView psv = rows[0].Tag as PatchSetView;
+            return psv == null ? null : psv.PatchSet;
+        }
+
+        // Lists the results not shown yet, one row each
+        private void HandleMeasurements()
+        {
+            List<PatchMeasurement> list = mVM.Measurements;
+            // A new measurement starts with no results
+            if (list.Count == 0)
+            {
+                deList.Clear();
+                mNumOfResults = 0;
+            }
+            for (; mNumOfResults < list.Count; ++mNumOfResults)
+            {
+                PatchMeasurement m = list[mNumOfResults];
+                Color c = Color.FromArgb(255, Color.FromArgb(m.Patch.ToRGB()));
+                deList.AddData(c, (float)Math.Round(m.Measurement.X, 2), (float)Math.Round(m.Measurement.Y, 2),
+                    (float)Math.Round(m.Measurement.Z, 2), (float)Math.Round(m.DE, 2));
             }
         }
         private void HandleProgress()
@@ -349,6 +402,8 @@ namespace Talvavan.RALDALIN.Tools.UI
             this.tabSet = new System.Windows.Forms.TabPage();
             this.patchView = new Talvavan.RALDALIN.Tools.UI.PatchList();
             this.tabCustom = new System.Windows.Forms.TabPage();
+            this.tabResult = new System.Windows.Forms.TabPage();
+            this.deList = new Talvavan.RALDALIN.Tools.UI.DEList();
             this.pInfo01 = new System.Windows.Forms.Panel();
             this.label4 = new System.Windows.Forms.Label();
             this.pPatchList = new System.Windows.Forms.Panel();
@@ -373,6 +428,7 @@ namespace Talvavan.RALDALIN.Tools.UI
             this.tabPatchView.SuspendLayout();
             this.tabSet.SuspendLayout();
             this.tabCustom.SuspendLayout();
+            this.tabResult.SuspendLayout();
             this.pInfo01.SuspendLayout();
             this.pPatchList.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.gridPatchSet)).BeginInit();
@@ -599,6 +655,7 @@ namespace Talvavan.RALDALIN.Tools.UI
             this.tabPatchView.Alignment = System.Windows.Forms.TabAlignment.Bottom;
             this.tabPatchView.Controls.Add(this.tabSet);
             this.tabPatchView.Controls.Add(this.tabCustom);
+            this.tabPatchView.Controls.Add(this.tabResult);
             this.tabPatchView.Dock = System.Windows.Forms.DockStyle.Fill;
             this.tabPatchView.Location = new System.Drawing.Point(5, 43);
             this.tabPatchView.Name = "tabPatchView";
@@ -637,6 +694,25 @@ namespace Talvavan.RALDALIN.Tools.UI
             this.tabCustom.Size = new System.Drawing.Size(657, 445);
             this.tabCustom.TabIndex = 1;
             this.tabCustom.Text = "Custom";
+            // 
+            // tabResult
+            // 
+            this.tabResult.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(61)))), ((int)(((byte)(64)))), ((int)(((byte)(65)))));
+            this.tabResult.Controls.Add(this.deList);
+            this.tabResult.Location = new System.Drawing.Point(-1, -1);
+            this.tabResult.Name = "tabResult";
+            this.tabResult.Padding = new System.Windows.Forms.Padding(3);
+            this.tabResult.Size = new System.Drawing.Size(657, 445);
+            this.tabResult.TabIndex = 2;
+            this.tabResult.Text = "Result";
+            // 
+            // deList
+            // 
+            this.deList.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.deList.Location = new System.Drawing.Point(3, 3);
+            this.deList.Name = "deList";
+            this.deList.Size = new System.Drawing.Size(651, 439);
+            this.deList.TabIndex = 91;
             // 
             // pInfo01
             // 
@@ -827,6 +903,7 @@ namespace Talvavan.RALDALIN.Tools.UI
             this.tabPatchView.ResumeLayout(false);
             this.tabSet.ResumeLayout(false);
             this.tabCustom.ResumeLayout(false);
+            this.tabResult.ResumeLayout(false);
             this.pInfo01.ResumeLayout(false);
             this.pPatchList.ResumeLayout(false);
             ((System.ComponentModel.ISupportInitialize)(this.gridPatchSet)).EndInit();

@@ -109,6 +109,11 @@ namespace Talvavan.RALDALIN.Tools.UI
             // Probe, panel configuration, measurement, colour error, report.
             flow = Add("WORKFLOW_COLOR_ERROR_ESTIMATION", "Color Error Estimation", WorkflowCategory.Validation);
             flow.AddItem(typeof(ProbeView), "Probe");
+
+            // Probe, patch set measurement.
+            flow = Add("WORKFLOW_PANEL_VALIDATION", "Panel Validation", WorkflowCategory.Validation);
+            flow.AddItem(typeof(ProbeView), "Probe");
+            flow.AddItem(typeof(ValidationView), "Validation");
         }
     }
 }

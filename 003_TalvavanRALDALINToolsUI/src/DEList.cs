@@ -56,6 +56,11 @@ namespace Talvavan.RALDALIN.Tools.UI
             row.Cells[4].Value = DE;
         }
 
+        public void Clear()
+        {
+            this.gridData.Rows.Clear();
+        }
+
         private DataGridViewRow NewRow(Color c)
         {
             DataGridViewRow row = this.gridData.Rows[this.gridData.Rows.Add()];
@@ -177,6 +182,7 @@ namespace Talvavan.RALDALIN.Tools.UI
             dataGridViewCellStyle4.BackColor = Color.FromArgb(61, 64, 65);
             dataGridViewCellStyle4.Font = new Font("Calibri", 12F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
             this.gridData.RowsDefaultCellStyle = dataGridViewCellStyle4;
+            this.gridData.RowTemplate.Height = 25;
             this.gridData.SelectionMode = DataGridViewSelectionMode.FullRowSelect;
             this.gridData.Size = new Size(600, 437);
             this.gridData.TabIndex = 87;
