@@ -120,6 +120,13 @@ namespace Talvavan.RALDALIN.Tools.Tests
             Assert.Equal(new[] { "Calibration", "Tuning", "Validation" }, groups);
         }
 
+        /// <summary>Leaves a view out of the Tuning workflow on its options page.</summary>
+        private static void Uncheck(MainTab tab, string option)
+        {
+            CheckedListBox options = FindAll(tab).OfType<CheckedListBox>().First();
+            options.SetItemChecked(options.Items.IndexOf(option), false);
+        }
+
         [Fact]
         public void WorkflowStepsNextBackFinishAndItsSettingsLoadBack()
         {
@@ -136,6 +143,7 @@ namespace Talvavan.RALDALIN.Tools.Tests
             string[] trace = OnUi(() =>
             {
                 WorkflowButton("Tuning").PerformClick();
+                Uncheck(tab, "Sharpness");
                 var steps = new System.Collections.Generic.List<string> { tab.Index.ToString() };
                 Click(tab, "btnNext"); steps.Add(tab.Index + ":" + act.A.Entered);
                 Click(tab, "btnNext"); steps.Add(tab.Index + ":" + act.B.Entered + ":" + tab.Controls.Find("btnNext", true)[0].Text);
@@ -150,7 +158,7 @@ namespace Talvavan.RALDALIN.Tools.Tests
             int[] loaded = OnUi(() =>
             {
                 WorkflowButton("Tuning").PerformClick();
-                FindAll(tab).OfType<CheckedListBox>().First().SetItemChecked(1, false);
+                Uncheck(tab, "Step B");
                 Click(tab, "btnNext");
                 act.A.Value = 42;
                 var save = new Intent("SAVE_WORKFLOW_SETTING");

@@ -18,7 +18,7 @@ namespace Talvavan.RALDALIN.Tools.UI
     /// exe's .config), else the core's ApiDevicesExplorer_TCPIP. As "Device Service" it answers
     /// the device-side actions through the connected device's MDP.
     /// </summary>
-    internal sealed class DeviceService : Service
+    internal sealed partial class DeviceService : Service
     {
         public const string EXPLORER_SETTING = "DevicesExplorer";
         private const string DEFAULT_EXPLORER = "LANROREX.ApiDevicesExplorer_TCPIP, LANROREX";
@@ -294,6 +294,7 @@ namespace Talvavan.RALDALIN.Tools.UI
             SetIntentHandler("GET_DISPLAY_FOLDER", HandleDisplayFolder);
             SetIntentHandler("GET_WORKSPACE", HandleWorkspace);
             SetIntentHandler("GET_OPTIONS", HandleOptions);
+            RegisterToolHandlers();
         }
 
         protected override void RegisterDataTypes()

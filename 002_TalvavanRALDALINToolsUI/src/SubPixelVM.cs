@@ -184,7 +184,7 @@ namespace Talvavan.RALDALIN.Tools.UI
             string cmd, ret;
 
             // Root and remount are needed before the dump file under /d can be read.
-            cmd = "adb root;adb remount";
+            cmd = "adb root & adb remount";
             Shell.Run(cmd);
 
             cmd = "adb shell cat /d/*dsi*/dump_info";
@@ -429,7 +429,7 @@ namespace Talvavan.RALDALIN.Tools.UI
             // Device paths use '/'. The local workspace path built in SaveXml uses '\'.
             var devSprFile = XD_SPR_CONFIG_PATH + "/" + mTargetSprFile;
 
-            var cmd = string.Format("adb push {0} {1}", tmpFile, devSprFile);
+            var cmd = string.Format("adb push \"{0}\" {1}", tmpFile, devSprFile);
 
             Shell.Run(cmd);
         }

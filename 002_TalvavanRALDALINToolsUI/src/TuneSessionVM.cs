@@ -50,9 +50,12 @@ namespace Talvavan.RALDALIN.Tools.UI
         }
 
 
+        /// <summary>
+        /// The sessions saved in the workspace are listed from the start.
+        /// </summary>
         private void Initialize()
         {
-            // Do nothing
+            LoadSessions(GetSessionFile());
         }
 
 

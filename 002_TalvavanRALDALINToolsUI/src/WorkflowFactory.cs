@@ -105,6 +105,7 @@ namespace Talvavan.RALDALIN.Tools.UI
             // Tuning options, then the views the plug-ins register in category "Tune".
             flow = Add("WORKFLOW_TUNING", "Tuning", WorkflowCategory.Tuning);
             flow.AddItem(typeof(TuneOptionsView), "Tuning");
+            AddExtension(new WorkflowItem(typeof(SharpnessView), "Tune", "Sharpness", "Sharpness"));
 
             // Probe, panel configuration, measurement, colour error, report.
             flow = Add("WORKFLOW_COLOR_ERROR_ESTIMATION", "Color Error Estimation", WorkflowCategory.Validation);

@@ -301,8 +301,8 @@ namespace LANROREX
 				else
 				{
 					// Enumerated folder paths have no trailing separator, so this keeps only the
-					// leaf name.
-					int ind = folder.LastIndexOf("\\") + 1;
+					// leaf name (whichever separator the platform put before it).
+					int ind = folder.Length - Path.GetFileName(folder).Length;
 					String ret = null;
 
 					{

@@ -259,6 +259,7 @@ namespace DisplayStandIn
         public bool Init()
         {
             mInitialized = true;
+            AdbFiles.WriteDumpInfo(this);
             return true;
         }
 

@@ -71,7 +71,7 @@ namespace Talvavan.RALDALIN.Tools.UI.QdcmFC
         }
 
         /// <summary>
-        /// Passes the intent on without a null check; RunCalibration must handle null.
+        /// Passes the intent on without a null check.
         /// </summary>
         private void HandleCalibration(Intent intent)
         {
@@ -93,8 +93,12 @@ namespace Talvavan.RALDALIN.Tools.UI.QdcmFC
             }
         }
 
+		/// <summary>
+		/// The core holds no calibration sequence to run for these runs: each reports Error.
+		/// </summary>
 		protected virtual void RunCalibration(Intent intent)
 		{
+			intent.PostError(intent.Action + ": the core has no calibration sequence for this run");
 		}
     }
 }

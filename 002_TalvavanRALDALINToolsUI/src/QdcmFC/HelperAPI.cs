@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Threading;
 using Talvavan.RALDALIN.Tools.Framework;
 using UI = Talvavan.RALDALIN.Tools.UI.Properties;
@@ -7,13 +8,13 @@ using System.Collections.Concurrent;
 using System.Windows.Forms;
 using System.Drawing;
 using QDCMTYPES;
+using LANROREX;
 
 namespace Talvavan.RALDALIN.Tools.UI.QdcmFC
 {
     /// <summary>
-    /// Routes calibration intents to virtual hooks. The correction list, correction apply and
-    /// white point LUT hooks do nothing or return null until a derived class overrides them; the
-    /// current correction and the frame capture hooks answer through the connected device.
+    /// Routes calibration intents to virtual hooks, which answer through the core on the
+    /// connected device's selected display.
     /// </summary>
     class HelperAPI : SubBlock
     {
@@ -148,14 +149,34 @@ namespace Talvavan.RALDALIN.Tools.UI.QdcmFC
 
         #region Overridables
 
+        /// <summary>
+        /// The corrections whose calibration file the display folder holds; null while no device
+        /// is connected.
+        /// </summary>
         protected virtual List<string> GetCorrectionList(string folder)
         {
-            return null;
+            if (mDevice == null) return null;
+
+            string display = PathBldr.DisplayFolderFrom(folder, (ushort)mDevice.SelectedDisplayID);
+            var list = new List<string>();
+            foreach (Correction correction in Enum.GetValues(typeof(Correction)))
+            {
+                string file = PathFileBldr.CalibrationFile(display, correction);
+                if ((File.Exists(file) || File.Exists(Path.ChangeExtension(file, ".xml"))) && !list.Contains(correction.ToString()))
+                {
+                    list.Add(correction.ToString());
+                }
+            }
+            return list;
         }
 
+        /// <summary>
+        /// Engages the named correction on the selected display; the core throws when its tables
+        /// are missing.
+        /// </summary>
         protected virtual void SetCorrection(string folder, string name)
         {
-            return;
+            CorrectionEngager.EngageCorrection(mDevice.MDP, folder, (ushort)mDevice.SelectedDisplayID, StringToCorrectionMapper.MapToCorrection(name));
         }
 
         /// <summary>
@@ -179,17 +200,30 @@ namespace Talvavan.RALDALIN.Tools.UI.QdcmFC
         }
 
 
+        /// <summary>
+        /// The white point LUT text (one "CT, R, G, B" entry a line) as the display's LUT file.
+        /// </summary>
         protected virtual void SaveWhitePointLUT(string folder, string lut)
         {
-
+            AccessorOfWarmCoolLUT.Save(folder, (ushort)mDevice.SelectedDisplayID, lut);
         }
 
         /// <summary>
-        /// A null result makes the load handler report Failed.
+        /// The display's white point LUT, the OLED calibration's for "oled", as CT, R, G, B floats
+        /// per entry. A null result makes the load handler report Failed.
         /// </summary>
         protected virtual float[] LoadWhitePointLUT(string folder, string type = "oled")
         {
-            return null;
+            if (mDevice == null) return null;
+
+            string display = PathBldr.DisplayFolderFrom(folder, (ushort)mDevice.SelectedDisplayID);
+            string file = type == "oled" ? PathFileBldr.WhitePointLut_OLED(display) : PathFileBldr.WhitePointLut(display);
+            var lut = new ValWarmCoolLUTDump();
+            if (!lut.LoadSelf(file))
+            {
+                return null;
+            }
+            return lut.ToArrayOfFloats();
         }
 
         /// <summary>

@@ -1,4 +1,7 @@
 using System.Collections.Generic;
+using System.IO;
+using LANROREX;
+using QDCMTYPES;
 
 using Talvavan.RALDALIN.Tools.Framework;
 
@@ -7,7 +10,7 @@ namespace Talvavan.RALDALIN.Tools.UI.QdcmFC
 {
 	/// <summary>
 	/// Sub-block that routes display-mode intents (list, save, rename, delete, load, write to
-	/// target) to virtual operations a subclass supplies.
+	/// target) to virtual operations on the core's mode manager.
 	/// </summary>
 	internal class Mode : SubBlock
 	{
@@ -211,34 +214,70 @@ namespace Talvavan.RALDALIN.Tools.UI.QdcmFC
 		}
 
 		/// <summary>
-		/// Base versions do nothing: the list is null and save and rename return 0, which reads as
-		/// success.
+		/// The modes of the selected display in the workspace, through the core's mode manager:
+		/// "name,intent,isMerge" each; null while no device is connected.
 		/// </summary>
 		protected virtual List<string> GetModeList()
 		{
-			return null;
+			if (mDevice == null)
+				return null;
+			return Manager().GetModeList(mDevice.SelectedDisplayID);
 		}
 
+		/// <summary>
+		/// Saves what the display holds now as a mode, described by the applied correction. The
+		/// core keeps no mode ID, so only the name names it.
+		/// </summary>
 		protected virtual uint SaveMode(string name, int id, string render_intent, bool allow_merge)
 		{
-			return 0;
+			Correction correction = StringToCorrectionMapper.MapToCorrection(AppContext.Get().GetItem("correction", "None"));
+			if (correction == Correction.unknown)
+				correction = Correction.DEFAULT;
+			return Manager().SaveMode(mDevice.SelectedDisplayID, name, new DisplayModeDescr(correction, render_intent, allow_merge));
 		}
 
 		protected virtual void LoadMode(string name)
 		{
+			Manager().LoadMode(mDevice.SelectedDisplayID, name);
 		}
 
 		protected virtual uint RenameMode(string old_name, string new_name, string render_intent, int id, bool allow_merge)
 		{
-			return 0;
+			if (mDevice == null)
+				return 1;
+			return Manager().RenameMode(mDevice.SelectedDisplayID, old_name, new_name, render_intent, allow_merge);
 		}
 
+		/// <summary>
+		/// Removes the mode's folder (the core keeps a mode in "Modes\&lt;name&gt;" of the display
+		/// folder).
+		/// </summary>
 		protected virtual void DeleteMode(string name)
 		{
+			if (mDevice == null)
+				return;
+			string folder = PathBldr.DisplayFolderFrom(AppContext.GetWorkSpace(), (ushort)mDevice.SelectedDisplayID) + "\\Modes\\" + name;
+			if (Directory.Exists(folder))
+				Directory.Delete(folder, true);
 		}
 
+		/// <summary>
+		/// Writes the listed modes to the device, the one at index first (the device's default).
+		/// </summary>
 		protected virtual void SaveToTarget(List<string> list, int index)
 		{
+			List<string> modes = new List<string>(list);
+			if (index > 0 && index < modes.Count)
+			{
+				modes.Insert(0, modes[index]);
+				modes.RemoveAt(index + 1);
+			}
+			Manager().SaveModesToDevice(mDevice.SelectedDisplayID, modes);
+		}
+
+		private ApiModeManager Manager()
+		{
+			return new ApiModeManager(mDevice.MDP, AppContext.GetWorkSpace());
 		}
 	}
 }

@@ -9,6 +9,7 @@ namespace Talvavan.RALDALIN.Tools
         // Register View
         protected override void OnRegisterView()
         {
+            RegisterDebugTools();
         }
 
         /// <summary>
