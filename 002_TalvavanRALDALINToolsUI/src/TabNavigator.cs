@@ -139,6 +139,12 @@ namespace Talvavan.RALDALIN.Tools.UI
         {
             // Pages are removed but not disposed, and both lists are cleared together so Find
             // never returns a page no longer shown.
+            // The focus leaves the pages first: removing the page that holds it makes Mono's tab
+            // control select itself while its pages are half removed, which throws.
+            if (tabMain.ContainsFocus)
+            {
+                tabMain.Focus();
+            }
             tabMain.TabPages.Clear();
             mPages.Clear();
         }
