@@ -50,7 +50,7 @@ namespace Talvavan.RALDALIN.Tools.UI
                 {
                     case "WORKFLOW_WHITE_POINT":
                         WhitePointVM vm = WhitePointVM.Get();
-                        // The OK reply only means the workflow started.
+                        // The run ends before the reply; OK does not tell whether it succeeded.
                         vm.RunCalibration(true);
                         Reply(response, QdcmResponseCode.OK, "OK");
                         break;

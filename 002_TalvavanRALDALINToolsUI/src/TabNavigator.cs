@@ -138,7 +138,9 @@ namespace Talvavan.RALDALIN.Tools.UI
         public void Clear()
         {
             // Pages are removed but not disposed, and both lists are cleared together so Find
-            // never returns a page no longer shown.
+            // never returns a page no longer shown. The focus leaves the pages first: a page
+            // removed while holding it has Mono move the focus to the emptied tab control.
+            tabMain.Focus();
             tabMain.TabPages.Clear();
             mPages.Clear();
         }

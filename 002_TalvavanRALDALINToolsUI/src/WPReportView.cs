@@ -1,12 +1,15 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
+using Talvavan.RALDALIN.Tools.Framework;
 
 namespace Talvavan.RALDALIN.Tools.UI
 {
     /// <summary>
-    /// Last page of the white-point workflow: the settings the workflow ran with, and the
-    /// calibration report, opened in a report window.
+    /// Last page of the white-point workflow: the settings the workflow ran with and the report
+    /// of the calibration, filled in again when the calibration ends, and the calibration report,
+    /// opened in a report window.
     /// </summary>
     internal sealed class WPReportView : ReportView
     {
@@ -18,6 +21,17 @@ namespace Talvavan.RALDALIN.Tools.UI
         {
             InitializeComponent();
             btnReport.Click += HandleViewReport;
+            FrameNotifier.Subscribe(HandleNotification, this);
+        }
+
+        private void HandleNotification(Notification note)
+        {
+            switch (note.ID)
+            {
+                case "CALIBRATION_END":
+                case "CALIBRATION_FAIL":
+                    LoadReport(); break;
+            }
         }
 
         public override void EnterView()
@@ -32,6 +46,10 @@ namespace Talvavan.RALDALIN.Tools.UI
             foreach (string key in settings.Items.Keys)
             {
                 listSettings.Items.Add(new ListViewItem(new string[] { key, settings.GetItem(key) }));
+            }
+            foreach (KeyValuePair<string, string> item in WhitePointVM.Get().Report)
+            {
+                listSettings.Items.Add(new ListViewItem(new string[] { item.Key, item.Value }));
             }
             btnReport.Enabled = !string.IsNullOrEmpty(mVM.FileName);
         }

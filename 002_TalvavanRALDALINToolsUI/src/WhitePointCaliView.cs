@@ -152,6 +152,16 @@ namespace Talvavan.RALDALIN.Tools.UI
             }
         }
 
+        /// <summary>
+        /// Leaving the page applies the target and starts the calibration; the report page shows
+        /// its outcome when it ends.
+        /// </summary>
+        public override void OnNext()
+        {
+            ApplySettings();
+            mWhiteVM.RunCalibration(false);
+        }
+
         void InitializeComponent()
         {
             this.panelTitle.SuspendLayout();

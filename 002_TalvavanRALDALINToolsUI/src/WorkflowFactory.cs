@@ -89,6 +89,8 @@ namespace Talvavan.RALDALIN.Tools.UI
             // Probe, target white point, calibration, report.
             flow = Add("WORKFLOW_WHITE_POINT", "White Point", WorkflowCategory.Calibration);
             flow.AddItem(typeof(ProbeView), "Probe");
+            flow.AddItem(typeof(WhitePointCaliView), "White Point");
+            flow.AddItem(typeof(WPReportView), "Report");
 
             // Probe, panel configuration, target white point, calibration, gamut report.
             flow = Add("WORKFLOW_SRGB_GAMUT_MAPPING_3DLUT", "sRGB Gamut Mapping (3D LUT)", WorkflowCategory.Calibration);

@@ -64,7 +64,8 @@ namespace DCCM
         /// <summary>
         /// Measures the colour on screen through the probe. The tone tells a simulating probe what
         /// is shown: the lit primary, or grey when several channels are lit, at the level of the
-        /// highest channel in percent of the full code.
+        /// highest channel in percent of the full code, also given as the tone's colour (what the
+        /// simulator reads).
         /// </summary>
         internal static unsafe RESULT
         Function_MeasureTone(IMeasuringProbe probe, ColorMeasurement_RGBXYZ measurement, int bitDepth)
@@ -83,6 +84,7 @@ namespace DCCM
             Module1.InitToneInfo(&toneInfo);
             toneInfo.tone = tone;
             toneInfo.brightness = (int)Math.Round(100.0 * level / maxCode);
+            toneInfo.colour = new rgbcolour((ToneRamp)tone, (ushort)toneInfo.brightness);
 
             Probe_Output output;
             Module1.InitProbeOutput(&output);
