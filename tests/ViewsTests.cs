@@ -1,10 +1,12 @@
 extern alias core;
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using System.Windows.Forms.DataVisualization.Charting;
 using System.Xml.Linq;
 using QDCMTYPES;
 using Talvavan.RALDALIN.Tools.Framework;
@@ -59,7 +61,8 @@ namespace Talvavan.RALDALIN.Tools.Tests
             {
                 foreach (string action in new[] { "SET_SAMPLE_STRING", "SET_SHARPNESS", "SET_PA_SIX_ZONE_SATURATION_ADJUSTMENT", "SET_PA_MEM_ZONE_SETTINGS",
                                                   "UPDATE_DITHER", "UPDATE_PA_DITHER", "FRAMECAPTURE_LOAD_FROM_FRAMECAPTURE_10BIT", "GET_DEVICE_INFO",
-                                                  "GET_FRAME_PIXELS_FORMAT_AVAILABILITY", "GET_FRAME_SOURCE_MODE_AVAILABILITY" })
+                                                  "GET_FRAME_PIXELS_FORMAT_AVAILABILITY", "GET_FRAME_SOURCE_MODE_AVAILABILITY",
+                                                  "SET_IGC_ADJUSTMENT", "SET_PA_SIX_ZONE", "SET_GC_LUT", "SET_CONTENT_GAMMA", "START_FRAMECAPTURE" })
                     SetIntentHandler(action, Handle);
             }
 
@@ -96,6 +99,17 @@ namespace Talvavan.RALDALIN.Tools.Tests
         static T Part<T>(object view, string field)
         {
             return (T)view.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(view);
+        }
+
+        /// <summary>Drags with the left button across a chart from one value pair to another, as the mouse would.</summary>
+        static void Drag(Chart chart, double x0, double y0, double x1, double y1)
+        {
+            ChartArea area = chart.ChartAreas[0];
+            Point from = new Point((int)Math.Round(area.AxisX.ValueToPixelPosition(x0)), (int)Math.Round(area.AxisY.ValueToPixelPosition(y0)));
+            Point to = new Point((int)Math.Round(area.AxisX.ValueToPixelPosition(x1)), (int)Math.Round(area.AxisY.ValueToPixelPosition(y1)));
+            foreach (var step in new[] { Tuple.Create("OnMouseDown", from), Tuple.Create("OnMouseMove", to), Tuple.Create("OnMouseUp", to) })
+                typeof(Control).GetMethod(step.Item1, BindingFlags.Instance | BindingFlags.NonPublic)
+                               .Invoke(chart, new object[] { new MouseEventArgs(MouseButtons.Left, 1, step.Item2.X, step.Item2.Y, 0) });
         }
 
         [Fact]
@@ -180,6 +194,68 @@ namespace Talvavan.RALDALIN.Tools.Tests
 
             Assert.Equal(FRAME_CAPTURE_SOURCE_MODE.FRAME_CAPTURE_SOURCE_MODE_DSPP,
                          Sent.Last["FRAMECAPTURE_LOAD_FROM_FRAMECAPTURE_10BIT"].GetData("capture_source"));
+        }
+
+        [Fact]
+        public void HistogramCaptureAsksForAFrameOfTheChosenBitDepth()
+        {
+            Control view = View("Histogram");
+            Part<ComboBox>(view, "comboBoxBitDepth").SelectedIndex = 1;
+            Part<Button>(view, "btnCaptureFrame").PerformClick();
+
+            Assert.Equal(10, Sent.Last["START_FRAMECAPTURE"].GetData("bit_depth"));
+        }
+
+        [Fact]
+        public void PanelGammaContentDitherSliderSendsItsStrength()
+        {
+            Control view = View("PanelGcControl_V1");
+            Part<TrackBar>(view, "trackBarContentDitherStrength").Value = 6;
+
+            Assert.Equal(6, Sent.Last["SET_CONTENT_GAMMA"].GetData("igc_dither_strength"));
+        }
+
+        [Fact]
+        public void ToneAdjustmentDragOfAControlPointSendsTheRaisedCurve()
+        {
+            Control view = View("IGCToneAdjustmentControl");
+            Part<NumericUpDown>(view, "numericUpDownFreedrawPointsOnReset").Value = 3;
+            Part<Button>(view, "flatButtonResetFreedraw").PerformClick();
+            Drag(Part<Chart>(view, "chartIGCToneAdjustmentPlot"), 2048, 2048, 2048, 3072);
+
+            var lut = (Dictionary<ushort, ushort>)Sent.Last["SET_IGC_ADJUSTMENT"].GetData("valsAdjustment");
+            Assert.InRange(lut[2048], 3060, 3085);
+        }
+
+        [Fact]
+        public void MultiZoneV1DragOnTheHueCurveAddsAPointAndSendsTheCurve()
+        {
+            Control view = View("MultiZonePAControl_V1");
+            Drag(Part<Chart>(view, "chartHueFreedraw"), 75, 0, 75, 30);
+
+            Assert.InRange(((int[])Sent.Last["SET_PA_SIX_ZONE"].GetData("hue_lut"))[80], 28, 31);
+        }
+
+        [Fact]
+        public void MultiZoneV2DragOnTheHueCurveAddsAPointAndSendsTheCurve()
+        {
+            Control view = (Control)Activator.CreateInstance(Views.GetType("QdcmViews.MultiZonePAControl_V2"), new object[] { false });
+            Drag(Part<Chart>(view, "chartHueFreedraw"), -75, 0, -75, -30);
+
+            Assert.InRange(((int[])Sent.Last["SET_PA_SIX_ZONE"].GetData("hue_lut"))[304], -31, -28);
+        }
+
+        [Fact]
+        public void PanelGammaFreedrawDragOfTheBlackPointSendsTheRaisedLut()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "views-tests-pgc");
+            Directory.CreateDirectory(folder);
+            Form form = (Form)Activator.CreateInstance(Views.GetType("QdcmViews.PanelGcRGBToneAdjustmentFreedrawForm"),
+                new object[] { new ItemUserPickGamma(UserPickGamma.USER_PICK_GAMMA_2P2), false, folder, folder, folder, null, 1024 });
+            Drag(Part<Chart>(form, "chartPanelGammaPlot"), 0, 0, 0, 200);
+
+            Intent lut = Sent.Last["SET_GC_LUT"];
+            Assert.InRange(((ushort[])lut.GetData("valsR"))[0], 195, 205);
         }
     }
 }
