@@ -19,7 +19,7 @@ namespace Talvavan.RALDALIN.Tools.Tests
     /// </summary>
     public class DeviceTests
     {
-        private static DeviceService Connected()
+        internal static DeviceService Connected()
         {
             Environment.SetEnvironmentVariable(DeviceService.EXPLORER_SETTING, "DisplayStandIn.SimulatedDisplaysExplorer, DisplayStandIn");
             DeviceService ds = DeviceService.Get();
@@ -27,7 +27,7 @@ namespace Talvavan.RALDALIN.Tools.Tests
             return ds;
         }
 
-        private static SimulatedPanel Panel()
+        internal static SimulatedPanel Panel()
         {
             FCDevice dev = Connected().SelectedDevice;
             return ((SimulatedDisplay)dev.ApiDevice).GetPanel(dev.SelectedDisplayID);
@@ -229,7 +229,8 @@ namespace Talvavan.RALDALIN.Tools.Tests
             Assert.Equal(5, Panel().Qseed3.sharp);
             Assert.Equal(QSEED3_CONFIG_FLAG.SHARPNESS, Panel().Qseed3.flags);
 
-            Run("SET_CONTENT_GAMMA", "gamma", "HDTV REC709", "igc_dither_strength", 9, "enable_igc_dither", false);
+            Assert.Equal(IntentStatus.Done, Run("SET_CONTENT_GAMMA", "gamma", "HDTV REC709", "igc_dither_strength", 9, "enable_igc_dither", false).Status);
+            Assert.Equal(new IGCLUTs().GetIGCLUTEntriesFor(UserPickGamma.USER_PICK_GAMMA_REC_709, 257), Panel().IgcB);
             Intent get = Run("GET_CONTENT_GAMMA");
             Assert.Equal("HDTV REC709", get.GetData("gamma"));
             Assert.Equal(9, get.GetData("igc_dither_strength"));

@@ -52,9 +52,17 @@ namespace Talvavan.RALDALIN.Tools.Tests
             return sWindow;
         }
 
+        /// <summary>
+        /// Runs work on the program's UI thread. Views that other test classes built on this thread
+        /// take the program's notifications through Invoke, so this thread's queue is served while
+        /// it waits.
+        /// </summary>
         private static T OnUi<T>(Func<T> work)
         {
-            return (T)Window().Invoke(work);
+            IAsyncResult done = Window().BeginInvoke(work);
+            while (!done.AsyncWaitHandle.WaitOne(10))
+                Application.DoEvents();
+            return (T)Window().EndInvoke(done);
         }
 
         private static void Click(Control root, string name)
@@ -120,11 +128,12 @@ namespace Talvavan.RALDALIN.Tools.Tests
             Assert.Equal(new[] { "Calibration", "Tuning", "Validation" }, groups);
         }
 
-        /// <summary>Leaves a view out of the Tuning workflow on its options page.</summary>
-        private static void Uncheck(MainTab tab, string option)
+        /// <summary>Keeps only the given views in the Tuning workflow on its options page.</summary>
+        private static void Keep(MainTab tab, params string[] views)
         {
             CheckedListBox options = FindAll(tab).OfType<CheckedListBox>().First();
-            options.SetItemChecked(options.Items.IndexOf(option), false);
+            for (int i = 0; i < options.Items.Count; i++)
+                options.SetItemChecked(i, views.Contains(options.Items[i].ToString()));
         }
 
         [Fact]
@@ -143,7 +152,7 @@ namespace Talvavan.RALDALIN.Tools.Tests
             string[] trace = OnUi(() =>
             {
                 WorkflowButton("Tuning").PerformClick();
-                Uncheck(tab, "Sharpness");
+                Keep(tab, "Step A", "Step B");
                 var steps = new System.Collections.Generic.List<string> { tab.Index.ToString() };
                 Click(tab, "btnNext"); steps.Add(tab.Index + ":" + act.A.Entered);
                 Click(tab, "btnNext"); steps.Add(tab.Index + ":" + act.B.Entered + ":" + tab.Controls.Find("btnNext", true)[0].Text);
@@ -158,7 +167,7 @@ namespace Talvavan.RALDALIN.Tools.Tests
             int[] loaded = OnUi(() =>
             {
                 WorkflowButton("Tuning").PerformClick();
-                Uncheck(tab, "Step B");
+                Keep(tab, "Step A");
                 Click(tab, "btnNext");
                 act.A.Value = 42;
                 var save = new Intent("SAVE_WORKFLOW_SETTING");

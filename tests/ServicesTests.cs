@@ -16,55 +16,32 @@ namespace Talvavan.RALDALIN.Tools.Tests
     /// <summary>
     /// The services plug-in as the program loads it (Loader: every type in bin/services whose
     /// direct base is Service is created and started), each asked through Intent.Run as a view
-    /// asks. The device side is played by Device below, which records what the services send.
+    /// asks. The device side is the program's own DeviceService on the display stand-in, and what
+    /// reached the display is read back from the stand-in.
     /// </summary>
     public class ServicesTests
     {
-        static readonly List<Service> Started = new List<Service>();
-        static readonly Device Display = new Device();
+        /// <summary>The services, started once per process (ViewsTests uses them too).</summary>
+        internal static readonly List<Service> Started = StartServices();
 
-        static ServicesTests()
+        static List<Service> StartServices()
         {
             MainFrame.Get();
-            Display.Start();
+            var started = new List<Service>();
             string dir = Path.GetDirectoryName(typeof(ServicesTests).Assembly.Location);
             Assembly asm = Assembly.LoadFrom(Path.Combine(dir, "services", "QdcmService.dll"));
             foreach (Type t in asm.GetTypes().Where(t => t.BaseType == typeof(Service)))
             {
                 Service s = (Service)asm.CreateInstance(t.FullName);
                 s.Start();
-                Started.Add(s);
+                started.Add(s);
             }
+            return started;
         }
 
-        /// <summary>Answers what the program's device side answers, and keeps what it is sent.</summary>
-        class Device : Service
+        public ServicesTests()
         {
-            public readonly Dictionary<string, Intent> Sent = new Dictionary<string, Intent>();
-            public PixelRGB[,] Frame;
-            public string ExtensionFolder;
-
-            public Device() : base("Test Device") { }
-
-            protected override void RegisterHandlers()
-            {
-                foreach (string action in new[] { "SET_PA_SIX_ZONE", "SET_PCC", "SET_GAMUT_MAP", "SET_PA_MEM", "SET_PA_DITHER", "SET_IGC_ADJUSTMENT", "GET_FRAME_PIXELS", "GET_EXTENSION_FOLDER" })
-                    SetIntentHandler(action, Handle);
-            }
-
-            protected override void RegisterDataTypes() { }
-
-            void Handle(Intent intent)
-            {
-                Sent[intent.Action] = intent;
-                if (intent.Action == "GET_EXTENSION_FOLDER")
-                    intent.SetData("folder", ExtensionFolder);
-                if (intent.Action == "GET_FRAME_PIXELS")
-                {
-                    intent.SetData("pixels", Frame);
-                    intent.Status = IntentStatus.Done;
-                }
-            }
+            DeviceTests.Connected();
         }
 
         static Intent Run(string action, params object[] pairs)
@@ -120,7 +97,7 @@ namespace Talvavan.RALDALIN.Tools.Tests
             var values = (ValueType[])Run("GET_PA_SIX_ZONE_VALUES").GetData("zone_values");
             Assert.Equal(20, values[0]);
             // Yellows sits at 1/6 of the 384-entry curve, red at 0.
-            var hue = (int[])Display.Sent["SET_PA_SIX_ZONE"].GetData("hue_lut");
+            int[] hue = DeviceTests.Panel().SixZoneHue;
             Assert.Equal(20, hue[64]);
             Assert.Equal(0, hue[0]);
         }
@@ -133,8 +110,7 @@ namespace Talvavan.RALDALIN.Tools.Tests
             Assert.False((bool)Run("PA_MULTIZONE_ADD_NEW_CONTROL_POINT", "attribute", "hue", "x_data", 45.0, "y_data", 10.0).GetData("isSuccess"));
             Run("APPLY_PA_MULTIZONE_HWLUT", "attribute", "hue");
             // 45 degrees is entry 48 of 384.
-            var hue = (int[])Display.Sent["SET_PA_SIX_ZONE"].GetData("hue_lut");
-            Assert.Equal(30, hue[48]);
+            Assert.Equal(30, DeviceTests.Panel().SixZoneHue[48]);
 
             string file = Path.Combine(TempFolder(), "mz.xml");
             Assert.True((bool)Run("SET_PA_MULTIZONE_EXPORT_CONTROL_POINTS_TO_FILE", "file", file).GetData("exportSuccess"));
@@ -155,10 +131,11 @@ namespace Talvavan.RALDALIN.Tools.Tests
             Assert.True(points.Count > 3);
             Assert.Contains(points, p => p.XValue > 1000 && p.XValue < 2048 && p.YValues[0] > p.XValue);
 
+            // On a linear content gamma entry 128 of the display's 257-entry IGC LUT is code 2048.
+            Run("SET_CONTENT_GAMMA", "gamma", "Linear");
             Run("IGC_FREEDRAW_APPLY_HWLUT");
-            var lut = (Dictionary<ushort, ushort>)Display.Sent["SET_IGC_ADJUSTMENT"].GetData("valsAdjustment");
-            Assert.Equal(4096, lut.Count);
-            Assert.Equal(3000, lut[2048]);
+            ushort[] igc = DeviceTests.Panel().IgcG;
+            Assert.Equal(new ushort[] { 0, 3000, 4095 }, new[] { igc[0], igc[128], igc[256] });
         }
 
         [Fact]
@@ -187,7 +164,7 @@ namespace Talvavan.RALDALIN.Tools.Tests
             var elements = (List<uint>)Run("GET_DEFAULT_4X4_DITHER_MATRIX_ELEMENTS").GetData("elements");
             Assert.Equal(Enumerable.Range(0, 16).Select(i => (uint)i), elements.OrderBy(e => e));
             Run("UPDATE_PA_DITHER", "strength", 3u, "offset", 1u, "matrix", elements.ToArray());
-            Assert.Equal(3u, Display.Sent["SET_PA_DITHER"].GetData("strength"));
+            Assert.Equal(3u, DeviceTests.Panel().PaDitherStrength);
         }
 
         [Fact]
@@ -195,9 +172,9 @@ namespace Talvavan.RALDALIN.Tools.Tests
         {
             Run("SET_USERPICK_COLORENHPCC", "index", 0, "item", new ItemUserPickColorEnhPCC(UserPickColorEnhPCC.USER_PICK_COLOR_ENH_PCC_NONE));
             Run("UPDATE_CECM_ADJUSTMENT");
-            var pcc = (double[])Display.Sent["SET_PCC"].GetData("pcc_3x11");
-            Assert.Equal(new[] { 1.0, 1.0, 1.0 }, new[] { pcc[0], pcc[12], pcc[24] });
-            Assert.Equal(0.0, pcc[1]);
+            PCCM pcc = DeviceTests.Panel().Pccm;
+            Assert.Equal(new[] { 1.0, 1.0, 1.0 }, new[] { pcc.r.r, pcc.g.g, pcc.b.b });
+            Assert.Equal(0.0, pcc.r.g);
         }
 
         [Fact]
@@ -205,7 +182,7 @@ namespace Talvavan.RALDALIN.Tools.Tests
         {
             Run("SET_USERPICK_GM", "index", 0, "item", new ItemUserPickGM(UserPickGM.USER_PICK_GM_NONE_17x17x17));
             Run("UPDATE_GM_ADJUSTMENT");
-            Assert.Equal(17 * 17 * 17, ((GAMUTMAPEntry[])Display.Sent["SET_GAMUT_MAP"].GetData("gm_entries")).Length);
+            Assert.Equal(17 * 17 * 17, DeviceTests.Panel().GamutMap.Length);
         }
 
         [Fact]
@@ -217,7 +194,7 @@ namespace Talvavan.RALDALIN.Tools.Tests
             settings.SetProtectContrast(true);
             settings.GetAdjHue().adj = 7;
             Run("SET_PA_MEM_ZONE_SETTINGS", "settings", settings);
-            Assert.Equal(7, ((PA_MEM_COL_ADJS)Display.Sent["SET_PA_MEM"].GetData("settings")).GetAdjHue().adj);
+            Assert.Equal(7, DeviceTests.Panel().MemoryColors["SKY"].GetAdjHue().adj);
 
             Run("SET_PA_MEM_DEFAULT_ADJUSTMENTS", "all_zones", false);
             var reset = (PA_MEM_COL_ADJS)Run("GET_PA_MEM_ZONE_SETTINGS").GetData("settings");
@@ -229,39 +206,42 @@ namespace Talvavan.RALDALIN.Tools.Tests
         [Fact]
         public void FrameCaptureLoadsAFrameAndAveragesTheRoi()
         {
-            var frame = new PixelRGB[4, 3];
-            for (int x = 0; x < 4; x++)
-                for (int y = 0; y < 3; y++)
-                    frame[x, y] = x < 2 ? new PixelRGB(10, 20, 30) : new PixelRGB(50, 60, 70);
-            Display.Frame = frame;
             RunAndWait("FRAMECAPTURE_LOAD_FROM_FRAMECAPTURE_8BIT", "capture_source", FRAME_CAPTURE_SOURCE_MODE.FRAME_CAPTURE_SOURCE_MODE_DSPP);
-            Assert.Equal(4, ((Bitmap)Run("FRAMECAPTURE_GET_BITMAP_OBJECT").GetData("bitmap")).Width);
+            var panel = DeviceTests.Panel();
+            Assert.Equal((int)panel.Resolution.width, ((Bitmap)Run("FRAMECAPTURE_GET_BITMAP_OBJECT").GetData("bitmap")).Width);
 
-            var color = (Color)Run("FRAMECAPTURE_GET_ORIGINAL_8BIT_ROI_COLOR", "point", (ValueType)new Point(2, 1), "roiSize", 2).GetData("color");
-            Assert.Equal(Color.FromArgb(30, 40, 50), color);
+            // The 2 x 2 ROI at (135, 1) spans the first two colour bars of the test image (x 134
+            // and 135 of its top rows); the display's capture holds R, G, B per pixel, row by row.
+            byte[] shown = panel.CapturedFrame;
+            Func<int, int> mean = c => (shown[134 * 3 + c] + shown[135 * 3 + c]) / 2;
+            var color = (Color)Run("FRAMECAPTURE_GET_ORIGINAL_8BIT_ROI_COLOR", "point", (ValueType)new Point(135, 1), "roiSize", 2).GetData("color");
+            Assert.Equal(Color.FromArgb(mean(0), mean(1), mean(2)), color);
             Assert.True((bool)Run("FRAMECAPTURE_GET_IS_FRAME_CAP_ROI_SET").GetData("isFrameCapRoiSet"));
         }
 
         [Fact]
         public void ImageAnalysisStatisticsOfACapture()
         {
-            var frame = new PixelRGB[2, 2];
-            frame[0, 0] = new PixelRGB(10, 0, 0);
-            frame[1, 0] = new PixelRGB(20, 0, 0);
-            frame[0, 1] = new PixelRGB(30, 0, 0);
-            frame[1, 1] = new PixelRGB(40, 0, 0);
-            Display.Frame = frame;
             RunAndWait("START_FRAMECAPTURE", "bit_depth", 8);
             Run("CALC_MEAN_MEDIAN_MINMAX", "channel", 0, "x_start", 0, "x_end", 255, "enable_roi", false, "enable_line_profile", false,
                 "line_profile_points", null, "x1_pixel_coord", 0, "y1_pixel_coord", 0, "x2_pixel_coord", 0, "y2_pixel_coord", 0);
             var red = (double[])Run("GET_DATA_STATISTICS", "channel", 0).GetData("red_stats");
-            Assert.Equal(new[] { 25.0, 25.0, 10.0, 40.0, 4.0 }, red.Take(5));
+
+            // Mean, median, min, max and count of the red codes the display captured.
+            byte[] shown = DeviceTests.Panel().CapturedFrame;
+            double[] reds = Enumerable.Range(0, shown.Length / 3).Select(i => (double)shown[3 * i]).OrderBy(v => v).ToArray();
+            int n = reds.Length;
+            Assert.Equal(reds.Average(), red[0], 9);
+            Assert.Equal(new[] { (reds[n / 2 - 1] + reds[n / 2]) / 2, reds[0], reds[n - 1], n }, red.Skip(1).Take(4));
         }
 
         [Fact]
         public void PanelGammaCurveSavedAsExtensionJoinsTheAssumedList()
         {
-            Display.ExtensionFolder = TempFolder();
+            string folder = (string)Run("GET_EXTENSION_FOLDER", "type", "PanelGC").GetData("folder");
+            // A listed extension's files stay open (LockExtensionFile): one left by an earlier run goes first.
+            if (Directory.Exists(folder))
+                Array.ForEach(Directory.GetFiles(folder, "Straight.*"), File.Delete);
             var lists = Run("PGC_FREEDRAW_GET_CONTROL_POINT_LISTS");
             var combined = (List<DataPoint>)lists.GetData("combined_control_points");
             combined.Clear();
@@ -271,7 +251,7 @@ namespace Talvavan.RALDALIN.Tools.Tests
             Run("REFRESH_ASSUMED_PGC_LIST_WITH_NEW_EXTENSIONS");
             var list = (List<object>)Run("GET_USERPICK_PGC_LIST").GetData("pgc_list");
             Assert.Contains(list, item => item.ToString() == "Straight");
-            Assert.Equal("512", File.ReadAllLines(Path.Combine(Display.ExtensionFolder, "Straight.txt"))[512]);
+            Assert.Equal("512", File.ReadAllLines(Path.Combine(folder, "Straight.txt"))[512]);
         }
     }
 }

@@ -15,77 +15,17 @@ namespace Talvavan.RALDALIN.Tools.Tests
     /// <summary>
     /// The views plug-in as the program loads it (bin/views/QdcmViews.dll, with the services of
     /// bin/services started as Loader starts them). Each test builds one view, drives one of its
-    /// controls and checks the intent the view sends; Recorder keeps those intents and answers
-    /// the device-side questions the views ask.
+    /// controls and reads back from the display stand-in, through the program's DeviceService,
+    /// what reached the display.
     /// </summary>
     public class ViewsTests
     {
-        static readonly Assembly Views;
-        static readonly Recorder Sent = new Recorder();
+        static readonly List<Service> Services = ServicesTests.Started;
+        static readonly Assembly Views = Assembly.LoadFrom(Path.Combine(Path.GetDirectoryName(typeof(ViewsTests).Assembly.Location), "views", "QdcmViews.dll"));
 
-        static ViewsTests()
+        public ViewsTests()
         {
-            MainFrame.Get();
-            string dir = Path.GetDirectoryName(typeof(ViewsTests).Assembly.Location);
-            // The services are started once per process: another test class may have started them.
-            Intent probe = new Intent("SET_SAMPLE_STRING");
-            probe.SetData("string", "probe");
-            probe.Run();
-            if (probe.GetData("response") == null)
-            {
-                Assembly services = Assembly.LoadFrom(Path.Combine(dir, "services", "QdcmService.dll"));
-                foreach (Type t in services.GetTypes().Where(t => t.BaseType == typeof(Service)))
-                    ((Service)services.CreateInstance(t.FullName)).Start();
-            }
-            Sent.Start();
-            // The recorder is put first, so it sees each intent before a service (or another test
-            // class's device) completes it.
-            Type manager = typeof(Service).Assembly.GetType("Talvavan.RALDALIN.Tools.Framework.ServiceManager");
-            object instance = manager.GetMethod("Get").Invoke(null, null);
-            var list = (NamedList<Service>)manager.GetField("mServiceList", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(instance);
-            list.Keys.Remove(Sent.Name);
-            list.Keys.Insert(0, Sent.Name);
-            Views = Assembly.LoadFrom(Path.Combine(dir, "views", "QdcmViews.dll"));
-        }
-
-        /// <summary>Keeps the last intent of each action; answers device info and frame capture availability.</summary>
-        class Recorder : Service
-        {
-            public readonly Dictionary<string, Intent> Last = new Dictionary<string, Intent>();
-
-            public Recorder() : base("Views Test Recorder") { }
-
-            protected override void RegisterHandlers()
-            {
-                foreach (string action in new[] { "SET_SAMPLE_STRING", "SET_SHARPNESS", "SET_PA_SIX_ZONE_SATURATION_ADJUSTMENT", "SET_PA_MEM_ZONE_SETTINGS",
-                                                  "UPDATE_DITHER", "UPDATE_PA_DITHER", "FRAMECAPTURE_LOAD_FROM_FRAMECAPTURE_10BIT", "GET_DEVICE_INFO",
-                                                  "GET_FRAME_PIXELS_FORMAT_AVAILABILITY", "GET_FRAME_SOURCE_MODE_AVAILABILITY" })
-                    SetIntentHandler(action, Handle);
-            }
-
-            protected override void RegisterDataTypes() { }
-
-            void Handle(Intent intent)
-            {
-                Last[intent.Action] = intent;
-                switch (intent.Action)
-                {
-                    case "GET_DEVICE_INFO":
-                        intent.SetData("mdp", "MDP5.1.7");
-                        intent.SetData("has_frame_capture", true);
-                        break;
-                    case "GET_FRAME_PIXELS_FORMAT_AVAILABILITY":
-                        intent.SetData("can_get_rgb080808", true);
-                        intent.SetData("can_get_rgb101010", true);
-                        intent.Status = IntentStatus.Done;
-                        break;
-                    case "GET_FRAME_SOURCE_MODE_AVAILABILITY":
-                        intent.SetData("can_capture_dspp", true);
-                        intent.SetData("can_capture_lm", false);
-                        intent.Status = IntentStatus.Done;
-                        break;
-                }
-            }
+            DeviceTests.Connected();
         }
 
         static Control View(string name)
@@ -99,15 +39,17 @@ namespace Talvavan.RALDALIN.Tools.Tests
         }
 
         [Fact]
-        public void SampleControlSendsTheTypedStringOnAnMdp517Device()
+        public void SampleViewShowsTheMdpAndItsSampleControlSendsTheTypedString()
         {
+            // The stand-in is an MDP 5.6.0 display: the view shows its version. On MDP 5.1.6 and
+            // 5.1.7 it shows the sample control instead.
             Control view = View("DynamicSample");
             Notification.Send("WORKFLOW_START");
-            Control sample = Part<Panel>(view, "panelSub").Controls.Cast<Control>().Last();
+            Assert.Equal("Current MDP:MDP5.6.0", Part<Panel>(view, "panelSub").Controls.Cast<Control>().Last().Text);
+
+            Control sample = View("SampleControl");
             Part<TextBox>(sample, "textBoxString").Text = "hello";
             Part<Button>(sample, "buttonSend").PerformClick();
-
-            Assert.Equal("hello", Sent.Last["SET_SAMPLE_STRING"].GetData("string"));
             Assert.Equal("[Sample Service] RECV:hello", Part<Label>(sample, "labelResponse").Text);
         }
 
@@ -117,7 +59,7 @@ namespace Talvavan.RALDALIN.Tools.Tests
             Control view = View("SharpnessControl");
             Part<TrackBar>(view, "trackBarSharpness").Value = 40;
 
-            Assert.Equal(40, Sent.Last["SET_SHARPNESS"].GetData("value"));
+            Assert.Equal(40, DeviceTests.Panel().Qseed3.sharp);
         }
 
         [Fact]
@@ -126,17 +68,18 @@ namespace Talvavan.RALDALIN.Tools.Tests
             Control view = View("SixZonePA");
             Part<TrackBar>(view, "trackBarSaturation").Value = 25;
 
-            Assert.Equal(25, Sent.Last["SET_PA_SIX_ZONE_SATURATION_ADJUSTMENT"].GetData("value"));
+            // The selected zone's entry of the display's saturation curve.
+            Assert.Equal(25, DeviceTests.Panel().SixZoneSaturation.Max());
         }
 
         [Fact]
         public void MemoryColourHueSliderSendsTheZoneSettingsWithTheNewAdjustment()
         {
             Control view = View("MemoryColor");
+            Part<RadioButton>(view, "tabSky").Checked = true;
             Part<TrackBar>(view, "trackBarHue").Value = 12;
 
-            PA_MEM_COL_ADJS settings = (PA_MEM_COL_ADJS)Sent.Last["SET_PA_MEM_ZONE_SETTINGS"].GetData("settings");
-            Assert.Equal(12, settings.GetAdjHue().adj);
+            Assert.Equal(12, DeviceTests.Panel().MemoryColors["SKY"].GetAdjHue().adj);
             Assert.Equal(12m, Part<NumericUpDown>(view, "numericUpDownHueAdjust").Value);
         }
 
@@ -145,19 +88,19 @@ namespace Talvavan.RALDALIN.Tools.Tests
         {
             Control view = View("Dither");
             Part<CheckBox>(view, "checkBoxEnable").Checked = true;
-            Intent update = Sent.Last["UPDATE_DITHER"];
-            Assert.Equal(true, update.GetData("enable"));
-            Assert.Equal(core::LANROREX.DITHER_defaults.STRENGTH_HIGH, update.GetData("red"));
-            Assert.Equal(16, ((uint[])update.GetData("matrix")).Length);
+            var panel = DeviceTests.Panel();
+            Assert.True(panel.IsEnabled("DITHER"));
+            Assert.Equal(core::LANROREX.DITHER_defaults.STRENGTH_HIGH, panel.DitherDepths[0]);
+            Assert.Equal(16, panel.DitherMatrix.Length);
 
             XElement settings = new XElement("workflow");
             ((Talvavan.RALDALIN.Tools.UI.IWorkflowView)view).SaveSetting(settings);
             Part<ListBox>(view, "listBoxRedStrength").SelectedIndex = 3;
-            Assert.Equal(core::LANROREX.DITHER_defaults.STRENGTH_OFF, Sent.Last["UPDATE_DITHER"].GetData("red"));
+            Assert.Equal(core::LANROREX.DITHER_defaults.STRENGTH_OFF, panel.DitherDepths[0]);
 
             Assert.True(((Talvavan.RALDALIN.Tools.UI.IWorkflowView)view).LoadSetting(settings));
             Assert.Equal(0, Part<ListBox>(view, "listBoxRedStrength").SelectedIndex);
-            Assert.Equal(core::LANROREX.DITHER_defaults.STRENGTH_HIGH, Sent.Last["UPDATE_DITHER"].GetData("red"));
+            Assert.Equal(core::LANROREX.DITHER_defaults.STRENGTH_HIGH, panel.DitherDepths[0]);
         }
 
         [Fact]
@@ -167,7 +110,7 @@ namespace Talvavan.RALDALIN.Tools.Tests
             Part<CheckBox>(view, "checkBoxEnable").Checked = true;
             Part<ComboBox>(view, "comboBoxStrength").Text = "4";
 
-            Assert.Equal(3u, Sent.Last["UPDATE_PA_DITHER"].GetData("strength"));
+            Assert.Equal(3u, DeviceTests.Panel().PaDitherStrength);
         }
 
         [Fact]
@@ -178,8 +121,9 @@ namespace Talvavan.RALDALIN.Tools.Tests
             Part<RadioButton>(view, "radioButtonFrameCap10bit").Checked = true;
             Part<Button>(view, "buttonCapture").PerformClick();
 
-            Assert.Equal(FRAME_CAPTURE_SOURCE_MODE.FRAME_CAPTURE_SOURCE_MODE_DSPP,
-                         Sent.Last["FRAMECAPTURE_LOAD_FROM_FRAMECAPTURE_10BIT"].GetData("capture_source"));
+            // The display captured its whole frame at one 32-bit word a pixel.
+            var panel = DeviceTests.Panel();
+            Assert.Equal(panel.Resolution.width * panel.Resolution.height * 4, (uint)panel.CapturedFrame.Length);
         }
     }
 }

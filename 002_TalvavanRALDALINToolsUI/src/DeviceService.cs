@@ -23,6 +23,13 @@ namespace Talvavan.RALDALIN.Tools.UI
         public const string EXPLORER_SETTING = "DevicesExplorer";
         private const string DEFAULT_EXPLORER = "LANROREX.ApiDevicesExplorer_TCPIP, LANROREX";
         private const string NO_DEVICE = "No device connected";
+        private static readonly Dictionary<string, UserPickGamma> CONTENT_GAMMAS = new Dictionary<string, UserPickGamma>()
+        {
+            { "Linear", UserPickGamma.USER_PICK_GAMMA_LINEAR },
+            { "HDTV REC709", UserPickGamma.USER_PICK_GAMMA_REC_709 },
+            { "PC / Internet (sRGB)", UserPickGamma.USER_PICK_GAMMA_PC_INTERNET },
+            { "SDTV REC601 (Gamma 2.2)", UserPickGamma.USER_PICK_GAMMA_2P2 },
+        };
 
         private static DeviceService sInstance = null;
         private static readonly object sLock = new object();
@@ -375,28 +382,26 @@ namespace Talvavan.RALDALIN.Tools.UI
         /// </summary>
         private void HandleSetIGC(Intent intent)
         {
-            OnDevice(intent, dev =>
+            OnDevice(intent, dev => UploadIGC(dev, intent.GetData("red") as ushort[], intent.GetData("green") as ushort[], intent.GetData("blue") as ushort[],
+                (uint)intent.GetData("igc_dither_strength", dev.IgcDitherStrength), intent.GetData("enable_igc_dither", dev.EnableIgcDither)));
+        }
+
+        private static bool UploadIGC(FCDevice dev, ushort[] r, ushort[] g, ushort[] b, uint strength, bool enable)
+        {
+            switch (dev.MDP.GetFeatureSupport_IGC_GLOBAL())
             {
-                ushort[] r = intent.GetData("red") as ushort[];
-                ushort[] g = intent.GetData("green") as ushort[];
-                ushort[] b = intent.GetData("blue") as ushort[];
-                uint strength = (uint)intent.GetData("igc_dither_strength", dev.IgcDitherStrength);
-                bool enable = intent.GetData("enable_igc_dither", dev.EnableIgcDither);
-                switch (dev.MDP.GetFeatureSupport_IGC_GLOBAL())
-                {
-                    case FeatureSupport_IGC_GLOBAL.PRESENT:
-                        dev.MDP.UploadGlobalIGCLUT(dev.SelectedDisplays, r, g, b, false);
-                        return true;
-                    case FeatureSupport_IGC_GLOBAL.PRESENT_WITH_DITHER:
-                        dev.MDP.UploadGlobalIGCLUT_hw_ver_1p1p0(dev.SelectedDisplays, r, g, b, strength);
-                        return true;
-                    case FeatureSupport_IGC_GLOBAL.PRESENT_257_ENTRIES_DITHER_ON_OFF:
-                        dev.MDP.UploadGlobalIGCLUT_hw_ver_2p0p0(dev.SelectedDisplays, r, g, b, new IGC_DITHERCONFIG(enable, strength));
-                        return true;
-                    default:
-                        return false;
-                }
-            });
+                case FeatureSupport_IGC_GLOBAL.PRESENT:
+                    dev.MDP.UploadGlobalIGCLUT(dev.SelectedDisplays, r, g, b, false);
+                    return true;
+                case FeatureSupport_IGC_GLOBAL.PRESENT_WITH_DITHER:
+                    dev.MDP.UploadGlobalIGCLUT_hw_ver_1p1p0(dev.SelectedDisplays, r, g, b, strength);
+                    return true;
+                case FeatureSupport_IGC_GLOBAL.PRESENT_257_ENTRIES_DITHER_ON_OFF:
+                    dev.MDP.UploadGlobalIGCLUT_hw_ver_2p0p0(dev.SelectedDisplays, r, g, b, new IGC_DITHERCONFIG(enable, strength));
+                    return true;
+                default:
+                    return false;
+            }
         }
 
         private void HandleSetIGCAdjustment(Intent intent)
@@ -597,17 +602,25 @@ namespace Talvavan.RALDALIN.Tools.UI
         }
 
         /// <summary>
-        /// The content gamma of the selected display ("gamma") and its IGC dither; what is not
-        /// sent stays as it was.
+        /// The content gamma of the selected display ("gamma", named as the panel gamma view names
+        /// it) and its IGC dither; what is not sent stays as it was. The gamma's IGC LUT is
+        /// uploaded; an unknown gamma is an error.
         /// </summary>
         private void HandleSetContentGamma(Intent intent)
         {
             OnDevice(intent, dev =>
             {
-                dev.ContentGamma = intent.GetData("gamma", dev.ContentGamma);
+                UserPickGamma pick;
+                string gamma = intent.GetData("gamma", dev.ContentGamma);
+                if (!CONTENT_GAMMAS.TryGetValue(gamma, out pick))
+                {
+                    return false;
+                }
+                dev.ContentGamma = gamma;
                 dev.IgcDitherStrength = intent.GetData("igc_dither_strength", dev.IgcDitherStrength);
                 dev.EnableIgcDither = intent.GetData("enable_igc_dither", dev.EnableIgcDither);
-                return true;
+                ushort[] lut = new IGCLUTs().GetIGCLUTEntriesFor(pick, IGCLUTUtils.GetIGCLUTSize(dev.MDP));
+                return UploadIGC(dev, lut, lut, lut, (uint)dev.IgcDitherStrength, dev.EnableIgcDither);
             });
         }
 

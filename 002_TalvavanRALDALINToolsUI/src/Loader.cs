@@ -133,6 +133,7 @@ namespace Talvavan.RALDALIN.Tools.UI
 
         private void LoadServices(string folder)
         {
+            LOG.Info("Loader", "Scanning " + folder);
             var services = LoadFile<Service>(folder);
             if (services == null || services.Count == 0)
             {

@@ -83,6 +83,7 @@ namespace DCCM
             Module1.InitToneInfo(&toneInfo);
             toneInfo.tone = tone;
             toneInfo.brightness = (int)Math.Round(100.0 * level / maxCode);
+            toneInfo.colour = new rgbcolour((ToneRamp)tone, (ushort)toneInfo.brightness);
 
             Probe_Output output;
             Module1.InitProbeOutput(&output);
