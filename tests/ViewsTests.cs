@@ -138,7 +138,8 @@ namespace Talvavan.RALDALIN.Tools.Tests
             var panel = DeviceTests.Panel();
             Assert.Equal(panel.Resolution.width * panel.Resolution.height * 4, (uint)panel.CapturedFrame.Length);
         }
-            [Fact]
+
+        [Fact]
         public void HistogramCaptureAsksForAFrameOfTheChosenBitDepth()
         {
             var panel = DeviceTests.Panel();
