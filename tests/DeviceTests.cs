@@ -49,7 +49,7 @@ namespace Talvavan.RALDALIN.Tools.Tests
             return Enumerable.Range(0, size).Select(i => (ushort)f(i)).ToArray();
         }
 
-        [Fact]
+        [UiFact]
         public void Connect_SendsDeviceConnected_AndActionsWithoutDeviceAreErrors()
         {
             DeviceService ds = Connected();
@@ -78,7 +78,7 @@ namespace Talvavan.RALDALIN.Tools.Tests
             Assert.True(desc.QseedInfo[0].SupportDE);
         }
 
-        [Fact]
+        [UiFact]
         public void GetDeviceInfo_AnswersFromTheDevice()
         {
             Connected();
@@ -94,7 +94,7 @@ namespace Talvavan.RALDALIN.Tools.Tests
             Assert.Equal(GC_ROUNDING.GC_ROUNDING_OFF, gc.GetData("gc_default_rounding"));
         }
 
-        [Fact]
+        [UiFact]
         public void SetGCLut_ReachesTheDisplay_AndAShortLutIsAnError()
         {
             FCDevice dev = Connected().SelectedDevice;
@@ -115,7 +115,7 @@ namespace Talvavan.RALDALIN.Tools.Tests
             Assert.Contains("1024", (string)bad.GetData("message"));
         }
 
-        [Fact]
+        [UiFact]
         public void SetPCC_TakesTheMatrixRowsOrTheScaleFactors()
         {
             FCDevice dev = Connected().SelectedDevice;
@@ -134,7 +134,7 @@ namespace Talvavan.RALDALIN.Tools.Tests
             Assert.Equal(IntentStatus.Error, Run("SET_PCC", "pcc", new double[] { 1.0 }).Status);
         }
 
-        [Fact]
+        [UiFact]
         public void SetSixZone_LutsAndBothThresholdForms_ReachTheDisplay()
         {
             Connected();
@@ -159,7 +159,7 @@ namespace Talvavan.RALDALIN.Tools.Tests
             Assert.Equal(IntentStatus.Error, Run("SET_PA_SIX_ZONE", "hue_lut", new int[6], "saturation_lut", sat, "brightness_lut", hue).Status);
         }
 
-        [Fact]
+        [UiFact]
         public void SetPAMem_PicksTheMemoryColourBySubblock()
         {
             Connected();
@@ -169,7 +169,7 @@ namespace Talvavan.RALDALIN.Tools.Tests
             Assert.Equal(IntentStatus.Error, Run("SET_PA_MEM", "subblock", "GREENERY", "settings", adjs).Status);
         }
 
-        [Fact]
+        [UiFact]
         public void SetGamutMap_ReachesTheDisplay()
         {
             FCDevice dev = Connected().SelectedDevice;
@@ -186,7 +186,7 @@ namespace Talvavan.RALDALIN.Tools.Tests
             Assert.Equal(33u, readCoarse[3].@in.b);
         }
 
-        [Fact]
+        [UiFact]
         public void Dither_SetAndEnable_ReachTheDisplay()
         {
             Connected();
@@ -207,7 +207,7 @@ namespace Talvavan.RALDALIN.Tools.Tests
             Assert.True(Panel().IsEnabled("PA_DITHER"));
         }
 
-        [Fact]
+        [UiFact]
         public void SetIGC_AndItsToneAdjustment_ReachTheDisplay()
         {
             Connected();
@@ -221,7 +221,7 @@ namespace Talvavan.RALDALIN.Tools.Tests
             Assert.Equal(igc.Select(v => (ushort)(v / 2)).ToArray(), Panel().IgcR);
         }
 
-        [Fact]
+        [UiFact]
         public void SharpnessAndContentGamma_ReachTheDevice()
         {
             Connected();
@@ -236,7 +236,7 @@ namespace Talvavan.RALDALIN.Tools.Tests
             Assert.Equal(9, get.GetData("igc_dither_strength"));
         }
 
-        [Fact]
+        [UiFact]
         public void Folders_AreTheWorkspaceAndItsDisplayFolder()
         {
             DeviceService ds = Connected();
@@ -247,7 +247,7 @@ namespace Talvavan.RALDALIN.Tools.Tests
             Assert.Equal(IntentStatus.Done, Run("GET_OPTIONS").Status);
         }
 
-        [Fact]
+        [UiFact]
         public void FrameCapture_ShowsTheTestImageThroughTheUploadedLut()
         {
             Connected();
@@ -271,7 +271,7 @@ namespace Talvavan.RALDALIN.Tools.Tests
             Assert.Equal(IntentStatus.Error, outside.Status);
         }
 
-        [Fact]
+        [UiFact]
         public void CurrentCorrection_GivesTheCorrectionAndTheDevicePcc()
         {
             Connected();

@@ -5,7 +5,7 @@ namespace Talvavan.RALDALIN.Tools.Tests
 {
     public class ProbeTests
     {
-        [Fact]
+        [UiFact]
         public void SimulatorConnectsMeasuresTheToneAndDisconnects()
         {
             ProbeVM vm = ProbeVM.Get();
@@ -24,7 +24,7 @@ namespace Talvavan.RALDALIN.Tools.Tests
             Assert.Null(ProbeService.Get().MeasureXYZ(255, 255, 255));
         }
 
-        [Fact]
+        [UiFact]
         public void HardwareProbeWithoutItsLibraryFailsToConnect()
         {
             ProbeVM vm = ProbeVM.Get();

@@ -10,46 +10,12 @@ using Xunit;
 
 namespace Talvavan.RALDALIN.Tools.Tests
 {
-    /// <summary>
-    /// Starts the program once, as Program.Main does, on a UI thread of its own, waits for its
-    /// main window, and closes the window when the tests are done.
-    /// </summary>
-    public sealed class ProgramFixture : IDisposable
+    public class ProgramTests
     {
-        internal readonly MainForm Window;
-
-        public ProgramFixture()
-        {
-            var ui = new Thread(() => typeof(MainForm).Assembly.EntryPoint.Invoke(null, new object[] { new string[0] }));
-            ui.SetApartmentState(ApartmentState.STA);
-            ui.IsBackground = true;
-            ui.Start();
-            for (int i = 0; i < 300 && Window == null; i++)
-            {
-                Thread.Sleep(100);
-                Window = Application.OpenForms.OfType<MainForm>().FirstOrDefault(f => f.Visible);
-            }
-        }
-
-        public void Dispose()
-        {
-            if (Window != null) Window.Invoke(new Action(Window.Close));
-        }
-    }
-
-    public class ProgramTests : IClassFixture<ProgramFixture>
-    {
-        private static MainForm sWindow;
-
-        public ProgramTests(ProgramFixture program)
-        {
-            sWindow = program.Window;
-        }
-
         private static MainForm Window()
         {
-            Assert.NotNull(sWindow);
-            return sWindow;
+            Assert.NotNull(Ui.Window);
+            return Ui.Window;
         }
 
         /// <summary>
@@ -117,7 +83,7 @@ namespace Talvavan.RALDALIN.Tools.Tests
             }
         }
 
-        [Fact]
+        [UiFact]
         public void StartShowsTheMainWindowWithTheWorkflowList()
         {
             MainForm window = Window();
@@ -136,7 +102,7 @@ namespace Talvavan.RALDALIN.Tools.Tests
                 options.SetItemChecked(i, views.Contains(options.Items[i].ToString()));
         }
 
-        [Fact]
+        [UiFact]
         public void WorkflowStepsNextBackFinishAndItsSettingsLoadBack()
         {
             MainForm window = Window();

@@ -62,7 +62,7 @@ namespace Talvavan.RALDALIN.Tools.Tests
                 intent.SetData((string)pairs[i], pairs[i + 1]);
             intent.StatusChanged += (s, e) => { if (((Intent)s).Status == IntentStatus.Done) done.Set(); };
             intent.Run();
-            Assert.True(done.Wait(10000), action + " never completed");
+            Assert.True(Ui.WaitFor(() => done.IsSet), action + " never completed");
             return intent;
         }
 
@@ -73,7 +73,7 @@ namespace Talvavan.RALDALIN.Tools.Tests
             return dir;
         }
 
-        [Fact]
+        [UiFact]
         public void AllThirteenServicesStartAndAreListed()
         {
             string file = Path.Combine(TempFolder(), "services.xml");
@@ -83,13 +83,13 @@ namespace Talvavan.RALDALIN.Tools.Tests
             Assert.All(Started, s => Assert.Contains(s.Name, names));
         }
 
-        [Fact]
+        [UiFact]
         public void SampleServiceEchoesTheString()
         {
             Assert.Equal("[Sample Service] RECV:abc", Run("SET_SAMPLE_STRING", "string", "abc").GetData("response"));
         }
 
-        [Fact]
+        [UiFact]
         public void SixZoneHueAdjustmentIsReportedAndSentAsTheZonesLutEntry()
         {
             Run("SET_PA_SIX_ZONE_SELECTED_SIX_ZONE", "selected_zone_text", "Yellows", "selected_zone_index", 1);
@@ -102,7 +102,7 @@ namespace Talvavan.RALDALIN.Tools.Tests
             Assert.Equal(0, hue[0]);
         }
 
-        [Fact]
+        [UiFact]
         public void MultiZoneControlPointShapesTheUploadedHueCurve()
         {
             var add = Run("PA_MULTIZONE_ADD_NEW_CONTROL_POINT", "attribute", "hue", "x_data", 45.0, "y_data", 30.0);
@@ -120,7 +120,7 @@ namespace Talvavan.RALDALIN.Tools.Tests
             Assert.Equal(30.0, points.Single(p => p.XValue == 45.0).YValues[0]);
         }
 
-        [Fact]
+        [UiFact]
         public void ToneAdjustmentInterpolatesAfterAControlPointChange()
         {
             Assert.True((bool)Run("IGC_FREEDRAW_RESTORE_CONTROL_POINTS_FROM_STRING", "controlPointsString", "0,0,4095,4095").GetData("success"));
@@ -138,7 +138,7 @@ namespace Talvavan.RALDALIN.Tools.Tests
             Assert.Equal(new ushort[] { 0, 3000, 4095 }, new[] { igc[0], igc[128], igc[256] });
         }
 
-        [Fact]
+        [UiFact]
         public void ModeSavedThenImportedComesBackWhole()
         {
             string root = TempFolder();
@@ -151,14 +151,14 @@ namespace Talvavan.RALDALIN.Tools.Tests
             Assert.Equal("Cinema", File.ReadAllText(Path.Combine(target, "Cinema", "DESCR.txt")));
         }
 
-        [Fact]
+        [UiFact]
         public void CustomColorSetIsKept()
         {
             Run("UPDATE_CUSTOM_COLOR_SET", "customColorSet", new[] { "Red", "Skin" });
             Assert.Equal(new[] { "Red", "Skin" }, (string[])Run("GET_CUSTOM_COLOR_SET").GetData("customColorSet"));
         }
 
-        [Fact]
+        [UiFact]
         public void DitherPaUpdateReachesTheDevice()
         {
             var elements = (List<uint>)Run("GET_DEFAULT_4X4_DITHER_MATRIX_ELEMENTS").GetData("elements");
@@ -167,7 +167,7 @@ namespace Talvavan.RALDALIN.Tools.Tests
             Assert.Equal(3u, DeviceTests.Panel().PaDitherStrength);
         }
 
-        [Fact]
+        [UiFact]
         public void NoColourEnhancementUploadsTheWhitePointDiagonal()
         {
             Run("SET_USERPICK_COLORENHPCC", "index", 0, "item", new ItemUserPickColorEnhPCC(UserPickColorEnhPCC.USER_PICK_COLOR_ENH_PCC_NONE));
@@ -177,7 +177,7 @@ namespace Talvavan.RALDALIN.Tools.Tests
             Assert.Equal(0.0, pcc.r.g);
         }
 
-        [Fact]
+        [UiFact]
         public void GamutPresetUploadsItsMap()
         {
             Run("SET_USERPICK_GM", "index", 0, "item", new ItemUserPickGM(UserPickGM.USER_PICK_GM_NONE_17x17x17));
@@ -185,7 +185,7 @@ namespace Talvavan.RALDALIN.Tools.Tests
             Assert.Equal(17 * 17 * 17, DeviceTests.Panel().GamutMap.Length);
         }
 
-        [Fact]
+        [UiFact]
         public void MemoryColourResetReturnsTheZoneToItsDefaults()
         {
             Run("SET_PA_MEM_SELECTED_ZONE", "selected_zone_text", "SKY");
@@ -203,7 +203,7 @@ namespace Talvavan.RALDALIN.Tools.Tests
             Assert.Equal(0, reset.GetAdjHue().adj);
         }
 
-        [Fact]
+        [UiFact]
         public void FrameCaptureLoadsAFrameAndAveragesTheRoi()
         {
             RunAndWait("FRAMECAPTURE_LOAD_FROM_FRAMECAPTURE_8BIT", "capture_source", FRAME_CAPTURE_SOURCE_MODE.FRAME_CAPTURE_SOURCE_MODE_DSPP);
@@ -219,7 +219,7 @@ namespace Talvavan.RALDALIN.Tools.Tests
             Assert.True((bool)Run("FRAMECAPTURE_GET_IS_FRAME_CAP_ROI_SET").GetData("isFrameCapRoiSet"));
         }
 
-        [Fact]
+        [UiFact]
         public void ImageAnalysisStatisticsOfACapture()
         {
             RunAndWait("START_FRAMECAPTURE", "bit_depth", 8);
@@ -235,7 +235,7 @@ namespace Talvavan.RALDALIN.Tools.Tests
             Assert.Equal(new[] { (reds[n / 2 - 1] + reds[n / 2]) / 2, reds[0], reds[n - 1], n }, red.Skip(1).Take(4));
         }
 
-        [Fact]
+        [UiFact]
         public void PanelGammaCurveSavedAsExtensionJoinsTheAssumedList()
         {
             string folder = (string)Run("GET_EXTENSION_FOLDER", "type", "PanelGC").GetData("folder");

@@ -58,7 +58,7 @@ namespace Talvavan.RALDALIN.Tools.Tests
             return DeviceService.Get().GetDataFolder().Replace('\\', '/');
         }
 
-        [Fact]
+        [UiFact]
         public void Sharpness_TheThreeModesReachTheDevice()
         {
             Connected();
@@ -79,7 +79,7 @@ namespace Talvavan.RALDALIN.Tools.Tests
             Assert.Equal(0u, Panel().Qseed3.enable);
         }
 
-        [Fact]
+        [UiFact]
         public void Hsic_HueSaturationContrastBrightnessReachTheDevice()
         {
             Connected();
@@ -104,7 +104,7 @@ namespace Talvavan.RALDALIN.Tools.Tests
             Assert.Equal(TRAPEZOID_EDGE.SLOPE, p.SixZoneThresholds.GetSatEdgeLeft());
         }
 
-        [Fact]
+        [UiFact]
         public void PaPane_AChangedControlSendsTheMemoryColourToTheDevice()
         {
             Connected();
@@ -124,7 +124,7 @@ namespace Talvavan.RALDALIN.Tools.Tests
             Assert.Equal(skin.ProtectC, sent.GetProtectContrast());
         }
 
-        [Fact]
+        [UiFact]
         public void SubPixel_TheConfigIsWrittenAndPushedToTheDevice()
         {
             string adb = TempFolder();
@@ -145,7 +145,7 @@ namespace Talvavan.RALDALIN.Tools.Tests
             Assert.Contains("-> /vendor/etc/spr_cfg_Simulated_panel_0.xml", File.ReadAllText(Path.Combine(adb, "pushed.log")));
         }
 
-        [Fact]
+        [UiFact]
         public void TuneSession_ASavedSessionIsListedAfterARestart()
         {
             TuneSessionVM vm = TuneSessionVM.Get();
@@ -161,7 +161,7 @@ namespace Talvavan.RALDALIN.Tools.Tests
             vm.SaveSession();
         }
 
-        [Fact]
+        [UiFact]
         public void DebugFetches_EachWritesWhatItFetchedToTheFolder()
         {
             FCDevice dev = Connected();
@@ -190,7 +190,7 @@ namespace Talvavan.RALDALIN.Tools.Tests
             Assert.Equal(lut.Select(v => v.ToString()), File.ReadAllLines(red));
         }
 
-        [Fact]
+        [UiFact]
         public void Modes_SaveListRenameLoadDelete()
         {
             Connected();
@@ -214,7 +214,7 @@ namespace Talvavan.RALDALIN.Tools.Tests
             Assert.Equal("Invalid ID", noId.GetData("error"));
         }
 
-        [Fact]
+        [UiFact]
         public void DataFile_FolderAndFileContentsAnswer()
         {
             Connected();
@@ -230,7 +230,7 @@ namespace Talvavan.RALDALIN.Tools.Tests
             Assert.Equal(IntentStatus.Error, Run("GET_FILE_CONTENT", "filename", "no_such_file").Status);
         }
 
-        [Fact]
+        [UiFact]
         public void HelperApi_CorrectionListAndWhitePointLut()
         {
             Connected();
@@ -246,7 +246,7 @@ namespace Talvavan.RALDALIN.Tools.Tests
             Assert.Equal(new[] { 6500f, 1.0f, 0.9f, 0.8f }, ((float[])load.GetData("lut")).Take(4));
         }
 
-        [Fact]
+        [UiFact]
         public void Calibrator_ARunWithNoSequenceInTheCoreIsAnError()
         {
             Connected();

@@ -14,7 +14,7 @@ namespace Talvavan.RALDALIN.Tools.Tests
     /// </summary>
     public class ValidationTests
     {
-        [Fact]
+        [UiFact]
         public void CustomPatchSet_IsSavedAfterThePredefinedSets_AndLoadedEdited()
         {
             MeasureVM vm = new MeasureVM();
@@ -51,7 +51,7 @@ namespace Talvavan.RALDALIN.Tools.Tests
             }
         }
 
-        [Fact]
+        [UiFact]
         public void BuiltInSet_IsShownOnTheDisplayAndMeasured_WithDEAgainstItsSRGBColours()
         {
             Environment.SetEnvironmentVariable(DeviceService.EXPLORER_SETTING, "DisplayStandIn.SimulatedDisplaysExplorer, DisplayStandIn");
@@ -71,7 +71,7 @@ namespace Talvavan.RALDALIN.Tools.Tests
                 };
 
                 vm.Measure(new[] { PatchSet.Create(BuildInPatchSet.RGBW) }.ToList());
-                Assert.True(done.Wait(10000));
+                Assert.True(Ui.WaitFor(() => done.IsSet));
 
                 // One notification at the start, then one per patch
                 Assert.Equal(5, notes);
@@ -91,7 +91,7 @@ namespace Talvavan.RALDALIN.Tools.Tests
                 Assert.Equal(255, (int)panel.Pattern.foreColor.G);
                 Assert.Equal(1.0, panel.Pattern.coverageRatio);
                 // and the display leaves the pattern after the last one
-                for (int i = 0; i < 100 && panel.IsEnabled("SOLID_COLOR"); i++) Thread.Sleep(20);
+                Ui.WaitFor(() => !panel.IsEnabled("SOLID_COLOR"), 2000);
                 Assert.False(panel.IsEnabled("SOLID_COLOR"));
             }
             finally

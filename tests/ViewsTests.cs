@@ -51,7 +51,7 @@ namespace Talvavan.RALDALIN.Tools.Tests
                                .Invoke(chart, new object[] { new MouseEventArgs(MouseButtons.Left, 1, step.Item2.X, step.Item2.Y, 0) });
         }
 
-        [Fact]
+        [UiFact]
         public void SampleViewShowsTheMdpAndItsSampleControlSendsTheTypedString()
         {
             // The stand-in is an MDP 5.6.0 display: the view shows its version. On MDP 5.1.6 and
@@ -66,7 +66,7 @@ namespace Talvavan.RALDALIN.Tools.Tests
             Assert.Equal("[Sample Service] RECV:hello", Part<Label>(sample, "labelResponse").Text);
         }
 
-        [Fact]
+        [UiFact]
         public void SharpnessSliderSendsItsValue()
         {
             Control view = View("SharpnessControl");
@@ -75,7 +75,7 @@ namespace Talvavan.RALDALIN.Tools.Tests
             Assert.Equal(40, DeviceTests.Panel().Qseed3.sharp);
         }
 
-        [Fact]
+        [UiFact]
         public void SixZoneSaturationSliderSendsTheAdjustment()
         {
             Control view = View("SixZonePA");
@@ -85,7 +85,7 @@ namespace Talvavan.RALDALIN.Tools.Tests
             Assert.Equal(25, DeviceTests.Panel().SixZoneSaturation.Max());
         }
 
-        [Fact]
+        [UiFact]
         public void MemoryColourHueSliderSendsTheZoneSettingsWithTheNewAdjustment()
         {
             Control view = View("MemoryColor");
@@ -96,7 +96,7 @@ namespace Talvavan.RALDALIN.Tools.Tests
             Assert.Equal(12m, Part<NumericUpDown>(view, "numericUpDownHueAdjust").Value);
         }
 
-        [Fact]
+        [UiFact]
         public void DitherEnableSendsTheDefaultsAndTheSavedSettingsComeBack()
         {
             Control view = View("Dither");
@@ -116,7 +116,7 @@ namespace Talvavan.RALDALIN.Tools.Tests
             Assert.Equal(core::LANROREX.DITHER_defaults.STRENGTH_HIGH, panel.DitherDepths[0]);
         }
 
-        [Fact]
+        [UiFact]
         public void DitherPaStrengthChoiceSendsItsCode()
         {
             Control view = View("DitherPA");
@@ -126,7 +126,7 @@ namespace Talvavan.RALDALIN.Tools.Tests
             Assert.Equal(3u, DeviceTests.Panel().PaDitherStrength);
         }
 
-        [Fact]
+        [UiFact]
         public void FrameCaptureOfTenBitsAsksForATenBitFrame()
         {
             Control view = View("FrameCaptureControl");
@@ -139,7 +139,7 @@ namespace Talvavan.RALDALIN.Tools.Tests
             Assert.Equal(panel.Resolution.width * panel.Resolution.height * 4, (uint)panel.CapturedFrame.Length);
         }
 
-        [Fact]
+        [UiFact]
         public void HistogramCaptureAsksForAFrameOfTheChosenBitDepth()
         {
             var panel = DeviceTests.Panel();
@@ -151,7 +151,7 @@ namespace Talvavan.RALDALIN.Tools.Tests
             Assert.Equal(panel.Resolution.width * panel.Resolution.height * 4, (uint)panel.CapturedFrame.Length);
         }
 
-        [Fact]
+        [UiFact]
         public void PanelGammaContentDitherSliderSendsItsStrength()
         {
             Control view = View("PanelGcControl_V1");
@@ -160,7 +160,7 @@ namespace Talvavan.RALDALIN.Tools.Tests
             Assert.Equal(6u, DeviceTests.Panel().IgcDitherStrength);
         }
 
-        [Fact]
+        [UiFact]
         public void ToneAdjustmentDragOfAControlPointSendsTheRaisedCurve()
         {
             // On a linear content gamma entry 128 of the display's 257-entry IGC LUT is code 2048.
@@ -175,7 +175,7 @@ namespace Talvavan.RALDALIN.Tools.Tests
             Assert.InRange(DeviceTests.Panel().IgcG[128], 3060, 3085);
         }
 
-        [Fact]
+        [UiFact]
         public void MultiZoneV1DragOnTheHueCurveAddsAPointAndSendsTheCurve()
         {
             Control view = View("MultiZonePAControl_V1");
@@ -184,7 +184,7 @@ namespace Talvavan.RALDALIN.Tools.Tests
             Assert.InRange(DeviceTests.Panel().SixZoneHue[80], 28, 31);
         }
 
-        [Fact]
+        [UiFact]
         public void MultiZoneV2DragOnTheHueCurveAddsAPointAndSendsTheCurve()
         {
             Control view = (Control)Activator.CreateInstance(Views.GetType("QdcmViews.MultiZonePAControl_V2"), new object[] { false });
@@ -193,7 +193,7 @@ namespace Talvavan.RALDALIN.Tools.Tests
             Assert.InRange(DeviceTests.Panel().SixZoneHue[304], -31, -28);
         }
 
-        [Fact]
+        [UiFact]
         public void PanelGammaFreedrawDragOfTheBlackPointSendsTheRaisedLut()
         {
             string folder = Path.Combine(Path.GetTempPath(), "views-tests-pgc");

@@ -4,6 +4,8 @@ using System;
 using System.IO;
 using System.Net.Sockets;
 using System.Text;
+using System.Threading;
+using System.Windows.Forms;
 using System.Xml.Linq;
 using core::LANROREX;
 using DisplayStandIn;
@@ -38,7 +40,20 @@ namespace Talvavan.RALDALIN.Tools.Tests
             return DeviceService.Get().SelectedDevice;
         }
 
-        [Fact]
+        /// <summary>
+        /// Waits for work done on another thread as the program's UI thread does: views other test
+        /// classes built on this thread take the run's notifications through Invoke.
+        /// </summary>
+        private static T Serving<T>(Func<T> work)
+        {
+            T result = default(T);
+            Thread worker = new Thread(() => result = work());
+            worker.Start();
+            Ui.WaitFor(() => !worker.IsAlive, 120000);
+            return result;
+        }
+
+        [UiFact]
         public void CalibrationMovesTheWhiteToTheChosenTargetAndUploadsIt()
         {
             FCDevice dev = Connected();
@@ -49,7 +64,7 @@ namespace Talvavan.RALDALIN.Tools.Tests
             // The simulator's white is D65: aiming at it keeps every channel.
             vm.TargetWhiteSelection = TargetWhiteOption.Custom;
             vm.SetTargetCT(0.3127f, 0.3290f);
-            vm.RunCalibration(true);
+            Serving(() => { vm.RunCalibration(true); return true; });
             Assert.Equal("(0.3127, 0.3290)", vm.Report["Native White Point"]);
             Assert.Equal("1.0000, 1.0000, 1.0000", vm.Report["Normalized Scale Factors"]);
             Assert.Equal("0%", vm.Report["Luminance Loss"]);
@@ -57,7 +72,7 @@ namespace Talvavan.RALDALIN.Tools.Tests
             // Black body at 5000 K: the target is the looked-up point, reached by lowering blue most.
             vm.TargetWhiteSelection = TargetWhiteOption.UseBlackBodyWP;
             vm.Config.TargetCT = 5000;
-            vm.RunCalibration(true);
+            Serving(() => { vm.RunCalibration(true); return true; });
             double x = 0, y = 0;
             Assert.True(ColorManagment.GetInstance().LookupCT(5000, ref x, ref y));
             Assert.Equal(x, ctx.Target.X, 4);
@@ -98,19 +113,19 @@ namespace Talvavan.RALDALIN.Tools.Tests
             }
         }
 
-        [Fact]
+        [UiFact]
         public void ServerRunsTheSavedWorkflowAndAnswersErrorsWithTheirCodes()
         {
             Connected();
             WhitePointVM.Get().TargetWhiteSelection = TargetWhiteOption.Custom;
             WhitePointVM.Get().SetTargetCT(0.3127f, 0.3290f);
 
-            XElement ok = Send(SavedWorkflow);
+            XElement ok = Serving(() => Send(SavedWorkflow));
             Assert.Equal("OK", ok.Element("Code").Value);
             Assert.Equal("0%", WhitePointVM.Get().Report["Luminance Loss"]);
 
-            Assert.Equal("Error", Send("<workflow><id>WORKFLOW_WHITE_POINT").Element("Code").Value);
-            Assert.Equal("NotSupported", Send(SavedWorkflow.Replace("WORKFLOW_WHITE_POINT", "WORKFLOW_HDR")).Element("Code").Value);
+            Assert.Equal("Error", Serving(() => Send("<workflow><id>WORKFLOW_WHITE_POINT")).Element("Code").Value);
+            Assert.Equal("NotSupported", Serving(() => Send(SavedWorkflow.Replace("WORKFLOW_WHITE_POINT", "WORKFLOW_HDR"))).Element("Code").Value);
         }
     }
 }
