@@ -21,7 +21,7 @@ namespace Talvavan.RALDALIN.Tools.Tests
     {
         private static readonly ColorData_xy D65 = new ColorData_xy(0.3127, 0.329);
 
-        [Fact]
+        [UiFact]
         public void GamutMapOfKnownPrimaries_IsSavedAsCorrection_AndEngagedThroughCorrectionVM()
         {
             Environment.SetEnvironmentVariable(DeviceService.EXPLORER_SETTING, "DisplayStandIn.SimulatedDisplaysExplorer, DisplayStandIn");
@@ -66,7 +66,7 @@ namespace Talvavan.RALDALIN.Tools.Tests
             Assert.InRange(option0.AveDE, 0.0, 0.5);
         }
 
-        [Fact]
+        [UiFact]
         public void ColorErrorPage_GivesDE2000OfEachPatchAgainstTheTargetGamut()
         {
             // sRGB red, green, blue and white measured as sRGB asks, then green measured as a

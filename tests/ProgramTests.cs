@@ -10,51 +10,25 @@ using Xunit;
 
 namespace Talvavan.RALDALIN.Tools.Tests
 {
-    /// <summary>
-    /// Starts the program once, as Program.Main does, on a UI thread of its own, waits for its
-    /// main window, and closes the window when the tests are done.
-    /// </summary>
-    public sealed class ProgramFixture : IDisposable
+    public class ProgramTests
     {
-        internal readonly MainForm Window;
-
-        public ProgramFixture()
-        {
-            var ui = new Thread(() => typeof(MainForm).Assembly.EntryPoint.Invoke(null, new object[] { new string[0] }));
-            ui.SetApartmentState(ApartmentState.STA);
-            ui.IsBackground = true;
-            ui.Start();
-            for (int i = 0; i < 300 && Window == null; i++)
-            {
-                Thread.Sleep(100);
-                Window = Application.OpenForms.OfType<MainForm>().FirstOrDefault(f => f.Visible);
-            }
-        }
-
-        public void Dispose()
-        {
-            if (Window != null) Window.Invoke(new Action(Window.Close));
-        }
-    }
-
-    public class ProgramTests : IClassFixture<ProgramFixture>
-    {
-        private static MainForm sWindow;
-
-        public ProgramTests(ProgramFixture program)
-        {
-            sWindow = program.Window;
-        }
-
         private static MainForm Window()
         {
-            Assert.NotNull(sWindow);
-            return sWindow;
+            Assert.NotNull(Ui.Window);
+            return Ui.Window;
         }
 
+        /// <summary>
+        /// Runs work on the program's UI thread. Views that other test classes built on this thread
+        /// take the program's notifications through Invoke, so this thread's queue is served while
+        /// it waits.
+        /// </summary>
         private static T OnUi<T>(Func<T> work)
         {
-            return (T)Window().Invoke(work);
+            IAsyncResult done = Window().BeginInvoke(work);
+            while (!done.AsyncWaitHandle.WaitOne(10))
+                Application.DoEvents();
+            return (T)Window().EndInvoke(done);
         }
 
         private static void Click(Control root, string name)
@@ -109,7 +83,7 @@ namespace Talvavan.RALDALIN.Tools.Tests
             }
         }
 
-        [Fact]
+        [UiFact]
         public void StartShowsTheMainWindowWithTheWorkflowList()
         {
             MainForm window = Window();
@@ -120,7 +94,15 @@ namespace Talvavan.RALDALIN.Tools.Tests
             Assert.Equal(new[] { "Calibration", "Tuning", "Validation" }, groups);
         }
 
-        [Fact]
+        /// <summary>Keeps only the given views in the Tuning workflow on its options page.</summary>
+        private static void Keep(MainTab tab, params string[] views)
+        {
+            CheckedListBox options = FindAll(tab).OfType<CheckedListBox>().First();
+            for (int i = 0; i < options.Items.Count; i++)
+                options.SetItemChecked(i, views.Contains(options.Items[i].ToString()));
+        }
+
+        [UiFact]
         public void WorkflowStepsNextBackFinishAndItsSettingsLoadBack()
         {
             MainForm window = Window();
@@ -136,6 +118,7 @@ namespace Talvavan.RALDALIN.Tools.Tests
             string[] trace = OnUi(() =>
             {
                 WorkflowButton("Tuning").PerformClick();
+                Keep(tab, "Step A", "Step B");
                 var steps = new System.Collections.Generic.List<string> { tab.Index.ToString() };
                 Click(tab, "btnNext"); steps.Add(tab.Index + ":" + act.A.Entered);
                 Click(tab, "btnNext"); steps.Add(tab.Index + ":" + act.B.Entered + ":" + tab.Controls.Find("btnNext", true)[0].Text);
@@ -150,7 +133,7 @@ namespace Talvavan.RALDALIN.Tools.Tests
             int[] loaded = OnUi(() =>
             {
                 WorkflowButton("Tuning").PerformClick();
-                FindAll(tab).OfType<CheckedListBox>().First().SetItemChecked(1, false);
+                Keep(tab, "Step A");
                 Click(tab, "btnNext");
                 act.A.Value = 42;
                 var save = new Intent("SAVE_WORKFLOW_SETTING");

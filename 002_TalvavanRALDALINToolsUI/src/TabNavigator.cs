@@ -139,9 +139,12 @@ namespace Talvavan.RALDALIN.Tools.UI
         {
             // Pages are removed but not disposed, and both lists are cleared together so Find
             // never returns a page no longer shown.
-            // Mono moves the focus out of a removed page by entering the tab control, whose
-            // selected index then points past the pages left; the focus goes to the control first.
-            if (tabMain.ContainsFocus) tabMain.Focus();
+            // The focus leaves the pages first: removing the page that holds it makes Mono's tab
+            // control select itself while its pages are half removed, which throws.
+            if (tabMain.ContainsFocus)
+            {
+                tabMain.Focus();
+            }
             tabMain.TabPages.Clear();
             mPages.Clear();
         }

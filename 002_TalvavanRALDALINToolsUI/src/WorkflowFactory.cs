@@ -89,6 +89,8 @@ namespace Talvavan.RALDALIN.Tools.UI
             // Probe, target white point, calibration, report.
             flow = Add("WORKFLOW_WHITE_POINT", "White Point", WorkflowCategory.Calibration);
             flow.AddItem(typeof(ProbeView), "Probe");
+            flow.AddItem(typeof(WhitePointCaliView), "White Point");
+            flow.AddItem(typeof(WPReportView), "Report");
 
             // Probe, panel configuration, target white point, calibration, gamut report.
             flow = Add("WORKFLOW_SRGB_GAMUT_MAPPING_3DLUT", "sRGB Gamut Mapping (3D LUT)", WorkflowCategory.Calibration);
@@ -114,6 +116,7 @@ namespace Talvavan.RALDALIN.Tools.UI
             // Tuning options, then the views the plug-ins register in category "Tune".
             flow = Add("WORKFLOW_TUNING", "Tuning", WorkflowCategory.Tuning);
             flow.AddItem(typeof(TuneOptionsView), "Tuning");
+            AddExtension(new WorkflowItem(typeof(SharpnessView), "Tune", "Sharpness", "Sharpness"));
 
             // Probe, panel configuration, measurement, colour error, report.
             flow = Add("WORKFLOW_COLOR_ERROR_ESTIMATION", "Color Error Estimation", WorkflowCategory.Validation);
@@ -121,6 +124,11 @@ namespace Talvavan.RALDALIN.Tools.UI
             flow.AddItem(typeof(GMPanelConfigView), "Panel");
             flow.AddItem(typeof(ColorErrorView), "Color Error");
             flow.AddItem(typeof(GamutReportView), "Report");
+
+            // Probe, patch set measurement.
+            flow = Add("WORKFLOW_PANEL_VALIDATION", "Panel Validation", WorkflowCategory.Validation);
+            flow.AddItem(typeof(ProbeView), "Probe");
+            flow.AddItem(typeof(ValidationView), "Validation");
         }
     }
 }
