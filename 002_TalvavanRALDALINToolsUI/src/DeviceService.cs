@@ -302,6 +302,7 @@ namespace Talvavan.RALDALIN.Tools.UI
             SetIntentHandler("GET_WORKSPACE", HandleWorkspace);
             SetIntentHandler("GET_OPTIONS", HandleOptions);
             RegisterToolHandlers();
+            RegisterHdrHandlers();
         }
 
         protected override void RegisterDataTypes()

@@ -1,3 +1,4 @@
+using System;
 using LANROREX;
 
 namespace Talvavan.RALDALIN.Tools.UI
@@ -5,12 +6,17 @@ namespace Talvavan.RALDALIN.Tools.UI
     /// <summary>
     /// The colour error of one set of colours: per colour, the chromaticity the target gamut asks
     /// for (Ref) and the one measured or predicted (Offset) in CIE xy and u'v', and its DE2000,
-    /// with the largest, smallest and average DE2000.
+    /// with the largest, smallest and average DE2000. For HDR, the default tone map of the gamut:
+    /// its nodes' in and out code and luminance, each node's allowed error and the target
+    /// display's luminance range.
     /// </summary>
     internal sealed class GamutMapResult
     {
         public GamutMapResult()
         {
+            DefaultLutCode = new int[2, HDR_LUT_NODES];
+            DefaultLutY = new double[2, HDR_LUT_NODES];
+            DefaultDE = new double[HDR_LUT_NODES];
             Ref_x = Ref_y = Ref_u = Ref_v = new double[0];
             Offset_x = Offset_y = Offset_u = Offset_v = DeltaE = new double[0];
         }
@@ -60,5 +66,49 @@ namespace Talvavan.RALDALIN.Tools.UI
         public double MaxDE { get; private set; }
         public double MinDE { get; private set; }
         public double AveDE { get; private set; }
+
+        /// <summary>
+        /// Nodes of an HDR tone map.
+        /// </summary>
+        private const int HDR_LUT_NODES = 17;
+
+        /// <summary>
+        /// Nodes of the default tone map set so far.
+        /// </summary>
+        public int Lut_Size { get; private set; }
+
+        /// <summary>
+        /// Per node (column), the in code (row 0) and the out code (row 1).
+        /// </summary>
+        public int[,] DefaultLutCode { get; private set; }
+
+        /// <summary>
+        /// Per node (column), the in luminance (row 0) and the target luminance (row 1), in nits.
+        /// </summary>
+        public double[,] DefaultLutY { get; private set; }
+
+        /// <summary>
+        /// Per node, the luminance error it is allowed, in percent.
+        /// </summary>
+        public double[] DefaultDE { get; private set; }
+        public double TargetLuminMax { get; set; }
+        public double TargetLuminMin { get; set; }
+
+        public void SetDefaultLUT(int idx, int incode, double inY, int outcode, double outY)
+        {
+            DefaultLutCode[0, idx] = incode;
+            DefaultLutCode[1, idx] = outcode;
+            DefaultLutY[0, idx] = inY;
+            DefaultLutY[1, idx] = outY;
+            Lut_Size = Math.Max(Lut_Size, idx + 1);
+        }
+
+        /// <summary>
+        /// A node's allowed error, held within min and max.
+        /// </summary>
+        public void SetDefaultDE(int idx, double de, double min, double max)
+        {
+            DefaultDE[idx] = Math.Min(max, Math.Max(min, de));
+        }
     }
 }

@@ -363,7 +363,7 @@ namespace Talvavan.RALDALIN.Tools.UI
             }
         }
 
-        private static UserPickCalibPanelGamma ToPanelGamma(string name)
+        internal static UserPickCalibPanelGamma ToPanelGamma(string name)
         {
             switch (name)
             {

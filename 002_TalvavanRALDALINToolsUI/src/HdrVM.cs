@@ -5,6 +5,8 @@ using System.Reflection;
 using System.Text;
 using System.Windows;
 using System.Xml.Linq;
+using LANROREX;
+using QDCMTYPES;
 using Talvavan.RALDALIN.Tools.Framework;
 
 namespace Talvavan.RALDALIN.Tools.UI
@@ -800,6 +802,183 @@ namespace Talvavan.RALDALIN.Tools.UI
         {
             OnPropertyChanged(item);
         }
+
+        #region HDR Runs
+        /// <summary>
+        /// Milliseconds the panel is given to show a pattern before it is measured.
+        /// </summary>
+        private const int PANEL_RESPONSE_TIME = 400;
+
+        private static readonly string[] sHdrRuns = { "RUN_CALIBRATION_HDR_PRE_CALI", "RUN_CALIBRATION_HDR_TONE_MAP", "RUN_CALIBRATION_HDR_VALIDATION", "RUN_MEASUREMENT_HDR_TMLUT" };
+
+        /// <summary>
+        /// The runs of the HDR intents, which the calibration block hands here.
+        /// </summary>
+        public static bool IsHdrRun(string action)
+        {
+            return Array.IndexOf(sHdrRuns, action) >= 0;
+        }
+
+        /// <summary>
+        /// Runs an HDR job on the display with the connected probe through the core's sequence of
+        /// its action and takes the outcome in: the pre-calibration's default tone maps (PQ and
+        /// HLG gamut), the tone map's optimised out codes, the validation's peak white and
+        /// achieved luminances (then the data saved and the reports written), a tuned tone map's
+        /// measured luminances.
+        /// </summary>
+        public CalibrationResult Run(Intent job, FCDevice dev)
+        {
+            IMeasuringProbe probe = ProbeService.Get().MeasuringProbe;
+            string name = job.GetData("name", job.Action);
+            if (probe == null)
+            {
+                job.PostError(name + ": no colour probe connected");
+                return CalibrationResult.Failed_MeasuringProbe_null;
+            }
+
+            int bitDepth = job.GetData("bit_depth", 8);
+            RgbBitDepth depth = new RgbBitDepth(bitDepth, bitDepth, bitDepth);
+            CalibMode mode = CalibMode.WIDE_GAMUT_MAPPING_HDR_MODE_1 + (job.GetData("hdr_mode", 1) - 1);
+            CommonCalibrationParams @params = new CommonCalibrationParams(probe, dev.MDP, (ushort)dev.SelectedDisplayID, GC_ROUNDING.ROUND_10_BITS_TO_8_BITS,
+                100, PANEL_RESPONSE_TIME, depth, depth, mode, name, AppContext.Get().GetItem("pixel_format", string.Empty), null,
+                AppContext.GetWorkSpace(), dev.ApiDevice.GetESN().ToString());
+
+            bool hlg = job.GetData("hdr_hlg", false);
+            UserPickGamma source = hlg ? UserPickGamma.USER_PICK_GAMMA_HLG : UserPickGamma.USER_PICK_GAMMA_SMPTE_2084;
+            HDRSourceEncoding encoding = hlg ? HDRSourceEncoding.BT_2020 : HDRSourceEncoding.HDR10;
+            UserPickCalibPanelGamma panelGamma = GamutMapVM.ToPanelGamma(job.GetData("panel_gamma", string.Empty));
+            bool nativeWP = mWhiteVM.TargetWhiteSelection == TargetWhiteOption.UseNativeWP;
+            double x = job.GetData("x", 0.3127);
+            double y = job.GetData("y", 0.329);
+            UserPickDisplayTechnology technology = job.GetData("panel_type", PanelType.LCD) == PanelType.OLED ? UserPickDisplayTechnology.OLED : UserPickDisplayTechnology.LCD;
+            IGC_DITHERCONFIG igcDither = new IGC_DITHERCONFIG(job.GetData("enable_igc_dither", false), (uint)job.GetData("igc_dither_strength", 0));
+            ColorPattern pattern = new ColorPattern(job.GetData("coverage", 100) / 100.0, false, ColorPattern.OPR_OFF, new ColorRGB((ushort)bitDepth));
+            UserPickDataAppendAndContstraintOption option = (UserPickDataAppendAndContstraintOption)job.GetData("daac_option", 0);
+            int[] weights = { job.GetData("weight_r", 1), job.GetData("weight_g", 1), job.GetData("weight_b", 1), job.GetData("weight_w", 1) };
+            double[] target = job.GetData<double[]>("target_display", null);
+
+            Notification.Send("CALIBRATION_START");
+            List<uint> displayIds = new List<uint> { dev.SelectedDisplayID };
+            CalibrationResult result = CalibrationResult.Failed_Run_error;
+            dev.ApiDevice.EngageForCalibration(displayIds);
+            try
+            {
+                switch (job.Action)
+                {
+                    case "RUN_CALIBRATION_HDR_PRE_CALI":
+                        {
+                            CalibrationSequence_PANEL_GAMUT_MAPPING_FOR_HDR sequence = new CalibrationSequence_PANEL_GAMUT_MAPPING_FOR_HDR(@params,
+                                ColorPatchSet.COLOR_PATCH_SET_UNINITIALIZED, ColorPatchSet.COLOR_PATCH_SET_UNINITIALIZED, source, job.GetData("patch_set", HDRPatchSet),
+                                source.ToString(), panelGamma, true, nativeWP, x, y, option, job.GetData("custom_gamma", 2.2f), job.GetData("generate_lut", true),
+                                job.GetData("preserve_pgc", false), technology, null, igcDither, weights, pattern, job.GetData("use_native_gamut", false),
+                                Data_Reuse_Options.NONE, false);
+                            result = sequence.Run();
+                            if (result == CalibrationResult.OK)
+                            {
+                                LoadDefaultToneMap(PQGamut, sequence.defaultToneMappingLUT[HDRSourceEncoding.HDR10]);
+                                LoadDefaultToneMap(HLGGamut, sequence.defaultToneMappingLUT[HDRSourceEncoding.BT_2020]);
+                                SwitchToHLG(hlg);
+                            }
+                            break;
+                        }
+                    case "RUN_CALIBRATION_HDR_TONE_MAP":
+                        {
+                            CalibrationSequence_TONE_MAPPING_OPTIMIZATION sequence = new CalibrationSequence_TONE_MAPPING_OPTIMIZATION(@params, source, source.ToString(),
+                                panelGamma, true, nativeWP, x, y, option, job.GetData("custom_gamma", 2.2f), technology, null, igcDither, encoding,
+                                job.GetData("nominal_display", NominalDisplay), (ushort)bitDepth, job.GetData<double[,]>("hdr_tm_lut", null),
+                                job.GetData<double[]>("hdr_tm_err", null), weights, job.GetData("use_native_gamut", false), Data_Reuse_Options.NONE);
+                            result = sequence.Run();
+                            if (result == CalibrationResult.OK)
+                            {
+                                for (int i = 0; i < sequence.optimizedToneMappingCodeLUT.GetLength(0); i++)
+                                {
+                                    SetOutCode(i, sequence.optimizedToneMappingCodeLUT[i, 1]);
+                                }
+                                Update("ToneMap");
+                            }
+                            break;
+                        }
+                    case "RUN_CALIBRATION_HDR_VALIDATION":
+                        {
+                            CalibrationSequence_GAMUT_MAPPING_VALIDATION_FOR_HDR sequence = new CalibrationSequence_GAMUT_MAPPING_VALIDATION_FOR_HDR(@params, source,
+                                source.ToString(), nativeWP, option, job.GetData<double[,]>("hdr_tm_lut", null), pattern,
+                                new ValidationTypeOptions(job.GetData("run_uhda_val", false), job.GetData("run_amazon_val", false)));
+                            result = sequence.Run();
+                            if (result == CalibrationResult.OK)
+                            {
+                                if (sequence.validationResultPW != null)
+                                {
+                                    ToneMap.PeakWhiteL_Ref = sequence.validationResultPW.referencePeakWhiteLuminance;
+                                    ToneMap.PeakWhiteL_Measure = sequence.validationResultPW.measuredPeakWhiteLuminance;
+                                }
+                                for (int i = 0; sequence.achievedLuminanceForTMLUTentries != null && i < sequence.achievedLuminanceForTMLUTentries.Length; i++)
+                                {
+                                    SetAchieved(i, sequence.achievedLuminanceForTMLUTentries[i], sequence.luminanceErrorPercentageForTMLUTentries[i]);
+                                }
+                                SaveHdrData();
+                                UpdateReport();
+                                Update("ToneMap");
+                            }
+                            break;
+                        }
+                    case "RUN_MEASUREMENT_HDR_TMLUT":
+                        {
+                            CalibrationSequence_COLOR_MEASUREMENTS_FOR_TMLUT_RETRIEVAL sequence = new CalibrationSequence_COLOR_MEASUREMENTS_FOR_TMLUT_RETRIEVAL(@params,
+                                source, panelGamma, nativeWP, option, technology, null, igcDither, (ushort)bitDepth,
+                                (target != null) ? target[0] : P3Gamut.TargetLuminMax, (target != null) ? target[1] : P3Gamut.TargetLuminMin, job.GetData<int[,]>("hdr_code_lut", null));
+                            result = sequence.Run();
+                            if (result == CalibrationResult.OK)
+                            {
+                                for (int i = 0; i < sequence.retrievedTMLUT.GetLength(0); i++)
+                                {
+                                    double luminance = sequence.retrievedTMLUT[i, 1];
+                                    double error = (LUT[i].TargetY > 0) ? (luminance - LUT[i].TargetY) / LUT[i].TargetY * 100.0 : 0.0;
+                                    SetAchieved(i, luminance, error);
+                                }
+                                Update("ToneMap");
+                            }
+                            break;
+                        }
+                }
+            }
+            catch (Exception ex)
+            {
+                LOG.Trace("HDR", ex);
+                result = CalibrationResult.Failed_Run_error;
+            }
+            finally
+            {
+                dev.ApiDevice.DisengageFromCalibration(displayIds);
+            }
+
+            if (result == CalibrationResult.OK)
+            {
+                job.Status = IntentStatus.Done;
+                LOG.Info("HDR", name + " done");
+                Notification.Send("CALIBRATION_END");
+            }
+            else
+            {
+                job.PostError(name + " failed: " + result);
+                Notification.Send("CALIBRATION_FAIL");
+            }
+            return result;
+        }
+
+        /// <summary>
+        /// A gamut's default tone map from a pre-calibration's table, with its target range.
+        /// </summary>
+        private void LoadDefaultToneMap(GamutMapResult gamut, ToneMappingLUT lut)
+        {
+            gamut.TargetLuminMax = lut.targetLuminanceMax;
+            gamut.TargetLuminMin = lut.targetLuminanceMin;
+            for (int i = 0; i < lut.numLUTentries; i++)
+            {
+                ToneMappingLUTEntry entry = lut.TMLUTentries[i];
+                gamut.SetDefaultLUT(i, entry.inCode, entry.inLuminance, entry.outCode, entry.outLuminance);
+            }
+        }
+        #endregion
 
         #region Save / Load Calibration Data
         private string GetCalibrationFile()

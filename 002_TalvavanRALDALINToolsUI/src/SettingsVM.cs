@@ -73,6 +73,23 @@ namespace Talvavan.RALDALIN.Tools.UI
             }
         }
 
+        /// <summary>
+        /// Runs the queued jobs in the order they were queued, each taken off the queue first;
+        /// false when one of them did not end done.
+        /// </summary>
+        public bool RunJobs()
+        {
+            bool done = true;
+            foreach (string name in mJobs.Keys.ToArray())
+            {
+                Intent job = mJobs[name];
+                mJobs.Remove(name);
+                job.Run();
+                done &= job.Status == IntentStatus.Done;
+            }
+            return done;
+        }
+
         public void Clear()
         {
             mItems.Clear();

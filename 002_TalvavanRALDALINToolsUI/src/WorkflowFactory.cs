@@ -109,9 +109,12 @@ namespace Talvavan.RALDALIN.Tools.UI
             flow.AddItem(typeof(ColorErrorView), "Calibration");
             flow.AddItem(typeof(GamutReportView), "Report");
 
-            // Probe, panel configuration, HDR calibration, tone map, validation, report.
+            // Probe, panel configuration, HDR calibration with its tone map and validation, report.
             flow = Add("WORKFLOW_HDR", "HDR", WorkflowCategory.Calibration);
             flow.AddItem(typeof(ProbeView), "Probe");
+            flow.AddItem(typeof(GMPanelConfigView), "Panel");
+            flow.AddItem(typeof(HdrView), "HDR");
+            flow.AddItem(typeof(HdrReportView), "Report");
 
             // Tuning options, then the views the plug-ins register in category "Tune".
             flow = Add("WORKFLOW_TUNING", "Tuning", WorkflowCategory.Tuning);

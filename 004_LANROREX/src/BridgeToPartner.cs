@@ -21,6 +21,27 @@ namespace LANROREX
         }
 
         /// <summary>
+        /// Writes the HDR configuration of a coded tone-map LUT (its in and out codes, the target
+        /// display's luminance range and the HDR parameters) for the correction of the calibration
+        /// mode and data option, as the calibration does.
+        /// </summary>
+        internal static TMStatus GenerateAndTranslateNewTonemapping(int[,] codedTMLUT, double targetDisplayMaxY, double targetDisplayMinY, HDRSystemParams hdrParams,
+            IObserverOfCalibrationRun observer, string displayFolder, CalibMode calibMode, UserPickDataAppendAndContstraintOption dataOption, bool generateBackupXML, bool validateXML)
+        {
+            return (Module1.eiu(codedTMLUT, targetDisplayMaxY, targetDisplayMinY, hdrParams, observer, displayFolder, calibMode, dataOption, generateBackupXML, validateXML) == DCCM.RESULT.SUCCESS)
+                ? TMStatus.SUCCESS : TMStatus.FAILURE;
+        }
+
+        /// <summary>
+        /// Sends the HDR configuration of the correction to the display as its HDR info blob.
+        /// </summary>
+        internal static DCCM.RESULT SetToneMappingDataForDisplayPipe(IApiMDP apiMDP, uint displayId, IObserverOfCalibrationRun observer, string displayFolder,
+            CalibMode calibMode, UserPickDataAppendAndContstraintOption dataOption)
+        {
+            return Module1.eiy(apiMDP, displayId, observer, displayFolder, calibMode, dataOption);
+        }
+
+        /// <summary>
         /// Uploads the global dither of the config through the pipe, in the variant the hardware
         /// has (with luma mode or without), with the tool's dither pattern. A null config, or
         /// hardware without global dither, leaves the dither as it is.

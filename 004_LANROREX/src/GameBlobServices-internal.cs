@@ -559,6 +559,133 @@ namespace LANROREX
         }
 
         /// <summary>
+        /// Reads back a file writeToStr wrote, encrypted or plain: the settings are set from it
+        /// (a memory colour's adjustment is on as its PA enable says) and the file's XML, the blob
+        /// SetGameBlob sends, is returned. Null when the file is missing or holds no
+        /// game_enhancements_lib XML.
+        /// </summary>
+        public string readFromFile(string file)
+        {
+            string content = FileUtils.GetStrFromFile(file, ".xml");
+            if (content == null)
+            {
+                return null;
+            }
+            XmlDocument doc = new XmlDocument();
+            try
+            {
+                doc.LoadXml(content);
+            }
+            catch (XmlException)
+            {
+                return null;
+            }
+            XmlElement root = doc.DocumentElement;
+            if (root == null || root.Name != "game_enhancements_lib")
+            {
+                return null;
+            }
+
+            // Numbers are parsed in the current culture, the one the writer formatted them in.
+            version = Convert.ToSingle(root.GetAttribute("version"));
+            PA_enable = ReadBool(root, "PA/enable");
+            PA_hue_enable = ReadBool(root, "PA/hue_enable");
+            PA_sat_enable = ReadBool(root, "PA/sat_enable");
+            PA_val_enable = ReadBool(root, "PA/val_enable");
+            PA_contrast_enable = ReadBool(root, "PA/contrast_enable");
+            mem_protect_enable = ReadBool(root, "PA/mem_protect_enable");
+            sat_zero_exp_enable = ReadBool(root, "PA/sat_zero_exp_enable");
+            mem_skin_enable = ReadBool(root, "PA/mem_skin_enable");
+            mem_sky_enable = ReadBool(root, "PA/mem_sky_enable");
+            mem_foliage_enable = ReadBool(root, "PA/mem_foliage_enable");
+            six_hue_enable = ReadBool(root, "PA/six_hue_enable");
+            six_sat_enable = ReadBool(root, "PA/six_sat_enable");
+            six_val_enable = ReadBool(root, "PA/six_val_enable");
+            hue = (int)ReadNumber(root, "PA/global/hue", hue);
+            saturation = (int)ReadNumber(root, "PA/global/saturation", saturation);
+            value = (int)ReadNumber(root, "PA/global/value", value);
+            contrast = (int)ReadNumber(root, "PA/global/contrast", contrast);
+            satThresh = (float)ReadNumber(root, "PA/global/satThresh", satThresh);
+
+            ReadMemoryColor(root, "PA/memory_color/skin", memory_color_skin, mem_skin_enable, ref memory_color_skin_flags, ref memory_color_skin_offset_flags, ref memory_color_skin_range_flags);
+            ReadMemoryColor(root, "PA/memory_color/sky", memory_color_sky, mem_sky_enable, ref memory_color_sky_flags, ref memory_color_sky_offset_flags, ref memory_color_sky_range_flags);
+            ReadMemoryColor(root, "PA/memory_color/foliage", memory_color_foliage, mem_foliage_enable, ref memory_color_foliage_flags, ref memory_color_foliage_offset_flags, ref memory_color_foliage_range_flags);
+
+            six_zone_flags = (uint)ReadNumber(root, "PA/six_zone/flags", six_zone_flags);
+            six_zone_threshold_flags = (uint)ReadNumber(root, "PA/six_zone/threshold/flags", six_zone_threshold_flags);
+            ReadPoints(root, "PA/six_zone/lut_hue/p", six_zone_hue);
+            ReadPoints(root, "PA/six_zone/lut_sat/p", six_zone_saturation);
+            ReadPoints(root, "PA/six_zone/lut_value/p", six_zone_value);
+            XmlNode gridType = root.SelectSingleNode("PA/sampling_grid/type");
+            sampling_grid_type = (gridType != null) ? gridType.InnerText : sampling_grid_type;
+            sampling_grid_size = (uint)ReadNumber(root, "PA/sampling_grid/size", sampling_grid_size);
+
+            de_flags = (uint)ReadNumber(root, "DE/flags", de_flags);
+            deConfig.sharp = (int)ReadNumber(root, "DE/sharp_factor", deConfig.sharp);
+            deConfig.thr_quiet = (ushort)ReadNumber(root, "DE/thrshld_quiet", deConfig.thr_quiet);
+            deConfig.thr_dieout = (ushort)ReadNumber(root, "DE/thrshld_dieout", deConfig.thr_dieout);
+            deConfig.thr_low = (ushort)ReadNumber(root, "DE/thrshld_low", deConfig.thr_low);
+            deConfig.thr_high = (ushort)ReadNumber(root, "DE/thrshld_high", deConfig.thr_high);
+            deConfig.clip = (ushort)ReadNumber(root, "DE/clip", deConfig.clip);
+            deBlend = (uint)ReadNumber(root, "DE/de_blend", deBlend);
+            ltm_strength = (disp_game_blob_ltm_strength)(int)ReadNumber(root, "LTM/strength", (int)ltm_strength);
+            return content;
+        }
+
+        private static bool ReadBool(XmlElement root, string path)
+        {
+            XmlNode node = root.SelectSingleNode(path);
+            return node != null && Convert.ToBoolean(node.InnerText);
+        }
+
+        /// <summary>
+        /// The number at path, or def when the file has no such element.
+        /// </summary>
+        private static double ReadNumber(XmlElement root, string path, double def)
+        {
+            XmlNode node = root.SelectSingleNode(path);
+            return (node != null) ? Convert.ToDouble(node.InnerText) : def;
+        }
+
+        private static void ReadPoints(XmlElement root, string path, double[] points)
+        {
+            XmlNodeList nodes = root.SelectNodes(path);
+            for (int index = 0; index < points.Length && index < nodes.Count; ++index)
+            {
+                points[index] = Convert.ToDouble(nodes[index].InnerText);
+            }
+        }
+
+        private static void ReadMemoryColor(XmlElement root, string path, PA_MEM_COL_ADJS color, bool enable, ref uint flags, ref uint offsetFlags, ref uint rangeFlags)
+        {
+            XmlNode node = root.SelectSingleNode(path);
+            if (node == null || color == null)
+            {
+                return;
+            }
+            XmlElement elem = (XmlElement)node;
+            color.SetAdjEnable(enable);
+            flags = (uint)ReadNumber(elem, "flags", flags);
+            offsetFlags = (uint)ReadNumber(elem, "offset/flags", offsetFlags);
+            rangeFlags = (uint)ReadNumber(elem, "range/flags", rangeFlags);
+            ReadAdjustment(elem, color.GetAdjHue(), "Hue", "protect_hue", "hue");
+            ReadAdjustment(elem, color.GetAdjSat(), "Saturation", "protect_sat", "saturation");
+            ReadAdjustment(elem, color.GetAdjVal(), "Value", "protect_val", "value");
+            color.SetProtectContrast(ReadBool(elem, "protect_cont"));
+            color.SetProtectSixZone(ReadBool(elem, "protect_six_zone"));
+            color.SetBlendingEnable(ReadBool(elem, "blending_enable"));
+        }
+
+        private static void ReadAdjustment(XmlElement elem, PA_MEM_COL_ADJ adj, string name, string protect, string range)
+        {
+            adj.adj = (int)ReadNumber(elem, name, adj.adj);
+            adj.memColorProtect = ReadBool(elem, protect);
+            adj.regionMid = (int)ReadNumber(elem, "offset/" + name, adj.regionMid);
+            adj.regionMax = (int)ReadNumber(elem, "range/" + range + "_max", adj.regionMax);
+            adj.regionMin = (int)ReadNumber(elem, "range/" + range + "_min", adj.regionMin);
+        }
+
+        /// <summary>
         /// Works out which stages are on from the current values. The global PA enables are only
         /// ever set to true here, never cleared. A value returned to 0 keeps its earlier enable.
         /// de_flags and is_GameBlob_enabled are recomputed on every call.

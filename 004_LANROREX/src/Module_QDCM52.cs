@@ -90,7 +90,7 @@ namespace LANROREX
         private Boolean __skipValidation;
 
         /// <summary>
-        /// This field is never set here, so it is null until other code assigns it.
+        /// Null until Run sets it: the default tone map of each source encoding.
         /// </summary>
         public Dictionary<HDRSourceEncoding, ToneMappingLUT> defaultToneMappingLUT;
 
@@ -144,6 +144,38 @@ namespace LANROREX
             this.__useNativeColorGamut = useNativeColorGamut;
             this.__dataReuse = dataReuse;
             this.__skipValidation = skipValidation;
+        }
+
+        /// <summary>
+        /// Measures the panel's black and peak luminance for HDR (into gamutMappingResult) and
+        /// makes the default tone map of each source encoding from them.
+        /// </summary>
+        public virtual CalibrationResult Run()
+        {
+            DCCM.CalibrationConfigContext calibrationConfig = new DCCM.CalibrationConfigContext();
+            calibrationConfig.eColorPatchSet = __eColorPatchSet;
+            calibrationConfig.eGcGtColorPatchSet = __eGcGtColorPatchSet;
+            calibrationConfig.eUserPickSourceGamma = __eUserPickSourceGamma;
+            calibrationConfig.userStrColorPatchSet = __userStrColorPatchSet;
+            calibrationConfig.userStrSourceGamma = __userStringSourceGamma;
+            calibrationConfig.eCalibPanelGamma = __eCalibPanelGamma;
+            calibrationConfig.useNativeWP = __useNativeWP;
+            calibrationConfig.targetWP = new ColorData_xy(__targetWP_x, __targetWP_y);
+            calibrationConfig.targetColorGamut = Gamut.DCI_P3;
+            calibrationConfig.dataAppendAndConstraintOption = __dataAppendAndConstraintOption;
+            calibrationConfig.customPanelGamma = __customPanelGamma;
+            calibrationConfig.generatePanelGammaLUT = __generateGammaLUT;
+            calibrationConfig.enableNativePreservingPGC = __enableNativePreservingPGC;
+            calibrationConfig.eDisplayTechnology = __eDisplayTechnology;
+            calibrationConfig.ditherConfig = __ditherConfig;
+            calibrationConfig.igcDitherConfig = __igcDitherConfig;
+            calibrationConfig.weightingFactorsRGB = __weightingFactorsRGB;
+            calibrationConfig.colorPatternConfig = __colorPatternConfig;
+            calibrationConfig.useNativeColorGamut = __useNativeColorGamut;
+            calibrationConfig.dataReuse = __dataReuse;
+            gamutMappingResult = new GamutMappingValidationResult(0);
+            defaultToneMappingLUT = new Dictionary<HDRSourceEncoding, ToneMappingLUT>();
+            return DCCM.Calibration.Function_RunHDRPanelCalibrationSequence(__params, calibrationConfig, gamutMappingResult, defaultToneMappingLUT);
         }
     }
     /// <summary>
@@ -226,6 +258,31 @@ namespace LANROREX
             this.__weightingFactorsRGB = weightingFactorsRGB;
             this.__useNativeColorGamut = useNativeColorGamut;
             this.__dataReuse = dataReuse;
+        }
+
+        /// <summary>
+        /// Moves each tone map entry's out code until the panel shows its target luminance within
+        /// the entry's error, into optimizedToneMappingCodeLUT (in code, out code per entry).
+        /// </summary>
+        public virtual CalibrationResult Run()
+        {
+            DCCM.CalibrationConfigContext calibrationConfig = new DCCM.CalibrationConfigContext();
+            calibrationConfig.eUserPickSourceGamma = __eUserPickSourceGamma;
+            calibrationConfig.userStrSourceGamma = __userStringSourceGamma;
+            calibrationConfig.eCalibPanelGamma = __eCalibPanelGamma;
+            calibrationConfig.useNativeWP = __useNativeWP;
+            calibrationConfig.targetWP = new ColorData_xy(__targetWP_x, __targetWP_y);
+            calibrationConfig.dataAppendAndConstraintOption = __dataAppendAndConstraintOption;
+            calibrationConfig.customPanelGamma = __customPanelGamma;
+            calibrationConfig.eDisplayTechnology = __eDisplayTechnology;
+            calibrationConfig.ditherConfig = __ditherConfig;
+            calibrationConfig.igcDitherConfig = __igcDitherConfig;
+            calibrationConfig.weightingFactorsRGB = __weightingFactorsRGB;
+            calibrationConfig.useNativeColorGamut = __useNativeColorGamut;
+            calibrationConfig.dataReuse = __dataReuse;
+            calibrationConfig.colorPatternConfig = new ColorPattern(new ColorRGB(__bitDepthTP));
+            return DCCM.Calibration.Function_RunHDRToneMapOptimizationSequence(__params, calibrationConfig, __toneMappingLUT, __targetLuminanceErrorForTMLUTentries,
+                                                                                __hdrSourceEncoding, __bitDepthTP, out optimizedToneMappingCodeLUT);
         }
 
     }
@@ -584,7 +641,7 @@ namespace LANROREX
         public HDR_AMAZON_ValidationResultCG validationResultAmazonCG;
 
         /// <summary>
-        /// These arrays are null until set elsewhere. Each holds one value per tone mapping table
+        /// These arrays are null until Run sets them. Each holds one value per tone mapping table
         /// entry.
         /// </summary>
         public double[] achievedLuminanceForTMLUTentries;
@@ -612,136 +669,23 @@ namespace LANROREX
             this.__validationOptions = validationOptions;
         }
 
-    }
-
-    /// <summary>
-    /// The settings for a standard gamut mapping validation. The outcome is exposed through
-    /// gamutMappingValidationResult.
-    /// </summary>
-    public class CalibrationSequence_GAMUT_MAPPING_VALIDATION : ICalibrationSequence
-    {
-        private CommonCalibrationParams __params;
-        private ColorPatchSet __eColorPatchSet;
-        private Int32 __pccOrderToApply;
-        private UserPickGamma __eUserPickSourceGamma;
-        private UserPickCalibPanelGamma __eUserPickCalibPanelGamma;
-        private String __userStrColorPatchSet;
-        private String __userStringSourceGamma;
-        private UserPickCorrectionType __eCorrectionType;
-
-        private Boolean __enableColorErrorCalculation;
-        private Double __targetWP_x;
-        private Double __targetWP_y;
-
-        private Gamut __targetColorGamut;
-        private DITHERCONFIG __ditherConfig;
-        private IGC_DITHERCONFIG __igcDitherConfig;
-        private ColorPattern __colorPatternConfig;
-        private Data_Reuse_Options __dataReuse;
-        private UserPickDisplayTechnology __eDisplayTechnology;
-        private ColorPatchSet __GcGtcolorPatchSet;
-
-        private Double __customPanelGamma;
-        private Boolean __enableNativePreservingPGC;
-        private Boolean __useNativeWP;
-        private ColorData_xy[] __targetChromaticitiesForRGB;
-
-        public GamutMappingValidationResult gamutMappingValidationResult;
-
-        public CalibrationSequence_GAMUT_MAPPING_VALIDATION(
-    CommonCalibrationParams @params, 
-    ColorPatchSet eColorPatchSet, 
-    Int32 pccOrderToApply, 
-    UserPickGamma eUserPickGamma,
-     String userStrColorPatchSet,
-     String userStringSourceGamma, 
-    UserPickCalibPanelGamma eCalibPanelGamma, 
-    UserPickCorrectionType eCorrectionType, 
-    Boolean enableColorErrorCalculation, 
-    Double targetWP_x, 
-    Double targetWP_y, 
-    Gamut targetColorGamut,
-     DITHERCONFIG ditherConfig, 
-    IGC_DITHERCONFIG igcDitherConfig, 
-    ColorPattern colorPatternConfig,
-     Data_Reuse_Options dataReuse, 
-    UserPickDisplayTechnology eDisplayTechnology, 
-    ColorPatchSet GcGtcolorPatchSet, 
-    Double customPanelGamma, 
-    Boolean enableNativePreservingPGC, 
-    Boolean useNativeWP,
-     ColorData_xy[] targetChromaticitiesForRGB
-)
+        /// <summary>
+        /// Validates the tone map: the UHDA peak white (validationResultPW) and tone map
+        /// (validationResultTM and the luminance and error per entry).
+        /// </summary>
+        public virtual CalibrationResult Run()
         {
-            // The shared settings are copied. The target chromaticities array and the other
-            // objects are kept by reference, so the caller's later writes to them show up here.
-            this.__params = new CommonCalibrationParams(@params);
-            this.__eColorPatchSet = eColorPatchSet;
-            this.__pccOrderToApply = pccOrderToApply;
-            this.__eUserPickSourceGamma = eUserPickGamma;
-            this.__eUserPickCalibPanelGamma = eCalibPanelGamma;
-            this.__userStrColorPatchSet = userStrColorPatchSet;
-            this.__userStringSourceGamma = userStringSourceGamma;
-            this.__eCorrectionType = eCorrectionType;
-            this.__enableColorErrorCalculation = enableColorErrorCalculation;
-            this.__targetWP_x = targetWP_x;
-            this.__targetWP_y = targetWP_y;
-            this.__targetColorGamut = targetColorGamut;
-            this.__ditherConfig = ditherConfig;
-            this.__igcDitherConfig = igcDitherConfig;
-            this.__colorPatternConfig = colorPatternConfig;
-            this.__dataReuse = dataReuse;
-            this.__eDisplayTechnology = eDisplayTechnology;
-            this.__GcGtcolorPatchSet = GcGtcolorPatchSet;
-            this.__customPanelGamma = customPanelGamma;
-            this.__enableNativePreservingPGC = enableNativePreservingPGC;
-            this.__useNativeWP = useNativeWP;
-            this.__targetChromaticitiesForRGB = targetChromaticitiesForRGB;
+            DCCM.CalibrationConfigContext calibrationConfig = new DCCM.CalibrationConfigContext();
+            calibrationConfig.eUserPickSourceGamma = __eUserPickSourceGamma;
+            calibrationConfig.userStrSourceGamma = __userStringSourceGamma;
+            calibrationConfig.useNativeWP = __useNativeWP;
+            calibrationConfig.dataAppendAndConstraintOption = __dataAppendAndConstraintOption;
+            calibrationConfig.colorPatternConfig = __colorPatternConfig;
+            return DCCM.Calibration.Function_RunHDRValidationSequence(__params, calibrationConfig, __toneMappingLUT, __validationOptions ?? new ValidationTypeOptions(),
+                                                                       out validationResultPW, out validationResultTM, out achievedLuminanceForTMLUTentries,
+                                                                       out luminanceErrorPercentageForTMLUTentries);
         }
-    }
-    /// <summary>
-    /// The settings for a panel check covering the GC, GT and WPC stages. It exposes no result
-    /// field.
-    /// </summary>
-    public class CalibrationSequence_PANEL_GC_GT_WPC_VALIDATION : ICalibrationSequence
-    {
-        private CommonCalibrationParams __params;
-        private ColorPatchSet __eColorPatchSet;
-        private UserPickGamma __eUserPickSourceGamma;
-        private UserPickCalibPanelGamma __eCalibPanelGamma;
 
-        private Double __targetWP_x;
-        private Double __targetWP_y;
-
-        private Double __customPanelGamma;
-        private DITHERCONFIG __ditherConfig;
-        private IGC_DITHERCONFIG __igcDitherConfig;
-        private ColorPattern __colorPatternConfig;
-
-        public CalibrationSequence_PANEL_GC_GT_WPC_VALIDATION(
-    CommonCalibrationParams @params, 
-    ColorPatchSet eColorPatchSet, 
-    UserPickGamma eUserPickGamma,
-     UserPickCalibPanelGamma eCalibPanelGamma, 
-    Double customPanelGamma, 
-    Double targetWP_x, 
-    Double targetWP_y, 
-    DITHERCONFIG ditherConfig, IGC_DITHERCONFIG igcDitherConfig, ColorPattern colorPatternConfig
-)
-        {
-            // The shared settings are copied so that a later change to the common settings cannot
-            // alter this run's setup.
-            this.__params = new CommonCalibrationParams(@params);
-            this.__eColorPatchSet = eColorPatchSet;
-            this.__eUserPickSourceGamma = eUserPickGamma;
-            this.__eCalibPanelGamma = eCalibPanelGamma;
-            this.__targetWP_x = targetWP_x;
-            this.__targetWP_y = targetWP_y;
-            this.__customPanelGamma = customPanelGamma;
-            this.__ditherConfig = ditherConfig;
-            this.__igcDitherConfig = igcDitherConfig;
-            this.__colorPatternConfig = colorPatternConfig;
-        }
     }
 
     /// <summary>
@@ -794,6 +738,24 @@ namespace LANROREX
             this.__targetDisplayMaxY = targetDisplayMaxY;
             this.__targetDisplayMinY = targetDisplayMinY;
             this.__adjustedTMLUT = adjustedTMLUT;
+        }
+
+        /// <summary>
+        /// Measures the luminance the panel shows for each entry of the adjusted tone map, into
+        /// retrievedTMLUT (in code, luminance per entry).
+        /// </summary>
+        public virtual CalibrationResult Run()
+        {
+            DCCM.CalibrationConfigContext calibrationConfig = new DCCM.CalibrationConfigContext();
+            calibrationConfig.eUserPickSourceGamma = __userPickSourceGamma;
+            calibrationConfig.eCalibPanelGamma = __calibPanelGamma;
+            calibrationConfig.useNativeWP = __useNativeWP;
+            calibrationConfig.dataAppendAndConstraintOption = __dataAppendAndConstraintOption;
+            calibrationConfig.eDisplayTechnology = __displayTechnology;
+            calibrationConfig.ditherConfig = __ditherConfig;
+            calibrationConfig.igcDitherConfig = __igcDitherConfig;
+            calibrationConfig.colorPatternConfig = new ColorPattern(new ColorRGB(__bitDepth));
+            return DCCM.Calibration.Function_RunTMLUTRetrievalSequence(__params, calibrationConfig, __adjustedTMLUT, __bitDepth, out retrievedTMLUT);
         }
     }
 }

@@ -94,10 +94,16 @@ namespace Talvavan.RALDALIN.Tools.UI.QdcmFC
         }
 
 		/// <summary>
-		/// The core holds no calibration sequence to run for these runs: each reports Error.
+		/// The HDR runs go to HdrVM, which runs them through the core's HDR sequences. The core
+		/// holds no calibration sequence to run for the other runs: each reports Error.
 		/// </summary>
 		protected virtual void RunCalibration(Intent intent)
 		{
+			if (HdrVM.IsHdrRun(intent.Action))
+			{
+				HdrVM.Get().Run(intent, mDevice);
+				return;
+			}
 			intent.PostError(intent.Action + ": the core has no calibration sequence for this run");
 		}
     }

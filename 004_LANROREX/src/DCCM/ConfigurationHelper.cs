@@ -38,6 +38,26 @@ namespace DCCM
             return RESULT.SUCCESS;
         }
 
+        /// <summary>
+        /// The pipes as for the panel's inherent gamut: adaptive backlight and every correction
+        /// off, unity tables loaded, the run's backlight level set.
+        /// </summary>
+        public static RESULT ConfigureHwPipesForHDRGamutMappingValidator(CalibrationConfigContext calibrationConfig, IMDPsContextPipe contextPipe,
+                                                                        IObserverOfCalibrationRun observer, System.IO.StringWriter logStream)
+        {
+            RESULT result = Module1.ehx(contextPipe, calibrationConfig.backlightLevel);
+            string status = "Pipes set for the native panel, backlight level " + calibrationConfig.backlightLevel;
+            if (observer != null)
+            {
+                observer.CalibrationStatusOutput(status);
+            }
+            if (logStream != null)
+            {
+                logStream.WriteLine(status);
+            }
+            return result;
+        }
+
         public static RESULT ConfigurePartialFillRatioForHDRCalib(CalibrationConfigContext calibrationConfig, HDRCalibrationStage hdrCalibStage)
         {
             // Null context or pattern config falls through to the assert and EMPTY_DATA_POINTER.

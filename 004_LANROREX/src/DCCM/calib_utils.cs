@@ -3,6 +3,7 @@ using System.IO;
 
 using LANROREX;
 using QDCMTYPES;
+using static Module1;
 
 namespace DCCM
 {
@@ -14,7 +15,7 @@ namespace DCCM
                                         IMeasuringProbe               probe,
                                         IMDPsContextPipe              contextPipe,
                                         IObserverOfCalibrationRun     observer,
-                                        std.ek*                       logStream,
+                                        StringWriter                  logStream,
                                         GamutMappingValidationResult  gamutMappingResult)
         {
             unsafe
@@ -95,7 +96,7 @@ namespace DCCM
                                         IMeasuringProbe               probe,
                                         IMDPsContextPipe              contextPipe,
                                         IObserverOfCalibrationRun     observer,
-                                        std.ek*                       logStream,
+                                        StringWriter                  logStream,
                                         ColorMeasurement_RGBXYZ[]     nativeColorMeasurements)
         {
             unsafe
@@ -103,7 +104,7 @@ namespace DCCM
                 var panelDepth = calibrationConfig.panelDepth;
                 DBG.Assert(panelDepth.r == panelDepth.g && panelDepth.g == panelDepth.b, "Inconsistent panel depth between RGB channels");
 
-                var pipesResult = ConfigureCalibrationPipes(contextPipe, observer, logStream, UserPickCalibPanelGamma.NONE, null, null, null, QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_UNKNOWN, calibrationConfig.igcDitherConfig, calibrationConfig.ditherConfig, null, null);
+                var pipesResult = ApiInspecter.SetPGCandOtherDSPPBlocks(contextPipe, observer, logStream, UserPickCalibPanelGamma.NONE, null, null, null, QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_UNKNOWN, calibrationConfig.igcDitherConfig, calibrationConfig.ditherConfig, null, null);
                 if (pipesResult != DCCM.RESULT.SUCCESS)
                 {
                     return pipesResult;
@@ -114,7 +115,7 @@ namespace DCCM
                 // operator on the dither config type.
                 if ((object)ditherConfig != null)
                 {
-                    ApplyDitherConfig(contextPipe, ditherConfig);
+                    BridgeToPartner.ApplyDitherSettingsForDSPP(contextPipe, ditherConfig);
                 }
 
                 return Function_MeasurePattern(calibrationConfig, probe, contextPipe, nativeColorMeasurements, observer);
@@ -124,13 +125,13 @@ namespace DCCM
         internal static QDCMTYPES.DITHERCONFIG
         GetDITHERCONFIGforGMCorrection(QDCMTYPES.Correction correctionGM, string displayFolder)
         {
-            return GetDITHERCONFIGfromGMDescFile(displayFolder, correctionGM);
+            return FunctionProvider_GetDITHERCONFIGForCorrection.GetDITHERCONFIGforGMCorrection(correctionGM, displayFolder);
         }
 
         internal static QDCMTYPES.DITHERCONFIG
         GetDITHERCONFIGforWPC_OLEDCorrection(QDCMTYPES.Correction correctionWP, string folder)
         {
-            return GetDITHERCONFIGfromWPC_OLED_DescFile(folder, correctionWP);
+            return FunctionProvider_GetDITHERCONFIGForCorrection.GetDITHERCONFIGforWPC_OLEDCorrection(correctionWP, folder);
         }
         #endregion
         #region -- COLOUR FUNCTION HELPER FUNCTIONS --
@@ -213,6 +214,24 @@ namespace DCCM
 
         #endregion
         #region -- ARRAY HELPER FUNCTIONS --
+        /// <summary>
+        /// The index of the measured colour shown with the candidate's R, G and B codes (each
+        /// within half a code), or -1 when none was.
+        /// </summary>
+        internal static int
+        FindIndexForColor(ColorMeasurement_RGBXYZ[] measuredColors, ColorData_RGB candidateRGB)
+        {
+            for (int i = 0; i < measuredColors.Length; i++)
+            {
+                if (Math.Abs(measuredColors[i].R - candidateRGB.R) < 0.5 && Math.Abs(measuredColors[i].G - candidateRGB.G) < 0.5
+                    && Math.Abs(measuredColors[i].B - candidateRGB.B) < 0.5)
+                {
+                    return i;
+                }
+            }
+            return -1;
+        }
+
         internal static int[]
         ReOrderArrayIndexToRGB(int[] inData) 
         {

@@ -1,0 +1,233 @@
+using System;
+using System.ComponentModel;
+using System.Drawing;
+using System.Threading;
+using System.Windows.Forms;
+using Talvavan.RALDALIN.Tools.Framework;
+
+namespace Talvavan.RALDALIN.Tools.UI
+{
+    /// <summary>
+    /// The HDR page of the HDR workflow: HdrVM's calibration settings, its runs (the
+    /// pre-calibration, the tone map with its validation, the measurement of the tuned tone map,
+    /// the blob sent to the display) and its tone map, plotted as input against target and
+    /// achieved luminance.
+    /// </summary>
+    internal sealed class HdrView : WorkflowView
+    {
+        private TableLayoutPanel tableMain;
+        private ComboBox listMode;
+        private ComboBox listDataOption;
+        private ComboBox listPatchSet;
+        private CheckBox chkNativeGamut;
+        private CheckBox chkHLG;
+        private NumericUpDown numNominal;
+        private CheckBox chkUHDA;
+        private CheckBox chkAmazon;
+        private CheckBox chkVisualTest;
+        private FlatButton btnCalibrate;
+        private FlatButton btnToneMap;
+        private FlatButton btnMeasure;
+        private FlatButton btnBlob;
+        private HDRPlot plotLut;
+        private HdrVM mVM = null;
+
+        public HdrView()
+        {
+            InitializeComponent();
+            mVM = HdrVM.Get();
+            listPatchSet.Items.AddRange(mVM.HDRPatchSetOptions);
+            mVM.LUT = plotLut.LUT;
+            mVM.PropertyChanged += HandlePropertyChanged;
+            chkHLG.CheckedChanged += (s, e) => mVM.SwitchToHLG(chkHLG.Checked);
+            btnCalibrate.Click += (s, e) => RunInBackground(() => { mVM.Apply(); SettingsVM.Get().RunJobs(); });
+            btnToneMap.Click += (s, e) => RunInBackground(mVM.RunToneMap);
+            btnMeasure.Click += (s, e) => RunInBackground(mVM.MeasureTMLUT);
+            btnBlob.Click += (s, e) => { ApplySettings(); mVM.ApplyBlob(); };
+        }
+
+        public override void EnterView()
+        {
+            txtTitle.Text = "HDR Calibration";
+            listMode.SelectedIndex = mVM.Mode - 1;
+            listDataOption.SelectedIndex = mVM.DataOption;
+            listPatchSet.SelectedItem = mVM.HDRPatchSet;
+            chkNativeGamut.Checked = mVM.UseNativeGamut;
+            chkHLG.Checked = mVM.HLGMode;
+            numNominal.Value = (decimal)mVM.NominalDisplay;
+            chkUHDA.Checked = mVM.EnableUHDAValidation;
+            chkAmazon.Checked = mVM.EnableAmazonValidation;
+            chkVisualTest.Checked = mVM.VisualTestPassed;
+            UpdatePlot();
+        }
+
+        public override void ApplySettings()
+        {
+            mVM.Mode = listMode.SelectedIndex + 1;
+            mVM.DataOption = listDataOption.SelectedIndex;
+            mVM.HDRPatchSet = (string)listPatchSet.SelectedItem;
+            mVM.UseNativeGamut = chkNativeGamut.Checked;
+            mVM.NominalDisplay = (double)numNominal.Value;
+            mVM.EnableUHDAValidation = chkUHDA.Checked;
+            mVM.EnableAmazonValidation = chkAmazon.Checked;
+            mVM.VisualTestPassed = chkVisualTest.Checked;
+        }
+
+        /// <summary>
+        /// A run takes the page's settings and goes on a thread of its own; the native white
+        /// point, native gamut and custom panel gamma together are refused.
+        /// </summary>
+        private void RunInBackground(ThreadStart run)
+        {
+            ApplySettings();
+            if (!mVM.ValidateNative())
+            {
+                LOG.Error("HDR", "The native white point, native gamut and a custom panel gamma cannot be combined.");
+                return;
+            }
+            Thread thd = new Thread(run);
+            thd.Name = "HDR";
+            thd.IsBackground = true;
+            thd.Start();
+        }
+
+        private void HandlePropertyChanged(object sender, PropertyChangedEventArgs e)
+        {
+            if (e.PropertyName != "Gamut" && e.PropertyName != "ToneMap")
+            {
+                return;
+            }
+            if (InvokeRequired)
+            {
+                BeginInvoke(new MethodInvoker(UpdatePlot));
+            }
+            else
+            {
+                UpdatePlot();
+            }
+        }
+
+        /// <summary>
+        /// The plot spans the gamut's input range onto its target range; the achieved curve shows
+        /// once a node has one.
+        /// </summary>
+        private void UpdatePlot()
+        {
+            GamutMapResult gamut = mVM.P3Gamut;
+            if (gamut.Lut_Size > 0)
+            {
+                plotLut.SetPanelMaxLumin(gamut.DefaultLutY[0, gamut.Lut_Size - 1], gamut.TargetLuminMax);
+            }
+            plotLut.ShowOutCurve = Array.Exists(plotLut.LUT, node => node.OutY > 0);
+            plotLut.UpdateCurve();
+        }
+
+        private void InitializeComponent()
+        {
+            this.tableMain = new TableLayoutPanel();
+            this.listMode = new ComboBox();
+            this.listDataOption = new ComboBox();
+            this.listPatchSet = new ComboBox();
+            this.chkNativeGamut = new CheckBox();
+            this.chkHLG = new CheckBox();
+            this.numNominal = new NumericUpDown();
+            this.chkUHDA = new CheckBox();
+            this.chkAmazon = new CheckBox();
+            this.chkVisualTest = new CheckBox();
+            this.btnCalibrate = new FlatButton();
+            this.btnToneMap = new FlatButton();
+            this.btnMeasure = new FlatButton();
+            this.btnBlob = new FlatButton();
+            this.plotLut = new HDRPlot();
+            this.panelA.SuspendLayout();
+            this.panelB.SuspendLayout();
+            this.SuspendLayout();
+            // 
+            // panelA
+            // 
+            this.panelA.Controls.Add(this.tableMain);
+            this.panelA.Padding = new Padding(20, 10, 10, 10);
+            this.panelA.Size = new Size(380, 590);
+            // 
+            // panelB
+            // 
+            this.panelB.Controls.Add(this.plotLut);
+            this.panelB.Padding = new Padding(10);
+            // 
+            // tableMain
+            // 
+            this.tableMain.ColumnCount = 2;
+            this.tableMain.ColumnStyles.Add(new ColumnStyle(SizeType.Absolute, 170F));
+            this.tableMain.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 100F));
+            this.tableMain.Dock = DockStyle.Fill;
+            this.tableMain.Name = "tableMain";
+            this.listMode.Items.AddRange(new object[] { "Mode 1", "Mode 2", "Mode 3" });
+            this.listDataOption.Items.AddRange(new object[] { "Option 0", "Option 1" });
+            this.numNominal.Maximum = 10000;
+            this.numNominal.Minimum = 100;
+            AddRow("Mode", this.listMode);
+            AddRow("Data Option", this.listDataOption);
+            AddRow("Patch Set", this.listPatchSet);
+            AddRow("Native Gamut", this.chkNativeGamut);
+            AddRow("HLG", this.chkHLG);
+            AddRow("Nominal Peak (nits)", this.numNominal);
+            AddRow("UHDA Validation", this.chkUHDA);
+            AddRow("Amazon Validation", this.chkAmazon);
+            AddRow("Visual Test Passed", this.chkVisualTest);
+            AddButton(this.btnCalibrate, "Calibrate");
+            AddButton(this.btnToneMap, "Tone Map");
+            AddButton(this.btnMeasure, "Measure");
+            AddButton(this.btnBlob, "Apply Blob");
+            // 
+            // plotLut
+            // 
+            this.plotLut.BackColor = Color.FromArgb(51, 54, 55);
+            this.plotLut.Dock = DockStyle.Fill;
+            this.plotLut.ForeColor = Color.White;
+            this.plotLut.Name = "plotLut";
+            this.plotLut.Text = "Tone Map";
+            // 
+            // HdrView
+            // 
+            this.BackColor = Color.FromArgb(61, 64, 65);
+            this.Name = "HdrView";
+            this.panelA.ResumeLayout(false);
+            this.panelB.ResumeLayout(false);
+            this.ResumeLayout(false);
+        }
+
+        private void AddRow(string name, Control ctrl)
+        {
+            Label label = new Label();
+            label.Text = name;
+            label.ForeColor = Color.White;
+            label.AutoSize = true;
+            label.Anchor = AnchorStyles.Left;
+            ctrl.Anchor = AnchorStyles.Left | AnchorStyles.Right;
+            ctrl.ForeColor = (ctrl is CheckBox) ? Color.White : Color.Black;
+            if (ctrl is ComboBox)
+            {
+                ((ComboBox)ctrl).DropDownStyle = ComboBoxStyle.DropDownList;
+            }
+            this.tableMain.RowStyles.Add(new RowStyle(SizeType.Absolute, 32F));
+            this.tableMain.Controls.Add(label, 0, this.tableMain.RowCount);
+            this.tableMain.Controls.Add(ctrl, 1, this.tableMain.RowCount);
+            this.tableMain.RowCount++;
+        }
+
+        private void AddButton(FlatButton btn, string text)
+        {
+            btn.Color1 = Color.Gainsboro;
+            btn.Color2 = Color.DimGray;
+            btn.ForeColor = Color.Black;
+            btn.HLcolor1 = Color.WhiteSmoke;
+            btn.HLcolor2 = Color.Silver;
+            btn.Size = new Size(160, 30);
+            btn.Text = text;
+            btn.Anchor = AnchorStyles.Left;
+            this.tableMain.RowStyles.Add(new RowStyle(SizeType.Absolute, 38F));
+            this.tableMain.Controls.Add(btn, 1, this.tableMain.RowCount);
+            this.tableMain.RowCount++;
+        }
+    }
+}
