@@ -90,6 +90,7 @@ namespace Talvavan.RALDALIN.Tools.Tests
             Assert.Equal(true, info.GetData("has_frame_capture"));
 
             Intent gc = Run("GET_GC_INFO");
+            Assert.True(Ui.WaitFor(() => gc.Status == IntentStatus.Done));
             Assert.Equal(1024, gc.GetData("gc_lut_size"));
             Assert.Equal(GC_ROUNDING.GC_ROUNDING_OFF, gc.GetData("gc_default_rounding"));
         }

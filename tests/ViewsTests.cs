@@ -108,11 +108,12 @@ namespace Talvavan.RALDALIN.Tools.Tests
 
             XElement settings = new XElement("workflow");
             ((Talvavan.RALDALIN.Tools.UI.IWorkflowView)view).SaveSetting(settings);
-            Part<ListBox>(view, "listBoxRedStrength").SelectedIndex = 3;
+            // The lists read Off, Low, Mid, Hi.
+            Part<ListBox>(view, "listBoxRedStrength").SelectedIndex = 0;
             Assert.Equal(core::LANROREX.DITHER_defaults.STRENGTH_OFF, panel.DitherDepths[0]);
 
             Assert.True(((Talvavan.RALDALIN.Tools.UI.IWorkflowView)view).LoadSetting(settings));
-            Assert.Equal(0, Part<ListBox>(view, "listBoxRedStrength").SelectedIndex);
+            Assert.Equal(3, Part<ListBox>(view, "listBoxRedStrength").SelectedIndex);
             Assert.Equal(core::LANROREX.DITHER_defaults.STRENGTH_HIGH, panel.DitherDepths[0]);
         }
 
@@ -161,14 +162,15 @@ namespace Talvavan.RALDALIN.Tools.Tests
         }
 
         [UiFact]
-        public void ToneAdjustmentDragOfAControlPointSendsTheRaisedCurve()
+        public void ToneAdjustmentDragOnTheCurveAddsAPointAndSendsTheRaisedCurve()
         {
             // On a linear content gamma entry 128 of the display's 257-entry IGC LUT is code 2048.
             Intent linear = new Intent("SET_CONTENT_GAMMA");
             linear.SetData("gamma", "Linear");
             linear.Run();
             Control view = View("IGCToneAdjustmentControl");
-            Part<NumericUpDown>(view, "numericUpDownFreedrawPointsOnReset").Value = 3;
+            // Reset with no points between the ends: the curve is the straight line between them.
+            Part<NumericUpDown>(view, "numericUpDownFreedrawPointsOnReset").Value = 0;
             Part<Button>(view, "flatButtonResetFreedraw").PerformClick();
             Drag(Part<Chart>(view, "chartIGCToneAdjustmentPlot"), 2048, 2048, 2048, 3072);
 

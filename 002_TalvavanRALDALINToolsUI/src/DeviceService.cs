@@ -635,15 +635,20 @@ namespace Talvavan.RALDALIN.Tools.UI
             });
         }
 
+        /// <summary>
+        /// Answered from a worker thread: the panel gamma view starts this request and completes
+        /// it in its StatusChanged handler, which the intent hands to a sending control's UI
+        /// thread only when the status changes on another thread.
+        /// </summary>
         private void HandleGCInfo(Intent intent)
         {
-            OnDevice(intent, dev =>
+            System.Threading.ThreadPool.QueueUserWorkItem(state => OnDevice(intent, dev =>
             {
                 intent.SetData("gc_lut_size", dev.MDP.GetGlobalGCLUTSize());
                 intent.SetData("gc_roundings", dev.MDP.GetAvailableGC_ROUNDINGs());
                 intent.SetData("gc_default_rounding", dev.MDP.GetDefaultGC_ROUNDING());
                 return true;
-            });
+            }));
         }
 
         /// <summary>

@@ -116,7 +116,8 @@ namespace Talvavan.RALDALIN.Tools.UI
             // Tuning options, then the views the plug-ins register in category "Tune".
             flow = Add("WORKFLOW_TUNING", "Tuning", WorkflowCategory.Tuning);
             flow.AddItem(typeof(TuneOptionsView), "Tuning");
-            AddExtension(new WorkflowItem(typeof(SharpnessView), "Tune", "Sharpness", "Sharpness"));
+            // Named apart from the views plug-in's "Sharpness": the tab finds its pages by name.
+            AddExtension(new WorkflowItem(typeof(SharpnessView), "Tune", "QSEED3 Sharpness", "Sharpness"));
 
             // Probe, panel configuration, measurement, colour error, report.
             flow = Add("WORKFLOW_COLOR_ERROR_ESTIMATION", "Color Error Estimation", WorkflowCategory.Validation);

@@ -230,13 +230,13 @@ namespace QdcmViews
             switch(eDither)
             {
                 case LANROREX.DITHER_defaults.STRENGTH_OFF:
-                    return 3;
-                case LANROREX.DITHER_defaults.STRENGTH_LOW:
-                    return 2;
-                case LANROREX.DITHER_defaults.STRENGTH_MID:
-                    return 1;
-                case LANROREX.DITHER_defaults.STRENGTH_HIGH:
                     return 0;
+                case LANROREX.DITHER_defaults.STRENGTH_LOW:
+                    return 1;
+                case LANROREX.DITHER_defaults.STRENGTH_MID:
+                    return 2;
+                case LANROREX.DITHER_defaults.STRENGTH_HIGH:
+                    return 3;
                 default:
                     Debug.Assert(false, "Dither: Invalid Strength selection");
                     return 0;
@@ -244,7 +244,8 @@ namespace QdcmViews
         }
 
         /// <summary>
-        /// Index 0 maps to HIGH and index 3 to OFF. An out-of-range index, including -1 from a
+        /// Index 0 maps to OFF and index 3 to HIGH, the order of the lists (Off, Low, Mid, Hi) as
+        /// in the panel dither of the panel gamma view. An out-of-range index, including -1 from a
         /// cleared list, asserts in debug builds and falls back to HIGH.
         /// </summary>
         private uint StrengthValueFromListBoxIndex(uint index)
@@ -252,13 +253,13 @@ namespace QdcmViews
             switch (index)
             {
                 case 0:
-                    return LANROREX.DITHER_defaults.STRENGTH_HIGH;
-                case 1:
-                    return LANROREX.DITHER_defaults.STRENGTH_MID;
-                case 2:
-                    return LANROREX.DITHER_defaults.STRENGTH_LOW;
-                case 3:
                     return LANROREX.DITHER_defaults.STRENGTH_OFF;
+                case 1:
+                    return LANROREX.DITHER_defaults.STRENGTH_LOW;
+                case 2:
+                    return LANROREX.DITHER_defaults.STRENGTH_MID;
+                case 3:
+                    return LANROREX.DITHER_defaults.STRENGTH_HIGH;
                 default:
                     Debug.Assert(false, "Dither: Invalid Strength selection");
                     return LANROREX.DITHER_defaults.STRENGTH_HIGH;

@@ -40,13 +40,16 @@ namespace QdcmViews
             if (x <= points[0].XValue || x >= points[points.Count - 1].XValue)
                 return null;
 
-            DataPoint curvePoint = null;
-            foreach (DataPoint pt in curve)
+            // The curve is drawn as straight lines between its points (the control points alone
+            // while it is linear), so its height at x lies on the line between the two around x.
+            double y = double.NaN;
+            for (int i = 1; i < curve.Count && double.IsNaN(y); i++)
             {
-                if (curvePoint == null || Math.Abs(pt.XValue - x) < Math.Abs(curvePoint.XValue - x))
-                    curvePoint = pt;
+                DataPoint a = curve[i - 1], b = curve[i];
+                if (a.XValue <= x && x <= b.XValue)
+                    y = a.XValue == b.XValue ? a.YValues[0] : a.YValues[0] + (b.YValues[0] - a.YValues[0]) * (x - a.XValue) / (b.XValue - a.XValue);
             }
-            if (curvePoint == null || Math.Abs(area.AxisY.ValueToPixelPosition(curvePoint.YValues[0]) - mouse.Y) > pixelsY)
+            if (double.IsNaN(y) || Math.Abs(area.AxisY.ValueToPixelPosition(y) - mouse.Y) > pixelsY)
                 return null;
 
             int index = 0;
@@ -55,7 +58,7 @@ namespace QdcmViews
             if (points[index].XValue == x)
                 return null;
 
-            DataPoint newPoint = new DataPoint(x, Math.Round(curvePoint.YValues[0]));
+            DataPoint newPoint = new DataPoint(x, Math.Round(y));
             newPoint.MarkerBorderColor = Color.White;
             newPoint.MarkerSize = 6;
             newPoint.MarkerStyle = MarkerStyle.Circle;

@@ -1732,7 +1732,8 @@ namespace QdcmViews
             if (CorrectionsModeCategoryForPanelGamma.PanelGammaCorrectionsModeCategory_AnyTypeModulatorsDisabled == GCLUTUtils.GetCorrectionsModeCategory(__correction, __displayFolder))
             {
                 // Checking that the value lies between the rows counted in the chart gamma.
-                foreach (int checkedItem in this.checkedListBoxPanelGammaPlot.CheckedIndices)
+                // Over a copy: unchecking changes CheckedIndices (which Mono enumerates live).
+                foreach (int checkedItem in new System.Collections.ArrayList(this.checkedListBoxPanelGammaPlot.CheckedIndices))
                 {
                     this.checkedListBoxPanelGammaPlot.SetItemChecked(checkedItem, false);
                 }
@@ -1747,7 +1748,7 @@ namespace QdcmViews
             else if (CorrectionsModeCategoryForPanelGamma.PanelGammaCorrectionsModeCategory_SingleModelModulatorsEnabled == GCLUTUtils.GetCorrectionsModeCategory(__correction, __displayFolder))
             {
                 // ideally just one item, but to be safe if there are many uncheck everything.
-                foreach (int checkedItem in this.checkedListBoxPanelGammaPlot.CheckedIndices)
+                foreach (int checkedItem in new System.Collections.ArrayList(this.checkedListBoxPanelGammaPlot.CheckedIndices))
                 {
                     if (checkedItem >= 0)
                     {
@@ -1887,6 +1888,9 @@ namespace QdcmViews
                 this.__LUT_SIZE);
             // ShowDialog is modal and does not return until the form closes.
             this.__freedrawForm.ShowDialog();
+            // The form is only hidden when closed. Hiding ends the dialog, but Mono gives the
+            // window back the input ShowDialog took only when a dialog really closes.
+            this.FindForm().Enabled = true;
         }
 
         void fileSystemWatcherExtensionsFolder_Changed(object sender, System.IO.FileSystemEventArgs e)

@@ -2260,6 +2260,9 @@ namespace QdcmViews
             this.dataGridViewToneResponse.Location = new System.Drawing.Point(441, 519);
             this.dataGridViewToneResponse.Name = "dataGridViewToneResponse";
             this.dataGridViewToneResponse.ReadOnly = true;
+            // A read-only grid has no row for new records; Mono adds one unless told, and its
+            // AllCells sizing then fails on that row while the columns are being bound.
+            this.dataGridViewToneResponse.AllowUserToAddRows = false;
             this.dataGridViewToneResponse.RowHeadersVisible = false;
             dataGridViewCellStyle1.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(61)))), ((int)(((byte)(64)))), ((int)(((byte)(65))))); ;
             dataGridViewCellStyle1.ForeColor = System.Drawing.Color.White;

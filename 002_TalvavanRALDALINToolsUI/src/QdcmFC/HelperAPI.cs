@@ -187,7 +187,9 @@ namespace Talvavan.RALDALIN.Tools.UI.QdcmFC
         {
             var name = AppContext.Get().GetItem("correction", "None");
             intent.SetData("correction", name);
-            intent.SetData("correction_enum", StringToCorrectionMapper.MapToCorrection(name));
+            // "None" (nothing engaged yet) names no Correction: the display is in its default mode.
+            Correction correction = StringToCorrectionMapper.MapToCorrection(name);
+            intent.SetData("correction_enum", correction == Correction.unknown ? Correction.DEFAULT : correction);
             if (mDevice != null && mDevice.IsConnected)
             {
                 PCCM pccm = mDevice.MDP.GetGlobalPCCM(mDevice.SelectedDisplayID);
