@@ -114,10 +114,11 @@ namespace Talvavan.RALDALIN.Tools.Tests
             OnUi(() => { act.Initialize(); return 0; });
             Assert.Contains(OnUi(() => window.MainMenuStrip.Items.Cast<ToolStripMenuItem>().SelectMany(m => m.DropDownItems.Cast<ToolStripItem>()).Select(i => i.Text).ToArray()), t => t == "Step Tool");
 
-            // Options page, then A, B: Next, Next (Finish shows), Back, Next, Finish goes home.
+            // Correction and options pages, then A, B: Next, Next (Finish shows), Back, Next, Finish goes home.
             string[] trace = OnUi(() =>
             {
                 WorkflowButton("Tuning").PerformClick();
+                Click(tab, "btnNext");
                 Keep(tab, "Step A", "Step B");
                 var steps = new System.Collections.Generic.List<string> { tab.Index.ToString() };
                 Click(tab, "btnNext"); steps.Add(tab.Index + ":" + act.A.Entered);
@@ -127,12 +128,14 @@ namespace Talvavan.RALDALIN.Tools.Tests
                 steps.Add(TabWorkflow.Get().Parent.Visible.ToString());
                 return steps.ToArray();
             });
-            Assert.Equal(new[] { "0", "1:1", "2:1:Finish", "1:2", "True" }, trace);
+            Assert.Equal(new[] { "1", "2:1", "3:1:Finish", "2:2", "True" }, trace);
 
-            // Only A chosen, A set to 42, saved on A's page; after a change the file brings both back.
+            // Only A chosen, A set to 42, saved on A's page; after a change the file brings both back
+            // and shows the options page.
             int[] loaded = OnUi(() =>
             {
                 WorkflowButton("Tuning").PerformClick();
+                Click(tab, "btnNext");
                 Keep(tab, "Step A");
                 Click(tab, "btnNext");
                 act.A.Value = 42;
@@ -147,7 +150,7 @@ namespace Talvavan.RALDALIN.Tools.Tests
                 load.Run();
                 return new[] { tab.Index, WorkflowFactory.Get().CurrentWorkflow.List.Count, act.A.Value };
             });
-            Assert.Equal(new[] { 1, 2, 42 }, loaded);
+            Assert.Equal(new[] { 1, 3, 42 }, loaded);
             Assert.Equal("WORKFLOW_TUNING", XDocument.Load(file).Root.Element("id").Value);
         }
     }

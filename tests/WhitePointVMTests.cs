@@ -83,6 +83,17 @@ namespace Talvavan.RALDALIN.Tools.Tests
             Assert.True(ctx.ScaleFactor.b < ctx.ScaleFactor.g && ctx.ScaleFactor.g < ctx.ScaleFactor.r);
             var pccm = ((SimulatedDisplay)dev.ApiDevice).GetGlobalPCCM(dev.SelectedDisplayID);
             Assert.Equal(ctx.ScaleFactor.b, pccm.b.b, 4);
+            Assert.Contains("Luminance Loss: " + ctx.Luminloss + "%", File.ReadAllText(ReportVM.Get().FileName));
+        }
+
+        [UiFact]
+        public void PanelPageListsTheGammasAndSetsTheChosenContentGammaByName()
+        {
+            FCDevice dev = Connected();
+            PipeConfigVM pipe = PipeConfigVM.Get();
+            Assert.Contains("Gamma Correction", pipe.PanelGammaList);
+            pipe.SetSourceGamma(Array.IndexOf(pipe.SourceGammaList, "HDTV REC709"));
+            Assert.Equal("HDTV REC709", dev.ContentGamma);
         }
 
         private static XElement Send(string request)

@@ -112,14 +112,14 @@ namespace Talvavan.RALDALIN.Tools.UI
 		public GammaConfig Gamma { get; set; }
 
 		/// <summary>
-		/// Only the index is sent. Dither settings are read from Gamma at call time, and by default
-		/// nothing is written to hardware.
+		/// The index is one into the source gamma list, whose name is sent. Dither settings are
+		/// read from Gamma at call time, and by default nothing is written to hardware.
 		/// </summary>
 		public void SetSourceGamma(int index, bool apply_to_hw = false)
 		{
 			Intent intent = new Intent("SET_CONTENT_GAMMA");
 			intent.Sender = this;
-			intent.SetData("gamma_index", index);
+			intent.SetData("gamma", mSourceGammaList[index]);
 			intent.SetData("enable_igc_dither", Gamma.EnableIgcDither);
 			intent.SetData("igc_dither_strength", Gamma.IgcDitherStrength);
 			intent.SetData("apply_to_hw", apply_to_hw);

@@ -303,6 +303,7 @@ namespace Talvavan.RALDALIN.Tools.UI
             SetIntentHandler("GET_OPTIONS", HandleOptions);
             RegisterToolHandlers();
             RegisterHdrHandlers();
+            RegisterPipeHandlers();
         }
 
         protected override void RegisterDataTypes()
@@ -325,7 +326,7 @@ namespace Talvavan.RALDALIN.Tools.UI
             SetDataType("ENABLE_DITHER", "enable", "bool");
             SetDataType("ENABLE_PA_DITHER", "enable", "bool");
             SetDataType("SET_SHARPNESS", "value", "integer - QSEED3 sharpness");
-            SetDataType("SET_CONTENT_GAMMA", "gamma", "string", "igc_dither_strength", "int", "enable_igc_dither", "bool");
+            SetDataType("SET_CONTENT_GAMMA", "gamma", "string", "igc_dither_strength", "int", "enable_igc_dither", "bool", "apply_to_hw", "bool - upload the IGC LUT (default)");
         }
 
         /// <summary>
@@ -605,7 +606,7 @@ namespace Talvavan.RALDALIN.Tools.UI
         /// <summary>
         /// The content gamma of the selected display ("gamma", named as the panel gamma view names
         /// it) and its IGC dither; what is not sent stays as it was. The gamma's IGC LUT is
-        /// uploaded; an unknown gamma is an error.
+        /// uploaded unless "apply_to_hw" is false; an unknown gamma is an error.
         /// </summary>
         private void HandleSetContentGamma(Intent intent)
         {
@@ -620,6 +621,10 @@ namespace Talvavan.RALDALIN.Tools.UI
                 dev.ContentGamma = gamma;
                 dev.IgcDitherStrength = intent.GetData("igc_dither_strength", dev.IgcDitherStrength);
                 dev.EnableIgcDither = intent.GetData("enable_igc_dither", dev.EnableIgcDither);
+                if (!intent.GetData("apply_to_hw", true))
+                {
+                    return true;
+                }
                 ushort[] lut = new IGCLUTs().GetIGCLUTEntriesFor(pick, IGCLUTUtils.GetIGCLUTSize(dev.MDP));
                 return UploadIGC(dev, lut, lut, lut, (uint)dev.IgcDitherStrength, dev.EnableIgcDither);
             });

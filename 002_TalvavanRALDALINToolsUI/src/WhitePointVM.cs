@@ -128,7 +128,8 @@ namespace Talvavan.RALDALIN.Tools.UI
         }
 
         /// <summary>
-        /// The report reads the logs among the display folder's files.
+        /// The report reads the logs among the display folder's files; the run's page, which the
+        /// core keeps encrypted, is written out under Reports as the report file to open.
         /// </summary>
         private void ScanReport(string folder, WhitePointReportMode mode)
         {
@@ -138,6 +139,16 @@ namespace Talvavan.RALDALIN.Tools.UI
                 content[file] = FileUtils.GetStringFromFile(file, false);
             }
             mReport.Scan(content, mode);
+
+            string page = Helpers.Action_GetHtmlContentFromHtmlFile(Helpers.Action_GetCalibModeHtmlFile(folder,
+                mode == WhitePointReportMode.OLED ? "White_Point_(OLED)" : "White_Point"), false);
+            if (page != null)
+            {
+                Directory.CreateDirectory(folder + "\\Reports");
+                string report = folder + "\\Reports\\Report_WhitePoint_" + DateTime.Now.ToString("yyyyMMdd-HHmmss") + ".html";
+                File.WriteAllText(report, page);
+                ReportVM.Get().FileName = report;
+            }
         }
 
         public override void SaveSetting(XElement xnode)

@@ -116,8 +116,10 @@ namespace Talvavan.RALDALIN.Tools.UI
             flow.AddItem(typeof(HdrView), "HDR");
             flow.AddItem(typeof(HdrReportView), "Report");
 
-            // Tuning options, then the views the plug-ins register in category "Tune".
+            // The correction to tune, the tuning options, then the views the plug-ins register in
+            // category "Tune".
             flow = Add("WORKFLOW_TUNING", "Tuning", WorkflowCategory.Tuning);
+            flow.AddItem(typeof(CorrectionListView), "Correction");
             flow.AddItem(typeof(TuneOptionsView), "Tuning");
             // Named apart from the views plug-in's "Sharpness": the tab finds its pages by name.
             AddExtension(new WorkflowItem(typeof(SharpnessView), "Tune", "QSEED3 Sharpness", "Sharpness"));
