@@ -247,9 +247,18 @@ namespace Talvavan.RALDALIN.Tools.Tests
         }
 
         [UiFact]
-        public void Calibrator_ARunWithNoSequenceInTheCoreIsAnError()
+        public void Calibrator_RunsTheWhitePointAndARunWithNoSequenceInTheCoreIsAnError()
         {
             Connected();
+            Assert.True(ProbeVM.Get().Connect("Simulator"));
+            Intent wp = new Intent("RUN_CALIBRATION_WHITE_POINT");
+            wp.SetData("color_temp", 5000);
+            System.Threading.Thread thread = new System.Threading.Thread(() => wp.Run());
+            thread.Start();
+            Assert.True(Ui.WaitFor(() => !thread.IsAlive, 60000));
+            Assert.Equal(IntentStatus.Done, wp.Status);
+            Assert.Equal(5000, WhitePointContext.Get().CTLevel);
+
             Intent run = Run("RUN_CALIBRATION_TONE_RESPONSE");
             Assert.Equal(IntentStatus.Error, run.Status);
             Assert.Contains("RUN_CALIBRATION_TONE_RESPONSE", run.GetData("message", string.Empty));

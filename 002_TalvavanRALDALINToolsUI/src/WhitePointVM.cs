@@ -17,6 +17,7 @@ namespace Talvavan.RALDALIN.Tools.UI
     {
         private static WhitePointVM sInstance = null;
         private readonly WhitePointReport mReport = new WhitePointReport();
+        private CalibrationResult mResult = CalibrationResult.Failed_Run_error;
 
         private WhitePointVM()
         {
@@ -80,6 +81,27 @@ namespace Talvavan.RALDALIN.Tools.UI
             }
         }
 
+        /// <summary>
+        /// The calibration block's white point run: the target at "x" and "y", else the black
+        /// body at "color_temp", with "estimate_gamma"; returns the outcome when it has ended.
+        /// </summary>
+        public CalibrationResult Run(Intent job)
+        {
+            if (job.GetData("x") != null)
+            {
+                TargetWhiteSelection = TargetWhiteOption.Custom;
+                SetTargetCT((float)job.GetData("x", 0.3127), (float)job.GetData("y", 0.329));
+            }
+            else if (job.GetData("color_temp") != null)
+            {
+                TargetWhiteSelection = TargetWhiteOption.UseBlackBodyWP;
+                Config.TargetCT = job.GetData("color_temp", Config.TargetCT);
+            }
+            EstimateGamma = job.GetData("estimate_gamma", EstimateGamma);
+            RunCalibration(true);
+            return mResult;
+        }
+
         private void Calibrate()
         {
             Notification.Send("CALIBRATION_START");
@@ -124,6 +146,7 @@ namespace Talvavan.RALDALIN.Tools.UI
                 result = CalibrationResult.Failed_Run_error;
             }
 
+            mResult = result;
             Notification.Send(result == CalibrationResult.OK ? "CALIBRATION_END" : "CALIBRATION_FAIL");
         }
 

@@ -1,3 +1,4 @@
+using LANROREX;
 using Talvavan.RALDALIN.Tools.Framework;
 
 namespace Talvavan.RALDALIN.Tools.UI.QdcmFC
@@ -94,17 +95,39 @@ namespace Talvavan.RALDALIN.Tools.UI.QdcmFC
         }
 
 		/// <summary>
-		/// The HDR runs go to HdrVM, which runs them through the core's HDR sequences. The core
-		/// holds no calibration sequence to run for the other runs: each reports Error.
+		/// The HDR runs go to HdrVM, the sRGB gamut mapping and the colour error estimation to
+		/// GamutMapVM and the white point to WhitePointVM, each run through the core's sequence.
+		/// The core holds no calibration sequence to run for the other runs: each reports Error.
 		/// </summary>
 		protected virtual void RunCalibration(Intent intent)
 		{
-			if (HdrVM.IsHdrRun(intent.Action))
+			CalibrationResult result;
+			switch (intent.Action)
 			{
-				HdrVM.Get().Run(intent, mDevice);
-				return;
+				case "RUN_CALIBRATION_WIDE_GAMUT_MAPPING_MODE_5":
+				case "RUN_COLOR_ERROR_ESTIMATION":
+					result = GamutMapVM.Get().Run(intent);
+					break;
+				case "RUN_CALIBRATION_WHITE_POINT":
+					result = WhitePointVM.Get().Run(intent);
+					break;
+				default:
+					if (HdrVM.IsHdrRun(intent.Action))
+					{
+						HdrVM.Get().Run(intent, mDevice);
+						return;
+					}
+					intent.PostError(intent.Action + ": the core has no calibration sequence for this run");
+					return;
 			}
-			intent.PostError(intent.Action + ": the core has no calibration sequence for this run");
+			if (result == CalibrationResult.OK)
+			{
+				intent.Status = IntentStatus.Done;
+			}
+			else
+			{
+				intent.PostError(intent.Action + " failed: " + result);
+			}
 		}
     }
 }
