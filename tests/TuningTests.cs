@@ -254,5 +254,20 @@ namespace Talvavan.RALDALIN.Tools.Tests
             Assert.Equal(IntentStatus.Error, run.Status);
             Assert.Contains("RUN_CALIBRATION_TONE_RESPONSE", run.GetData("message", string.Empty));
         }
+
+        [UiFact]
+        public void ToneAdjustment_ACurveSavedToAFileLoadsBackInterpolated()
+        {
+            Assert.NotEmpty(ServicesTests.Started);
+            string folder = TempFolder();
+            Run("IGC_FREEDRAW_RESTORE_CONTROL_POINTS_FROM_STRING", "controlPointsString", "0,0,2048,3000,4095,4095");
+            Run("IGC_FREEDRAW_SAVE_TO_FILE", "adjustmentLutTxtFileName", Path.Combine(folder, "t.txt"), "controlPointsXmlFileName", Path.Combine(folder, "t.xml"));
+            Run("IGC_FREEDRAW_RESTORE_CONTROL_POINTS_FROM_STRING", "controlPointsString", "0,0,4095,4095");
+            Run("IGC_FREEDRAW_REFRESH_INTERPOLATED_POINTS_LIST");
+
+            Assert.True((bool)Run("IGC_FREEDRAW_RESTORE_CONTROL_POINTS_FROM_SAVE_FILE", "controlPointsFileName", Path.Combine(folder, "t.xml")).GetData("success"));
+            var points = (List<System.Windows.Forms.DataVisualization.Charting.DataPoint>)Run("IGC_FREEDRAW_GET_INTERPOLATED_POINTS_LIST").GetData("points");
+            Assert.Contains(points, p => p.XValue > 1000 && p.XValue < 2048 && p.YValues[0] > p.XValue + 200);
+        }
     }
 }

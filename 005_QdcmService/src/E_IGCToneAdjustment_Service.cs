@@ -549,7 +549,7 @@ namespace QdcmService {
 
     /// <summary>
     /// Reads a file SaveControlPointsDataToFile wrote: "success", and "linearModeOn" when the
-    /// file holds the curve mode.
+    /// file holds the curve mode; the curve is interpolated again from the points read.
     /// </summary>
     private void RestoreControlPointsFromSaveFile(Intent intent, string controlPointsFileName) {
       XmlDocument doc = new XmlDocument();
@@ -571,6 +571,9 @@ namespace QdcmService {
       }
       else if (success) {
         __freedrawCtx.linearModeOn = false;
+      }
+      if (success) {
+        GenerateInterpolatedFreedrawPlot(__freedrawCtx);
       }
       intent.SetData("success", success);
     }
