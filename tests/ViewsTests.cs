@@ -149,6 +149,7 @@ namespace Talvavan.RALDALIN.Tools.Tests
             Part<ComboBox>(view, "comboBoxBitDepth").SelectedIndex = 1;
             Part<Button>(view, "btnCaptureFrame").PerformClick();
 
+            Assert.True(Ui.WaitFor(() => panel.CapturedFrame != null));
             Assert.Equal(panel.Resolution.width * panel.Resolution.height * 4, (uint)panel.CapturedFrame.Length);
         }
 

@@ -259,11 +259,12 @@ namespace QdcmViews
             intent.SetData("bit_depth", __bitDepth);
             intent.Sender = this;
             intent.StatusChanged += HandleIntentStatus_StartFrameCapture;
-            intent.Run();
+            intent.AsyncRun();
         }
 
         /// <summary>
-        /// The capture completes asynchronously: Done loads it, Error says so.
+        /// The capture runs off the UI thread and completes asynchronously: Done loads it, Error
+        /// says so.
         /// </summary>
         private void HandleIntentStatus_StartFrameCapture(object sender, EventArgs e)
         {
