@@ -29,6 +29,8 @@ namespace Talvavan.RALDALIN.Tools.Tests
             Assert.True(ds.ConnectDevice());
             FCDevice dev = ds.SelectedDevice;
             string display = ds.GetDataFolder();
+            // The core sizes a correction's GC LUT by the MDP version its device folder is tied to.
+            Assert.True(DeviceFolderManager.GetMdpHwVersionAssociatedWith(PathBldr.DeviceFolderFromDisplayFolder(display)).HasSameSwInterfaceAs(dev.Version));
 
             // The simulator's panel (linear, wide primaries), measured at full red, green, blue,
             // white and the Macbeth chart, mapped to sRGB with the content and panel both linear.

@@ -160,6 +160,8 @@ namespace Talvavan.RALDALIN.Tools.UI
                     return false;
                 }
 
+                // The core reads the device's MDP version back from its folder (GC LUT sizes, HDR).
+                DeviceFolderManager.AssociateFolderWithMdpHwVersion(AppContext.GetWorkSpace(), mDevice.Version);
                 WhitePointContext wp = WhitePointContext.Get();
                 wp.SetApiDevice(mDevice.ApiDevice);
                 wp.SetDisplayFolder(GetDataFolder());
