@@ -67,10 +67,6 @@ namespace Talvavan.RALDALIN.Tools.UI
 
             // Title
             txtTitle.Text = title;
-
-            // The page is the workflow's calibration step: the run starts as it is shown, and its
-            // outcome arrives as a "Gamut" change.
-            mVM.RunCalibration();
         }
 
         // Chart Size Changed

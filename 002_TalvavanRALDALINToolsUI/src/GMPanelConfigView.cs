@@ -167,6 +167,17 @@ namespace Talvavan.RALDALIN.Tools.UI
             Pull();
         }
 
+        /// <summary>
+        /// Next starts the workflow's gamut run with the values on the page (the HDR page runs its
+        /// own); its outcome reaches the colour error page as a "Gamut" change.
+        /// </summary>
+        public override void OnNext()
+        {
+            if (AppContext.Get().Workflow == "WORKFLOW_HDR") return;
+            Pull();
+            GamutMapVM.Get().RunCalibration();
+        }
+
         protected override void ShowCustomPanelGamma(bool enable)
         {
             base.ShowCustomPanelGamma(enable);
