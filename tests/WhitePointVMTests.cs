@@ -2,6 +2,7 @@ extern alias core;
 
 using System;
 using System.IO;
+using System.Linq;
 using System.Net.Sockets;
 using System.Text;
 using System.Threading;
@@ -96,6 +97,18 @@ namespace Talvavan.RALDALIN.Tools.Tests
             Assert.Equal("HDTV REC709", dev.ContentGamma);
         }
 
+        [UiFact]
+        public void ReportPageListsTheSettingsALoadAppliesAfterEnteringIt()
+        {
+            // A load enters the saved report page first and applies the pages' settings after.
+            WPReportView view = new WPReportView();
+            view.EnterView();
+            SettingsVM.Get().Add("Target White Point", "6000K");
+            view.ApplySettings();
+            ListView list = (ListView)view.Controls.Find("listSettings", true)[0];
+            Assert.Contains(list.Items.Cast<ListViewItem>(), i => i.Text == "Target White Point" && i.SubItems[1].Text == "6000K");
+        }
+
         private static XElement Send(string request)
         {
             if (!sServerStarted)
@@ -134,6 +147,9 @@ namespace Talvavan.RALDALIN.Tools.Tests
             XElement ok = Serving(() => Send(SavedWorkflow));
             Assert.Equal("OK", ok.Element("Code").Value);
             Assert.Equal("0%", WhitePointVM.Get().Report["Luminance Loss"]);
+            // The request's own target (wp_adjust) is the one run.
+            Serving(() => Send(SavedWorkflow.Replace("<x>0.3127</x>", "<x>0.3</x>")));
+            Assert.Equal(0.3, WhitePointContext.Get().Target.X, 4);
 
             Assert.Equal("Error", Serving(() => Send("<workflow><id>WORKFLOW_WHITE_POINT")).Element("Code").Value);
             Assert.Equal("NotSupported", Serving(() => Send(SavedWorkflow.Replace("WORKFLOW_WHITE_POINT", "WORKFLOW_HDR"))).Element("Code").Value);

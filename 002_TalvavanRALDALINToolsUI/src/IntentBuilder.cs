@@ -50,6 +50,8 @@ namespace Talvavan.RALDALIN.Tools.UI
                 {
                     case "WORKFLOW_WHITE_POINT":
                         WhitePointVM vm = WhitePointVM.Get();
+                        // The target the settings give (wp_adjust), else the last one.
+                        vm.LoadSetting(settingNode);
                         // The run ends before the reply; OK does not tell whether it succeeded.
                         vm.RunCalibration(true);
                         Reply(response, QdcmResponseCode.OK, "OK");

@@ -39,6 +39,15 @@ namespace Talvavan.RALDALIN.Tools.UI
             LoadReport();
         }
 
+        /// <summary>
+        /// Loading a settings file enters this page before the pages before it apply their
+        /// settings, so the list is filled again once they have.
+        /// </summary>
+        public override void ApplySettings()
+        {
+            LoadReport();
+        }
+
         protected override void LoadReport()
         {
             Clear();
