@@ -196,6 +196,31 @@ namespace Talvavan.RALDALIN.Tools.Tests
         }
 
         [UiFact]
+        public void MultiZoneImportOfACurveWithAPointJustBelowZeroHueSendsIt()
+        {
+            // What the V1/V2 Import button sends after its options form and file dialog; a
+            // dragged point lands at a fractional hue such as -0.5.
+            Func<string, object[], Intent> run = (action, pairs) =>
+            {
+                Intent intent = new Intent(action);
+                for (int i = 0; i < pairs.Length; i += 2)
+                    intent.SetData((string)pairs[i], pairs[i + 1]);
+                intent.Run();
+                return intent;
+            };
+            string file = Path.Combine(Path.GetTempPath(), "views-tests-mz.xml");
+            run("PA_MULTIZONE_UPDATE_CONTROL_POINT_LIST_FROM_STRING", new object[] { "attribute", "hue", "control_point_string", "-0.5,20", "clearExisting", true });
+            run("SET_PA_MULTIZONE_EXPORT_CONTROL_POINTS_TO_FILE", new object[] { "file", file });
+            run("SET_PA_MULTIZONE_DEFAULT_ADJUSTMENTS", new object[] { "attribute", "hue" });
+            Assert.Equal(0, DeviceTests.Panel().SixZoneHue[383]);
+
+            run("SET_PA_MULTIZONE_IMPORT_CONTROL_POINTS_FROM_FILE", new object[] { "file", file, "importHue", true, "importSaturation", false, "importBrightness", false });
+
+            Assert.InRange(DeviceTests.Panel().SixZoneHue[383], 19, 20);
+            run("SET_PA_MULTIZONE_DEFAULT_ADJUSTMENTS", new object[] { "attribute", "hue" });
+        }
+
+        [UiFact]
         public void PanelGammaFreedrawDragOfTheBlackPointSendsTheRaisedLut()
         {
             string folder = Path.Combine(Path.GetTempPath(), "views-tests-pgc");

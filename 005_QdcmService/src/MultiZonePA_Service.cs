@@ -1000,7 +1000,7 @@ namespace QdcmService
     }
 
     /// <summary>
-    /// Replaces the chosen curves by those of an exported file. False, with no curve changed,
+    /// Replaces the chosen curves by those of an exported file and applies them. False, with no curve changed,
     /// when the file cannot be read or a chosen curve is missing or invalid in it.
     /// </summary>
     private Boolean ImportControlPointDataFrom(string file, Boolean importHue, Boolean importSaturation, Boolean importBrightness)
@@ -1040,6 +1040,8 @@ namespace QdcmService
         chosen[item.Key].freedrawControlDataPoints.AddRange(item.Value.freedrawControlDataPoints);
         chosen[item.Key].cubicInterpolation = item.Value.cubicInterpolation;
       }
+      if (imported.Count > 0)
+        ApplyAllFreedrawProfiles();
       return imported.Count > 0;
     }
 
@@ -1079,7 +1081,7 @@ namespace QdcmService
             // y.
             Int32 index;
             if (x < 0)
-              index = (Int32)x + 360;
+              index = (Int32)Math.Floor(x) + 360;
             else
               index = (Int32)x;
             ctx.LUT360[index] = y;
