@@ -40,26 +40,9 @@ namespace DCCM
         Function_RunGamutMappingSequence(CommonCalibrationParams @params, CalibrationConfigContext calibrationConfig,
                                          bool enableColorErrorCalculation, bool makeGamutMaps)
         {
-            if (@params == null)
-                return CalibrationResult.Failed_CommonCalibrationParams_null;
-            if (@params.probe == null)
-                return CalibrationResult.Failed_MeasuringProbe_null;
-            if (string.IsNullOrEmpty(@params.displayFolder))
-                return CalibrationResult.Failed_Folder_blank;
-
-            calibrationConfig.backlightLevel = @params.backlightLvl;
-            calibrationConfig.panelResponseTime = @params.panelRespTime;
-            calibrationConfig.panelDepth = @params.depthPanel;
-            calibrationConfig.lutDepth = @params.depthLut;
-            calibrationConfig.eCalibMode = @params.calibMode;
-            calibrationConfig.userStrCalibMode = @params.userStrCalibMode;
-            calibrationConfig.userStrPanelPixelFormat = @params.userStrPanelPixelFormat;
-            calibrationConfig.strDisplayFolder = @params.displayFolder;
-            calibrationConfig.strDeviceSN = @params.SN;
-            if (calibrationConfig.colorPatternConfig == null)
-            {
-                calibrationConfig.colorPatternConfig = new ColorPattern(new ColorRGB((ushort)@params.depthPanel.r));
-            }
+            CalibrationResult check = Function_PrepareRun(@params, calibrationConfig);
+            if (check != CalibrationResult.OK)
+                return check;
 
             RESULT result = Function_CalibrateGamutMapping(calibrationConfig, @params.probe, @params.contextPipe, @params.observer,
                                                            enableColorErrorCalculation, makeGamutMaps);

@@ -38,7 +38,7 @@ namespace DCCM
         Function_RunHDRPanelCalibrationSequence(CommonCalibrationParams @params, CalibrationConfigContext calibrationConfig,
                                                 GamutMappingValidationResult panelResult, Dictionary<HDRSourceEncoding, ToneMappingLUT> toneMaps)
         {
-            CalibrationResult check = Function_PrepareHDRRun(@params, calibrationConfig);
+            CalibrationResult check = Function_PrepareRun(@params, calibrationConfig);
             if (check != CalibrationResult.OK)
                 return check;
 
@@ -166,7 +166,7 @@ namespace DCCM
                                                    double[] targetErrors, HDRSourceEncoding encoding, int bitDepth, out int[,] optimizedLUT)
         {
             optimizedLUT = null;
-            CalibrationResult check = Function_PrepareHDRRun(@params, calibrationConfig);
+            CalibrationResult check = Function_PrepareRun(@params, calibrationConfig);
             if (check != CalibrationResult.OK)
                 return check;
 
@@ -221,7 +221,7 @@ namespace DCCM
             peakWhite = null;
             toneMap = null;
             achievedLuminance = luminanceError = null;
-            CalibrationResult check = Function_PrepareHDRRun(@params, calibrationConfig);
+            CalibrationResult check = Function_PrepareRun(@params, calibrationConfig);
             if (check != CalibrationResult.OK)
                 return check;
 
@@ -281,7 +281,7 @@ namespace DCCM
                                            int bitDepth, out double[,] retrievedTMLUT)
         {
             retrievedTMLUT = null;
-            CalibrationResult check = Function_PrepareHDRRun(@params, calibrationConfig);
+            CalibrationResult check = Function_PrepareRun(@params, calibrationConfig);
             if (check != CalibrationResult.OK)
                 return check;
 
@@ -324,10 +324,11 @@ namespace DCCM
         }
 
         /// <summary>
-        /// The shared settings of an HDR run taken from params, as the other runs do.
+        /// The shared settings of a run (white point, gamut mapping, HDR) taken from params; a
+        /// run without a pattern of its own shows each colour full screen on black.
         /// </summary>
         private static CalibrationResult
-        Function_PrepareHDRRun(CommonCalibrationParams @params, CalibrationConfigContext calibrationConfig)
+        Function_PrepareRun(CommonCalibrationParams @params, CalibrationConfigContext calibrationConfig)
         {
             if (@params == null)
                 return CalibrationResult.Failed_CommonCalibrationParams_null;

@@ -110,27 +110,9 @@ namespace DCCM
         Function_RunWhitePointSequence(CommonCalibrationParams @params, CalibrationConfigContext calibrationConfig, UserPickGamma eUserPickPanelGamma,
                                        UInt16 colorTemp, bool estimateGamma, Correction correction)
         {
-            if (@params == null)
-                return CalibrationResult.Failed_CommonCalibrationParams_null;
-            if (@params.probe == null)
-                return CalibrationResult.Failed_MeasuringProbe_null;
-            if (string.IsNullOrEmpty(@params.displayFolder))
-                return CalibrationResult.Failed_Folder_blank;
-
-            calibrationConfig.backlightLevel = @params.backlightLvl;
-            calibrationConfig.panelResponseTime = @params.panelRespTime;
-            calibrationConfig.panelDepth = @params.depthPanel;
-            calibrationConfig.lutDepth = @params.depthLut;
-            calibrationConfig.eCalibMode = @params.calibMode;
-            calibrationConfig.userStrCalibMode = @params.userStrCalibMode;
-            calibrationConfig.userStrPanelPixelFormat = @params.userStrPanelPixelFormat;
-            calibrationConfig.strDisplayFolder = @params.displayFolder;
-            calibrationConfig.strDeviceSN = @params.SN;
-            // Without a pattern of its own the run shows each colour full screen on black.
-            if (calibrationConfig.colorPatternConfig == null)
-            {
-                calibrationConfig.colorPatternConfig = new ColorPattern(new ColorRGB((ushort)@params.depthPanel.r));
-            }
+            CalibrationResult check = Function_PrepareRun(@params, calibrationConfig);
+            if (check != CalibrationResult.OK)
+                return check;
 
             RESULT result = Function_CalibrateWhitePoint(calibrationConfig, @params.probe, @params.contextPipe, @params.observer,
                                                          eUserPickPanelGamma, colorTemp, estimateGamma, correction);
