@@ -353,31 +353,12 @@ namespace DCCM
         internal static RESULT
         RecordGamutMapCorrection(CalibrationConfigContext calibrationConfig, int gmDataCount, Correction correction)
         {
-            Settings settings = new Settings();
+            Settings settings = RunSettings(calibrationConfig);
             Calib_data mapper = new Calib_data(settings);
-            ColorPattern pattern = calibrationConfig.colorPatternConfig;
-            settings.panel_type = mapper.mapDisplayType(calibrationConfig.eDisplayTechnology);
-            settings.panel_brightness = (ushort)calibrationConfig.backlightLevel;
-            settings.content_gamma = mapper.mapSrcContentGamma(calibrationConfig.eUserPickSourceGamma);
-            settings.content_dither_strength = (calibrationConfig.igcDitherConfig != null && calibrationConfig.igcDitherConfig.enable) ? (short)calibrationConfig.igcDitherConfig.strength : (short)-1;
             settings.panel_gamma = mapper.mapPanelGamma(calibrationConfig.eCalibPanelGamma);
             settings.custom_panel_gamma = calibrationConfig.customPanelGamma;
             settings.custom_gamma_patchset = mapper.mapCustomGammaPatchSet(calibrationConfig.eGcGtColorPatchSet);
-            settings.test_pattern_bit_depth = pattern.backColor.bitDepth;
-            settings.test_pattern_coverage = (ushort)Math.Round(pattern.coverageRatio * 100);
-            settings.onPixelRatio = pattern.onPixelRatio;
-            settings.bg_r = pattern.backColor.R;
-            settings.bg_g = pattern.backColor.G;
-            settings.bg_b = pattern.backColor.B;
-            if ((object)calibrationConfig.ditherConfig != null)
-            {
-                DITHERCONFIG dither = calibrationConfig.ditherConfig;
-                settings.ditherConfig.Set(dither.enable, dither.redStrength, dither.greenStrength, dither.blueStrength, dither.temporalEnable, dither.ditherMode);
-            }
-            settings.useNativeWP = calibrationConfig.useNativeWP;
             settings.useNativeGamut = calibrationConfig.useNativeColorGamut;
-            settings.target_WP.x = calibrationConfig.effectiveWP.x;
-            settings.target_WP.y = calibrationConfig.effectiveWP.y;
             settings.customGamutRGBprimaries = calibrationConfig.customGamutRGBprimaries;
 
             Calib_data calibData = new Calib_data(settings);

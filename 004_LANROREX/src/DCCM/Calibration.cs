@@ -267,13 +267,12 @@ namespace DCCM
         }
 
         /// <summary>
-        /// Saves the correction's calibration file: the run's settings and, as its data, the scale
-        /// factors as the panel colour matrix. An estimated panel gamma (non-zero) is kept as a
-        /// custom panel gamma, rounded to the tenths the panel gamma tables hold (1.7 to 2.8).
+        /// The settings every run records in its correction's calibration file: panel type and
+        /// brightness, content gamma and its IGC dither, the test pattern, the dither and the
+        /// target white; each run adds its panel gamma and patch set.
         /// </summary>
-        internal static RESULT
-        RecordWhitePointCorrection(CalibrationConfigContext calibrationConfig, UserPickGamma eUserPickPanelGamma, double estimatedPanelGamma,
-                                   RgbScaleFactor scaleFactor, Correction correction)
+        internal static Settings
+        RunSettings(CalibrationConfigContext calibrationConfig)
         {
             Settings settings = new Settings();
             Calib_data mapper = new Calib_data(settings);
@@ -282,9 +281,6 @@ namespace DCCM
             settings.panel_brightness = (ushort)calibrationConfig.backlightLevel;
             settings.content_gamma = mapper.mapSrcContentGamma(calibrationConfig.eUserPickSourceGamma);
             settings.content_dither_strength = (calibrationConfig.igcDitherConfig != null && calibrationConfig.igcDitherConfig.enable) ? (short)calibrationConfig.igcDitherConfig.strength : (short)-1;
-            settings.panel_gamma = mapper.mapSrcContentGamma((estimatedPanelGamma != 0) ? UserPickGamma.USER_PICK_GAMMA_CUSTOM : eUserPickPanelGamma);
-            settings.custom_panel_gamma = (estimatedPanelGamma != 0) ? Math.Min(Math.Max(Math.Round(estimatedPanelGamma, 1), 1.7), 2.8) : calibrationConfig.customPanelGamma;
-            settings.custom_gamma_patchset = mapper.mapCustomGammaPatchSet(calibrationConfig.eColorPatchSet);
             settings.test_pattern_bit_depth = pattern.backColor.bitDepth;
             settings.test_pattern_coverage = (ushort)Math.Round(pattern.coverageRatio * 100);
             settings.onPixelRatio = pattern.onPixelRatio;
@@ -299,6 +295,23 @@ namespace DCCM
             settings.useNativeWP = calibrationConfig.useNativeWP;
             settings.target_WP.x = calibrationConfig.effectiveWP.x;
             settings.target_WP.y = calibrationConfig.effectiveWP.y;
+            return settings;
+        }
+
+        /// <summary>
+        /// Saves the correction's calibration file: the run's settings and, as its data, the scale
+        /// factors as the panel colour matrix. An estimated panel gamma (non-zero) is kept as a
+        /// custom panel gamma, rounded to the tenths the panel gamma tables hold (1.7 to 2.8).
+        /// </summary>
+        internal static RESULT
+        RecordWhitePointCorrection(CalibrationConfigContext calibrationConfig, UserPickGamma eUserPickPanelGamma, double estimatedPanelGamma,
+                                   RgbScaleFactor scaleFactor, Correction correction)
+        {
+            Settings settings = RunSettings(calibrationConfig);
+            Calib_data mapper = new Calib_data(settings);
+            settings.panel_gamma = mapper.mapSrcContentGamma((estimatedPanelGamma != 0) ? UserPickGamma.USER_PICK_GAMMA_CUSTOM : eUserPickPanelGamma);
+            settings.custom_panel_gamma = (estimatedPanelGamma != 0) ? Math.Min(Math.Max(Math.Round(estimatedPanelGamma, 1), 1.7), 2.8) : calibrationConfig.customPanelGamma;
+            settings.custom_gamma_patchset = mapper.mapCustomGammaPatchSet(calibrationConfig.eColorPatchSet);
 
             Directory.CreateDirectory(calibrationConfig.strDisplayFolder + "\\" + PathFileBldr.CorrectionToString(correction));
             Calib_data calibData = new Calib_data(settings);
