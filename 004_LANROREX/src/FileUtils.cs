@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Xml;
 
 namespace LANROREX
 {
@@ -56,6 +57,31 @@ namespace LANROREX
                 return GetStringFromFile(plain, false);
             }
             return null;
+        }
+
+        /// <summary>
+        /// The root element of an XML file the tool saved (read as GetStrFromFile reads it), with
+        /// the file's text in content. Null when the file is missing, is not XML or its root is not
+        /// rootName.
+        /// </summary>
+        public static XmlElement GetXmlRootFromFile(string file, string rootName, out string content)
+        {
+            content = GetStrFromFile(file, ".xml");
+            if (content == null)
+            {
+                return null;
+            }
+            XmlDocument doc = new XmlDocument();
+            try
+            {
+                doc.LoadXml(content);
+            }
+            catch (XmlException)
+            {
+                return null;
+            }
+            XmlElement root = doc.DocumentElement;
+            return (root != null && root.Name == rootName) ? root : null;
         }
 
         /// <summary>

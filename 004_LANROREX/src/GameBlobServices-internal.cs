@@ -566,22 +566,9 @@ namespace LANROREX
         /// </summary>
         public string readFromFile(string file)
         {
-            string content = FileUtils.GetStrFromFile(file, ".xml");
-            if (content == null)
-            {
-                return null;
-            }
-            XmlDocument doc = new XmlDocument();
-            try
-            {
-                doc.LoadXml(content);
-            }
-            catch (XmlException)
-            {
-                return null;
-            }
-            XmlElement root = doc.DocumentElement;
-            if (root == null || root.Name != "game_enhancements_lib")
+            string content;
+            XmlElement root = FileUtils.GetXmlRootFromFile(file, "game_enhancements_lib", out content);
+            if (root == null)
             {
                 return null;
             }

@@ -227,22 +227,9 @@ namespace LANROREX
         /// </summary>
         public string readHDRConfigFromFile(string file)
         {
-            string content = FileUtils.GetStrFromFile(file, ".xml");
-            if (content == null)
-            {
-                return null;
-            }
-            XmlDocument doc = new XmlDocument();
-            try
-            {
-                doc.LoadXml(content);
-            }
-            catch (XmlException)
-            {
-                return null;
-            }
-            XmlElement root = doc.DocumentElement;
-            if (root == null || root.Name != "hdr_lib")
+            string content;
+            XmlElement root = FileUtils.GetXmlRootFromFile(file, "hdr_lib", out content);
+            if (root == null)
             {
                 return null;
             }

@@ -382,24 +382,12 @@ namespace DCCM
         }
 
         /// <summary>
-        /// Writes the run's log and tells the observer how the run ended.
+        /// Ends the run as the other runs end (EndRun), as the sequence's result.
         /// </summary>
         private static CalibrationResult
         EndHDRRun(CalibrationConfigContext calibrationConfig, IObserverOfCalibrationRun observer, StringWriter logStream, RESULT result)
         {
-            string status = Module1.GetCalibrationResultText(result);
-            logStream.WriteLine("Result: " + status);
-            if (!WriteCalibrationLog(calibrationConfig, logStream.ToString()) && result == RESULT.SUCCESS)
-            {
-                result = RESULT.FILE_SAVE_FAILURE;
-                status = Module1.GetCalibrationResultText(result);
-            }
-            if (observer != null)
-            {
-                observer.CalibrationStepEnded(status);
-                observer.CalibrationRunEnded(status);
-            }
-            return (result == RESULT.SUCCESS) ? CalibrationResult.OK : CalibrationResult.Failed_Run_error;
+            return (EndRun(calibrationConfig, observer, logStream, result) == RESULT.SUCCESS) ? CalibrationResult.OK : CalibrationResult.Failed_Run_error;
         }
         #endregion
     }

@@ -202,6 +202,16 @@ namespace DCCM
                 }
             }
 
+            return EndRun(calibrationConfig, observer, logStream, result);
+        }
+
+        /// <summary>
+        /// Writes the run's log and tells the observer how the run ended; a log that cannot be
+        /// written fails a run that succeeded.
+        /// </summary>
+        private static RESULT
+        EndRun(CalibrationConfigContext calibrationConfig, IObserverOfCalibrationRun observer, StringWriter logStream, RESULT result)
+        {
             string status = Module1.GetCalibrationResultText(result);
             logStream.WriteLine("Result: " + status);
             if (!WriteCalibrationLog(calibrationConfig, logStream.ToString()) && result == RESULT.SUCCESS)
