@@ -147,9 +147,12 @@ namespace Talvavan.RALDALIN.Tools.Tests
             panel.CapturedFrame = null;
             Control view = View("Histogram");
             Part<ComboBox>(view, "comboBoxBitDepth").SelectedIndex = 1;
+            Label dimensions = Part<Label>(view, "labelCaptureDimensions");
+            dimensions.Text = string.Empty;
             Part<Button>(view, "btnCaptureFrame").PerformClick();
 
-            Assert.True(Ui.WaitFor(() => panel.CapturedFrame != null));
+            // The view has shown the capture (and its statistics) once its size is written.
+            Assert.True(Ui.WaitFor(() => panel.CapturedFrame != null && dimensions.Text != string.Empty, 60000));
             Assert.Equal(panel.Resolution.width * panel.Resolution.height * 4, (uint)panel.CapturedFrame.Length);
         }
 
