@@ -94,6 +94,27 @@ namespace Talvavan.RALDALIN.Tools.Tests
             Assert.Equal(new[] { "Calibration", "Tuning", "Validation" }, groups);
         }
 
+        [UiFact]
+        public void DebugToolClosedWithItsCloseButtonOpensAgain()
+        {
+            MainForm window = Window();
+            ToolStripItem item = null;
+            Assert.True(Ui.WaitFor(() => (item = OnUi(() => window.MainMenuStrip.Items.Cast<ToolStripMenuItem>().SelectMany(m => m.DropDownItems.Cast<ToolStripItem>()).FirstOrDefault(i => i.Text == "QDCM Debug"))) != null));
+            Form tool = (Form)((WorkflowItem)item.Tag).View;
+
+            bool[] shown = OnUi(() =>
+            {
+                item.PerformClick();
+                tool.Close();
+                bool hidden = !tool.Visible;
+                item.PerformClick();
+                bool again = tool.Visible;
+                tool.Close();
+                return new[] { hidden, again };
+            });
+            Assert.Equal(new[] { true, true }, shown);
+        }
+
         /// <summary>Keeps only the given views in the Tuning workflow on its options page.</summary>
         private static void Keep(MainTab tab, params string[] views)
         {

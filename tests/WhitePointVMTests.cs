@@ -152,6 +152,15 @@ namespace Talvavan.RALDALIN.Tools.Tests
             Assert.Equal(0.3, WhitePointContext.Get().Target.X, 4);
 
             Assert.Equal("Error", Serving(() => Send("<workflow><id>WORKFLOW_WHITE_POINT")).Element("Code").Value);
+
+            // A client that sends part of a request and then nothing is answered and let go once the
+            // read times out; the server then takes the next request.
+            using (TcpClient idle = new TcpClient("127.0.0.1", 1234))
+            {
+                idle.GetStream().Write(Encoding.UTF8.GetBytes("<workflow>"), 0, 10);
+                Assert.Equal("OK", Serving(() => Send(SavedWorkflow)).Element("Code").Value);
+                Assert.Contains("Error", new StreamReader(idle.GetStream()).ReadToEnd());
+            }
             Assert.Equal("NotSupported", Serving(() => Send(SavedWorkflow.Replace("WORKFLOW_WHITE_POINT", "WORKFLOW_HDR"))).Element("Code").Value);
         }
     }

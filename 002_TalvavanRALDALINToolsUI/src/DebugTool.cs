@@ -10,6 +10,8 @@ namespace Talvavan.RALDALIN.Tools.UI
         public DebugTool()
         {
             InitializeComponent();
+            // One instance is registered as a tool: closing only hides it, so it can be shown again.
+            this.HideOnClosing = true;
         }
 
         // Button Click

@@ -86,12 +86,12 @@ namespace Talvavan.RALDALIN.Tools.UI
                 sb.Clear();
 
                 NetworkStream stream = client.GetStream();
-                // A client that sends nothing for 5 seconds makes ReadLine throw, which is not
-                // caught here and ends the loop.
+                // A client that sends nothing for 5 seconds ends its request there (ReadLine): it
+                // gets the failure response, its connection closes and the server listens on.
                 stream.ReadTimeout = 5000;
                 var sr = new StreamReader(stream, Encoding.UTF8);
 
-                string line = sr.ReadLine();
+                string line = ReadLine(sr);
                 // A request ends at a line equal to XML_EOM or when the client closes its side.
                 // Blank lines are dropped and lines are joined without separators.
                 while (line != null && line != XML_EOM)
@@ -110,7 +110,7 @@ namespace Talvavan.RALDALIN.Tools.UI
                         }
                     }
 
-                    line = sr.ReadLine();
+                    line = ReadLine(sr);
                 }
 
                 //
@@ -208,6 +208,23 @@ namespace Talvavan.RALDALIN.Tools.UI
             }
 
             return QdcmResponseCode.OK;
+        }
+
+        /// <summary>
+        /// The request's next line, or null once the read times out, as if the client had closed
+        /// its side.
+        /// </summary>
+        private static string ReadLine(StreamReader sr)
+        {
+            try
+            {
+                return sr.ReadLine();
+            }
+            catch (IOException ex)
+            {
+                LOG.Trace(STAG, ex);
+                return null;
+            }
         }
 
         private void PrintMsg(string msg)

@@ -139,11 +139,13 @@ namespace Talvavan.RALDALIN.Tools.UI
         {
             // Pages are removed but not disposed, and both lists are cleared together so Find
             // never returns a page no longer shown.
-            // The focus leaves the pages first: removing the page that holds it makes Mono's tab
-            // control select itself while its pages are half removed, which throws.
-            if (tabMain.ContainsFocus)
+            // The focus and this control's active control leave the pages first: removing the page
+            // that holds the active control (it stays there after the focus has gone to another
+            // window) makes Mono's tab control select itself while its pages are half removed,
+            // which throws.
+            if (tabMain.ContainsFocus || tabMain.Contains(this.ActiveControl))
             {
-                tabMain.Focus();
+                this.ActiveControl = tabMain;
             }
             tabMain.TabPages.Clear();
             mPages.Clear();
