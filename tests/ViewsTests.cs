@@ -127,6 +127,48 @@ namespace Talvavan.RALDALIN.Tools.Tests
             Assert.Equal(3u, DeviceTests.Panel().PaDitherStrength);
         }
 
+        /// <summary>
+        /// Adds a file as the Add button does once its file dialog has one, and lists it in the
+        /// view as entering the page does.
+        /// </summary>
+        static ListBox PresetsWithFile(string view, string action, string file)
+        {
+            Intent add = new Intent(action);
+            add.SetData("file_name", file);
+            add.Run();
+            Control page = View(view);
+            ((Talvavan.RALDALIN.Tools.UI.IWorkflowView)page).EnterView();
+            return (ListBox)page.Controls.Find("listBoxPresets", true)[0];
+        }
+
+        [UiFact]
+        public void ColourEnhancementChoiceSendsItsMatrix()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "views-tests-red.txt");
+            File.WriteAllText(file, "1 0 0\n0 0 0\n0 0 0\n");
+            ListBox presets = PresetsWithFile("ColorEnhPCCControl", "ADD_USERPICK_COLORENHPCC_EXTENSION", file);
+            presets.SelectedIndex = presets.FindStringExact("views-tests-red");
+
+            PCCM pcc = DeviceTests.Panel().Pccm;
+            Assert.Equal(new[] { 1.0, 0.0, 0.0 }, new[] { pcc.r.r, pcc.g.g, pcc.b.b });
+        }
+
+        [UiFact]
+        public void GamutChoiceUploadsItsMap()
+        {
+            // The colour inversion on the 17x17x17 grid, red fastest.
+            string file = Path.Combine(Path.GetTempPath(), "views-tests-invert.txt");
+            File.WriteAllLines(file, Enumerable.Range(0, 4913).Select(i =>
+                string.Format("{0} {1} {2} {3} {4} {5}", i % 17 * 256, i / 17 % 17 * 256, i / 289 * 256,
+                    4096 - i % 17 * 256, 4096 - i / 17 % 17 * 256, 4096 - i / 289 * 256)));
+            ListBox presets = PresetsWithFile("GamutControl", "ADD_USERPICK_GM_EXTENSION", file);
+            presets.SelectedIndex = presets.FindStringExact("views-tests-invert");
+
+            GAMUTMAPEntry[] map = DeviceTests.Panel().GamutMap;
+            Assert.Equal(4096u, map[0].@out.r);
+            Assert.Equal(0u, map[4912].@out.b);
+        }
+
         [UiFact]
         public void FrameCaptureOfTenBitsAsksForATenBitFrame()
         {

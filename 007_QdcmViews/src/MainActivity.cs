@@ -15,12 +15,14 @@ namespace QdcmViews
             RegisterSampleControl();  // create a register item , add a user control to workflow
             registerSharpnessView();
             registerPanelResponsePlotView();
+            registerColorEnhPCC();
             registerPanelGcView();
             registerSixZonePA();
             registerMemoryColor();
             registerMultiZonePA();
             registerDither();
             registerDitherPA();
+            registerGamut();
             registerFrameCapture();
             registerHistogramView();
             registerIGCToneAdjustment();
@@ -73,6 +75,18 @@ namespace QdcmViews
             vd.SetValue("layer", "Layer 1");
             RegisterView(vd);
         }
+        private void registerColorEnhPCC()
+        {
+            ColorEnhPCCControl ctrl = new ColorEnhPCCControl();
+            ViewDescriptor vd = new ViewDescriptor("Color Enhancement");
+            vd.Group = "WorkflowItem";
+            vd.View = ctrl;
+            //custom properties
+            vd.SetValue("category", "Tune");
+            vd.SetValue("layer", "Layer 1");
+            RegisterView(vd);
+        }
+
         private void registerPanelGcView()
         {
             PanelGcControl_V1 ctrl = new PanelGcControl_V1();
@@ -137,6 +151,18 @@ namespace QdcmViews
         {
             DitherPA ctrl = new DitherPA();
             ViewDescriptor vd = new ViewDescriptor("Dither PA");
+            vd.Group = "WorkflowItem";
+            vd.View = ctrl;
+            //custom properties
+            vd.SetValue("category", "Tune");
+            vd.SetValue("layer", "Layer 1");
+            RegisterView(vd);
+        }
+
+        private void registerGamut()
+        {
+            GamutControl ctrl = new GamutControl();
+            ViewDescriptor vd = new ViewDescriptor("Gamut");
             vd.Group = "WorkflowItem";
             vd.View = ctrl;
             //custom properties
