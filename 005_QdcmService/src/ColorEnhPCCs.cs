@@ -5,7 +5,7 @@ namespace QdcmService
     /// <summary>
     /// The colour enhancement preset matrices. Only the presets whose names say what they hold are
     /// built: no enhancement (the identity) and the single-channel ones. The other presets' data
-    /// is not in the source; for them the result is null, as for GAMUTMAPs' missing tables.
+    /// is not in the source: for them it asserts and gives null, as GAMUTMAPs does for its own.
     /// </summary>
     public class ColorEnhPCCs
     {
@@ -32,6 +32,7 @@ namespace QdcmService
                     pccm.b.b = 1.0;
                     return pccm;
                 default:
+                    LANROREX.DBG.Assert(false, "\n\nUnsupported UserPickColorEnhPCC\n\n");
                     return null;
             }
         }
