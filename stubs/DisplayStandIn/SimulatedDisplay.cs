@@ -68,6 +68,26 @@ namespace DisplayStandIn
             mApis[SW_FEATURE.IGC_GC_API] = new ApiVersion(1, 0, 2);
         }
 
+        /// <summary>
+        /// The simulated display the program has selected (HandleSelect) and not let go of, null
+        /// while there is none: the one a probe stand-in held against the screen reads.
+        /// </summary>
+        public static SimulatedDisplay Selected { get; private set; }
+
+        /// <summary>
+        /// The 10-bit R, G and B codes a pixel of one display shows, rendered as a frame capture
+        /// renders it.
+        /// </summary>
+        public int[] GetShownCodes(uint displayId, int x, int y)
+        {
+            lock (mLock)
+            {
+                var rgb = new int[3];
+                FrameRenderer.Render(Panel(displayId), x, y, rgb);
+                return rgb;
+            }
+        }
+
         /// <summary>The state of one display, for reading back what reached the device.</summary>
         public SimulatedPanel GetPanel(uint displayId)
         {
@@ -132,8 +152,8 @@ namespace DisplayStandIn
 
         public void HandleInit() { Init(); }
         public void HandleDeInit() { Deinit(); }
-        public void HandleSelect() { mSelected = Init(); }
-        public void HandleDeselect() { mSelected = false; }
+        public void HandleSelect() { mSelected = Init(); if (mSelected) Selected = this; }
+        public void HandleDeselect() { mSelected = false; if (Selected == this) Selected = null; }
         public bool IsSelected() { return mSelected; }
         public void SetEnableMsgBoxes(bool value) { mMsgBoxes = value; }
         public MdpVersion GetMdpVersion() { return new MdpVersion(Generation.MDP5, 6, 0); }
@@ -279,7 +299,7 @@ namespace DisplayStandIn
         public void Disconnect()
         {
             mConnected = false;
-            mSelected = false;
+            HandleDeselect();
             Deinit();
         }
 
