@@ -387,8 +387,8 @@ internal partial class Module1
 
         // All correction arguments are null or NONE, so the panel is driven at its native
         // primaries before measuring.
-        result = CalibrateToNativePrimaries(contextPipe, observer, logStream, UserPickCalibPanelGamma.NONE, null, null, null, default(UserPickGamma), null, null, null, null);
-        if (result !=  RESULT.NO_ERROR)
+        result = ApiInspecter.SetPGCandOtherDSPPBlocks(contextPipe, observer, logStream, UserPickCalibPanelGamma.NONE, null, null, null, default(UserPickGamma), null, null, null, null);
+        if (result !=  RESULT.SUCCESS)
         {
             return result;
         }
@@ -420,11 +420,11 @@ internal partial class Module1
             XYZTemp[1] = new ColorMeasurement_RGBXYZ(0, 0, 0, 0, (uint)peakLumVal, 0);
             XYZTemp[2] = new ColorMeasurement_RGBXYZ(0, 0, 0, 0, 0, (uint)peakLumVal);
             XYZTemp[3] = new ColorMeasurement_RGBXYZ(0, 0, 0, (uint)peakLumVal, (uint)peakLumVal, (uint)peakLumVal);
-            // MeasureDisplay reads the coverage from the config, so it has to be set before each
-            // measurement.
+            // Function_MeasurePattern reads the coverage from the config, so it has to be set
+            // before each measurement.
             calibrationConfig.colorPatternConfig.coverageRatio = patternCount[i];
-            result = MeasureDisplay(calibrationConfig, probe, contextPipe, XYZTemp, null);
-            if (result != RESULT.NO_ERROR)
+            result = Calibration.Function_MeasurePattern(calibrationConfig, probe, contextPipe, XYZTemp, null);
+            if (result != RESULT.SUCCESS)
             {
                 return result;
             }
@@ -491,12 +491,12 @@ internal partial class Module1
 
         // A failed write is reported as an observer-points read/write error, even though the
         // measurements succeeded.
-        if (!writeStreamtoLog(res, resStreamnameLocal, false))
+        if (!ehp(res, resStreamnameLocal, false))
         {
             return RESULT.OBSERVER_POINTS_READ_WRITE_ERROR;
         }
 
-        return RESULT.NO_ERROR;
+        return RESULT.SUCCESS;
     }
     /// <summary>
     /// Returns a double, for example Power(2, 10) = 1024.0. Callers that need an integer code

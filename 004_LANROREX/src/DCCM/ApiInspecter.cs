@@ -18,7 +18,7 @@ namespace DCCM
         internal static RESULT SetPGCandOtherDSPPBlocks(
             IMDPsContextPipe contextPipe,
             IObserverOfCalibrationRun observer,
-            System.IO.StringWriter logStream,
+            System.IO.TextWriter logStream,
             UserPickCalibPanelGamma calibPanelGamma,
             ushort[] gcEntriesR,
             ushort[] gcEntriesG,
