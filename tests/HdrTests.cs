@@ -8,20 +8,21 @@ namespace Talvavan.RALDALIN.Tools.Tests
 {
     /// <summary>
     /// HDR: HdrVM's runs through the calibration block and the core's HDR sequences on the
-    /// display stand-in and the simulated probe (the workflow's probe page leaves the simulator
-    /// out, so they are driven here), the default tone map they give, and the reports.
+    /// display stand-in and the CA-410 (its stand-in reads the display through its panel model:
+    /// 600 nits peak, 0.05 nits black, P3 primaries), the default tone map they give, and the
+    /// reports.
     /// </summary>
     public class HdrTests
     {
         /// <summary>
-        /// The display and the simulator connected, HdrVM's tone map on a plot, and the
+        /// The display and the CA-410 connected, HdrVM's tone map on a plot, and the
         /// pre-calibration queued by Apply run.
         /// </summary>
         private static HdrVM Calibrate()
         {
             Environment.SetEnvironmentVariable(DeviceService.EXPLORER_SETTING, "DisplayStandIn.SimulatedDisplaysExplorer, DisplayStandIn");
             Assert.True(DeviceService.Get().ConnectDevice());
-            Assert.True(ProbeVM.Get().Connect("Simulator"));
+            Assert.True(ProbeVM.Get().Connect("CA-410"));
             HdrVM vm = HdrVM.Get();
             vm.LUT = new HDRPlot().LUT;
             vm.Apply();
@@ -34,22 +35,23 @@ namespace Talvavan.RALDALIN.Tools.Tests
         {
             HdrVM vm = Calibrate();
 
-            // The simulator's full white (code 255) reads about 255 nits; its black, 0, is held at
-            // the 0.002 nits the core allows at least.
+            // The panel's full white (8-bit 255, shown as 1020 of 1023) reads about 596 nits, its
+            // black the model's 0.05 nits.
             GamutMapResult gamut = vm.P3Gamut;
             Assert.Same(vm.PQGamut, gamut);
-            Assert.InRange(gamut.TargetLuminMax, 250.0, 260.0);
-            Assert.Equal(0.002, gamut.TargetLuminMin, 6);
+            Assert.InRange(gamut.TargetLuminMax, 590.0, 600.0);
+            Assert.Equal(0.05, gamut.TargetLuminMin, 4);
             Assert.Equal(17, gamut.Lut_Size);
 
             // The UHDA inputs (0.0005 to 4000 nits) go onto the panel's range: the ends onto its
-            // black and peak, the dark inputs below the knee through unchanged, the bright ones
-            // compressed, rising throughout; the out codes span the 10-bit range.
+            // black and peak, the dark inputs below the knee nearly unchanged (lifted towards the
+            // black), the bright ones compressed, rising throughout; the out codes span the 10-bit
+            // range.
             Assert.Equal(4000.0, vm.LUT[16].InY, 6);
             Assert.Equal(gamut.TargetLuminMax, vm.LUT[16].TargetY, 6);
-            Assert.Equal(0.002, vm.LUT[0].TargetY, 4);
-            Assert.Equal(25.2192, vm.LUT[6].TargetY, 0);
-            Assert.InRange(vm.LUT[14].TargetY, 150.0, 250.0);
+            Assert.Equal(0.05, vm.LUT[0].TargetY, 4);
+            Assert.InRange(vm.LUT[6].TargetY, 25.2192, 27.0);
+            Assert.InRange(vm.LUT[14].TargetY, 300.0, 401.0);
             for (int i = 1; i < 17; i++)
                 Assert.True(vm.LUT[i].TargetY > vm.LUT[i - 1].TargetY);
             Assert.Equal(0, gamut.DefaultLutCode[1, 0]);
@@ -57,8 +59,13 @@ namespace Talvavan.RALDALIN.Tools.Tests
             Assert.Equal(1023, gamut.DefaultLutCode[0, 16]);
         }
 
+        /// <summary>
+        /// The validation measures on the panel: the peak white, the tone map, the UHDA colour
+        /// gamut and grey tracking sets and the Amazon sets (Module1.GetColorPatterns, tone mapped
+        /// for the panel), and the reports carry them.
+        /// </summary>
         [UiFact]
-        public void Validation_MeasuresPeakWhiteAndToneMap_AndWritesBothReports()
+        public void Validation_MeasuresPeakWhiteToneMapAndColourSets_AndWritesBothReports()
         {
             HdrVM vm = Calibrate();
             vm.EnableUHDAValidation = true;
@@ -75,9 +82,29 @@ namespace Talvavan.RALDALIN.Tools.Tests
 
             // Peak white: the panel's full white against the tone map's peak, which the
             // pre-calibration measured on the same panel.
-            Assert.InRange(vm.ToneMap.PeakWhiteL_Measure, 250.0, 260.0);
+            Assert.InRange(vm.ToneMap.PeakWhiteL_Measure, 590.0, 600.0);
             Assert.Equal(vm.P3Gamut.TargetLuminMax, vm.ToneMap.PeakWhiteL_Ref, 3);
-            Assert.True(vm.ToneMap.OutY[16] > 200.0);
+            Assert.True(vm.ToneMap.OutY[16] > 500.0);
+
+            // The panel's P3 primaries cover nearly all of P3 (the signal's BT.2020 primaries
+            // are clipped to them); the tolerance colours land on the signal's chromaticity.
+            Assert.InRange(vm.ToneMap.CoveragePerctange, 95.0, 101.0);
+            Assert.Equal(90.6, vm.ToneMap.CoverageRef, 6);
+            for (int k = 0; k < 3; k++)
+                Assert.InRange(vm.ToneMap.ToleranceRow[k, 4], 0.0, vm.ToneMap.ToleranceRow[k, 5]);
+            // The UHDA greys (5.8 to 365 nits once tone mapped) within a few percent of the signal,
+            // at the D65 white.
+            Assert.InRange(vm.ToneMap.GrayTrack[0, 1], 5.0, 7.0);
+            Assert.InRange(vm.ToneMap.GrayTrack[9, 1], 300.0, 400.0);
+            for (int i = 0; i < 10; i++)
+            {
+                Assert.InRange(vm.ToneMap.GrayTrack[i, 2], 0.0, 2.0);
+                Assert.InRange(vm.ToneMap.GrayTrack[i, 3], 0.197, 0.199);
+            }
+            Assert.Equal("pass", vm.AmazonReportContext["gt_result"]);
+            Assert.InRange(int.Parse(vm.AmazonReportContext["gt_average_cct"]), 6400, 6600);
+            Assert.InRange(double.Parse(vm.AmazonReportContext["cg_average_de"]), 0.0, 3.0);
+            Assert.Equal("pass", vm.AmazonReportContext["cg_result"]);
 
             Assert.True(vm.ReportExists);
             HDRReportItem uhda = vm.ReportList["HDR Report"];
@@ -88,6 +115,7 @@ namespace Talvavan.RALDALIN.Tools.Tests
             Assert.Contains("cell\">" + vm.ToneMap.PeakWhiteL_Measure.ToString("F0") + "</td></tr>", page);
             Assert.Contains("<td class=\"redcell\">FAIL</td>", page);
             Assert.Contains("<td class=\"col1\">10</td>", page);
+            Assert.Contains("<td rowspan=\"3\" class=\"greencell\">" + vm.ToneMap.CoveragePerctange.ToString("F2") + "%</td>", page);
             Assert.Contains("bg-lite", page);
             Assert.Contains("bg-dark", uhda.ReportText);
             Assert.DoesNotContain("{{", page);
@@ -96,6 +124,8 @@ namespace Talvavan.RALDALIN.Tools.Tests
             string amazonPage = File.ReadAllText(amazon.ReportFile);
             Assert.Contains("QDCM_HDR_Amazon_Report_", amazon.ReportFile);
             Assert.Contains("<td>" + ProbeVM.Get().CurrentProbe.Name + "</td>", amazonPage);
+            Assert.Contains("<td class=\"col1\">56</td>", amazonPage);
+            Assert.Contains("<td class=\"greencell\">PASS</td>", amazonPage);
             Assert.DoesNotContain("{{", amazonPage);
         }
     }

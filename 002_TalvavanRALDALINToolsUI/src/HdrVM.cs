@@ -915,6 +915,7 @@ namespace Talvavan.RALDALIN.Tools.UI
                                 {
                                     SetAchieved(i, sequence.achievedLuminanceForTMLUTentries[i], sequence.luminanceErrorPercentageForTMLUTentries[i]);
                                 }
+                                TakeValidationResults(sequence);
                                 SaveHdrData();
                                 UpdateReport();
                                 Update("ToneMap");
@@ -963,6 +964,84 @@ namespace Talvavan.RALDALIN.Tools.UI
                 Notification.Send("CALIBRATION_FAIL");
             }
             return result;
+        }
+
+        /// <summary>
+        /// The validation's checks into the reports: the UHDA wide colour gamut and grey tracking
+        /// into the tone map's tolerance, coverage and grey tracking rows, the Amazon grey tracking
+        /// and colour gamut into the Amazon report's values.
+        /// </summary>
+        private void TakeValidationResults(CalibrationSequence_GAMUT_MAPPING_VALIDATION_FOR_HDR sequence)
+        {
+            UHDA_ValidationResultWCG wcg = sequence.validationResultWCG;
+            if (wcg != null)
+            {
+                ToneMap.CoveragePerctange = wcg.achievedGamutAreaPercentageOfCoverageSetVsP3;
+                ToneMap.CoverageRef = wcg.targetGamutAreaPercentageOfCoverageSetVsP3;
+            }
+            for (int k = 0; wcg != null && k < 3; k++)
+            {
+                UHDA_MeasuredAndReferenceCIEuvData color = wcg.measuredAndRefCIEuvOfToleranceSet[k];
+                SetRow(ToneMap.ToleranceRow, k, color.measuredCIEuv.u, color.measuredCIEuv.v, color.referenceCIEuv.u, color.referenceCIEuv.v,
+                       wcg.achievedDistanceInCIEuvOfToleranceSetVsRef[k], wcg.targetDistanceInCIEuvOfToleranceSetVsRef[k]);
+                color = wcg.measuredAndRefCIEuvOfCoverageSet[k];
+                SetRow(ToneMap.CoverageRow, k, color.measuredCIEuv.u, color.measuredCIEuv.v, color.referenceCIEuv.u, color.referenceCIEuv.v,
+                       color.measuredCIEuv.u - color.referenceCIEuv.u, color.measuredCIEuv.v - color.referenceCIEuv.v);
+            }
+            UHDA_ValidationResultGT gt = sequence.validationResultGT;
+            for (int i = 0; gt != null && i < Math.Min(gt.numGrays, ToneMap.GrayTrack.GetLength(0)); i++)
+            {
+                UHDA_MeasuredAndReferenceYuvData gray = gt.measuredAndRefYuvForGrays[i];
+                UHDA_MeasuredVsReferenceYuvError error = gt.achievedYuvErrors[i], limit = gt.targetYuvErrors[i];
+                SetRow(ToneMap.GrayTrack, i, gray.measuredLuminance, gray.referenceLuminance, Math.Abs(error.errorPercentageLuminance), gray.measuredCIEuv.u,
+                       gray.measuredCIEuv.v, Math.Abs(error.errorDistanceCIEu), Math.Abs(error.errorDistanceCIEv), limit.errorPercentageLuminance,
+                       limit.errorDistanceCIEu, limit.errorDistanceCIEv);
+            }
+
+            HDR_AMAZON_ValidationResultGT amazonGT = sequence.validationResultAmazonGT;
+            if (amazonGT != null)
+            {
+                StringBuilder rows = new StringBuilder();
+                for (int i = 0; i < amazonGT.numGrays; i++)
+                {
+                    ColorMeasurement_RGBXYZ gray = amazonGT.measurementsForGrays[i];
+                    HDR_AMAZON_MeasuredUvAndCCT info = amazonGT.measuredRefAndErrorInfo[i];
+                    rows.Append(ReportRow(i + 1, gray.R + ", " + gray.G + ", " + gray.B, gray.Y.ToString("F3"), info.measuredCIEuv.u.ToString("F4"),
+                                          info.measuredCIEuv.v.ToString("F4"), info.measuredCCT.ToString()));
+                }
+                AmazonReportContext["gt_rows"] = rows.ToString();
+                AmazonReportContext["gt_average_cct"] = amazonGT.averageCCT.ToString("F0");
+                AmazonReportContext["gt_result"] = amazonGT.isPassed ? "pass" : "fail";
+            }
+            HDR_AMAZON_ValidationResultCG amazonCG = sequence.validationResultAmazonCG;
+            if (amazonCG != null)
+            {
+                StringBuilder rows = new StringBuilder();
+                for (int i = 0; i < amazonCG.numColors; i++)
+                {
+                    ColorMeasurement_RGBXYZ color = amazonCG.measurementsForColors[i];
+                    HDR_AMAZON_MeasuredChromaticityAndDE00 info = amazonCG.measuredChromaticityAndErrorInfo[i];
+                    rows.Append(ReportRow(i + 1, color.R + ", " + color.G + ", " + color.B, color.Y.ToString("F3"), info.measuredCIExy.x.ToString("F4"),
+                                          info.measuredCIExy.y.ToString("F4"), info.DE00.ToString("F2")));
+                }
+                AmazonReportContext["cg_rows"] = rows.ToString();
+                AmazonReportContext["cg_average_de"] = amazonCG.averageDE00.ToString("F2");
+                AmazonReportContext["cg_max_de"] = amazonCG.maxDE00.ToString("F2");
+                AmazonReportContext["cg_result"] = amazonCG.isPassed ? "pass" : "fail";
+            }
+        }
+
+        private static void SetRow(double[,] table, int row, params double[] values)
+        {
+            for (int col = 0; col < values.Length; col++)
+            {
+                table[row, col] = values[col];
+            }
+        }
+
+        private static string ReportRow(int step, params string[] values)
+        {
+            return "<tr><td class=\"col1\">" + step + "</td><td>" + string.Join("</td><td>", values) + "</td></tr>\n";
         }
 
         /// <summary>

@@ -336,9 +336,9 @@ internal partial class Module1
             double midLuminance = lumToneMappingLUT[16, 1];
             double maxLuminance = lumToneMappingLUT[0, 1];
 
-            // The LUT is coded at 10 bits with BT.2020 encoding and a 10000 peak, whatever the
-            // panel depth. The conversion after it reads this coded table.
-            int[,] codedData = ColorUtils.ConvertLinearTMLUTtoCodedTMLUT(lumToneMappingLUT, 10, HDRSourceEncoding.BT_2020, 10000, minLuminance, midLuminance, maxLuminance);
+            // The LUT is coded at 10 bits with PQ (HDR10) encoding and a 10000 peak, whatever the
+            // panel depth, as the conversion after it reads this coded table.
+            int[,] codedData = ColorUtils.ConvertLinearTMLUTtoCodedTMLUT(lumToneMappingLUT, 10, HDRSourceEncoding.HDR10, 10000, minLuminance, midLuminance, maxLuminance);
 
             // Panel depth is passed as both the input and the output depth, so the codes stay at
             // the depth they were built at.

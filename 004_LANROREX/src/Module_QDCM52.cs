@@ -670,8 +670,10 @@ namespace LANROREX
         }
 
         /// <summary>
-        /// Validates the tone map: the UHDA peak white (validationResultPW) and tone map
-        /// (validationResultTM and the luminance and error per entry).
+        /// Validates the tone map: for UHDA the peak white (validationResultPW), tone map
+        /// (validationResultTM and the luminance and error per entry), wide colour gamut
+        /// (validationResultWCG) and grey tracking (validationResultGT); for Amazon its grey
+        /// tracking (validationResultAmazonGT) and colour gamut (validationResultAmazonCG).
         /// </summary>
         public virtual CalibrationResult Run()
         {
@@ -681,9 +683,7 @@ namespace LANROREX
             calibrationConfig.useNativeWP = __useNativeWP;
             calibrationConfig.dataAppendAndConstraintOption = __dataAppendAndConstraintOption;
             calibrationConfig.colorPatternConfig = __colorPatternConfig;
-            return DCCM.Calibration.Function_RunHDRValidationSequence(__params, calibrationConfig, __toneMappingLUT, __validationOptions ?? new ValidationTypeOptions(),
-                                                                       out validationResultPW, out validationResultTM, out achievedLuminanceForTMLUTentries,
-                                                                       out luminanceErrorPercentageForTMLUTentries);
+            return DCCM.Calibration.Function_RunHDRValidationSequence(__params, calibrationConfig, __toneMappingLUT, __validationOptions ?? new ValidationTypeOptions(), this);
         }
 
     }
