@@ -336,9 +336,9 @@ internal partial class Module1
             double midLuminance = lumToneMappingLUT[16, 1];
             double maxLuminance = lumToneMappingLUT[0, 1];
 
-            // The LUT is coded at 10 bits with BT.2020 encoding and a 10000 peak, whatever the
-            // panel depth. The conversion after it reads this coded table.
-            int[,] codedData = ColorUtils.ConvertLinearTMLUTtoCodedTMLUT(lumToneMappingLUT, 10, HDRSourceEncoding.BT_2020, 10000, minLuminance, midLuminance, maxLuminance);
+            // The LUT is coded at 10 bits with PQ (HDR10) encoding and a 10000 peak, whatever the
+            // panel depth, as the conversion after it reads this coded table.
+            int[,] codedData = ColorUtils.ConvertLinearTMLUTtoCodedTMLUT(lumToneMappingLUT, 10, HDRSourceEncoding.HDR10, 10000, minLuminance, midLuminance, maxLuminance);
 
             // Panel depth is passed as both the input and the output depth, so the codes stay at
             // the depth they were built at.
@@ -387,8 +387,8 @@ internal partial class Module1
 
         // All correction arguments are null or NONE, so the panel is driven at its native
         // primaries before measuring.
-        result = CalibrateToNativePrimaries(contextPipe, observer, logStream, UserPickCalibPanelGamma.NONE, null, null, null, default(UserPickGamma), null, null, null, null);
-        if (result !=  RESULT.NO_ERROR)
+        result = ApiInspecter.SetPGCandOtherDSPPBlocks(contextPipe, observer, logStream, UserPickCalibPanelGamma.NONE, null, null, null, default(UserPickGamma), null, null, null, null);
+        if (result !=  RESULT.SUCCESS)
         {
             return result;
         }
@@ -420,11 +420,11 @@ internal partial class Module1
             XYZTemp[1] = new ColorMeasurement_RGBXYZ(0, 0, 0, 0, (uint)peakLumVal, 0);
             XYZTemp[2] = new ColorMeasurement_RGBXYZ(0, 0, 0, 0, 0, (uint)peakLumVal);
             XYZTemp[3] = new ColorMeasurement_RGBXYZ(0, 0, 0, (uint)peakLumVal, (uint)peakLumVal, (uint)peakLumVal);
-            // MeasureDisplay reads the coverage from the config, so it has to be set before each
-            // measurement.
+            // Function_MeasurePattern reads the coverage from the config, so it has to be set
+            // before each measurement.
             calibrationConfig.colorPatternConfig.coverageRatio = patternCount[i];
-            result = MeasureDisplay(calibrationConfig, probe, contextPipe, XYZTemp, null);
-            if (result != RESULT.NO_ERROR)
+            result = Calibration.Function_MeasurePattern(calibrationConfig, probe, contextPipe, XYZTemp, null);
+            if (result != RESULT.SUCCESS)
             {
                 return result;
             }
@@ -491,12 +491,12 @@ internal partial class Module1
 
         // A failed write is reported as an observer-points read/write error, even though the
         // measurements succeeded.
-        if (!writeStreamtoLog(res, resStreamnameLocal, false))
+        if (!ehp(res, resStreamnameLocal, false))
         {
             return RESULT.OBSERVER_POINTS_READ_WRITE_ERROR;
         }
 
-        return RESULT.NO_ERROR;
+        return RESULT.SUCCESS;
     }
     /// <summary>
     /// Returns a double, for example Power(2, 10) = 1024.0. Callers that need an integer code
