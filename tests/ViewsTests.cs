@@ -30,12 +30,12 @@ namespace Talvavan.RALDALIN.Tools.Tests
             DeviceTests.Connected();
         }
 
-        static Control View(string name)
+        internal static Control View(string name)
         {
             return (Control)Views.CreateInstance("QdcmViews." + name);
         }
 
-        static T Part<T>(object view, string field)
+        internal static T Part<T>(object view, string field)
         {
             return (T)view.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(view);
         }

@@ -25,6 +25,12 @@ namespace Talvavan.RALDALIN.Tools.UI
         /// </summary>
         private const int PANEL_RESPONSE_TIME = 400;
 
+        /// <summary>
+        /// The colour error estimation's name: its page is named after it and tells it as its mode,
+        /// the form in which the panel response plot finds and reads the page.
+        /// </summary>
+        private const string COLOR_ERROR_ESTIMATION = "Color Error Estimation";
+
         private readonly string[] mNativeSourceGamma = { "Linear", "HDTV REC709", "PC / Internet (sRGB)", "SDTV REC601 (Gamma 2.2)" };
         private readonly string[] mPanelGamma = { "HDTV REC709", "PC / Internet (sRGB)", "SDTV REC601 (Gamma 2.2)", "Gamma Correction" };
         private readonly string[] mNativePanelGamma = { "Native", "HDTV REC709", "PC / Internet (sRGB)", "SDTV REC601 (Gamma 2.2)", "Gamma Correction" };
@@ -134,7 +140,7 @@ namespace Talvavan.RALDALIN.Tools.UI
             {
                 case "WORKFLOW_COLOR_ERROR_ESTIMATION":
                     action = "RUN_COLOR_ERROR_ESTIMATION";
-                    name = "Color Error Estimation";
+                    name = COLOR_ERROR_ESTIMATION;
                     break;
                 case "WORKFLOW_P3_GAMUT_MAPPING":
                     CustomGamutVM.Get().SetTargetGamut("P3");
@@ -161,7 +167,8 @@ namespace Talvavan.RALDALIN.Tools.UI
         {
             FCDevice dev = DeviceService.Get().SelectedDevice;
             IMeasuringProbe probe = ProbeService.Get().MeasuringProbe;
-            string name = job.GetData("name", job.Action);
+            bool mapping = job.Action != "RUN_COLOR_ERROR_ESTIMATION";
+            string name = mapping ? job.GetData("name", job.Action) : COLOR_ERROR_ESTIMATION;
             if (dev == null || probe == null)
             {
                 LOG.Error("Gamut Mapping", name + ": a display and a probe must be connected");
@@ -170,7 +177,6 @@ namespace Talvavan.RALDALIN.Tools.UI
             }
 
             Notification.Send("CALIBRATION_START");
-            bool mapping = job.Action != "RUN_COLOR_ERROR_ESTIMATION";
             uint displayId = dev.SelectedDisplayID;
             int bitDepth = job.GetData("bit_depth", 8);
             RgbBitDepth depth = new RgbBitDepth(bitDepth, bitDepth, bitDepth);
@@ -246,7 +252,8 @@ namespace Talvavan.RALDALIN.Tools.UI
         }
 
         /// <summary>
-        /// Reads the pages of a run: the native colour error and, for a gamut mapping, each data
+        /// Reads the pages of a run: the native colour error (the colour error estimation's page or
+        /// a gamut mapping's Gamut_Mapping.html) and, for a gamut mapping, each data
         /// option's predicted colour error, their DE2000 computed again from the colours they list
         /// against the target (the panel's own primaries for a custom gamut). Returns the
         /// correction the chosen option was saved as.
@@ -254,7 +261,7 @@ namespace Talvavan.RALDALIN.Tools.UI
         public string LoadResults(string displayFolder, bool mapping, int option, CalibMode mode, double x, double y, UserPickGamma source, int bitDepth)
         {
             string correction = null;
-            string native = displayFolder + "\\Gamut_Mapping.html";
+            string native = mapping ? displayFolder + "\\Gamut_Mapping.html" : Helpers.Action_GetCalibModeHtmlFile(displayFolder, COLOR_ERROR_ESTIMATION);
             string page = File.Exists(native) ? File.ReadAllText(native) : string.Empty;
             ColorData_xy white = ReadWhite(page, x, y);
             Gamut gamut = Gamut.SRGB;
@@ -302,7 +309,7 @@ namespace Talvavan.RALDALIN.Tools.UI
             HtmlReport report = new HtmlReport();
             report.TemplateIndex = 1;
             report.SetFileTag("table_title", title);
-            report.SetFileTag("calibration_tag", "GamutMap-" + gamut + "_Mode_5");
+            report.SetFileTag("calibration_tag", Helpers.Action_GetGamutMapOptionPageName(gamut));
             string file = report.Generate(displayFolder, folder + "\\Report_GamutMap_" + DateTime.Now.ToString("yyyyMMdd-HHmmss") + ".html", string.Empty);
             if (report.Reports.Count > 0)
             {

@@ -6,13 +6,24 @@ namespace LANROREX
     /// Actions the report readers share: where a display folder keeps the HTML report of a
     /// calibration mode or a correction, and reading such a file or any text file of the tool.
     /// Reports are named after their mode or correction with the version prefix of
-    /// FileNameBldr.CalibrationHTML.
+    /// FileNameBldr.CalibrationHTML, a mode's words joined by underscores (the names the panel
+    /// response plot looks for, e.g. Color_Error_Estimation.html).
     /// </summary>
     public class Helpers
     {
         public static string Action_GetCalibModeHtmlFile(string displayFolder, string calibModeName)
         {
-            return PathFileBldr.CalibrationHTML(displayFolder, FileNameBldr.CalibrationHTML(calibModeName + ".html"));
+            return PathFileBldr.CalibrationHTML(displayFolder, FileNameBldr.CalibrationHTML(calibModeName.Replace(' ', '_') + ".html"));
+        }
+
+        /// <summary>
+        /// The name a gamut mapping run's option pages start with (then _Option_&lt;n&gt;.html, in
+        /// the display folder), the report builder's calibration tag: the sRGB run's after its
+        /// mode, GamutMap-sRGB Mode 5, the P3 run's after the P3 gamut mapping.
+        /// </summary>
+        public static string Action_GetGamutMapOptionPageName(string gamut)
+        {
+            return (gamut == "P3") ? "P3_Gamut_Mapping" : "GamutMap-" + gamut + "_Mode_5";
         }
 
         public static string Action_GetCorrectionsHtmlFile(string displayFolder, QDCMTYPES.Correction correction)

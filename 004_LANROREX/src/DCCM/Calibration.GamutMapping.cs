@@ -149,8 +149,9 @@ namespace DCCM
                 {
                     result = RESULT.MEASUREMENT_FAILURE;
                 }
-                else if (!WriteGamutMappingPage(calibrationConfig.strDisplayFolder, GM_NATIVE_ERROR_PAGE, calibrationConfig.userStrCalibMode,
-                                                header.ToString(), validation, nativeErrors, "Native"))
+                else if (!WriteGamutMappingPage(makeGamutMaps ? calibrationConfig.strDisplayFolder + "\\" + GM_NATIVE_ERROR_PAGE + ".html"
+                                                              : Helpers.Action_GetCalibModeHtmlFile(calibrationConfig.strDisplayFolder, calibrationConfig.userStrCalibMode),
+                                                calibrationConfig.userStrCalibMode, header.ToString() + ColorErrorLines(validation, nativeErrors, "Native", bitDepth, numColors)))
                 {
                     result = RESULT.FILE_SAVE_FAILURE;
                 }
@@ -302,12 +303,15 @@ namespace DCCM
             string option = "Option " + optionIndex;
             string gamut = (target.targetGamut == Gamut.SRGB) ? "sRGB" : (target.targetGamut == Gamut.DCI_P3 || target.targetGamut == Gamut.DISPLAY_P3) ? "P3"
                          : (target.targetGamut == Gamut.CUSTOM) ? "Custom" : target.targetGamut.ToString();
-            string calibration = header + PageLine("Correction Type", PathFileBldr.CorrectionToString(correction)) +
-                                 PageLine("Number of gray tone samples", (numFit - numColors).ToString()) +
-                                 PageLine("GM Data Count", numFit.ToString());
-            if (!WriteGamutMappingPage(folder, string.Format(GM_OPTION_PAGE, gamut, optionIndex), calibrationConfig.userStrCalibMode + " - " + option, calibration, null, null, null) ||
-                !WriteGamutMappingPage(folder, GM_OPTION_ERROR_PAGE + optionIndex + "\\" + GM_NATIVE_ERROR_PAGE, calibrationConfig.userStrCalibMode + " - " + option,
-                                       calibration, predicted, errors, "Predicted"))
+            string calibration = header + PageLine("Correction Type", PathFileBldr.CorrectionToString(correction));
+            ColorMeasurement_RGBXYZ[] grays = new ColorMeasurement_RGBXYZ[measured.Length - numColors];
+            Array.Copy(measured, numColors, grays, 0, grays.Length);
+            string title = calibrationConfig.userStrCalibMode + " - " + option;
+            if (!WriteGamutMappingPage(folder + "\\" + Helpers.Action_GetGamutMapOptionPageName(gamut) + "_Option_" + optionIndex + ".html", title,
+                                       calibration + "<p>" + DataRows("Gray Measurement Data", grays) + "Number of gray tone samples: " + grays.Length +
+                                       "<br>\nGM Data Count: " + numFit + "</p>\n") ||
+                !WriteGamutMappingPage(folder + "\\" + GM_OPTION_ERROR_PAGE + optionIndex + "\\" + GM_NATIVE_ERROR_PAGE + ".html", title,
+                                       calibration + ColorErrorLines(predicted, errors, "Predicted", bitDepth, numFit)))
             {
                 return RESULT.FILE_SAVE_FAILURE;
             }
@@ -320,12 +324,12 @@ namespace DCCM
 
         /// <summary>
         /// The pages of a gamut mapping run, in the display folder: the colour error of the native
-        /// panel, and for each data option its calibration and its colour error (the latter under
-        /// ColourCorrection\GM_MODE_5\Option&lt;n&gt;, the calibration named after the target gamut),
-        /// the files the gamut mapping report reads.
+        /// panel, and for each data option its calibration (named after the run,
+        /// Helpers.Action_GetGamutMapOptionPageName) and its colour error (under
+        /// ColourCorrection\GM_MODE_5\Option&lt;n&gt;), the files the gamut mapping report reads. A
+        /// colour error estimation names its page after the run (Color_Error_Estimation).
         /// </summary>
         internal const string GM_NATIVE_ERROR_PAGE = "Gamut_Mapping";
-        internal const string GM_OPTION_PAGE = "GamutMap-{0}_Mode_5_Option_{1}";
         internal const string GM_OPTION_ERROR_PAGE = "ColourCorrection\\GM_MODE_5\\Option";
 
         /// <summary>
@@ -382,39 +386,53 @@ namespace DCCM
         }
 
         /// <summary>
-        /// One page of a gamut mapping run: its "topic: value" paragraphs, and for a colour error
-        /// the achieved white, the primaries, the DE2000 figures and one "R,G,B,X,Y,Z" row per
-        /// colour; written as a plain HTML file, the form the report window and the report
-        /// builder open.
+        /// One page of a gamut mapping run: its "topic: value" paragraphs and data, written as a
+        /// plain HTML file, the form the report window, the report builder and the panel response
+        /// plot open.
         /// </summary>
-        private static bool WriteGamutMappingPage(string displayFolder, string page, string title, string lines,
-                                                  ColorMeasurement_RGBXYZ[] colors, ColorErrorComputationResult errors, string kind)
+        private static bool WriteGamutMappingPage(string file, string title, string lines)
         {
-            StringBuilder html = new StringBuilder("<html><body><h1>" + title + "</h1>\n");
-            html.Append(lines);
-            if (colors != null)
+            string html = "<html><body><h1>" + title + "</h1>\n" + lines + "</body></html>\n";
+            return Module1.ehn(html, Path.GetDirectoryName(file), Path.GetFileNameWithoutExtension(file), "html", false);
+        }
+
+        /// <summary>
+        /// A colour error: the achieved white, the primaries and the DE2000 figures, then the test
+        /// pattern bit depth and the colours as "Measurement Data", ended by the GM data count.
+        /// </summary>
+        private static string ColorErrorLines(ColorMeasurement_RGBXYZ[] colors, ColorErrorComputationResult errors, string kind, int bitDepth, int gmDataCount)
+        {
+            StringBuilder html = new StringBuilder();
+            ColorData_XYZ white = new ColorData_XYZ(colors[3].X, colors[3].Y, colors[3].Z);
+            html.Append(PageLine("Achieved White Point", WhiteText(ColorUtils.ConvertXYZ2CIExy(white))));
+            html.Append(PageLine("Achieved White Luminance", white.Y.ToString("F3") + " nits"));
+            string[] primaries = { "Red Primary (x,y)", "Green Primary (x,y)", "Blue Primary (x,y)" };
+            for (int c = 0; c < 3; c++)
             {
-                ColorData_XYZ white = new ColorData_XYZ(colors[3].X, colors[3].Y, colors[3].Z);
-                html.Append(PageLine("Achieved White Point", WhiteText(ColorUtils.ConvertXYZ2CIExy(white))));
-                html.Append(PageLine("Achieved White Luminance", white.Y.ToString("F3") + " nits"));
-                string[] primaries = { "Red Primary (x,y)", "Green Primary (x,y)", "Blue Primary (x,y)" };
-                for (int c = 0; c < 3; c++)
-                {
-                    ColorData_xy xy = ColorUtils.ConvertXYZ2CIExy(new ColorData_XYZ(colors[c].X, colors[c].Y, colors[c].Z));
-                    html.Append(PageLine(primaries[c], xy.x.ToString("F4") + ", " + xy.y.ToString("F4")));
-                }
-                html.Append(PageLine("Avg. error", errors.avgDE00.ToString("F4") + ", Min. error: " + errors.minDE00.ToString("F4") +
-                                                   ", Max. error: " + errors.maxDE00.ToString("F4")));
-                html.Append("<h2>" + kind + " R,G,B,X,Y,Z</h2>\n");
-                foreach (ColorMeasurement_RGBXYZ color in colors)
-                {
-                    html.Append("<p>" + color.R + "," + color.G + "," + color.B + "," + color.X.ToString("F4") + "," +
-                                color.Y.ToString("F4") + "," + color.Z.ToString("F4") + "<br></p>\n");
-                }
+                ColorData_xy xy = ColorUtils.ConvertXYZ2CIExy(new ColorData_XYZ(colors[c].X, colors[c].Y, colors[c].Z));
+                html.Append(PageLine(primaries[c], xy.x.ToString("F4") + ", " + xy.y.ToString("F4")));
             }
-            html.Append("</body></html>\n");
-            string file = displayFolder + "\\" + page;
-            return Module1.ehn(html.ToString(), Path.GetDirectoryName(file), Path.GetFileName(file), "html", false);
+            html.Append(PageLine("Avg. error", errors.avgDE00.ToString("F4") + ", Min. error: " + errors.minDE00.ToString("F4") +
+                                               ", Max. error: " + errors.maxDE00.ToString("F4")));
+            html.Append("<h2>" + kind + "</h2>\n<p>Test Pattern Bit Depth: " + bitDepth + "-bit<br>\n" + DataRows("Measurement Data", colors) +
+                        "GM Data Count: " + gmDataCount + "</p>\n");
+            return html.ToString();
+        }
+
+        /// <summary>
+        /// "topic (R,G,B,X,Y,Z):" and one "R,G,B,X,Y,Z&lt;br&gt;" row per colour, each right after
+        /// the last "&lt;br&gt;": the panel response plot reads the rows between the "&lt;br&gt;"s,
+        /// the report builder and GamutMapVM a row from "&gt;" to "&lt;br".
+        /// </summary>
+        private static string DataRows(string topic, ColorMeasurement_RGBXYZ[] colors)
+        {
+            StringBuilder rows = new StringBuilder(topic + " (R,G,B,X,Y,Z):<br>");
+            foreach (ColorMeasurement_RGBXYZ color in colors)
+            {
+                rows.Append(color.R + "," + color.G + "," + color.B + "," + color.X.ToString("F4") + "," +
+                            color.Y.ToString("F4") + "," + color.Z.ToString("F4") + "<br>");
+            }
+            return rows.ToString();
         }
 
         private static string PageLine(string topic, string value)
