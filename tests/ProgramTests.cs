@@ -94,6 +94,36 @@ namespace Talvavan.RALDALIN.Tools.Tests
             Assert.Equal(new[] { "Calibration", "Tuning", "Validation" }, groups);
         }
 
+        [UiFact]
+        public void PanelResponsePlotFromToolsShowsItsChartAndControlsWithinThePage()
+        {
+            MainForm window = Window();
+            string display = DeviceTests.Connected().GetDataFolder();
+            Directory.CreateDirectory(display);
+            File.WriteAllText(display + "\\Color_Error_Estimation.html", "<p>Mode: Color Error Estimation</p><p>Measurement Data (R,G,B,X,Y,Z):<br>" +
+                "0,0,0,0,0,0<br>128,128,128,20.3,21.4,23.3<br>255,255,255,95,100,109<br>GM Data Count: 3</p>");
+
+            // Opened again, as a user goes back to it, the plot fills the main tab's page, and its
+            // chart, above the plot choices, and its controls lie within it.
+            string[] outside = OnUi(() =>
+            {
+                ToolStripItem tool = window.MainMenuStrip.Items.Cast<ToolStripMenuItem>().SelectMany(m => m.DropDownItems.Cast<ToolStripItem>())
+                                           .First(i => i.Text == "Panel Response Plot");
+                tool.PerformClick();
+                Intent.Run("MAIN_HOMEPAGE");
+                tool.PerformClick();
+                Application.DoEvents();
+                Control plot = ((WorkflowItem)tool.Tag).View;
+                Control chart = plot.Controls["chartToneResponse"];
+                return plot.Controls.Cast<Control>().Where(c => c.Visible && !plot.ClientRectangle.Contains(c.Bounds)).Select(c => c.Name)
+                    .Concat(new[] { plot.Parent.ClientRectangle == plot.Bounds ? null : "plot", chart.Visible ? null : "no chart",
+                                    chart.Bottom < plot.Controls["groupBoxPlotSelect"].Top ? null : "chart over the plot choices" })
+                    .Where(n => n != null).ToArray();
+            });
+            File.Delete(display + "\\Color_Error_Estimation.html");
+            Assert.Empty(outside);
+        }
+
         /// <summary>Keeps only the given views in the Tuning workflow on its options page.</summary>
         private static void Keep(MainTab tab, params string[] views)
         {

@@ -158,6 +158,9 @@ namespace Talvavan.RALDALIN.Tools.UI
                     break;
 
                 case WorkflowItemType.Tools:
+                    // A tool keeps the font it is laid out in: the main tab's 12 pt font would
+                    // scale it (AutoScaleMode.Font) to half as large again, past the page.
+                    desc.View.Font = desc.View.Font;
                     ToolStripMenuItem menu = new ToolStripMenuItem(item.DisplayName, desc.Icon);
                     menu.Tag = item;
                     menu.Click += HandleToolClicked;
