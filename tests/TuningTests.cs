@@ -258,6 +258,10 @@ namespace Talvavan.RALDALIN.Tools.Tests
             Assert.True(Ui.WaitFor(() => !thread.IsAlive, 60000));
             Assert.Equal(IntentStatus.Done, wp.Status);
             Assert.Equal(5000, WhitePointContext.Get().CTLevel);
+            // The run keeps its calibration file, but the list of corrections to apply leaves out
+            // what CorrectionEngager can't engage.
+            Assert.True(File.Exists(PathFileBldr.CalibrationFile(DisplayFolder(), Correction.WhitePoint)));
+            Assert.DoesNotContain("WhitePoint", CorrectionVM.Get().List);
 
             Intent run = Run("RUN_CALIBRATION_TONE_RESPONSE");
             Assert.Equal(IntentStatus.Error, run.Status);

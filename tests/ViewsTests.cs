@@ -44,11 +44,16 @@ namespace Talvavan.RALDALIN.Tools.Tests
         static void Drag(Chart chart, double x0, double y0, double x1, double y1)
         {
             ChartArea area = chart.ChartAreas[0];
-            Point from = new Point((int)Math.Round(area.AxisX.ValueToPixelPosition(x0)), (int)Math.Round(area.AxisY.ValueToPixelPosition(y0)));
-            Point to = new Point((int)Math.Round(area.AxisX.ValueToPixelPosition(x1)), (int)Math.Round(area.AxisY.ValueToPixelPosition(y1)));
+            Drag(chart, new Point((int)Math.Round(area.AxisX.ValueToPixelPosition(x0)), (int)Math.Round(area.AxisY.ValueToPixelPosition(y0))),
+                 new Point((int)Math.Round(area.AxisX.ValueToPixelPosition(x1)), (int)Math.Round(area.AxisY.ValueToPixelPosition(y1))));
+        }
+
+        /// <summary>Drags with the left button across a control from one pixel to another.</summary>
+        static void Drag(Control control, Point from, Point to)
+        {
             foreach (var step in new[] { Tuple.Create("OnMouseDown", from), Tuple.Create("OnMouseMove", to), Tuple.Create("OnMouseUp", to) })
                 typeof(Control).GetMethod(step.Item1, BindingFlags.Instance | BindingFlags.NonPublic)
-                               .Invoke(chart, new object[] { new MouseEventArgs(MouseButtons.Left, 1, step.Item2.X, step.Item2.Y, 0) });
+                               .Invoke(control, new object[] { new MouseEventArgs(MouseButtons.Left, 1, step.Item2.X, step.Item2.Y, 0) });
         }
 
         [UiFact]
@@ -76,13 +81,21 @@ namespace Talvavan.RALDALIN.Tools.Tests
         }
 
         [UiFact]
-        public void SixZoneSaturationSliderSendsTheAdjustment()
+        public void SixZoneSaturationSliderAndToggleAllZonesSendTheAdjustments()
         {
             Control view = View("SixZonePA");
             Part<TrackBar>(view, "trackBarSaturation").Value = 25;
 
             // The selected zone's entry of the display's saturation curve.
             Assert.Equal(25, DeviceTests.Panel().SixZoneSaturation.Max());
+
+            // Toggle All Zones shows the defaults, then sends every zone's adjustments back, each
+            // as its own curve (with another zone selected, the sliders send nothing again).
+            Part<TrackBar>(view, "trackBarBrightness").Value = -10;
+            Part<Talvavan.RALDALIN.Tools.UI.ColorList>(view, "listBoxSixZones").SelectedIndex = 1;
+            Part<Button>(view, "buttonToggleAllZones").PerformClick();
+            Assert.Equal(25, DeviceTests.Panel().SixZoneSaturation.Max());
+            Assert.Equal(-10, DeviceTests.Panel().SixZoneValue.Min());
         }
 
         [UiFact]
@@ -196,6 +209,31 @@ namespace Talvavan.RALDALIN.Tools.Tests
             // The view has shown the capture (and its statistics) once its size is written.
             Assert.True(Ui.WaitFor(() => panel.CapturedFrame != null && dimensions.Text != string.Empty, 60000));
             Assert.Equal(panel.Resolution.width * panel.Resolution.height * 4, (uint)panel.CapturedFrame.Length);
+        }
+
+        [UiFact]
+        public void HistogramOfATwoColourImageGivesTheShareInTheLevelsAndALineItsCount()
+        {
+            // A quarter of the 8 x 2 image is white, the rest black; the levels take the white only.
+            string file = Path.Combine(Path.GetTempPath(), "histogram-" + Guid.NewGuid().ToString("N") + ".bmp");
+            using (Bitmap image = new Bitmap(8, 2))
+            {
+                for (int x = 0; x < 8; x++)
+                    for (int y = 0; y < 2; y++)
+                        image.SetPixel(x, y, x < 2 ? Color.White : Color.Black);
+                image.Save(file, System.Drawing.Imaging.ImageFormat.Bmp);
+            }
+            Control view = View("Histogram");
+            view.GetType().GetMethod("CaptureFromImage", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(view, new object[] { file });
+            Part<NumericUpDown>(view, "numericUpDownXStart").Value = 128;
+            Assert.Equal("25.00%", Part<TextBox>(view, "textBoxPercentile").Text);
+            Assert.Equal("4", Part<TextBox>(view, "textBoxPixels").Text);
+
+            // A line along the top row crosses 2 white pixels of its 8.
+            Part<CheckBox>(view, "checkBoxEnableLineProfile").Checked = true;
+            Drag(Part<PictureBox>(view, "pictureBoxCapture"), new Point(0, 0), new Point(7, 0));
+            Assert.Equal("8", Part<TextBox>(view, "textBoxTotalPixels").Text);
+            Assert.Equal("2", Part<TextBox>(view, "textBoxPixels").Text);
         }
 
         [UiFact]

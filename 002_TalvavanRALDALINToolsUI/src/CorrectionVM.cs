@@ -16,6 +16,15 @@ namespace Talvavan.RALDALIN.Tools.UI
     {
         private static CorrectionVM sInstance = null;
 
+        /// <summary>
+        /// The corrections CorrectionEngager does not engage (its default branch throws); the
+        /// white point run uploads its own result.
+        /// </summary>
+        private static readonly QDCMTYPES.Correction[] sNotEngaged = {
+            QDCMTYPES.Correction.WhitePoint, QDCMTYPES.Correction.TcomRgbR, QDCMTYPES.Correction.OSUrgbR,
+            QDCMTYPES.Correction.OSUrgbRaw, QDCMTYPES.Correction.PowerCurve, QDCMTYPES.Correction.ColorChartRendering,
+            QDCMTYPES.Correction.GM_PPB_3D, QDCMTYPES.Correction.GM_MCB, QDCMTYPES.Correction.unknown };
+
         private CorrectionVM()
         {
         }
@@ -31,7 +40,8 @@ namespace Talvavan.RALDALIN.Tools.UI
         }
 
         /// <summary>
-        /// Names of the corrections found in the data folder; null while no device is connected.
+        /// Names of the corrections found in the data folder that CorrectionEngager engages; null
+        /// while no device is connected.
         /// </summary>
         public List<string> List
         {
@@ -48,7 +58,7 @@ namespace Talvavan.RALDALIN.Tools.UI
                 {
                     string name = Path.GetFileName(dir);
                     QDCMTYPES.Correction correction = QDCMTYPES.StringToCorrectionMapper.MapToCorrection(name);
-                    if (correction != QDCMTYPES.Correction.unknown && File.Exists(PathFileBldr.CalibrationFile(folder, correction)))
+                    if (Array.IndexOf(sNotEngaged, correction) < 0 && File.Exists(PathFileBldr.CalibrationFile(folder, correction)))
                     {
                         list.Add(name);
                     }

@@ -279,7 +279,7 @@ namespace QdcmService
             data.percentage = ((double)counter / (double)(__width * __height));
         }
 
-        void CalculatePixelCountPercentageOfColorFromPoints(ChannelData data, List<Point> points)
+        void CalculatePixelCountPercentageOfColorFromPoints(ChannelData data, List<Point> points, int xStart, int xEnd)
         {
             if (data == null) return;
             int counter = 0;
@@ -287,7 +287,7 @@ namespace QdcmService
             foreach (Point point in points)
             {
                 int pixelValue = data.rawPixelData[point.X, point.Y];
-                counter += pixelValue;
+                if (pixelValue >= xStart && pixelValue <= xEnd) counter++;
             }
 
             data.pixels = counter;
@@ -873,7 +873,7 @@ namespace QdcmService
                     case ChannelOption.Red:
                         if (enableLineProfile)
                         {
-                            CalculatePixelCountPercentageOfColorFromPoints(__redChannelData, points);
+                            CalculatePixelCountPercentageOfColorFromPoints(__redChannelData, points, xStart, xEnd);
                         }
                         else
                         {
@@ -883,7 +883,7 @@ namespace QdcmService
                     case ChannelOption.Green:
                         if (enableLineProfile)
                         {
-                            CalculatePixelCountPercentageOfColorFromPoints(__greenChannelData, points);
+                            CalculatePixelCountPercentageOfColorFromPoints(__greenChannelData, points, xStart, xEnd);
                         }
                         else
                         {
@@ -893,7 +893,7 @@ namespace QdcmService
                     case ChannelOption.Blue:
                         if (enableLineProfile)
                         {
-                            CalculatePixelCountPercentageOfColorFromPoints(__blueChannelData, points);
+                            CalculatePixelCountPercentageOfColorFromPoints(__blueChannelData, points, xStart, xEnd);
                         }
                         else
                         {
@@ -903,7 +903,7 @@ namespace QdcmService
                     case ChannelOption.Value:
                         if (enableLineProfile)
                         {
-                            CalculatePixelCountPercentageOfColorFromPoints(__valueChannelData, points);
+                            CalculatePixelCountPercentageOfColorFromPoints(__valueChannelData, points, xStart, xEnd);
                         }
                         else
                         {

@@ -700,12 +700,12 @@ namespace QdcmService
             else if (action.Equals("SET_PA_SIX_ZONE_LUTS", StringComparison.InvariantCultureIgnoreCase))
             {
                 __sixZonesHueAdj = intent.GetData("hue_zones_values") as int[];
-                __sixZonesBrightnessAdj = intent.GetData("saturation_zones_values") as int[];
-                __sixZonesSaturationAdj = intent.GetData("brightness_zones_values") as int[];
+                __sixZonesSaturationAdj = intent.GetData("saturation_zones_values") as int[];
+                __sixZonesBrightnessAdj = intent.GetData("brightness_zones_values") as int[];
 
                 __sixZoneArray[__sixZoneCurrentSelectionText].GetAdjHue().adj = __sixZonesHueAdj[__sixZoneCurrentSelectionIndex];
-                __sixZoneArray[__sixZoneCurrentSelectionText].GetAdjSat().adj = __sixZonesBrightnessAdj[__sixZoneCurrentSelectionIndex];
-                __sixZoneArray[__sixZoneCurrentSelectionText].GetAdjVal().adj = __sixZonesSaturationAdj[__sixZoneCurrentSelectionIndex];
+                __sixZoneArray[__sixZoneCurrentSelectionText].GetAdjSat().adj = __sixZonesSaturationAdj[__sixZoneCurrentSelectionIndex];
+                __sixZoneArray[__sixZoneCurrentSelectionText].GetAdjVal().adj = __sixZonesBrightnessAdj[__sixZoneCurrentSelectionIndex];
 
                 Module1.ApplySixZoneInput(SIX_ZONE_ATTRIBUTE.HUE, __sixZoneArrayIndex, __sixZonesHueAdj, __sixZonesHueLUT);
                 Module1.ApplySixZoneInput(SIX_ZONE_ATTRIBUTE.SAT, __sixZoneArrayIndex, __sixZonesSaturationAdj, __sixZonesSaturationLUT);

@@ -586,7 +586,7 @@ namespace QdcmViews
             if (focus != null)
             {
                 textBoxPixels.Text = focus[4].ToString();
-                textBoxPercentile.Text = focus[5].ToString("F2") + "%";
+                textBoxPercentile.Text = (focus[5] * 100).ToString("F2") + "%";
             }
             int total = __isLineProfileEnabled ? __lineProfilePoints.Count
                       : __isROIEnabled ? (__x2Coord - __x1Coord + 1) * (__y2Coord - __y1Coord + 1)
