@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Windows.Forms;
 using System.Xml.Linq;
 using DisplayStandIn;
 using core::LANROREX;
@@ -79,43 +80,53 @@ namespace Talvavan.RALDALIN.Tools.Tests
             Assert.Equal(0u, Panel().Qseed3.enable);
         }
 
+        /// <summary>
+        /// The Tuning Options page named, as the tab creates it.
+        /// </summary>
+        private static Control Page(string name)
+        {
+            return WorkflowFactory.Get().GetExtensions(WorkflowCategory.Tuning).Single(x => x.Name == name).View;
+        }
+
+        private static T Field<T>(object page, string name)
+        {
+            return (T)page.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(page);
+        }
+
         [UiFact]
-        public void Hsic_HueSaturationContrastBrightnessReachTheDevice()
+        public void GlobalPA_HueSaturationContrastIntensityAndThresholdsReachTheDevice()
         {
             Connected();
-            HsicVM vm = HsicVM.Get();
             // 150 % lies past the device's range and is refused.
             Assert.Equal(IntentStatus.Error, Run("SET_PA_CONTRAST", "contrast", 150).Status);
-            vm.EnableHSIC(true, false, false, false);
-            vm.SetHue(-30);
-            vm.SetSaturation(50, 20);
-            vm.SetContrast(-25);
-            vm.SetBrightness(10);
-            vm.SetThreshold(10, 200, 3, true, false, 20, 220, 4, true, true);
+            Control page = Page("Global PA");
+            Field<CheckBox>(page, "chkHue").Checked = true;
+            Field<NumericTrack>(page, "trackHue").Value = -30;
+            Field<NumericTrack>(page, "trackSatThreshold").Value = 20;
+            Field<NumericTrack>(page, "trackSat").Value = 50;
+            Field<NumericTrack>(page, "trackCon").Value = -25;
+            Field<NumericTrack>(page, "trackInt").Value = 10;
+            Field<NumericUpDown>(page, "numSatMax").Value = 90;
+            Field<CheckBox>(page, "chkSatRight").Checked = false;
 
             SimulatedPanel p = Panel();
             Assert.True(p.IsEnabled("PA"));
             Assert.Equal(-30, p.PaHue);
             float[] sent = { p.PaSaturation, p.PaSaturationThreshold, p.PaContrast, p.PaValue };
             Assert.Equal(new[] { 0.5, 0.2, -0.25, 0.1 }, sent.Select(v => Math.Round(v, 5)));
-            // The view's edge flags go out inverted: a cleared right edge is a step.
-            Assert.Equal((ushort)200, p.SixZoneThresholds.GetSatMaxThreshold());
+            // The page's edge flags go out inverted: a cleared right edge is a step.
+            Assert.Equal((ushort)90, p.SixZoneThresholds.GetSatMaxThreshold());
             Assert.Equal(TRAPEZOID_EDGE.STEP, p.SixZoneThresholds.GetSatEdgeRight());
             Assert.Equal(TRAPEZOID_EDGE.SLOPE, p.SixZoneThresholds.GetSatEdgeLeft());
         }
 
         [UiFact]
-        public void PaPane_AChangedControlSendsTheMemoryColourToTheDevice()
+        public void MemoryColorPA_AChangedSkinSaturationReachesTheDevice()
         {
             Connected();
             VirtualPaData.MemColor skin = VirtualPaVM.Get().Data.Skin;
-            VirtualPaMemPane pane = new VirtualPaMemPane();
-            pane.Bind("skin", skin);
-            pane.SyncSettings();
-            Assert.Equal(45, skin.HueRange.Max);
-
-            NumericTrack trackS = (NumericTrack)typeof(VirtualPaMemPane).GetField("trackS", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(pane);
-            trackS.Value = 30;
+            // The first tab's pane is the skin's.
+            ((NumericTrack)Page("Memory Color PA").Controls.Find("trackS", true)[0]).Value = 30;
 
             Assert.Equal(30, skin.Saturation);
             PA_MEM_COL_ADJS sent = Panel().MemoryColors["SKIN"];
