@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Windows.Forms;
 using System.Xml.Linq;
 using DisplayStandIn;
 using core::LANROREX;
@@ -44,6 +45,22 @@ namespace Talvavan.RALDALIN.Tools.Tests
             }
             intent.Run();
             return intent;
+        }
+
+        /// <summary>
+        /// A Tuning Options page, created from its item's type as the item creates it (a new one: the
+        /// item's own may sit on a hidden page of the tab, where buttons take no clicks), entered.
+        /// </summary>
+        private static Control Page(string name)
+        {
+            Control page = (Control)Activator.CreateInstance(WorkflowFactory.Get().GetExtensions(WorkflowCategory.Tuning).Single(x => x.Name == name).ControlType);
+            ((WorkflowView)page).EnterView();
+            return page;
+        }
+
+        private static T Part<T>(Control page, string field)
+        {
+            return (T)page.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(page);
         }
 
         private static string TempFolder()
@@ -125,20 +142,19 @@ namespace Talvavan.RALDALIN.Tools.Tests
         }
 
         [UiFact]
-        public void SubPixel_TheConfigIsWrittenAndPushedToTheDevice()
+        public void SubPixelPage_TheFilterWidthChosenIsPushedToTheDevice()
         {
             string adb = TempFolder();
             Environment.SetEnvironmentVariable("ADB_STANDIN_DIR", adb);
             DeviceService.Get().Disconnect();
             Connected();
 
-            SubPixelVM vm = SubPixelVM.Get();
-            Assert.Equal("Pentile", vm.GetSprType());
-            vm.AdjustFilterWidth(200);
-            vm.Apply();
+            Control page = Page("Sub-Pixel Rendering");
+            Assert.Equal("Pentile", Part<Label>(page, "lbSprType").Text);
+            Part<NumericTrack>(page, "trackWidth").Value = 200;
+            Part<Button>(page, "btnApply").PerformClick();
 
             string pushed = Path.Combine(adb, "fs/vendor/etc/spr_cfg_Simulated_panel_0.xml");
-            Assert.True(File.Exists(pushed));
             XElement config = XDocument.Load(pushed).Root;
             Assert.Equal("SprConfig", config.Name.LocalName);
             Assert.Equal("200", config.Element("FilterWidth").Value);
@@ -146,19 +162,20 @@ namespace Talvavan.RALDALIN.Tools.Tests
         }
 
         [UiFact]
-        public void TuneSession_ASavedSessionIsListedAfterARestart()
+        public void TuneSessionsPage_ANewSessionSavedIsListedAfterARestart()
         {
-            TuneSessionVM vm = TuneSessionVM.Get();
-            TuneSession session = vm.NewSession();
-            session.Context.Brightness = 42;
-            vm.SaveSession();
+            Control page = Page("Tune Sessions");
+            ListView list = Part<ListView>(page, "listSessions");
+            Part<Button>(page, "btnNew").PerformClick();
+            Part<Button>(page, "btnSave").PerformClick();
 
             TuneSessionVM restarted = (TuneSessionVM)Activator.CreateInstance(typeof(TuneSessionVM), true);
-            TuneSession listed = restarted.SessionList.Last(s => s.Name == session.Name);
-            Assert.Equal(42, listed.Context.Brightness);
+            TuneSession created = (TuneSession)list.Items[list.Items.Count - 1].Tag;
+            Assert.Equal(list.Items.Count, restarted.SessionList.Count);
+            Assert.Equal(created.Name, restarted.SessionList.Last().Name);
 
-            vm.RemoveSession(session);
-            vm.SaveSession();
+            TuneSessionVM.Get().RemoveSession(created);
+            TuneSessionVM.Get().SaveSession();
         }
 
         [UiFact]

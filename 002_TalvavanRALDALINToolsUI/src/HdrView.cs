@@ -165,19 +165,19 @@ namespace Talvavan.RALDALIN.Tools.UI
             this.listDataOption.Items.AddRange(new object[] { "Option 0", "Option 1" });
             this.numNominal.Maximum = 10000;
             this.numNominal.Minimum = 100;
-            AddRow("Mode", this.listMode);
-            AddRow("Data Option", this.listDataOption);
-            AddRow("Patch Set", this.listPatchSet);
-            AddRow("Native Gamut", this.chkNativeGamut);
-            AddRow("HLG", this.chkHLG);
-            AddRow("Nominal Peak (nits)", this.numNominal);
-            AddRow("UHDA Validation", this.chkUHDA);
-            AddRow("Amazon Validation", this.chkAmazon);
-            AddRow("Visual Test Passed", this.chkVisualTest);
-            AddButton(this.btnCalibrate, "Calibrate");
-            AddButton(this.btnToneMap, "Tone Map");
-            AddButton(this.btnMeasure, "Measure");
-            AddButton(this.btnBlob, "Apply Blob");
+            AddRow(this.tableMain, "Mode", this.listMode);
+            AddRow(this.tableMain, "Data Option", this.listDataOption);
+            AddRow(this.tableMain, "Patch Set", this.listPatchSet);
+            AddRow(this.tableMain, "Native Gamut", this.chkNativeGamut);
+            AddRow(this.tableMain, "HLG", this.chkHLG);
+            AddRow(this.tableMain, "Nominal Peak (nits)", this.numNominal);
+            AddRow(this.tableMain, "UHDA Validation", this.chkUHDA);
+            AddRow(this.tableMain, "Amazon Validation", this.chkAmazon);
+            AddRow(this.tableMain, "Visual Test Passed", this.chkVisualTest);
+            AddButton(this.tableMain, this.btnCalibrate, "Calibrate");
+            AddButton(this.tableMain, this.btnToneMap, "Tone Map");
+            AddButton(this.tableMain, this.btnMeasure, "Measure");
+            AddButton(this.tableMain, this.btnBlob, "Apply Blob");
             // 
             // plotLut
             // 
@@ -194,40 +194,6 @@ namespace Talvavan.RALDALIN.Tools.UI
             this.panelA.ResumeLayout(false);
             this.panelB.ResumeLayout(false);
             this.ResumeLayout(false);
-        }
-
-        private void AddRow(string name, Control ctrl)
-        {
-            Label label = new Label();
-            label.Text = name;
-            label.ForeColor = Color.White;
-            label.AutoSize = true;
-            label.Anchor = AnchorStyles.Left;
-            ctrl.Anchor = AnchorStyles.Left | AnchorStyles.Right;
-            ctrl.ForeColor = (ctrl is CheckBox) ? Color.White : Color.Black;
-            if (ctrl is ComboBox)
-            {
-                ((ComboBox)ctrl).DropDownStyle = ComboBoxStyle.DropDownList;
-            }
-            this.tableMain.RowStyles.Add(new RowStyle(SizeType.Absolute, 32F));
-            this.tableMain.Controls.Add(label, 0, this.tableMain.RowCount);
-            this.tableMain.Controls.Add(ctrl, 1, this.tableMain.RowCount);
-            this.tableMain.RowCount++;
-        }
-
-        private void AddButton(FlatButton btn, string text)
-        {
-            btn.Color1 = Color.Gainsboro;
-            btn.Color2 = Color.DimGray;
-            btn.ForeColor = Color.Black;
-            btn.HLcolor1 = Color.WhiteSmoke;
-            btn.HLcolor2 = Color.Silver;
-            btn.Size = new Size(160, 30);
-            btn.Text = text;
-            btn.Anchor = AnchorStyles.Left;
-            this.tableMain.RowStyles.Add(new RowStyle(SizeType.Absolute, 38F));
-            this.tableMain.Controls.Add(btn, 1, this.tableMain.RowCount);
-            this.tableMain.RowCount++;
         }
     }
 }

@@ -123,6 +123,8 @@ namespace Talvavan.RALDALIN.Tools.UI
             flow.AddItem(typeof(TuneOptionsView), "Tuning");
             // Named apart from the views plug-in's "Sharpness": the tab finds its pages by name.
             AddExtension(new WorkflowItem(typeof(SharpnessView), "Tune", "QSEED3 Sharpness", "Sharpness"));
+            AddExtension(new WorkflowItem(typeof(SubPixelView), "Tune", "Sub-Pixel Rendering", "SPR configuration"));
+            AddExtension(new WorkflowItem(typeof(TuneSessionView), "Tune", "Tune Sessions", "Tune sessions"));
 
             // Probe, panel configuration, measurement, colour error, report.
             flow = Add("WORKFLOW_COLOR_ERROR_ESTIMATION", "Color Error Estimation", WorkflowCategory.Validation);

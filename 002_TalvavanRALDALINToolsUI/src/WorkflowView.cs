@@ -35,6 +35,46 @@ namespace Talvavan.RALDALIN.Tools.UI
             return XmlFunc.LoadInt(xnode, name, def);
         }
 
+        /// <summary>
+        /// Adds a row to a page's table of settings: the name, then the control that sets it.
+        /// </summary>
+        protected static void AddRow(TableLayoutPanel table, string name, Control ctrl)
+        {
+            Label label = new Label();
+            label.Text = name;
+            label.ForeColor = Color.White;
+            label.AutoSize = true;
+            label.Anchor = AnchorStyles.Left;
+            ctrl.Anchor = AnchorStyles.Left | AnchorStyles.Right;
+            ctrl.ForeColor = (ctrl is CheckBox) ? Color.White : Color.Black;
+            if (ctrl is ComboBox)
+            {
+                ((ComboBox)ctrl).DropDownStyle = ComboBoxStyle.DropDownList;
+            }
+            table.RowStyles.Add(new RowStyle(SizeType.Absolute, 32F));
+            table.Controls.Add(label, 0, table.RowCount);
+            table.Controls.Add(ctrl, 1, table.RowCount);
+            table.RowCount++;
+        }
+
+        /// <summary>
+        /// Adds a row holding one button to a page's table of settings.
+        /// </summary>
+        protected static void AddButton(TableLayoutPanel table, FlatButton btn, string text)
+        {
+            btn.Color1 = Color.Gainsboro;
+            btn.Color2 = Color.DimGray;
+            btn.ForeColor = Color.Black;
+            btn.HLcolor1 = Color.WhiteSmoke;
+            btn.HLcolor2 = Color.Silver;
+            btn.Size = new Size(160, 30);
+            btn.Text = text;
+            btn.Anchor = AnchorStyles.Left;
+            table.RowStyles.Add(new RowStyle(SizeType.Absolute, 38F));
+            table.Controls.Add(btn, 1, table.RowCount);
+            table.RowCount++;
+        }
+
         private void InitializeComponent()
         {
             this.panelTitle = new Panel();
