@@ -47,6 +47,22 @@ namespace Talvavan.RALDALIN.Tools.Tests
             return intent;
         }
 
+        /// <summary>
+        /// A Tuning Options page, created from its item's type as the item creates it (a new one: the
+        /// item's own may sit on a hidden page of the tab, where buttons take no clicks), entered.
+        /// </summary>
+        private static Control Page(string name)
+        {
+            Control page = (Control)Activator.CreateInstance(WorkflowFactory.Get().GetExtensions(WorkflowCategory.Tuning).Single(x => x.Name == name).ControlType);
+            ((WorkflowView)page).EnterView();
+            return page;
+        }
+
+        private static T Part<T>(Control page, string field)
+        {
+            return (T)page.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(page);
+        }
+
         private static string TempFolder()
         {
             string folder = Path.Combine(Path.GetTempPath(), "tuning-" + Guid.NewGuid().ToString("N"));
@@ -80,19 +96,6 @@ namespace Talvavan.RALDALIN.Tools.Tests
             Assert.Equal(0u, Panel().Qseed3.enable);
         }
 
-        /// <summary>
-        /// The Tuning Options page named, as the tab creates it.
-        /// </summary>
-        private static Control Page(string name)
-        {
-            return WorkflowFactory.Get().GetExtensions(WorkflowCategory.Tuning).Single(x => x.Name == name).View;
-        }
-
-        private static T Field<T>(object page, string name)
-        {
-            return (T)page.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(page);
-        }
-
         [UiFact]
         public void GlobalPA_HueSaturationContrastIntensityAndThresholdsReachTheDevice()
         {
@@ -100,14 +103,14 @@ namespace Talvavan.RALDALIN.Tools.Tests
             // 150 % lies past the device's range and is refused.
             Assert.Equal(IntentStatus.Error, Run("SET_PA_CONTRAST", "contrast", 150).Status);
             Control page = Page("Global PA");
-            Field<CheckBox>(page, "chkHue").Checked = true;
-            Field<NumericTrack>(page, "trackHue").Value = -30;
-            Field<NumericTrack>(page, "trackSatThreshold").Value = 20;
-            Field<NumericTrack>(page, "trackSat").Value = 50;
-            Field<NumericTrack>(page, "trackCon").Value = -25;
-            Field<NumericTrack>(page, "trackInt").Value = 10;
-            Field<NumericUpDown>(page, "numSatMax").Value = 90;
-            Field<CheckBox>(page, "chkSatRight").Checked = false;
+            Part<CheckBox>(page, "chkHue").Checked = true;
+            Part<NumericTrack>(page, "trackHue").Value = -30;
+            Part<NumericTrack>(page, "trackSatThreshold").Value = 20;
+            Part<NumericTrack>(page, "trackSat").Value = 50;
+            Part<NumericTrack>(page, "trackCon").Value = -25;
+            Part<NumericTrack>(page, "trackInt").Value = 10;
+            Part<NumericUpDown>(page, "numSatMax").Value = 90;
+            Part<CheckBox>(page, "chkSatRight").Checked = false;
 
             SimulatedPanel p = Panel();
             Assert.True(p.IsEnabled("PA"));
@@ -136,20 +139,19 @@ namespace Talvavan.RALDALIN.Tools.Tests
         }
 
         [UiFact]
-        public void SubPixel_TheConfigIsWrittenAndPushedToTheDevice()
+        public void SubPixelPage_TheFilterWidthChosenIsPushedToTheDevice()
         {
             string adb = TempFolder();
             Environment.SetEnvironmentVariable("ADB_STANDIN_DIR", adb);
             DeviceService.Get().Disconnect();
             Connected();
 
-            SubPixelVM vm = SubPixelVM.Get();
-            Assert.Equal("Pentile", vm.GetSprType());
-            vm.AdjustFilterWidth(200);
-            vm.Apply();
+            Control page = Page("Sub-Pixel Rendering");
+            Assert.Equal("Pentile", Part<Label>(page, "lbSprType").Text);
+            Part<NumericTrack>(page, "trackWidth").Value = 200;
+            Part<Button>(page, "btnApply").PerformClick();
 
             string pushed = Path.Combine(adb, "fs/vendor/etc/spr_cfg_Simulated_panel_0.xml");
-            Assert.True(File.Exists(pushed));
             XElement config = XDocument.Load(pushed).Root;
             Assert.Equal("SprConfig", config.Name.LocalName);
             Assert.Equal("200", config.Element("FilterWidth").Value);
@@ -157,19 +159,20 @@ namespace Talvavan.RALDALIN.Tools.Tests
         }
 
         [UiFact]
-        public void TuneSession_ASavedSessionIsListedAfterARestart()
+        public void TuneSessionsPage_ANewSessionSavedIsListedAfterARestart()
         {
-            TuneSessionVM vm = TuneSessionVM.Get();
-            TuneSession session = vm.NewSession();
-            session.Context.Brightness = 42;
-            vm.SaveSession();
+            Control page = Page("Tune Sessions");
+            ListView list = Part<ListView>(page, "listSessions");
+            Part<Button>(page, "btnNew").PerformClick();
+            Part<Button>(page, "btnSave").PerformClick();
 
             TuneSessionVM restarted = (TuneSessionVM)Activator.CreateInstance(typeof(TuneSessionVM), true);
-            TuneSession listed = restarted.SessionList.Last(s => s.Name == session.Name);
-            Assert.Equal(42, listed.Context.Brightness);
+            TuneSession created = (TuneSession)list.Items[list.Items.Count - 1].Tag;
+            Assert.Equal(list.Items.Count, restarted.SessionList.Count);
+            Assert.Equal(created.Name, restarted.SessionList.Last().Name);
 
-            vm.RemoveSession(session);
-            vm.SaveSession();
+            TuneSessionVM.Get().RemoveSession(created);
+            TuneSessionVM.Get().SaveSession();
         }
 
         [UiFact]

@@ -125,6 +125,8 @@ namespace Talvavan.RALDALIN.Tools.UI
             AddExtension(new WorkflowItem(typeof(SharpnessView), "Tune", "QSEED3 Sharpness", "Sharpness"));
             AddExtension(new WorkflowItem(typeof(GlobalPAView), "Tune", "Global PA", "Hue, saturation, intensity and contrast"));
             AddExtension(new WorkflowItem(typeof(MemoryColorPAView), "Tune", "Memory Color PA", "Skin, sky and foliage"));
+            AddExtension(new WorkflowItem(typeof(SubPixelView), "Tune", "Sub-Pixel Rendering", "SPR configuration"));
+            AddExtension(new WorkflowItem(typeof(TuneSessionView), "Tune", "Tune Sessions", "Tune sessions"));
 
             // Probe, panel configuration, measurement, colour error, report.
             flow = Add("WORKFLOW_COLOR_ERROR_ESTIMATION", "Color Error Estimation", WorkflowCategory.Validation);
