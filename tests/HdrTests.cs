@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Windows.Forms;
+using DisplayStandIn;
 using Talvavan.RALDALIN.Tools.Framework;
 using Talvavan.RALDALIN.Tools.UI;
 using Xunit;
@@ -57,6 +59,35 @@ namespace Talvavan.RALDALIN.Tools.Tests
             Assert.Equal(0, gamut.DefaultLutCode[1, 0]);
             Assert.Equal(1023, gamut.DefaultLutCode[1, 16]);
             Assert.Equal(1023, gamut.DefaultLutCode[0, 16]);
+        }
+
+        /// <summary>
+        /// The HDR page: the target error set on it is the one its Tone Map sends, and an entry's
+        /// out code stepped on it after the tone map reaches the display in the blob Apply Blob
+        /// sends.
+        /// </summary>
+        [UiFact]
+        public void HdrPage_ToneMapTakesItsTargetError_AndApplyBlobSendsAnEntrysOutCode()
+        {
+            HdrVM vm = Calibrate();
+            HdrView view = new HdrView();
+            view.EnterView();
+            vm.ResetLUT(); // the pre-calibration's tone map onto the page's plot
+            ViewsTests.Part<CheckBox>(view, "chkUHDA").Checked = false;
+            ViewsTests.Part<NumericUpDown>(view, "numTargetError").Value = 10;
+            // Tone Map as its button runs it, on this thread rather than one of its own.
+            view.ApplySettings();
+            vm.RunToneMap();
+            Assert.All(vm.GetTargetError(), error => Assert.Equal(10.0, error));
+
+            ViewsTests.Part<NumericUpDown>(view, "numEntry").Value = 8;
+            NumericUpDown code = ViewsTests.Part<NumericUpDown>(view, "numOutCode");
+            Assert.Equal(vm.ToneMap.OutCode[8], (int)code.Value);
+            code.Value -= 4;
+            ViewsTests.Part<Button>(view, "btnBlob").PerformClick();
+            FCDevice dev = DeviceService.Get().SelectedDevice;
+            string blob = ((SimulatedDisplay)dev.ApiDevice).GetPanel(dev.SelectedDisplayID).HdrInfoBlob;
+            Assert.Contains("<x>" + vm.LUT[8].InCode + "</x><y>" + (vm.ToneMap.OutCode[8] - 4) + "</y>", blob);
         }
 
         /// <summary>

@@ -41,6 +41,7 @@ namespace Talvavan.RALDALIN.Tools.UI
         {
             SuspendLayout();
             Pull();
+            listPanelType.SelectedIndex = (int)PanelVM.Get().Type;
 
             AppContext context = AppContext.Get();
 

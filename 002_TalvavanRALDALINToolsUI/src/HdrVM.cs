@@ -168,7 +168,7 @@ namespace Talvavan.RALDALIN.Tools.UI
         {
             return true;
         }
-        private string BuildHdrString(int mode, int option)
+        public string BuildHdrString(int mode, int option)
         {
             string result = string.Empty;
 

@@ -25,6 +25,9 @@ namespace Talvavan.RALDALIN.Tools.UI
         private CheckBox chkUHDA;
         private CheckBox chkAmazon;
         private CheckBox chkVisualTest;
+        private NumericUpDown numEntry;
+        private NumericUpDown numOutCode;
+        private NumericUpDown numTargetError;
         private FlatButton btnCalibrate;
         private FlatButton btnToneMap;
         private FlatButton btnMeasure;
@@ -44,6 +47,8 @@ namespace Talvavan.RALDALIN.Tools.UI
             btnToneMap.Click += (s, e) => RunInBackground(mVM.RunToneMap);
             btnMeasure.Click += (s, e) => RunInBackground(mVM.MeasureTMLUT);
             btnBlob.Click += (s, e) => { ApplySettings(); mVM.ApplyBlob(); };
+            numEntry.ValueChanged += (s, e) => ShowEntry();
+            numOutCode.ValueChanged += HandleOutCode;
         }
 
         public override void EnterView()
@@ -58,6 +63,12 @@ namespace Talvavan.RALDALIN.Tools.UI
             chkUHDA.Checked = mVM.EnableUHDAValidation;
             chkAmazon.Checked = mVM.EnableAmazonValidation;
             chkVisualTest.Checked = mVM.VisualTestPassed;
+            numTargetError.Value = (decimal)mVM.LUT[0].TargetError;
+            mVM.LoadHdrData(mVM.BuildHdrString(mVM.Mode, mVM.DataOption));
+            for (int i = 0; i < mVM.LUT.Length; i++)
+            {
+                ShowTuned(i);
+            }
             UpdatePlot();
         }
 
@@ -71,6 +82,40 @@ namespace Talvavan.RALDALIN.Tools.UI
             mVM.EnableUHDAValidation = chkUHDA.Checked;
             mVM.EnableAmazonValidation = chkAmazon.Checked;
             mVM.VisualTestPassed = chkVisualTest.Checked;
+            mVM.SetTargetDE((double)numTargetError.Value);
+        }
+
+        /// <summary>
+        /// The chosen entry is highlighted in the plot and its tuned out code shown.
+        /// </summary>
+        private void ShowEntry()
+        {
+            plotLut.HighlightNode((int)numEntry.Value);
+            numOutCode.Value = mVM.ToneMap.TuneCode[(int)numEntry.Value];
+        }
+
+        /// <summary>
+        /// An entry's node in the plot shows its tuned luminance.
+        /// </summary>
+        private void ShowTuned(int i)
+        {
+            mVM.LUT[i].SetAchieved(mVM.ToneMap.TuneY[i], mVM.ToneMap.Errors[i]);
+        }
+
+        /// <summary>
+        /// A new out code tunes the chosen entry (the tone map keeps its first and last entries);
+        /// the plot shows the luminance the tone map estimates for it until Measure reads it.
+        /// </summary>
+        private void HandleOutCode(object sender, EventArgs e)
+        {
+            int i = (int)numEntry.Value;
+            if (numOutCode.Value == mVM.ToneMap.TuneCode[i])
+            {
+                return;
+            }
+            mVM.AdjustOutCode(i, (int)numOutCode.Value);
+            ShowTuned(i);
+            UpdatePlot();
         }
 
         /// <summary>
@@ -109,10 +154,11 @@ namespace Talvavan.RALDALIN.Tools.UI
 
         /// <summary>
         /// The plot spans the gamut's input range onto its target range; the achieved curve shows
-        /// once a node has one.
+        /// once a node has one; the chosen entry shows with its out code.
         /// </summary>
         private void UpdatePlot()
         {
+            ShowEntry();
             GamutMapResult gamut = mVM.P3Gamut;
             if (gamut.Lut_Size > 0)
             {
@@ -134,6 +180,9 @@ namespace Talvavan.RALDALIN.Tools.UI
             this.chkUHDA = new CheckBox();
             this.chkAmazon = new CheckBox();
             this.chkVisualTest = new CheckBox();
+            this.numEntry = new NumericUpDown();
+            this.numOutCode = new NumericUpDown();
+            this.numTargetError = new NumericUpDown();
             this.btnCalibrate = new FlatButton();
             this.btnToneMap = new FlatButton();
             this.btnMeasure = new FlatButton();
@@ -165,6 +214,9 @@ namespace Talvavan.RALDALIN.Tools.UI
             this.listDataOption.Items.AddRange(new object[] { "Option 0", "Option 1" });
             this.numNominal.Maximum = 10000;
             this.numNominal.Minimum = 100;
+            this.numEntry.Maximum = 16;
+            this.numOutCode.Maximum = 1023;
+            this.numTargetError.DecimalPlaces = 1;
             AddRow("Mode", this.listMode);
             AddRow("Data Option", this.listDataOption);
             AddRow("Patch Set", this.listPatchSet);
@@ -174,6 +226,9 @@ namespace Talvavan.RALDALIN.Tools.UI
             AddRow("UHDA Validation", this.chkUHDA);
             AddRow("Amazon Validation", this.chkAmazon);
             AddRow("Visual Test Passed", this.chkVisualTest);
+            AddRow("Target Error (%)", this.numTargetError);
+            AddRow("Entry", this.numEntry);
+            AddRow("Out Code", this.numOutCode);
             AddButton(this.btnCalibrate, "Calibrate");
             AddButton(this.btnToneMap, "Tone Map");
             AddButton(this.btnMeasure, "Measure");
