@@ -105,6 +105,8 @@ namespace Talvavan.RALDALIN.Tools.Tests
         [UiFact]
         public void MultiZoneControlPointShapesTheUploadedHueCurve()
         {
+            // A hue curve of its ends and 0 only: the Global PA page fills it with a point per degree.
+            Run("PA_MULTIZONE_UPDATE_CONTROL_POINT_LIST_FROM_STRING", "attribute", "hue", "control_point_string", "0,0", "clearExisting", true);
             var add = Run("PA_MULTIZONE_ADD_NEW_CONTROL_POINT", "attribute", "hue", "x_data", 45.0, "y_data", 30.0);
             Assert.True((bool)add.GetData("isSuccess"));
             Assert.False((bool)Run("PA_MULTIZONE_ADD_NEW_CONTROL_POINT", "attribute", "hue", "x_data", 45.0, "y_data", 10.0).GetData("isSuccess"));
