@@ -4,7 +4,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using System.Xml.Linq;
 using DisplayStandIn;
@@ -58,11 +57,6 @@ namespace Talvavan.RALDALIN.Tools.Tests
             return page;
         }
 
-        private static T Part<T>(Control page, string field)
-        {
-            return (T)page.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(page);
-        }
-
         private static string TempFolder()
         {
             string folder = Path.Combine(Path.GetTempPath(), "tuning-" + Guid.NewGuid().ToString("N"));
@@ -103,14 +97,14 @@ namespace Talvavan.RALDALIN.Tools.Tests
             // 150 % lies past the device's range and is refused.
             Assert.Equal(IntentStatus.Error, Run("SET_PA_CONTRAST", "contrast", 150).Status);
             Control page = Page("Global PA");
-            Part<CheckBox>(page, "chkHue").Checked = true;
-            Part<NumericTrack>(page, "trackHue").Value = -30;
-            Part<NumericTrack>(page, "trackSatThreshold").Value = 20;
-            Part<NumericTrack>(page, "trackSat").Value = 50;
-            Part<NumericTrack>(page, "trackCon").Value = -25;
-            Part<NumericTrack>(page, "trackInt").Value = 10;
-            Part<NumericUpDown>(page, "numSatMax").Value = 90;
-            Part<CheckBox>(page, "chkSatRight").Checked = false;
+            ViewsTests.Part<CheckBox>(page, "chkHue").Checked = true;
+            ViewsTests.Part<NumericTrack>(page, "trackHue").Value = -30;
+            ViewsTests.Part<NumericTrack>(page, "trackSatThreshold").Value = 20;
+            ViewsTests.Part<NumericTrack>(page, "trackSat").Value = 50;
+            ViewsTests.Part<NumericTrack>(page, "trackCon").Value = -25;
+            ViewsTests.Part<NumericTrack>(page, "trackInt").Value = 10;
+            ViewsTests.Part<NumericUpDown>(page, "numSatMax").Value = 90;
+            ViewsTests.Part<CheckBox>(page, "chkSatRight").Checked = false;
 
             SimulatedPanel p = Panel();
             Assert.True(p.IsEnabled("PA"));
@@ -147,9 +141,9 @@ namespace Talvavan.RALDALIN.Tools.Tests
             Connected();
 
             Control page = Page("Sub-Pixel Rendering");
-            Assert.Equal("Pentile", Part<Label>(page, "lbSprType").Text);
-            Part<NumericTrack>(page, "trackWidth").Value = 200;
-            Part<Button>(page, "btnApply").PerformClick();
+            Assert.Equal("Pentile", ViewsTests.Part<Label>(page, "lbSprType").Text);
+            ViewsTests.Part<NumericTrack>(page, "trackWidth").Value = 200;
+            ViewsTests.Part<Button>(page, "btnApply").PerformClick();
 
             string pushed = Path.Combine(adb, "fs/vendor/etc/spr_cfg_Simulated_panel_0.xml");
             XElement config = XDocument.Load(pushed).Root;
@@ -162,9 +156,9 @@ namespace Talvavan.RALDALIN.Tools.Tests
         public void TuneSessionsPage_ANewSessionSavedIsListedAfterARestart()
         {
             Control page = Page("Tune Sessions");
-            ListView list = Part<ListView>(page, "listSessions");
-            Part<Button>(page, "btnNew").PerformClick();
-            Part<Button>(page, "btnSave").PerformClick();
+            ListView list = ViewsTests.Part<ListView>(page, "listSessions");
+            ViewsTests.Part<Button>(page, "btnNew").PerformClick();
+            ViewsTests.Part<Button>(page, "btnSave").PerformClick();
 
             TuneSessionVM restarted = (TuneSessionVM)Activator.CreateInstance(typeof(TuneSessionVM), true);
             TuneSession created = (TuneSession)list.Items[list.Items.Count - 1].Tag;
