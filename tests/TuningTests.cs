@@ -201,10 +201,12 @@ namespace Talvavan.RALDALIN.Tools.Tests
         [UiFact]
         public void Modes_SaveListRenameLoadDelete()
         {
-            Connected();
+            FCDevice dev = Connected();
             string name = "Tuned" + Guid.NewGuid().ToString("N").Substring(0, 6);
+            uint[] matrix = Enumerable.Range(0, 16).Select(i => (uint)(2 * i)).ToArray();
             Run("SET_PA_SIX_ZONE_THRESHOLD", "sat_min", 5, "val_min", 6, "val_max", 7);
             Run("SET_PCC", "pcc", new double[] { 0.5, 0.5, 0.5 });
+            Run("SET_DITHER", "enable", true, "red", 4u, "green", 5u, "blue", 6u, "temporal_enable", 1u, "matrix", matrix);
             Assert.Equal(IntentStatus.Done, Run("MODE_SAVE", "name", name, "id", 1).Status);
             Assert.Contains(name + ",Standard,True", (List<string>)Run("GET_MODE_LIST").GetData("list"));
 
@@ -212,8 +214,21 @@ namespace Talvavan.RALDALIN.Tools.Tests
             Assert.Contains(name + "B,Vivid,True", (List<string>)Run("GET_MODE_LIST").GetData("list"));
 
             Run("SET_PCC", "pcc", new double[] { 0.9, 0.9, 0.9 });
+            Run("SET_DITHER", "enable", true, "red", 1u, "green", 1u, "blue", 1u, "matrix", new uint[16]);
             Run("MODE_LOAD", "name", name + "B");
             Assert.Equal(0.5, Panel().Pccm.r.r, 6);
+            Assert.Equal(new uint[] { 4, 5, 6 }, Panel().DitherDepths);
+            Assert.Equal(matrix, Panel().DitherMatrix);
+
+            // A mode saved before any PCC upload (no PCC trace) loads the parts after its PCC and
+            // leaves the display's PCC as it is.
+            dev.MDP.GetGlobalCallTraces(HWCapability.PCC).Remove(dev.SelectedDisplayID);
+            Run("MODE_SAVE", "name", name + "C", "id", 2);
+            Run("SET_DITHER", "enable", true, "red", 1u, "green", 1u, "blue", 1u, "matrix", new uint[16]);
+            Run("MODE_LOAD", "name", name + "C");
+            Assert.Equal(new uint[] { 4, 5, 6 }, Panel().DitherDepths);
+            Assert.Equal(0.5, Panel().Pccm.r.r, 6);
+            Run("MODE_DELETE", "name", name + "C");
 
             Run("MODE_DELETE", "name", name + "B");
             Assert.DoesNotContain((List<string>)Run("GET_MODE_LIST").GetData("list"), m => m.StartsWith(name));

@@ -118,6 +118,32 @@ namespace LANROREX
 
             #region TO AND FROM STRING OPERATIONS
             /// <summary>
+            /// The first version's layout (a key line, then its value line), with the temporal
+            /// value under TEMPORAL_ENABLE and the dither mode by name, as FromString reads it.
+            /// </summary>
+            public override string ToString()
+            {
+                string rplain = "";
+                rplain += "DISPLAY ID\n";
+                rplain += string.Format("{0,0:D}\n", _displayId);
+                rplain += "ENABLE\n";
+                rplain += string.Format("{0,0:S}\n", _enable.ToString());
+                rplain += "R_STRENGTH\n";
+                rplain += string.Format("{0,0:D}\n", _r_cr_depth);
+                rplain += "G_STRENGTH\n";
+                rplain += string.Format("{0,0:D}\n", _g_y_depth);
+                rplain += "B_STRENGTH\n";
+                rplain += string.Format("{0,0:D}\n", _b_cb_depth);
+                rplain += "TEMPORAL_ENABLE\n";
+                rplain += string.Format("{0,0:D}\n", _temporalEnable);
+                rplain += "DITHER_MODE\n";
+                rplain += getDitherModeStr(_ditherMode) + "\n";
+                rplain += "MATRIX\n";
+                foreach (uint me in _matrix)
+                { rplain += string.Format("{0,0:D}\n", me); }
+                return rplain;
+            }
+            /// <summary>
             /// Reads the same key-then-value layout as the first version, but the temporal value is
             /// under TEMPORAL_ENABLE rather than MODE, and DITHER_MODE takes a name. The method
             /// returns true in every case.

@@ -141,10 +141,13 @@ namespace LANROREX
             }
 
             /// <summary>
-            /// Replays this trace on its own display only, with the stored disable flag.
+            /// Replays this trace on its own display only, with the stored disable flag. A trace
+            /// with no matrix (a blank one, as a mode saved before any PCC upload holds) uploads
+            /// nothing, so the display keeps its PCC.
             /// </summary>
             public override void UploadSelf(IApiDevice device)
             {
+                if (_pccm == null) { return; }
                 List<uint> displayIds = new List<uint>();
                 displayIds.Add(_displayId);
                 device.UploadGlobalPCCM(displayIds, _pccm, _disableBeforeUpload);
@@ -206,7 +209,7 @@ namespace LANROREX
                         if (bits[0] == "DISPLAY ID")
                         { _displayId = uint.Parse(bits[1]); }
                         else if (bits[0] == "PCCM")
-                        { ParsePCCM(bits[1]); }
+                        { ParsePCCM(lines[c].Substring(bits[0].Length + 1)); }
                         else if (bits[0] == "DisableBeforeUpload")
                         { _disableBeforeUpload = bool.Parse(bits[1]); }
                     }
@@ -258,10 +261,18 @@ namespace LANROREX
                 return rplain;
             }
             /// <summary>
-            /// Reads the bracketed list PCCMToString writes back into a new matrix.
+            /// Reads what follows "PCCM:" on its line: the bracketed list PCCMToString writes, back
+            /// into a new matrix, or, for a trace with no matrix, the next key and value that
+            /// ToString wrote on the same line.
             /// </summary>
             private void ParsePCCM(string plain)
             {
+                if (!plain.Trim().StartsWith("["))
+                {
+                    _pccm = null;
+                    FromString(plain);
+                    return;
+                }
                 string[] vals = plain.Trim().TrimStart('[').TrimEnd(']').Split(',');
                 _pccm = new QDCMTYPES.PCCM();
                 QDCMTYPES.PCCV[] rows = { _pccm.r, _pccm.g, _pccm.b };
