@@ -271,6 +271,7 @@ namespace Talvavan.RALDALIN.Tools.ColorPicker
 
             ColorData colorInfo = this.mColor;
             colorInfo.Color = Color.FromArgb(r, g, b);
+            this.mSelColor = colorInfo.Color;
 
             double rD = 0.0;
             double gD = 0.0;
