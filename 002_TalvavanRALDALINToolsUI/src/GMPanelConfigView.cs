@@ -52,9 +52,9 @@ namespace Talvavan.RALDALIN.Tools.UI
             DeviceService ds = DeviceService.Get();
             DeviceDescriptor desc = ds.GetDeviceDescriptor();
 
-            // Without a device descriptor the view is left unfilled and layout stays suspended,
-            // since ResumeLayout below is not reached.
-            if (desc == null) return;
+            // Without a device descriptor the view is left unfilled; layout is resumed before
+            // returning.
+            if (desc == null) { ResumeLayout(); return; }
 
             EnableGrayLevel(false);
 
