@@ -63,8 +63,8 @@ namespace Talvavan.RALDALIN.Tools.UI
                 panelChart.SizeChanged += HandleChartSizeChanged;
                 mVM.PropertyChanged += HandlePropertyChanged;
 
-                chartLuv.Dock = DockStyle.Fill;
-                chartLxy.Dock = DockStyle.Fill;
+                chartLuv.Dock = DockStyle.None;
+                chartLxy.Dock = DockStyle.None;
 
                 barNativeDE.Dock = DockStyle.Fill;
                 barResultDE.Dock = DockStyle.Fill;
@@ -193,8 +193,9 @@ namespace Talvavan.RALDALIN.Tools.UI
 
                 if (sel != null)
                 {
-                    // HandleDataSelection acts only if this button is already checked; otherwise
-                    // the charts keep their previous contents.
+                    // Checking the button raises HandleDataSelection only when its state changes,
+                    // so it is also called directly for a button that was already checked.
+                    sel.Checked = true;
                     HandleDataSelection(sel, EventArgs.Empty); 
                 }
                 else
