@@ -718,8 +718,8 @@ namespace Talvavan.RALDALIN.Tools.UI
         }
         public void SetDefaultLUT(GamutMapResult gamut)
         {
-            // From here on P3Gamut is the passed object, so SetDefaultLUT(idx, ...) and
-            // SetDefaultDE write into whichever gamut (PQ or HLG) was chosen last.
+            // From here on P3Gamut is the passed object, so SetDefaultLUT(idx, ...) writes
+            // into whichever gamut (PQ or HLG) was chosen last.
             P3Gamut = gamut;
             ResetLUT();
             Update("Gamut");
@@ -761,7 +761,7 @@ namespace Talvavan.RALDALIN.Tools.UI
             {
                 // The same node error goes into both the PQ and HLG gamuts, so their default
                 // errors stay equal.
-                P3Gamut.SetDefaultDE(i, lut[i].TargetError, 1, 300);
+                PQGamut.SetDefaultDE(i, lut[i].TargetError, 1, 300);
                 HLGGamut.SetDefaultDE(i, lut[i].TargetError, 1, 300);
             }
         }
