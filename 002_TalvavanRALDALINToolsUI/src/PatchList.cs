@@ -149,7 +149,10 @@ namespace Talvavan.RALDALIN.Tools.UI
 
 			Graphics g = Graphics.FromImage(ret);
 			g.Clear(BackColor);
-			DrawGrid(g);
+			if (mColors != null)
+			{
+				DrawGrid(g);
+			}
 
 			return ret;
 		}
