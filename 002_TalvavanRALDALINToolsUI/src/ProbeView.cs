@@ -188,6 +188,8 @@ namespace Talvavan.RALDALIN.Tools.UI
                 // The designer starts this box checked, so the first reset raises CheckedChanged
                 // and sends aperture 2 to the probe.
                 chkConfigLumin.CheckState = CheckState.Unchecked;
+                ShowControl(true, chkConfigLumin);
+                chkConfigLumin.Visible = true;
             }
             else
             {
