@@ -30,9 +30,9 @@ namespace Talvavan.RALDALIN.Tools.UI
                 var pd = typeDest.GetProperty(pi.Name);
                 if (pd == null || !pd.CanWrite) continue;
                 // Private setters are skipped. GetSetMethod() without arguments returns only
-                // public setters, so the next line relies on this one for non-public setters.
+                // public setters, so the next line skips properties with any other setter.
                 if (null != pd.GetSetMethod(true) && pd.GetSetMethod(true).IsPrivate) continue;
-                if ((pd.GetSetMethod().Attributes & MethodAttributes.Static) != 0) continue;
+                if (pd.GetSetMethod() == null || (pd.GetSetMethod().Attributes & MethodAttributes.Static) != 0) continue;
                 if (pd.PropertyType.IsValueType || pd.PropertyType == typeof(string))
                 {
                     pd.SetValue(dest, pi.GetValue(src, null), null);
