@@ -23,8 +23,9 @@ namespace Talvavan.RALDALIN.Tools.UI
                 RedirectStandardError = true
             };
             proc.Start();
-            // Only stdout is drained. Stderr is redirected but never read, so a large stderr
-            // output can block the child before WaitForExit returns.
+            // Stderr is drained asynchronously and discarded so the child cannot block on it;
+            // only stdout is returned.
+            proc.BeginErrorReadLine();
             string output = proc.StandardOutput.ReadToEnd();
             proc.WaitForExit();
             return output;
