@@ -40,13 +40,12 @@ namespace Talvavan.RALDALIN.Tools.UI
     /// </summary>
     private TabWorkflow mFirstTab = null;
     /// <summary>
-    /// The workflow shown on the right. It stays null until LoadWorkflow runs, and the button
-    /// handlers and SetNextButton read it without a null check.
+    /// The workflow shown on the right. It stays null until LoadWorkflow runs, and SetNextButton
+    /// reads it without a null check.
     /// </summary>
     private Workflow mSelectedFlow = null;
     /// <summary>
-    /// Its SelectedTab.Tag decides which view may toggle the nav buttons and where SaveSetting
-    /// stops.
+    /// It never gets pages; LoadSetting only hides and shows it.
     /// </summary>
     private TabNavigator tabMain = new TabNavigator();
 
@@ -389,8 +388,8 @@ namespace Talvavan.RALDALIN.Tools.UI
         // Settings of workflow
         XElement wfsetting = new XElement("settings");
 
-        NavPage currentTab = tabMain.SelectedTab;
-        // Settings are gathered only up to and including the view of the selected tab. Later steps
+        WorkflowItem current = mSelectedFlow.SelectedItem;
+        // Settings are gathered only up to and including the view of the selected step. Later steps
         // are not written.
         for (int i = 0; i < mSelectedFlow.List.Count; i++)
         {
@@ -401,7 +400,7 @@ namespace Talvavan.RALDALIN.Tools.UI
             wfview.SaveSetting(wfsetting);
           }
 
-          if (wfitem.View == currentTab.Tag)
+          if (current != null && wfitem.View == current.View)
             break;
         }
 
@@ -538,6 +537,8 @@ namespace Talvavan.RALDALIN.Tools.UI
     private void HandleBackClicked(object sender, EventArgs e)
     {
       Workflow flow = this.mSelectedFlow;
+      if (flow == null)
+        return;
 
       flow.GoBack();
 
@@ -553,6 +554,8 @@ namespace Talvavan.RALDALIN.Tools.UI
     private void HandleNextClicked(object sender, EventArgs e)
     {
       Workflow flow = this.mSelectedFlow;
+      if (flow == null)
+        return;
 
       flow.GoNext();
 
@@ -580,8 +583,8 @@ namespace Talvavan.RALDALIN.Tools.UI
         if (pview == null)
           return;
 
-        NavPage page = tabMain.SelectedTab;
-        if (page == null)
+        WorkflowItem current = (mSelectedFlow == null) ? null : mSelectedFlow.SelectedItem;
+        if (current == null)
           return;
 
         switch (intent.Action)
@@ -589,9 +592,9 @@ namespace Talvavan.RALDALIN.Tools.UI
           case "ENABLE_NEXT":
           case "DISABLE_NEXT":
 
-            // Only the view on the selected tab may toggle the buttons, and requests from other
+            // Only the view of the selected step may toggle the buttons, and requests from other
             // views are dropped.
-            if (pview == page.Tag)
+            if (pview == (object)current.View)
             {
               SetNextButton(intent.Action == "ENABLE_NEXT");
             }
@@ -599,7 +602,7 @@ namespace Talvavan.RALDALIN.Tools.UI
 
           case "ENABLE_BACK":
           case "DISABLE_BACK":
-            if (pview == page.Tag)
+            if (pview == (object)current.View)
             {
               SetBackButton(intent.Action == "ENABLE_BACK");
             }
@@ -847,6 +850,12 @@ namespace Talvavan.RALDALIN.Tools.UI
 
       private void HandleWorkflow(Intent intent)
       {
+        if (this.Parent.InvokeRequired)
+        {
+          this.Parent.Invoke(new IntentHandler(HandleWorkflow), new object[] { intent });
+          return;
+        }
+
         string filename = string.Empty;
 
         switch (intent.Action)
