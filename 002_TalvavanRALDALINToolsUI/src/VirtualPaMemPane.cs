@@ -204,6 +204,7 @@ namespace Talvavan.RALDALIN.Tools.UI
 
         void HandleEdgeControlChanged(object sender, EventArgs e)
         {
+            if (flagLoading) return;
             plotEdgeS.LeftEdge = chkSatL.Checked;
             plotEdgeS.RightEdge = chkSatR.Checked;
 
