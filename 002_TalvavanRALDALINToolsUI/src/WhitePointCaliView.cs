@@ -118,6 +118,7 @@ namespace Talvavan.RALDALIN.Tools.UI
             decimal y = numY.Value;
             int ct = (int)numCT.Value;
             mWhiteVM.SetTargetCT((float)x, (float)y);
+            if (mWhiteVM.TargetWhiteSelection == TargetWhiteOption.UseBlackBodyWP) mWhiteVM.Config.TargetCT = ct;
 
             string settingVal = string.Empty;
             string title = "Target White Point";
