@@ -5,6 +5,7 @@ using System.Xml;
 using System.Xml.Linq;
 using System.ComponentModel;
 using System.Linq;
+using System.Globalization;
 using Talvavan.RALDALIN.Tools.Framework;
 using System.Xml.Serialization;
 using System.Web.Script.Serialization;
@@ -104,7 +105,7 @@ namespace Talvavan.RALDALIN.Tools.UI
                 }
 
                 // string type is enclosed by double quote and items are seperated by comma
-                if (inside && (c != '"'))
+                if (inside && (c != '"') && (c != '\\'))
                     continue;           
 
                 switch (c)
@@ -200,7 +201,7 @@ namespace Talvavan.RALDALIN.Tools.UI
                 // Joins values as "1, 2, 3", which the load methods split on commas and spaces.
                 for (int n = 0; n < array.Length; n++)
                 {
-                    sa += array[n].ToString();
+                    sa += Convert.ToString(array[n], CultureInfo.InvariantCulture);
                     if (n < array.Length - 1) sa += ", ";
                 }
 
@@ -246,7 +247,7 @@ namespace Talvavan.RALDALIN.Tools.UI
                     sa += "\r\n";
                     for (int j = 0; j < columns; j++)
                     {
-                        sa += array[i, j].ToString() + ",";
+                        sa += Convert.ToString(array[i, j], CultureInfo.InvariantCulture) + ",";
                     }
                 }
                 
@@ -332,7 +333,7 @@ namespace Talvavan.RALDALIN.Tools.UI
                         {
                             // A word that does not convert becomes default(T) instead of aborting
                             // the whole load.
-                            t = (T)cv.ConvertFromString(words[i]);
+                            t = (T)cv.ConvertFromInvariantString(words[i]);
                         }
                         catch (Exception)
                         {
@@ -385,7 +386,7 @@ namespace Talvavan.RALDALIN.Tools.UI
                     for (int j = 0; j < columns; j++)
                     {
                         int k = i * columns + j;
-                        t = (T)cv.ConvertFromString(words[k]);
+                        t = (T)cv.ConvertFromInvariantString(words[k]);
                         data[i, j] = t;
                     }
                 }
@@ -510,7 +511,7 @@ namespace Talvavan.RALDALIN.Tools.UI
             try
             {
                 string txt = LoadValue(xnode, tag);
-                value = float.Parse(txt);
+                value = float.Parse(txt, CultureInfo.InvariantCulture);
             }
             catch
             {
