@@ -209,6 +209,7 @@ namespace Talvavan.RALDALIN.Tools.UI
             m_pad.Left = (int)(sizef.Width + 15);
             m_pad.Top = 15;
             m_pad.Right = 15;
+            InitializeCurve();
 
             // The plot area is the client area minus the padding just computed, and the background
             // bitmap is stretched to fill it. MapPoint uses the same rectangle, so the curve and
@@ -458,7 +459,7 @@ namespace Talvavan.RALDALIN.Tools.UI
                     //draw achieved
                     g.FillPie(Brushes.Green, x, y, len, len, 0, 360);
                     x += 5;
-                    szLegend = " - " + mLegends[2];
+                    szLegend = " - " + (mLegends.Length > 2 ? mLegends[2] : "Achieved");
                     g.DrawString(szLegend, this.Font, b, x, rctsrc.Y);
                 }
             }
