@@ -166,6 +166,7 @@ namespace Talvavan.RALDALIN.Tools.UI
             SizeF size = g.MeasureString("0.8", Font);
             mPadding.Bottom = (int)(size.Height + 15);
             mPadding.Left = (int)(size.Width + 15);
+            InitializeCurve();
 
             Rectangle rc = new Rectangle(
                 mPadding.Left, mPadding.Top,
@@ -568,6 +569,7 @@ namespace Talvavan.RALDALIN.Tools.UI
 
             pen.Dispose();
 
+            if (idx >= mOffsetPts.Count) return;
             rcPoint.Height = rcPoint.Width = 8;
             point = mOffsetPts[idx];
             MapToScreen(point.X, point.Y, ref ptPoint);
