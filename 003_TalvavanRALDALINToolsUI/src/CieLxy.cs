@@ -156,6 +156,7 @@ namespace Talvavan.RALDALIN.Tools.UI
             SizeF sz = g.MeasureString("0.8", this.Font);
             mPadding.Bottom = (int)(sz.Height + 15);
             mPadding.Left = (int)(sz.Width + 15);
+            InitializeCurve();
 
             mRectChart.X = mPadding.Left;
             mRectChart.Y = mPadding.Top;
@@ -661,6 +662,9 @@ namespace Talvavan.RALDALIN.Tools.UI
 
             // The measured list is read at the same index as the target list, so each measured
             // point is expected to pair with the target added at the same position.
+            if (idx >= mOffsetPts.Count)
+                return;
+
             pt = mOffsetPts[idx];
             MapToScreen(pt.X, pt.Y, ref gui);
             r.X = gui.X - 4;
@@ -689,7 +693,7 @@ namespace Talvavan.RALDALIN.Tools.UI
         Bitmap mChart = null;
         /// <summary>
         /// The curve path is built from the current client size and padding, so it has to be
-        /// rebuilt on resize; it is not rebuilt when the padding changes inside OnPaint.
+        /// rebuilt on resize and after OnPaint recomputes the padding.
         /// </summary>
         void InitializeCurve()
         {
