@@ -164,7 +164,7 @@ namespace Talvavan.RALDALIN.Tools.UI
             }
             else
             {
-                for (int i = 0; i < mIconRects.Length; ++i)
+                for (int i = 0; mIconRects != null && i < mIconRects.Length; ++i)
                 {
                     if (!mShowIcons[i])
                     {
