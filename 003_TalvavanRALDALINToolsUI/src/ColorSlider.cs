@@ -251,8 +251,9 @@ namespace Talvavan.RALDALIN.Tools.UI
                 Rectangle rect = mTrackRect;
 
                 rect.Height = this.ClientRectangle.Height;
+                rect.Width += 1;
 
-                if (rect.Contains(mouse))
+                if (flagMove == 1 || rect.Contains(mouse))
                 {
                     // Maps x linearly onto Min..Max with integer division; for Min=0, Max=100,
                     // width 400, x 200 px past the left edge gives 50.
