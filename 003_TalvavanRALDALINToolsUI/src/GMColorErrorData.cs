@@ -1,5 +1,6 @@
 using System;
 using System.Text.RegularExpressions;
+using System.Globalization;
 
 namespace Talvavan.RALDALIN.Tools.UI
 {
@@ -394,8 +395,8 @@ namespace Talvavan.RALDALIN.Tools.UI
 
 			try
 			{
-				x = double.Parse(words[0]);
-				y = double.Parse(words[1]);
+				x = double.Parse(words[0], CultureInfo.InvariantCulture);
+				y = double.Parse(words[1], CultureInfo.InvariantCulture);
 			}
 			catch
 			{

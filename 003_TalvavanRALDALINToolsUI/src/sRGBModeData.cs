@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 
 namespace Talvavan.RALDALIN.Tools.UI
 {
@@ -118,9 +119,9 @@ namespace Talvavan.RALDALIN.Tools.UI
 			try
 			{
 				XYZ s = new XYZ();
-				s.X = double.Parse(xyzs[0]);
-				s.Y = double.Parse(xyzs[1]);
-				s.Z = double.Parse(xyzs[2]);
+				s.X = double.Parse(xyzs[0], CultureInfo.InvariantCulture);
+				s.Y = double.Parse(xyzs[1], CultureInfo.InvariantCulture);
+				s.Z = double.Parse(xyzs[2], CultureInfo.InvariantCulture);
 
 				double L = 0;
 				double x = 0;
@@ -160,8 +161,8 @@ namespace Talvavan.RALDALIN.Tools.UI
 
 			try
 			{
-				double x = double.Parse(WPx);
-				double y = double.Parse(WPy);
+				double x = double.Parse(WPx, CultureInfo.InvariantCulture);
+				double y = double.Parse(WPy, CultureInfo.InvariantCulture);
 
 				if((x < 0.001) || (y < 0.001))
 				{
