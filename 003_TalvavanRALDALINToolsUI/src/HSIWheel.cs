@@ -217,6 +217,7 @@ namespace Talvavan.RALDALIN.Tools.UI
             }
 
             g.DrawImage(src_bmp, mRect);
+            src_bmp.Dispose();
 
             g.DrawImage(mBMP, mRect);
             
