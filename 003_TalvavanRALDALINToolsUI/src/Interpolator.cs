@@ -69,9 +69,9 @@ namespace Talvavan.RALDALIN.Tools.UI
                 c2 = bezier2[i];
                 p1 = src[i + 1];
 
-                // Each segment is sampled from its own start X; the end X is excluded and becomes
-                // the next segment's start, so shared points are not duplicated.
-                for (float j = p0.X; j < p1.X; j = j + step)
+                // Samples lie on one regular grid from the first X; each segment takes the grid
+                // points below its end X, so shared points are not duplicated.
+                for (float j = x + count * step; j < p1.X; j = x + count * step)
                 {
                     float _x = (float)j;
 
