@@ -218,6 +218,7 @@ namespace Talvavan.RALDALIN.Tools.UI
                 }
 
                 cnt++;
+                if (ux >= ax_max || u <= 0) break;
             }
 
             // The name of x axis
@@ -266,6 +267,7 @@ namespace Talvavan.RALDALIN.Tools.UI
                 g.DrawString(txt, fontSmall, txBrush, na, mFmt);
 
                 cnt++;
+                if (uy >= ay_max || step <= 0) break;
             }
 
             // The name of y axis
@@ -562,8 +564,7 @@ namespace Talvavan.RALDALIN.Tools.UI
             plot.Name = name;
             plot.Curve = data;
             // This assigns the shared default LineConfig itself, not a copy. A later call to the
-            // colour overload with the same name would therefore change the default that every
-            // curve without its own config uses.
+            // colour overload with the same name gives the curve its own LineConfig first.
             plot.Config = Config.LineConfig;
 
             // Invalidate only schedules a repaint, so several Plot calls in a row produce a single
@@ -593,7 +594,7 @@ namespace Talvavan.RALDALIN.Tools.UI
             plot.Curve = data;
             // An existing config is kept, and only its colour and width change. A new LineConfig
             // starts with the class defaults for dash style and markers.
-            if(plot.Config == null)
+            if(plot.Config == null || plot.Config == Config.LineConfig)
             {
                 plot.Config = new LineConfig();
             }
