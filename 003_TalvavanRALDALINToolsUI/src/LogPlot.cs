@@ -336,7 +336,9 @@ namespace Talvavan.RALDALIN.Tools.UI
             Font numberFont = new Font(this.Font.FontFamily, 8);
             // The loop ends once a mapped position reaches the right edge; a zero or negative plot
             // width stops it after one pass.
-            while (xlogPos < right)
+            while (xlogPos < right
+                && (float)mMaxLogX - (float)mMinLogX >= 0.000001
+                && (float)mMaxLogY - (float)mMinLogY >= 0.000001)
             {
                 // Walks the decades as 1, 2 ... 9 times 10^logbase; every tenth step starts a new
                 // decade. With mMinLogX = -4 the first lines are at 0.0001, 0.0002 ... 0.0009,
@@ -458,12 +460,11 @@ namespace Talvavan.RALDALIN.Tools.UI
 
                     MapPoint(logxpos, logypos, ref screenPoints[i]);
                 }
-                // DrawLines needs at least two points; a curve with fewer throws, and the catch in
-                // OnPaint then stops the rest of the frame.
+                // DrawLines needs at least two points; a curve with fewer draws only its markers.
                 if (!validFlag) continue;
                 Pen pen = new Pen(curve.CurveColor, curve.Width);
                 pen.DashStyle = curve.Style;
-                g.DrawLines(pen, screenPoints);
+                if (totalpts > 1) g.DrawLines(pen, screenPoints);
                 pen.Dispose();
                 if (curve.ShowPoints)
                 {
