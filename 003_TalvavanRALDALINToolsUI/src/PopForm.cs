@@ -43,7 +43,7 @@ namespace Talvavan.RALDALIN.Tools.UI
             get { return this.btnMax.Visible; }
             set 
             {
-                this.btnMax.Visible = false;
+                this.btnMax.Visible = value;
             }
         }
 
@@ -55,7 +55,7 @@ namespace Talvavan.RALDALIN.Tools.UI
             get { return this.btnMin.Visible; }
             set
             {
-                this.btnMin.Visible = false;
+                this.btnMin.Visible = value;
             }
         }
 
