@@ -313,6 +313,7 @@ namespace Talvavan.RALDALIN.Tools.UI
             g.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.HighQuality;
 
             DrawGrid(g);
+            DrawMarker(g);
 
             return image;
         }
