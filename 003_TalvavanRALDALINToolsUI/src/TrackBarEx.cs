@@ -318,6 +318,7 @@ namespace Talvavan.RALDALIN.Tools.UI
         /// </summary>
         protected float MapValue(int v)
         {
+            if (mMax == mMin) return m_recttrack.Left;
             float depltH = (v - mMin) * m_recttrack.Width;
             float pos = m_recttrack.Left + depltH / (mMax - mMin);
             return pos;
@@ -443,7 +444,7 @@ namespace Talvavan.RALDALIN.Tools.UI
 
         protected virtual void OnPaintTick(Graphics g)
         {
-            if (!ShowTick || TickFrequency <= 0)
+            if (!ShowTick || TickFrequency <= 0 || mMax == mMin)
             {
                 return;
             }
