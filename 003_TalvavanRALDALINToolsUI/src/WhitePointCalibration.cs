@@ -871,7 +871,7 @@ namespace Talvavan.RALDALIN.Tools.UI {
                     B_Max_Y = 0.0721750f;
                     B_Max_Z = 0.9503041f;
                     //
-                    XYZ_Type = 1;
+                    XYZ_Type = 0;
                     W_Max_X = 0.3135f;
                     W_Max_Y = 0.3237f;
                     W_Max_Z = 1.0F - W_Max_X - W_Max_Y;
