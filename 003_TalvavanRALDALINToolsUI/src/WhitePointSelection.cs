@@ -288,14 +288,16 @@ namespace Talvavan.RALDALIN.Tools.UI
 
             if (!valid)
             {
-                lbWarning.Visible = true;
-
                 // restore to latest good value
                 if ((decimal)mX != numAdjX.Value) numAdjX.Value = (decimal)mX;
                 if ((decimal)mY != numAdjY.Value) numAdjY.Value = (decimal)mY;
+
+                lbWarning.Visible = true;
             }
             else
             {
+                lbWarning.Visible = false;
+
                 // save latest good value
                 mX = x;
                 mY = y;
