@@ -165,9 +165,12 @@ namespace LANROREX
                     if (!outputstr.Contains("Error") && !string.IsNullOrEmpty(outputstr))
                     {
                         // With tcp:0, adb picks a free host port and prints it, and that number is
-                        // parsed here. If the output cannot be parsed, TryParse sets __tcpPort to
-                        // 0, which is not negative, so the next call reuses port 0.
-                        return Int32.TryParse(outputstr, out __tcpPort);
+                        // parsed here. If the output cannot be parsed, the port is reset to -1, so
+                        // the next call requests a new one.
+                        if (Int32.TryParse(outputstr, out __tcpPort))
+                            return true;
+                        __tcpPort = -1;
+                        return false;
                     }
                     return false;
                 }

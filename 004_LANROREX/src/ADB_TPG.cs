@@ -303,9 +303,12 @@ namespace LANROREX
                     // Check error
                     if (!outputstr.Contains("Error") && !string.IsNullOrEmpty(outputstr))
                     {
-                        // If parsing fails, TryParse sets __tpgPort to 0, which is not negative,
-                        // so later calls reuse port 0.
-                        return Int32.TryParse(outputstr, out __tpgPort);
+                        // If parsing fails, the port is reset to -1, so the next call requests
+                        // a new one.
+                        if (Int32.TryParse(outputstr, out __tpgPort))
+                            return true;
+                        __tpgPort = -1;
+                        return false;
                     }
                     return false;
                 }
