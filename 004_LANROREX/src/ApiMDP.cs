@@ -1012,7 +1012,7 @@ namespace LANROREX
         [return: MarshalAs(UnmanagedType.U1)]
         public virtual bool UploadGlobalIGCLUT_hw_ver_1p1p0(List<uint> displayIds, string fileR, string fileG, string fileB)
         {
-            return __upldrGlbIGCLUT.UploadGlobalIGCLUT(displayIds, fileR, fileG, fileB);
+            return __upldrGlbIGCLUT_hw_ver_1p1p0.UploadGlobalIGCLUT_hw_ver_1p1p0(displayIds, fileR, fileG, fileB);
         }
         public virtual ICallTrace GetGlobalIGCLUT_hw_ver_1p1p0_callTrace(uint displayId)
         {
