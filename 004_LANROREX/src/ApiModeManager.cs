@@ -232,7 +232,7 @@ namespace LANROREX
         bool AreAllModeFilesIn(uint displayId, String folder,
 							   [MarshalAs(UnmanagedType.U1)] Boolean withErrorMessages)
 		{
-			foreach (var capability in __globalCapabilitiesToSave)
+			foreach (var capability in __globalCapabilitiesToSave ?? Enumerable.Empty<HWCapability>())
 			{
 				string description = DescriptionFor(displayId, capability);
 				var fileLocator = new AccessorOfPersistable();
@@ -518,12 +518,15 @@ namespace LANROREX
 			return true;
 		}
         /// <summary>
-        /// Returns 3 when the device folder is missing, 1 for an invalid name and 0 after saving.
+        /// Returns 2 when the hardware generation is unknown, 3 when the device folder is missing,
+        /// 1 for an invalid name and 0 after saving.
         /// </summary>
         public uint SaveMode(uint displayId, string modeName, DisplayModeDescr descr)
         {
             if (!__initialized)
                 Initialize();
+            if (!__initialized)
+                return 2;
 			if (!Directory.Exists(__deviceFolder))
 				return 3;
 
