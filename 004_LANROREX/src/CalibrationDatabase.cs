@@ -574,11 +574,6 @@ namespace LANROREX
 			// Build calibration data file path
 			string calibFilePath = PathFileBldr.CalibrationFile(displayFolder, correction);
  
-			// Delete the existing calibration data file
-			if (File.Exists(calibFilePath))
-			{
-				File.Delete(calibFilePath);
-			}
 			// create calibDatabase document
 			XDocument xmlCalibDatabase = new XDocument(
 				new XDeclaration("1.0", "utf-8", "yes"),
@@ -595,7 +590,13 @@ namespace LANROREX
 				xmlroot.SetAttributeValue("version", __version);
 				xmlroot.SetAttributeValue("device_name", __deviceName);
 				xmlroot.SetAttributeValue("MDP_version", __mdpVersion);
-				LANROREX.ANAdapter.UpdateCalibData(xmlCalibDatabase, calib_data);
+				if (!LANROREX.ANAdapter.UpdateCalibData(xmlCalibDatabase, calib_data))
+					return false;
+				// Delete the existing calibration data file
+				if (File.Exists(calibFilePath))
+				{
+					File.Delete(calibFilePath);
+				}
 				return FileUtils.SaveXMLString(xmlCalibDatabase.ToString(), calibFilePath);
 			}
 		}
