@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Xml;
 using QDCMTYPES;
@@ -72,10 +73,10 @@ namespace LANROREX
             XmlWriter w = XmlWriter.Create(file);
             // The hdr_lib version attribute is written with one decimal place, so 2.0f becomes
             // "2.0".
-            String HDRLibVer = String.Format("{0,0:f1}",this.version);
+            String HDRLibVer = String.Format(CultureInfo.InvariantCulture, "{0,0:f1}",this.version);
             // QDCM_version is a fixed value formatted with two decimals, giving "6.16". It does
             // not depend on any field.
-            String VersionStr = String.Format("{0,0:f2}", 6.16);
+            String VersionStr = String.Format(CultureInfo.InvariantCulture, "{0,0:f2}", 6.16);
 
             // The root (root with only a version attribute, No namespace)  
             w.WriteStartElement("hdr_lib");
@@ -84,17 +85,17 @@ namespace LANROREX
             // The elements that hold panel info  
             w.WriteElementString("QDCM_version", VersionStr);            
             w.WriteElementString("panel_color_mode", this.panel_color_mode);
-            // Convert.ToString uses the current culture, so a locale with a comma decimal
-            // separator writes values such as "2,2" instead of "2.2".
-            w.WriteElementString("panel_max_luminance", System.Convert.ToString(this.panel_max_luminance));
-            w.WriteElementString("panel_min_luminance", System.Convert.ToString(this.panel_min_luminance));
-            w.WriteElementString("nominal_peak_luminance", System.Convert.ToString(this.nominal_peak_luminance));
-            w.WriteElementString("SDR_peak_luminance", System.Convert.ToString(this.SDR_peak_luminance));
+            // These values are converted with the invariant culture, so values such as "2.2"
+            // keep a point as the decimal separator in any locale.
+            w.WriteElementString("panel_max_luminance", System.Convert.ToString(this.panel_max_luminance, CultureInfo.InvariantCulture));
+            w.WriteElementString("panel_min_luminance", System.Convert.ToString(this.panel_min_luminance, CultureInfo.InvariantCulture));
+            w.WriteElementString("nominal_peak_luminance", System.Convert.ToString(this.nominal_peak_luminance, CultureInfo.InvariantCulture));
+            w.WriteElementString("SDR_peak_luminance", System.Convert.ToString(this.SDR_peak_luminance, CultureInfo.InvariantCulture));
             // The gamma space and value are nested under output_gamma_space as the "space" and
             // "val" elements.
             w.WriteStartElement("output_gamma_space");  //Start of output_gamma_space
             w.WriteElementString("space", System.Convert.ToString(this.output_gamma_space));
-            w.WriteElementString("val", System.Convert.ToString(this.output_gamma_value));
+            w.WriteElementString("val", System.Convert.ToString(this.output_gamma_value, CultureInfo.InvariantCulture));
             w.WriteEndElement();//End of Gamma
             w.WriteStartElement("panel_pcc");
             //in panel_pcc             
@@ -103,45 +104,45 @@ namespace LANROREX
             w.WriteStartElement("r");
             // Each PCC channel writes eleven coefficients in the same fixed order: c, r, g, b, rg,
             // gb, rb, rr, gg, bb, rgb.
-            w.WriteElementString("c", System.Convert.ToString(panel_pcc.r.c));
-            w.WriteElementString("r", System.Convert.ToString(panel_pcc.r.r));
-            w.WriteElementString("g", System.Convert.ToString(panel_pcc.r.g));
-            w.WriteElementString("b", System.Convert.ToString(panel_pcc.r.b));
-            w.WriteElementString("rg", System.Convert.ToString(panel_pcc.r.rg));
-            w.WriteElementString("gb", System.Convert.ToString(panel_pcc.r.gb));
-            w.WriteElementString("rb", System.Convert.ToString(panel_pcc.r.rb));
-            w.WriteElementString("rr", System.Convert.ToString(panel_pcc.r.rr));
-            w.WriteElementString("gg", System.Convert.ToString(panel_pcc.r.gg));
-            w.WriteElementString("bb", System.Convert.ToString(panel_pcc.r.bb));
-            w.WriteElementString("rgb", System.Convert.ToString(panel_pcc.r.rgb)); 
+            w.WriteElementString("c", System.Convert.ToString(panel_pcc.r.c, CultureInfo.InvariantCulture));
+            w.WriteElementString("r", System.Convert.ToString(panel_pcc.r.r, CultureInfo.InvariantCulture));
+            w.WriteElementString("g", System.Convert.ToString(panel_pcc.r.g, CultureInfo.InvariantCulture));
+            w.WriteElementString("b", System.Convert.ToString(panel_pcc.r.b, CultureInfo.InvariantCulture));
+            w.WriteElementString("rg", System.Convert.ToString(panel_pcc.r.rg, CultureInfo.InvariantCulture));
+            w.WriteElementString("gb", System.Convert.ToString(panel_pcc.r.gb, CultureInfo.InvariantCulture));
+            w.WriteElementString("rb", System.Convert.ToString(panel_pcc.r.rb, CultureInfo.InvariantCulture));
+            w.WriteElementString("rr", System.Convert.ToString(panel_pcc.r.rr, CultureInfo.InvariantCulture));
+            w.WriteElementString("gg", System.Convert.ToString(panel_pcc.r.gg, CultureInfo.InvariantCulture));
+            w.WriteElementString("bb", System.Convert.ToString(panel_pcc.r.bb, CultureInfo.InvariantCulture));
+            w.WriteElementString("rgb", System.Convert.ToString(panel_pcc.r.rgb, CultureInfo.InvariantCulture)); 
             w.WriteEndElement();
             //green
             w.WriteStartElement("g");
-            w.WriteElementString("c", System.Convert.ToString(panel_pcc.g.c));
-            w.WriteElementString("r", System.Convert.ToString(panel_pcc.g.r));
-            w.WriteElementString("g", System.Convert.ToString(panel_pcc.g.g));
-            w.WriteElementString("b", System.Convert.ToString(panel_pcc.g.b));
-            w.WriteElementString("rg", System.Convert.ToString(panel_pcc.g.rg));
-            w.WriteElementString("gb", System.Convert.ToString(panel_pcc.g.gb));
-            w.WriteElementString("rb", System.Convert.ToString(panel_pcc.g.rb));
-            w.WriteElementString("rr", System.Convert.ToString(panel_pcc.g.rr));
-            w.WriteElementString("gg", System.Convert.ToString(panel_pcc.g.gg));
-            w.WriteElementString("bb", System.Convert.ToString(panel_pcc.g.bb));
-            w.WriteElementString("rgb", System.Convert.ToString(panel_pcc.g.rgb)); 
+            w.WriteElementString("c", System.Convert.ToString(panel_pcc.g.c, CultureInfo.InvariantCulture));
+            w.WriteElementString("r", System.Convert.ToString(panel_pcc.g.r, CultureInfo.InvariantCulture));
+            w.WriteElementString("g", System.Convert.ToString(panel_pcc.g.g, CultureInfo.InvariantCulture));
+            w.WriteElementString("b", System.Convert.ToString(panel_pcc.g.b, CultureInfo.InvariantCulture));
+            w.WriteElementString("rg", System.Convert.ToString(panel_pcc.g.rg, CultureInfo.InvariantCulture));
+            w.WriteElementString("gb", System.Convert.ToString(panel_pcc.g.gb, CultureInfo.InvariantCulture));
+            w.WriteElementString("rb", System.Convert.ToString(panel_pcc.g.rb, CultureInfo.InvariantCulture));
+            w.WriteElementString("rr", System.Convert.ToString(panel_pcc.g.rr, CultureInfo.InvariantCulture));
+            w.WriteElementString("gg", System.Convert.ToString(panel_pcc.g.gg, CultureInfo.InvariantCulture));
+            w.WriteElementString("bb", System.Convert.ToString(panel_pcc.g.bb, CultureInfo.InvariantCulture));
+            w.WriteElementString("rgb", System.Convert.ToString(panel_pcc.g.rgb, CultureInfo.InvariantCulture)); 
             w.WriteEndElement();
             //blue            
             w.WriteStartElement("b");
-            w.WriteElementString("c", System.Convert.ToString(panel_pcc.b.c));
-            w.WriteElementString("r", System.Convert.ToString(panel_pcc.b.r));
-            w.WriteElementString("g", System.Convert.ToString(panel_pcc.b.g));
-            w.WriteElementString("b", System.Convert.ToString(panel_pcc.b.b));
-            w.WriteElementString("rg", System.Convert.ToString(panel_pcc.b.rg));
-            w.WriteElementString("gb", System.Convert.ToString(panel_pcc.b.gb));
-            w.WriteElementString("rb", System.Convert.ToString(panel_pcc.b.rb));
-            w.WriteElementString("rr", System.Convert.ToString(panel_pcc.b.rr));
-            w.WriteElementString("gg", System.Convert.ToString(panel_pcc.b.gg));
-            w.WriteElementString("bb", System.Convert.ToString(panel_pcc.b.bb));
-            w.WriteElementString("rgb", System.Convert.ToString(panel_pcc.b.rgb));
+            w.WriteElementString("c", System.Convert.ToString(panel_pcc.b.c, CultureInfo.InvariantCulture));
+            w.WriteElementString("r", System.Convert.ToString(panel_pcc.b.r, CultureInfo.InvariantCulture));
+            w.WriteElementString("g", System.Convert.ToString(panel_pcc.b.g, CultureInfo.InvariantCulture));
+            w.WriteElementString("b", System.Convert.ToString(panel_pcc.b.b, CultureInfo.InvariantCulture));
+            w.WriteElementString("rg", System.Convert.ToString(panel_pcc.b.rg, CultureInfo.InvariantCulture));
+            w.WriteElementString("gb", System.Convert.ToString(panel_pcc.b.gb, CultureInfo.InvariantCulture));
+            w.WriteElementString("rb", System.Convert.ToString(panel_pcc.b.rb, CultureInfo.InvariantCulture));
+            w.WriteElementString("rr", System.Convert.ToString(panel_pcc.b.rr, CultureInfo.InvariantCulture));
+            w.WriteElementString("gg", System.Convert.ToString(panel_pcc.b.gg, CultureInfo.InvariantCulture));
+            w.WriteElementString("bb", System.Convert.ToString(panel_pcc.b.bb, CultureInfo.InvariantCulture));
+            w.WriteElementString("rgb", System.Convert.ToString(panel_pcc.b.rgb, CultureInfo.InvariantCulture));
             w.WriteEndElement();
             w.WriteEndElement();//End of PCC
 
@@ -234,15 +235,15 @@ namespace LANROREX
                 return null;
             }
 
-            // Numbers are parsed in the current culture, the one the writer formatted them in.
-            this.version = System.Convert.ToSingle(root.GetAttribute("version"));
+            // Numbers are parsed in the invariant culture, the one the writer formatted them in.
+            this.version = System.Convert.ToSingle(root.GetAttribute("version"), CultureInfo.InvariantCulture);
             this.panel_color_mode = TextOf(root, "panel_color_mode");
-            this.panel_max_luminance = System.Convert.ToDouble(TextOf(root, "panel_max_luminance"));
-            this.panel_min_luminance = System.Convert.ToDouble(TextOf(root, "panel_min_luminance"));
-            this.nominal_peak_luminance = System.Convert.ToDouble(TextOf(root, "nominal_peak_luminance"));
-            this.SDR_peak_luminance = System.Convert.ToDouble(TextOf(root, "SDR_peak_luminance"));
+            this.panel_max_luminance = System.Convert.ToDouble(TextOf(root, "panel_max_luminance"), CultureInfo.InvariantCulture);
+            this.panel_min_luminance = System.Convert.ToDouble(TextOf(root, "panel_min_luminance"), CultureInfo.InvariantCulture);
+            this.nominal_peak_luminance = System.Convert.ToDouble(TextOf(root, "nominal_peak_luminance"), CultureInfo.InvariantCulture);
+            this.SDR_peak_luminance = System.Convert.ToDouble(TextOf(root, "SDR_peak_luminance"), CultureInfo.InvariantCulture);
             this.output_gamma_space = TextOf(root, "output_gamma_space/space");
-            this.output_gamma_value = System.Convert.ToDouble(TextOf(root, "output_gamma_space/val"));
+            this.output_gamma_value = System.Convert.ToDouble(TextOf(root, "output_gamma_space/val"), CultureInfo.InvariantCulture);
             ReadPCCV(root, "panel_pcc/r", panel_pcc.r);
             ReadPCCV(root, "panel_pcc/g", panel_pcc.g);
             ReadPCCV(root, "panel_pcc/b", panel_pcc.b);
@@ -271,17 +272,17 @@ namespace LANROREX
 
         private static void ReadPCCV(XmlElement root, string path, QDCMTYPES.PCCV pccv)
         {
-            pccv.c = System.Convert.ToDouble(TextOf(root, path + "/c"));
-            pccv.r = System.Convert.ToDouble(TextOf(root, path + "/r"));
-            pccv.g = System.Convert.ToDouble(TextOf(root, path + "/g"));
-            pccv.b = System.Convert.ToDouble(TextOf(root, path + "/b"));
-            pccv.rg = System.Convert.ToDouble(TextOf(root, path + "/rg"));
-            pccv.gb = System.Convert.ToDouble(TextOf(root, path + "/gb"));
-            pccv.rb = System.Convert.ToDouble(TextOf(root, path + "/rb"));
-            pccv.rr = System.Convert.ToDouble(TextOf(root, path + "/rr"));
-            pccv.gg = System.Convert.ToDouble(TextOf(root, path + "/gg"));
-            pccv.bb = System.Convert.ToDouble(TextOf(root, path + "/bb"));
-            pccv.rgb = System.Convert.ToDouble(TextOf(root, path + "/rgb"));
+            pccv.c = System.Convert.ToDouble(TextOf(root, path + "/c"), CultureInfo.InvariantCulture);
+            pccv.r = System.Convert.ToDouble(TextOf(root, path + "/r"), CultureInfo.InvariantCulture);
+            pccv.g = System.Convert.ToDouble(TextOf(root, path + "/g"), CultureInfo.InvariantCulture);
+            pccv.b = System.Convert.ToDouble(TextOf(root, path + "/b"), CultureInfo.InvariantCulture);
+            pccv.rg = System.Convert.ToDouble(TextOf(root, path + "/rg"), CultureInfo.InvariantCulture);
+            pccv.gb = System.Convert.ToDouble(TextOf(root, path + "/gb"), CultureInfo.InvariantCulture);
+            pccv.rb = System.Convert.ToDouble(TextOf(root, path + "/rb"), CultureInfo.InvariantCulture);
+            pccv.rr = System.Convert.ToDouble(TextOf(root, path + "/rr"), CultureInfo.InvariantCulture);
+            pccv.gg = System.Convert.ToDouble(TextOf(root, path + "/gg"), CultureInfo.InvariantCulture);
+            pccv.bb = System.Convert.ToDouble(TextOf(root, path + "/bb"), CultureInfo.InvariantCulture);
+            pccv.rgb = System.Convert.ToDouble(TextOf(root, path + "/rgb"), CultureInfo.InvariantCulture);
         }
 
         private static void ReadGrid(XmlElement root, string path, ushort[] grid)
