@@ -3,6 +3,7 @@ namespace LANROREX
 using QDCMTYPES;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO.Ports;
 using System.Linq;
 using System.Runtime.InteropServices;
@@ -67,9 +68,9 @@ internal partial class MeasuringProbe_PR655 : IMeasuringProbe, IDisposable
         // is y. Field 1 is not read. Any other count returns 0 with status still -1.
         if (rtokens.GetLength(0) != 5) return 0;
         pResult->XYZ_status = Convert.ToInt32(rtokens[0]);
-        pResult->AbsYxy_x = Convert.ToDouble(rtokens[2]);
-        pResult->AbsYxy_luminance = Convert.ToDouble(rtokens[3]);
-        pResult->AbsYxy_y = Convert.ToDouble(rtokens[4]);
+        pResult->AbsYxy_x = Convert.ToDouble(rtokens[2], CultureInfo.InvariantCulture);
+        pResult->AbsYxy_luminance = Convert.ToDouble(rtokens[3], CultureInfo.InvariantCulture);
+        pResult->AbsYxy_y = Convert.ToDouble(rtokens[4], CultureInfo.InvariantCulture);
         // PR-740 only. A status-0 reading below the current aperture's sensitivity floor becomes
         // -8. At aperture ONE the floor is 0.0000685, so a luminance of 0.00005 is rejected.
         if (GetUid().Contains("PR-740") && 0 == pResult->XYZ_status && GetSensitivity(__probeSettings.GetAperture()) > pResult->AbsYxy_luminance)
