@@ -395,7 +395,7 @@ using LANROREX;
                 {
                     normalized[i] = 0.0;
                 }
-                if (normalized[i] < kneeStart)
+                if (normalized[i] < kneeStart || kneeStart >= 1.0)
                 {
                     compressed[i] = normalized[i];
                 }
