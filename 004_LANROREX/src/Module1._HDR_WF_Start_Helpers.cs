@@ -846,9 +846,11 @@ internal partial class Module1
             hDRMetadataConfig.dspp_sampling_grid_type = "custom";
             hDRMetadataConfig.dspp_sampling_grid_size = 17U;
 
-            // The result of this write is not checked, so the method reports success even if the
-            // file is not written.
-            hDRMetadataConfig.writeHDRConfigToFile(hrdConfigFileName, false);
+            // If the main config file cannot be written, a save failure is returned.
+            if (hDRMetadataConfig.writeHDRConfigToFile(hrdConfigFileName, false) != true)
+            {
+                return DCCM.RESULT.FILE_SAVE_FAILURE;
+            }
 
             if (generateBackupXML)
             {
