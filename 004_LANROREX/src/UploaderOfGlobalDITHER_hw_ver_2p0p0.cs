@@ -107,6 +107,7 @@ namespace LANROREX
                 if (_b_cb_depth != oth._b_cb_depth) { return false; }
                 if (_temporalEnable != oth._temporalEnable) { return false; }
                 if (_ditherMode != oth._ditherMode) { return false; }
+                if (_enable != oth._enable) { return false; }
                 if (_matrix.Length != oth._matrix.Length) { return false; }
                 for (ushort mat = 0; mat < _matrix.Length; ++mat)
                 {
