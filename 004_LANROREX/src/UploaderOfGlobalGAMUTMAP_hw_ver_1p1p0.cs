@@ -167,10 +167,9 @@ namespace LANROREX
                 Array.Resize(ref this._entries, (int)iEntry);
                 Array.Resize(ref this._entries_coarse, (int)iEntry_coarse);
 
-                // A full fine table is accepted with no coarse data, or with the older layout's
-                // 125 coarse entries; 2197 coarse entries after a full fine table are not
-                // accepted.
-                if (iEntry == UploaderOfGlobalGAMUTMAP_hw_ver_1p1p0.LISTSIZE  &&  (iEntry_coarse == 0 || iEntry_coarse == UploaderOfGlobalGAMUTMAP.LISTSIZE_COARSE)) {
+                // A full fine table is accepted with no coarse data, with the older layout's
+                // 125 coarse entries, or with this layout's 2197 coarse entries.
+                if (iEntry == UploaderOfGlobalGAMUTMAP_hw_ver_1p1p0.LISTSIZE  &&  (iEntry_coarse == 0 || iEntry_coarse == UploaderOfGlobalGAMUTMAP.LISTSIZE_COARSE || iEntry_coarse == UploaderOfGlobalGAMUTMAP_hw_ver_1p1p0.LISTSIZE_COARSE)) {
                     return true;
                 }
 
