@@ -19,16 +19,16 @@ namespace LANROREX
         }
 
         /// <summary>
-        /// Traces store the caller's arrays without copying them. Changing an array after this call
-        /// alters what UploadSelf sends later.
+        /// Each trace stores its own copies of the caller's arrays. Changing an array after this call
+        /// does not alter what UploadSelf sends later.
         /// </summary>
         public virtual void UploadGlobalPA_SIX_ZONE(List<UInt32> diplayIds, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool enable,
                                                                             int[] pHueCurve, int[] pSatCurve, int[] pValCurve)
         {
             foreach (UInt32 displayId in diplayIds)
             {
-                // All listed displays share the same three curve arrays.
-                _callTraces[displayId] = new CallTrace(displayId, enable, pHueCurve, pSatCurve, pValCurve);
+                // Each listed display gets its own copy of the three curve arrays.
+                _callTraces[displayId] = new CallTrace(displayId, enable, pHueCurve?.Clone() as Int32[], pSatCurve?.Clone() as Int32[], pValCurve?.Clone() as Int32[]);
             }
 
             _apiDevice.UploadGlobalPA_SIX_ZONE(diplayIds, enable, pHueCurve, pSatCurve, pValCurve);
