@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Globalization;
 
 
 namespace LANROREX
@@ -234,16 +235,16 @@ namespace LANROREX
             private string PCCVToString(QDCMTYPES.PCCV v)
             {
                 string rplain = "";
-                rplain += v.r.ToString("F15") + ",";
-                rplain += v.g.ToString("F15") + ",";
-                rplain += v.b.ToString("F15") + ",";
-                rplain += v.rg.ToString("F15") + ",";
-                rplain += v.gb.ToString("F15") + ",";
-                rplain += v.rb.ToString("F15") + ",";
-                rplain += v.rr.ToString("F15") + ",";
-                rplain += v.gg.ToString("F15") + ",";
-                rplain += v.bb.ToString("F15") + ",";
-                rplain += v.rgb.ToString("F15") + "," + v.c.ToString("F15");
+                rplain += v.r.ToString("F15", CultureInfo.InvariantCulture) + ",";
+                rplain += v.g.ToString("F15", CultureInfo.InvariantCulture) + ",";
+                rplain += v.b.ToString("F15", CultureInfo.InvariantCulture) + ",";
+                rplain += v.rg.ToString("F15", CultureInfo.InvariantCulture) + ",";
+                rplain += v.gb.ToString("F15", CultureInfo.InvariantCulture) + ",";
+                rplain += v.rb.ToString("F15", CultureInfo.InvariantCulture) + ",";
+                rplain += v.rr.ToString("F15", CultureInfo.InvariantCulture) + ",";
+                rplain += v.gg.ToString("F15", CultureInfo.InvariantCulture) + ",";
+                rplain += v.bb.ToString("F15", CultureInfo.InvariantCulture) + ",";
+                rplain += v.rgb.ToString("F15", CultureInfo.InvariantCulture) + "," + v.c.ToString("F15", CultureInfo.InvariantCulture);
                 return rplain;
             }
             /// <summary>
@@ -280,10 +281,10 @@ namespace LANROREX
                 {
                     QDCMTYPES.PCCV v = rows[i];
                     int k = i * 11;
-                    v.r = double.Parse(vals[k]); v.g = double.Parse(vals[k + 1]); v.b = double.Parse(vals[k + 2]);
-                    v.rg = double.Parse(vals[k + 3]); v.gb = double.Parse(vals[k + 4]); v.rb = double.Parse(vals[k + 5]);
-                    v.rr = double.Parse(vals[k + 6]); v.gg = double.Parse(vals[k + 7]); v.bb = double.Parse(vals[k + 8]);
-                    v.rgb = double.Parse(vals[k + 9]); v.c = double.Parse(vals[k + 10]);
+                    v.r = double.Parse(vals[k], CultureInfo.InvariantCulture); v.g = double.Parse(vals[k + 1], CultureInfo.InvariantCulture); v.b = double.Parse(vals[k + 2], CultureInfo.InvariantCulture);
+                    v.rg = double.Parse(vals[k + 3], CultureInfo.InvariantCulture); v.gb = double.Parse(vals[k + 4], CultureInfo.InvariantCulture); v.rb = double.Parse(vals[k + 5], CultureInfo.InvariantCulture);
+                    v.rr = double.Parse(vals[k + 6], CultureInfo.InvariantCulture); v.gg = double.Parse(vals[k + 7], CultureInfo.InvariantCulture); v.bb = double.Parse(vals[k + 8], CultureInfo.InvariantCulture);
+                    v.rgb = double.Parse(vals[k + 9], CultureInfo.InvariantCulture); v.c = double.Parse(vals[k + 10], CultureInfo.InvariantCulture);
                 }
             }
             #endregion
