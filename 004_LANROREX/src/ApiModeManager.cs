@@ -201,10 +201,10 @@ namespace LANROREX
                     for (uint i = numOfEntries; 0 < i; i--)
                     {
                         var entry = (WarmCoolLUTentry) watFull._LUTWritesSequence.Dequeue();
-                        watString += Convert.ToString(entry.colorTemp) + ",\t";
-                        watString += Convert.ToString(entry.red) + ",\t";
-                        watString += Convert.ToString(entry.green) + ",\t";
-                        watString += Convert.ToString(entry.blue) + ",\t";
+                        watString += Convert.ToString(entry.colorTemp, System.Globalization.CultureInfo.InvariantCulture) + ",\t";
+                        watString += Convert.ToString(entry.red, System.Globalization.CultureInfo.InvariantCulture) + ",\t";
+                        watString += Convert.ToString(entry.green, System.Globalization.CultureInfo.InvariantCulture) + ",\t";
+                        watString += Convert.ToString(entry.blue, System.Globalization.CultureInfo.InvariantCulture) + ",\t";
                         watString += "\r\n";
                     }
                 LANROREX.Utils.SaveStringAsFile(watString, PathFileBldr.WhitePointLut(displayFolder), true);

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using QDCMTYPES;
 using FILE_PATH = System.String;
 
@@ -72,11 +73,11 @@ namespace LANROREX {
 
             // A non-numeric field in a kept line makes Convert.ToSingle throw part way through,
             // leaving the rows read so far in the queue.
-            item_sLUT.colorTemp = Convert.ToSingle(words[0]);
+            item_sLUT.colorTemp = Convert.ToSingle(words[0], CultureInfo.InvariantCulture);
 
-            item_sLUT.red = Convert.ToSingle(words[1]);
-            item_sLUT.green = Convert.ToSingle(words[2]);
-            item_sLUT.blue = Convert.ToSingle(words[3]);
+            item_sLUT.red = Convert.ToSingle(words[1], CultureInfo.InvariantCulture);
+            item_sLUT.green = Convert.ToSingle(words[2], CultureInfo.InvariantCulture);
+            item_sLUT.blue = Convert.ToSingle(words[3], CultureInfo.InvariantCulture);
 
             _LUTWritesSequence.Enqueue(item_sLUT);
          }
