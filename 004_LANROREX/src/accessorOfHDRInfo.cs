@@ -23,7 +23,7 @@ namespace LANROREX
 
 		public virtual String GetHDRInfo(UInt32 displayId, QDCMTYPES.HDR_INFO_TYPE infoType)
 		{
-			return this._apiDevice.GetHDRInfo(displayId, QDCMTYPES.HDR_INFO_TYPE.HDR_INFO_TYPE_CWS_UGST_ENABLE_CURRENTSTATUS);
+			return this._apiDevice.GetHDRInfo(displayId, infoType);
 
 		}
 	}
