@@ -165,6 +165,7 @@ namespace QdcmService
             __userPickColorEnhPCCItem = new Object();
 
             AddUserPickColorEnhPCCPresets();
+            __userPickColorEnhPCCItem = __colorEnhPCCs[0];
         }
 
         /// <summary>
@@ -438,8 +439,8 @@ namespace QdcmService
             if (__userPickColorEnhPCC < 0)
                 return;
 
-            // This cast requires that SET_USERPICK_COLORENHPCC stored an ItemUserPickColorEnhPCC.
-            // The plain Object stored by Initialize would throw InvalidCastException here.
+            // This cast needs an ItemUserPickColorEnhPCC to be stored. Initialize stores the
+            // first preset (no enhancement), and SET_USERPICK_COLORENHPCC replaces it.
             ItemUserPickColorEnhPCC item = (ItemUserPickColorEnhPCC)__userPickColorEnhPCCItem;
             UserPickColorEnhPCC upc = item.GetUserPickColorEnhPCC();
             strExtFile = item.GetExtensionFileColorEnhPCC();
