@@ -3,6 +3,7 @@ using System.Diagnostics;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
+using System.Globalization;
 using System.Xml;
 using System.IO;
 using System.Xml.Serialization;
@@ -323,8 +324,8 @@ namespace QdcmService {
         datasteps = dp.XValue;
         // Writes "x,y,x,y," with a trailing comma; the restore split removes empty entries, so the
         // comma is harmless.
-        controlPointsString = controlPointsString + datasteps.ToString() + ",";
-        controlPointsString = controlPointsString + data.ToString() + ",";
+        controlPointsString = controlPointsString + datasteps.ToString(CultureInfo.InvariantCulture) + ",";
+        controlPointsString = controlPointsString + data.ToString(CultureInfo.InvariantCulture) + ",";
       }
 
       return controlPointsString;
@@ -379,8 +380,8 @@ namespace QdcmService {
         // as we process the string two elements at a time. Two new elements are accessed
         // from the splitCpString within the loop
         for (int i = 0; i < cpStringLength - 1; i += 2) {
-          double controlPointXVal = Convert.ToDouble(splitCpString[i]);
-          double controlPointYVal = Convert.ToDouble(splitCpString[i + 1]);
+          double controlPointXVal = Convert.ToDouble(splitCpString[i], CultureInfo.InvariantCulture);
+          double controlPointYVal = Convert.ToDouble(splitCpString[i + 1], CultureInfo.InvariantCulture);
           newDataPoint = new DataPoint(controlPointXVal, controlPointYVal);
           newDataPoint.MarkerSize = 6;
           newDataPoint.MarkerStyle = MarkerStyle.Circle;

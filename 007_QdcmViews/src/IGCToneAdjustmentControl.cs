@@ -1341,7 +1341,7 @@ namespace QdcmViews
 				double x = pt.XValue;
 				// The format is "x,y," per point with a trailing comma. For example, (0,0) and
 				// (4095,4095) give "0,0,4095,4095,", and an empty list gives "".
-				cpString += x.ToString() + "," + y.ToString() + ",";
+				cpString += x.ToString(System.Globalization.CultureInfo.InvariantCulture) + "," + y.ToString(System.Globalization.CultureInfo.InvariantCulture) + ",";
 			}
 			return cpString;
 		}
