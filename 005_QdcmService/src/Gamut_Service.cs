@@ -64,6 +64,7 @@ namespace QdcmService
             __has3DLUT_13x13x13 = false;
 
             AddUserPickGMPresets();
+            __userPickGMItem = __GMs[0];
         }
 
         private void SetUserPickedGM(int index, object item)
@@ -164,8 +165,8 @@ namespace QdcmService
             gmEntries = null;
             gmEntriesCoarse = null;
 
-            // This cast needs SET_USERPICK_GM to have stored an ItemUserPickGM first. Initialize
-            // stores a plain object, which does not satisfy the cast.
+            // This cast needs an ItemUserPickGM to be stored. Initialize stores the sRGB preset,
+            // and SET_USERPICK_GM replaces it with the selected item.
             itemUserPickGM = (ItemUserPickGM)__userPickGMItem;
             userPickGM = itemUserPickGM.GetUserPickGM();
             extensionFile = itemUserPickGM.GetExtensionFileGM();
