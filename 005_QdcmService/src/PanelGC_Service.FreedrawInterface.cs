@@ -571,7 +571,7 @@ namespace QdcmService
 				item = enumerator.Current;
 				dp = item.YValues[0];
 				dp2 = item.XValue;
-				sz = sz + (dp2.ToString() + "," + dp.ToString() + ",") + "";
+				sz = sz + (dp2.ToString(System.Globalization.CultureInfo.InvariantCulture) + "," + dp.ToString(System.Globalization.CultureInfo.InvariantCulture) + ",") + "";
 			}
 			string ret = sz;
 			return ret;
@@ -812,8 +812,8 @@ namespace QdcmService
 				{
 					double xValue;
 					double yValue;
-					xValue = System.Convert.ToDouble(sz_[i]);
-					yValue = System.Convert.ToDouble(sz_[i + 1]);
+					xValue = System.Convert.ToDouble(sz_[i], System.Globalization.CultureInfo.InvariantCulture);
+					yValue = System.Convert.ToDouble(sz_[i + 1], System.Globalization.CultureInfo.InvariantCulture);
 					item = new DataPoint(xValue, yValue);
 					item.MarkerSize = 6;
 					item.MarkerStyle = MarkerStyle.Circle;
