@@ -153,7 +153,7 @@ namespace QdcmService
 				{
 					QDCMTYPES.Correction corr = GetCorrection();
 					string subpath = LANROREX.PathBldr.GammaSubfolderPath(corr);
-					names = FindGammasIn(basename + subpath);
+					names = System.IO.Directory.Exists(basename + subpath) ? FindGammasIn(basename + subpath) : new System.Collections.Generic.SortedSet<string>();
 					System.Collections.Generic.SortedSet<string>.Enumerator enumerator = names.GetEnumerator();
 					while (enumerator.MoveNext())
 					{
