@@ -1186,7 +1186,8 @@ namespace QdcmViews
         private void Initiate_LoadCaptureImageFromFrameCapture()
         {
             // The old image and clicked point are dropped, and every control is disabled, until
-            // the asynchronous capture reports Done in Finish_LoadCaptureImageFromFrameCapture.
+            // the asynchronous capture reports Done in Finish_LoadCaptureImageFromFrameCapture,
+            // or reports Error.
             this.ClearFrameCapDisplay();
             this.EnableFrameCapControls(false);
 
@@ -1234,6 +1235,11 @@ namespace QdcmViews
                 if (intent.Status == IntentStatus.Done)
                 {
                     this.Finish_LoadCaptureImageFromFrameCapture();
+                }
+                else if (intent.Status == IntentStatus.Error)
+                {
+                    this.labelFrameCapStatus.Visible = false;
+                    this.EnableFrameCapControls(true);
                 }
             }
         }
