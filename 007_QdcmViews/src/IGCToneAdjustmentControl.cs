@@ -784,6 +784,7 @@ namespace QdcmViews
 			listBoxUndoList.Items.Clear();
 			AddCurrentFreedrawStateToUndoList();
 
+			chartIGCToneAdjustmentPlot.MouseWheel -= new MouseEventHandler(chartIGCToneAdjustmentPlot_MouseWheel);
 			chartIGCToneAdjustmentPlot.MouseWheel += new MouseEventHandler(chartIGCToneAdjustmentPlot_MouseWheel);
 		}
 
@@ -1437,7 +1438,7 @@ namespace QdcmViews
 			// Restore the control points
 			__freedrawCtx.freedrawControlDataPoints.Clear();
 			foreach (DataPoint pt in undoItem.controlPointsList)
-				__freedrawCtx.freedrawControlDataPoints.Add(pt);
+				__freedrawCtx.freedrawControlDataPoints.Add(new DataPoint(pt.XValue, pt.YValues[0]));
 
 			// Cleared after the list is replaced, since the old selected point is no longer among
 			// the control points.
@@ -1532,10 +1533,9 @@ namespace QdcmViews
 		private void chartIGCToneAdjustmentPlot_PreviewKeyDown(object o, PreviewKeyDownEventArgs e)
 		{
 			DataPoint currPt = __freedrawCtx.freedrawSelectedDataPoint;
-			// Cleared on every key press, so KeyUp pushes the curve to the device only when the
-			// latest key press actually moved the point. A key press that moves nothing drops any
+			// The pending flag is set when a key press moves the point and is cleared only by
+			// KeyUp after the curve is pushed, so a key press that moves nothing keeps any
 			// pending push.
-			__updateSelectedPointPositionByKeyboardInProgress = false;
 
 			double keyXShift = 0.0;
 			double keyYShift = 0.0;
