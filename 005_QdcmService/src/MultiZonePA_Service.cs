@@ -950,7 +950,7 @@ namespace QdcmService
       for (Int32 i = 0; i < items.Length; i += 2)
       {
         Double x, y;
-        if (!Double.TryParse(items[i].Trim(), out x) || !Double.TryParse(items[i + 1].Trim(), out y))
+        if (!Double.TryParse(items[i].Trim(), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out x) || !Double.TryParse(items[i + 1].Trim(), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out y))
           return "Invalid control point: " + items[i] + "," + items[i + 1];
         if (x < ctx.FREEDRAW_X_MIN || x > ctx.FREEDRAW_X_MAX || y < ctx.FREEDRAW_Y_MIN || y > ctx.FREEDRAW_Y_MAX)
           return String.Format("Control point {0},{1} is outside {2}..{3}, {4}..{5}", x, y,
@@ -1225,7 +1225,7 @@ namespace QdcmService
 
     /// <summary>
     /// Output is "x,y," per point with a trailing comma: (-180, 0) and (0, 12.5) give
-    /// "-180,0,0,12.5,". An empty list gives "". Numbers use the current culture's formatting.
+    /// "-180,0,0,12.5,". An empty list gives "". Numbers use the invariant culture's formatting.
     /// </summary>
     private string GetControlPointsString(MultiZoneFreedrawContext ctx)
     {
@@ -1239,7 +1239,7 @@ namespace QdcmService
         p = (DataPoint)point;
         y = p.YValues[0];
         x = p.XValue;
-        result = result + (x.ToString() + "," + y.ToString() + ",");
+        result = result + (x.ToString(System.Globalization.CultureInfo.InvariantCulture) + "," + y.ToString(System.Globalization.CultureInfo.InvariantCulture) + ",");
       }
       return result;
     }

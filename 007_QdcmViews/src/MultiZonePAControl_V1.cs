@@ -2499,9 +2499,9 @@ namespace QdcmViews
 			{
 				double yValue = p.YValues[0];
 				double xValue = p.XValue;
-				// Serialises as "x,y," pairs with a trailing comma, using the current culture's
+				// Serialises as "x,y," pairs with a trailing comma, using the invariant culture's
 				// number format. An empty list gives an empty string.
-				controlPointsString = controlPointsString + xValue.ToString() + "," + yValue.ToString() + ",";
+				controlPointsString = controlPointsString + xValue.ToString(System.Globalization.CultureInfo.InvariantCulture) + "," + yValue.ToString(System.Globalization.CultureInfo.InvariantCulture) + ",";
 			}
 			return controlPointsString;
 		}

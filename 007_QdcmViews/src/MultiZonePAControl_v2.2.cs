@@ -596,8 +596,8 @@ namespace QdcmViews
                 {            
                     double hue = controlDataPoint.YValues[(int)0];
                     double delta = controlDataPoint.XValue;
-                    controlPointsString += ((delta.ToString()) + ",");
-                    controlPointsString += ((hue.ToString())   + ",");
+                    controlPointsString += ((delta.ToString(System.Globalization.CultureInfo.InvariantCulture)) + ",");
+                    controlPointsString += ((hue.ToString(System.Globalization.CultureInfo.InvariantCulture))   + ",");
                 }
             }
             return controlPointsString;
