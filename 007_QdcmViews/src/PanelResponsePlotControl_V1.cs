@@ -146,6 +146,7 @@ namespace QdcmViews
             {
                 // For Grayscale Tracking Verification
                 _graphFormat = GRAPH_HTML_FORMAT.GRAYSCALE_TRACKING_VERIFICATION;
+                _tableGrayscaleNormalized.Rows.Clear();
                 isFileValid = this.ReadGrayscaleTrackingVerificationMeasurementsFromHtml(dataFileName, _tableGrayscaleTracking);
             }
             else if (GRAPH_HTML_FORMAT.GRAYSCALE == dataFormat)
@@ -1547,12 +1548,21 @@ namespace QdcmViews
                 if (6 != tokens.Length)
                     return false;
 
-                short parsedIntRed = Convert.ToInt16(tokens[0]);
-                short parsedIntGreen = Convert.ToInt16(tokens[1]);
-                short parsedIntBlue = Convert.ToInt16(tokens[2]);
-                double parsedDoubleX = Convert.ToDouble(tokens[3]);
-                double parsedDoubleY = Convert.ToDouble(tokens[4]);
-                double parsedDoubleZ = Convert.ToDouble(tokens[5]);
+                short parsedIntRed, parsedIntGreen, parsedIntBlue;
+                double parsedDoubleX, parsedDoubleY, parsedDoubleZ;
+                try
+                {
+                    parsedIntRed = Convert.ToInt16(tokens[0]);
+                    parsedIntGreen = Convert.ToInt16(tokens[1]);
+                    parsedIntBlue = Convert.ToInt16(tokens[2]);
+                    parsedDoubleX = Convert.ToDouble(tokens[3]);
+                    parsedDoubleY = Convert.ToDouble(tokens[4]);
+                    parsedDoubleZ = Convert.ToDouble(tokens[5]);
+                }
+                catch (FormatException)
+                {
+                    return false;
+                }
 
                 if (0 == parsedIntGreen && 0 == parsedIntBlue)
                 {
@@ -1653,12 +1663,21 @@ namespace QdcmViews
                     if (6 != tokens.Length)
                         return false;
 
-                    short parsedIntRed = Convert.ToInt16(tokens[0]);
-                    short parsedIntGreen = Convert.ToInt16(tokens[1]);
-                    short parsedIntBlue = Convert.ToInt16(tokens[2]);
-                    double parsedDoubleX = Convert.ToDouble(tokens[3]);
-                    double parsedDoubleY = Convert.ToDouble(tokens[4]);
-                    double parsedDoubleZ = Convert.ToDouble(tokens[5]);
+                    short parsedIntRed, parsedIntGreen, parsedIntBlue;
+                    double parsedDoubleX, parsedDoubleY, parsedDoubleZ;
+                    try
+                    {
+                        parsedIntRed = Convert.ToInt16(tokens[0]);
+                        parsedIntGreen = Convert.ToInt16(tokens[1]);
+                        parsedIntBlue = Convert.ToInt16(tokens[2]);
+                        parsedDoubleX = Convert.ToDouble(tokens[3]);
+                        parsedDoubleY = Convert.ToDouble(tokens[4]);
+                        parsedDoubleZ = Convert.ToDouble(tokens[5]);
+                    }
+                    catch (FormatException)
+                    {
+                        return false;
+                    }
 
                     double total = parsedDoubleX + parsedDoubleY + parsedDoubleZ;
                     double parsedDoubleXchromaticity;
@@ -1739,12 +1758,21 @@ namespace QdcmViews
                     if (6 != tokens.Length)
                         return false;
 
-                    short parsedRedInputValue = Convert.ToInt16(tokens[0]);
-                    short parsedGreenInputValue = Convert.ToInt16(tokens[1]);
-                    short parsedBlueInputValue = Convert.ToInt16(tokens[2]);
-                    double parsedDoubleX = Convert.ToDouble(tokens[3]);
-                    double parsedDoubleY = Convert.ToDouble(tokens[4]);
-                    double parsedDoubleZ = Convert.ToDouble(tokens[5]);
+                    short parsedRedInputValue, parsedGreenInputValue, parsedBlueInputValue;
+                    double parsedDoubleX, parsedDoubleY, parsedDoubleZ;
+                    try
+                    {
+                        parsedRedInputValue = Convert.ToInt16(tokens[0]);
+                        parsedGreenInputValue = Convert.ToInt16(tokens[1]);
+                        parsedBlueInputValue = Convert.ToInt16(tokens[2]);
+                        parsedDoubleX = Convert.ToDouble(tokens[3]);
+                        parsedDoubleY = Convert.ToDouble(tokens[4]);
+                        parsedDoubleZ = Convert.ToDouble(tokens[5]);
+                    }
+                    catch (FormatException)
+                    {
+                        return false;
+                    }
 
                     double total = parsedDoubleX + parsedDoubleY + parsedDoubleZ;
                     double parsedDoubleXchromaticity;
@@ -1900,10 +1928,19 @@ namespace QdcmViews
                         return false;
 
                     // Fields 1 to 3 (R, G, B) are parsed by count only and not stored.
-                    short parsedPanelBrightnessLevel = Convert.ToInt16(tokens[0]);
-                    double parsedDoubleX = Convert.ToDouble(tokens[4]);
-                    double parsedDoubleY = Convert.ToDouble(tokens[5]);
-                    double parsedDoubleZ = Convert.ToDouble(tokens[6]);
+                    short parsedPanelBrightnessLevel;
+                    double parsedDoubleX, parsedDoubleY, parsedDoubleZ;
+                    try
+                    {
+                        parsedPanelBrightnessLevel = Convert.ToInt16(tokens[0]);
+                        parsedDoubleX = Convert.ToDouble(tokens[4]);
+                        parsedDoubleY = Convert.ToDouble(tokens[5]);
+                        parsedDoubleZ = Convert.ToDouble(tokens[6]);
+                    }
+                    catch (FormatException)
+                    {
+                        return false;
+                    }
                     tableBacklightLevel.Rows.Add(parsedPanelBrightnessLevel, parsedDoubleX, parsedDoubleY, parsedDoubleZ);
                 } 
             }
@@ -1971,19 +2008,28 @@ namespace QdcmViews
                     if (!dataSectionReached || string.IsNullOrWhiteSpace(htmlLine))
                         continue;
 
-                    // Non-gray rows must still have 6 valid fields, or the read fails or throws,
+                    // Non-gray rows must still have 6 valid fields, or the read fails,
                     // even though they are dropped.
                     string[] tokens;
                     tokens = htmlLine.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
                     if (6 != tokens.Length)
                         return false;
 
-                    short parsedRedInputValue = Convert.ToInt16(tokens[0]);
-                    short parsedGreenInputValue = Convert.ToInt16(tokens[1]);
-                    short parsedBlueInputValue = Convert.ToInt16(tokens[2]);
-                    double parsedDoubleX = Convert.ToDouble(tokens[3]);
-                    double parsedDoubleY = Convert.ToDouble(tokens[4]);
-                    double parsedDoubleZ = Convert.ToDouble(tokens[5]);
+                    short parsedRedInputValue, parsedGreenInputValue, parsedBlueInputValue;
+                    double parsedDoubleX, parsedDoubleY, parsedDoubleZ;
+                    try
+                    {
+                        parsedRedInputValue = Convert.ToInt16(tokens[0]);
+                        parsedGreenInputValue = Convert.ToInt16(tokens[1]);
+                        parsedBlueInputValue = Convert.ToInt16(tokens[2]);
+                        parsedDoubleX = Convert.ToDouble(tokens[3]);
+                        parsedDoubleY = Convert.ToDouble(tokens[4]);
+                        parsedDoubleZ = Convert.ToDouble(tokens[5]);
+                    }
+                    catch (FormatException)
+                    {
+                        return false;
+                    }
 
                     // Only read grayscale lines (RGB are the same)
                     if (parsedRedInputValue == parsedGreenInputValue &&
