@@ -125,6 +125,7 @@ namespace QdcmViews
             this.checkBoxEnableAutoYAxis.TabIndex = 7;
             this.checkBoxEnableAutoYAxis.Text = "Auto Adjust Y-Axis Scale";
             this.checkBoxEnableAutoYAxis.UseVisualStyleBackColor = true;
+            this.checkBoxEnableAutoYAxis.CheckedChanged += new System.EventHandler(this.checkBoxEnableAutoYAxis_CheckChanged);
             // 
             // groupBoxSaturation
             // 
