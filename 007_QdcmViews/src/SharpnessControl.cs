@@ -224,7 +224,7 @@ namespace QdcmViews
 
         /// <summary>
         /// The option is in seconds and is returned in milliseconds. For example, 2 gives 2000. An
-        /// error or a negative value gives 3000, and 0 gives no pause.
+        /// error, a missing or a negative value gives 3000, and 0 gives no pause.
         /// </summary>
         int GetToggleInterval()
         {
@@ -239,7 +239,7 @@ namespace QdcmViews
                 return 3000;
             }
 
-            int interval = intent.GetData<int>("toggle_interval", 0);
+            int interval = intent.GetData<int>("toggle_interval", 3);
 
             if (interval < 0)
                 return 3000;

@@ -1165,7 +1165,7 @@ namespace QdcmViews
                 return 3000;
             }                      
 
-            int toggle_interval = intentA.GetData<int>("toggle_interval", 0);
+            int toggle_interval = intentA.GetData<int>("toggle_interval", 3);
 
             // Negative values and a failed request both fall back to 3000 ms.
             if (toggle_interval < 0)
