@@ -54,18 +54,19 @@ namespace Talvavan.RALDALIN.Tools.Framework
             string sname = serv.Name == string.Empty ? "[No Name]" : serv.Name;
             xservice.Add(new XAttribute("name", sname));
 
-            // These description and category elements are built but never attached to xservice, so
-            // they do not appear in the output.
+            // These description and category elements are written only when the value is not empty.
             if (serv.Description != string.Empty)
             {
                 XElement xdesc = new XElement("description");
                 xdesc.Value = serv.Description;
+                xservice.Add(xdesc);
             }
 
             if (serv.Category != string.Empty)
             {
                 XElement xcate = new XElement("category");
                 xcate.Value = serv.Category;
+                xservice.Add(xcate);
             }
 
             XElement xactions = new XElement("actions");
