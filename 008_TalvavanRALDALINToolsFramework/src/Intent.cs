@@ -133,8 +133,9 @@ namespace Talvavan.RALDALIN.Tools.Framework
             }
 
             // If a handler already set Done, Callback has fired once through the status setter and
-            // fires again here.
-            this.OnCallback();
+            // is not fired again here.
+            if (this.Status != IntentStatus.Done)
+                this.OnCallback();
         }
 
         /// <summary>
@@ -222,7 +223,8 @@ namespace Talvavan.RALDALIN.Tools.Framework
             }
             else if (handle != null)
             {
-                handle.BeginInvoke(this, null, new AsyncCallback(this.OnEndStatusChanged), null);
+                foreach (EventHandler<EventArgs> h in handle.GetInvocationList())
+                    h.BeginInvoke(this, null, new AsyncCallback(this.OnEndStatusChanged), null);
             }
 
             if (this.Status == IntentStatus.Done)
