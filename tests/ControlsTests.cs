@@ -1,3 +1,7 @@
+using System.Drawing;
+using System.Reflection;
+using System.Threading.Tasks;
+using System.Windows.Forms;
 using Talvavan.RALDALIN.Tools.CIE;
 using Talvavan.RALDALIN.Tools.UI;
 using Xunit;
@@ -59,6 +63,52 @@ namespace Talvavan.RALDALIN.Tools.Tests
             Assert.Equal(0, hdr.Code2Nits(0), 6);
             Assert.Equal(100.23, hdr.Code2Nits(520), 2);
             Assert.Equal(10000, hdr.Code2Nits(1023), 6);
+        }
+
+        [Fact]
+        public void CubicExpandOfElevenPointsToFifteenCoversTheWholeCurve()
+        {
+            PointF[] src = new PointF[11];
+            for (int i = 0; i < src.Length; i++) src[i] = new PointF(i, i * i);
+            PointF[] curve = Interpolator.CubicExpand(src, 15);
+            // One sample every 10 / 15 in x, from 0 up to 9.33, each near y = x * x.
+            for (int i = 0; i < curve.Length; i++)
+            {
+                Assert.Equal(i * 10f / 15, curve[i].X, 3);
+                Assert.InRange(curve[i].Y, curve[i].X * curve[i].X - 0.3, curve[i].X * curve[i].X + 0.3);
+            }
+        }
+
+        [Fact]
+        public void TrackBarWithMinimumEqualToMaximumPaints()
+        {
+            Assert.True(Paint(new TrackBarEx { Size = new Size(200, 40), Maximum = 50, Minimum = 50 }));
+        }
+
+        [Fact]
+        public void CieChartsHighlightATargetWhoseMeasuredPointIsNotInYet()
+        {
+            CieLxy lxy = new CieLxy { Size = new Size(300, 300) };
+            CieLuv luv = new CieLuv { Size = new Size(300, 300) };
+            lxy.AddRefPoint(0.64f, 0.33f);
+            lxy.AddRefPoint(0.30f, 0.60f);
+            lxy.AddOffsetPoint(0.63f, 0.34f);
+            lxy.HighlightPoint(1);
+            luv.AddRefPoint(0.45f, 0.52f);
+            luv.AddRefPoint(0.12f, 0.56f);
+            luv.AddOffsetPoint(0.44f, 0.52f);
+            luv.HighlightPoint(1);
+            Assert.True(Paint(lxy));
+            Assert.True(Paint(luv));
+        }
+
+        /// <summary>Paints a control into a bitmap on another thread; false if that takes over 10 s.</summary>
+        static bool Paint(Control control)
+        {
+            Graphics g = Graphics.FromImage(new Bitmap(control.Width, control.Height));
+            MethodInfo paint = typeof(Control).GetMethod("OnPaint", BindingFlags.Instance | BindingFlags.NonPublic);
+            Task run = Task.Run(() => paint.Invoke(control, new object[] { new PaintEventArgs(g, control.ClientRectangle) }));
+            return run.Wait(10000);
         }
     }
 }

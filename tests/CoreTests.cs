@@ -34,6 +34,24 @@ namespace Talvavan.RALDALIN.Tools.Tests
         }
 
         [Fact]
+        public void PccTraceRoundTripsUnderACommaDecimalCulture()
+        {
+            var saved = System.Globalization.CultureInfo.CurrentCulture;
+            System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try
+            {
+                var trace = new UploaderOfGlobalPCCM.CallTrace(1, new PCCM(new RgbScaleFactor(0.5, 0.75, 1.0)), false);
+                var parsed = new UploaderOfGlobalPCCM.CallTrace(0);
+                Assert.True(parsed.FromString(trace.ToString()));
+                Assert.Equal(new[] { 0.5, 0.75, 1.0 }, new[] { parsed.RevealPCCM().r.r, parsed.RevealPCCM().g.g, parsed.RevealPCCM().b.b });
+            }
+            finally
+            {
+                System.Globalization.CultureInfo.CurrentCulture = saved;
+            }
+        }
+
+        [Fact]
         public void GamutMapAndGammaTablesForAPick()
         {
             GAMUTMAPEntry[] unity = new GAMUTMAPs().GetGAMUTMAPEntriesFor(UserPickGM.USER_PICK_GM_NONE_17x17x17);
@@ -127,6 +145,8 @@ namespace Talvavan.RALDALIN.Tools.Tests
             var calib = new Calib_data(settings) { data = new Data { panel_pcc = new PCCM(new RgbScaleFactor(0.9, 1, 1)) } };
             Directory.CreateDirectory(display + "\\" + gm);
             Assert.True(new CalibrationDatabase().saveCorrectionInfoToFile(display, calib, gm));
+            // A save with no data to add fails and keeps the file saved before.
+            Assert.False(new CalibrationDatabase().saveCorrectionInfoToFile(display, null, gm));
 
             Assert.Equal(UserPickGamma.USER_PICK_GAMMA_2P4, FunctionProvider_GetPanelItemUserPickGammaFromGMDescFile.GetPanelItemUserPickGammaFromGMDescFile(display, gm).GetUserPickGamma());
             Assert.Equal(CorrectionsModeCategoryForPanelGamma.PanelGammaCorrectionsModeCategory_SingleModelModulatorsEnabled, GCLUTUtils.GetCorrectionsModeCategory(gm, display));
@@ -173,6 +193,22 @@ namespace Talvavan.RALDALIN.Tools.Tests
             Assert.Equal(3697, read.sampling_grid_r[16]);
             Assert.Equal(0.5, read.panel_pcc.r.r);
             Assert.Null(read.readHDRConfigFromFile(Path.Combine(Path.GetTempPath(), "core-hdr", "none.xml")));
+            // Under a comma-decimal culture the file keeps points and reads back.
+            var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("fr-FR");
+            try
+            {
+                written.output_gamma_value = 2.2;
+                Assert.True(written.writeHDRConfigToFile(file, false));
+                blob = read.readHDRConfigFromFile(file);
+                Assert.Contains("<val>2.2</val>", blob);
+                Assert.Contains("<r>0.5</r>", blob);
+                Assert.Equal(2.2, read.output_gamma_value);
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            }
         }
     }
 }

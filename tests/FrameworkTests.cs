@@ -22,5 +22,16 @@ namespace Talvavan.RALDALIN.Tools.Tests
             bad.Run();
             Assert.Equal(IntentStatus.Error, bad.Status);
         }
+
+        [Fact]
+        public void StatusChangedReachesEachOfTwoSubscribers()
+        {
+            var both = new System.Threading.CountdownEvent(2);
+            var intent = new Intent();
+            intent.StatusChanged += (s, e) => both.Signal();
+            intent.StatusChanged += (s, e) => both.Signal();
+            intent.Status = IntentStatus.Done;
+            Assert.True(both.Wait(5000));
+        }
     }
 }

@@ -109,6 +109,19 @@ namespace Talvavan.RALDALIN.Tools.Tests
         }
 
         [UiFact]
+        public void ToneResponsePageWithAFieldThatIsNoNumber_ShowsTheMessageInThePanelResponsePlot()
+        {
+            string page = Path.Combine(Path.GetTempPath(), "tone-response-" + Guid.NewGuid().ToString("N") + ".html");
+            File.WriteAllText(page, "<p>Measurement Data (R,G,B,X,Y,Z):<br>0,0,0,0,0,0<br>255,0,0,41.24,x,1.93<br>Go to the Top</p>");
+            Control plot = ViewsTests.View("PanelResponsePlotControl_V1");
+            Label message = ViewsTests.Part<Label>(plot, "labelUserMessage");
+            message.Text = string.Empty;
+            plot.GetType().GetMethod("LoadNewDataOrError", BindingFlags.Instance | BindingFlags.NonPublic)
+                .Invoke(plot, new object[] { page });
+            Assert.StartsWith("The measurement data could not be found.", message.Text);
+        }
+
+        [UiFact]
         public void ColorErrorPage_GivesDE2000OfEachPatchAgainstTheTargetGamut()
         {
             // sRGB red, green, blue and white measured as sRGB asks, then green measured as a

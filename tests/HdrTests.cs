@@ -159,5 +159,31 @@ namespace Talvavan.RALDALIN.Tools.Tests
             Assert.Contains("<td class=\"greencell\">PASS</td>", amazonPage);
             Assert.DoesNotContain("{{", amazonPage);
         }
+
+        /// <summary>
+        /// The tone map saved and loaded where the decimal separator is a comma keeps its values.
+        /// </summary>
+        [Fact]
+        public void ToneMap_SavedAndLoadedUnderACommaCulture_KeepsItsValues()
+        {
+            System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try
+            {
+                HDRToneMapResult map = new HDRToneMapResult();
+                map.SetAchieved(3, 1.5, 0.25);
+                map.GrayTrack[1, 2] = 0.198;
+                map.PeakWhiteL_Ref = 600.5;
+                HDRToneMapResult back = new HDRToneMapResult();
+                back.FromXml(map.ToXml("ToneMap"));
+                Assert.Equal(1.5, back.OutY[3]);
+                Assert.Equal(0.198, back.GrayTrack[1, 2]);
+                Assert.Equal(600.5, back.PeakWhiteL_Ref, 3);
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            }
+        }
     }
 }

@@ -180,6 +180,24 @@ namespace Talvavan.RALDALIN.Tools.Tests
         }
 
         [UiFact]
+        public void ColourEnhancementBeforeAnyPickUploadsTheMatrixUnchanged()
+        {
+            // A fresh service, as the program starts it, before the page has sent a pick.
+            Service fresh = (Service)Activator.CreateInstance(Started.Single(s => s.GetType().Name == "ColorEnhPCC_Service").GetType());
+            MethodInfo handle = fresh.GetType().GetMethod("HandleIntent", BindingFlags.Instance | BindingFlags.NonPublic);
+            var set = new Intent { Action = "SET_MATRIX_VALUES" };
+            set.SetData("type", "CUSTOM");
+            foreach (string key in new[] { "rr", "rg", "rb", "gr", "gg", "gb", "br", "bg", "bb", "rc", "gc", "bc" })
+                set.SetData(key, key == "rr" ? 0.5 : key == "gg" || key == "bb" ? 1.0 : 0.0);
+            handle.Invoke(fresh, new object[] { set });
+            var update = new Intent { Action = "UPDATE_MATRIX_AND_CECM_ADJUSTMENT" };
+            update.SetData("gammaCorrection", "false");
+            handle.Invoke(fresh, new object[] { update });
+            PCCM pcc = DeviceTests.Panel().Pccm;
+            Assert.Equal(new[] { 0.5, 1.0, 1.0 }, new[] { pcc.r.r, pcc.g.g, pcc.b.b });
+        }
+
+        [UiFact]
         public void GamutPresetUploadsItsMap()
         {
             Run("SET_USERPICK_GM", "index", 0, "item", new ItemUserPickGM(UserPickGM.USER_PICK_GM_NONE_17x17x17));

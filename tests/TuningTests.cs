@@ -133,6 +133,28 @@ namespace Talvavan.RALDALIN.Tools.Tests
         }
 
         [UiFact]
+        public void MemoryColorPA_ThePageShowsTheSkinsEdgeFlags()
+        {
+            Connected();
+            VirtualPaData.MemColor skin = VirtualPaVM.Get().Data.Skin;
+            bool satRight = skin.SatEdge.Right, valLeft = skin.ValEdge.Left;
+            skin.SatEdge.Right = false;
+            skin.ValEdge.Left = false;
+            try
+            {
+                Control pane = Page("Memory Color PA").Controls.Find("trackS", true)[0].Parent;
+                while (!(pane is VirtualPaMemPane)) pane = pane.Parent;
+                Assert.False(ViewsTests.Part<CheckBox>(pane, "chkSatR").Checked);
+                Assert.False(ViewsTests.Part<CheckBox>(pane, "chkValL").Checked);
+            }
+            finally
+            {
+                skin.SatEdge.Right = satRight;
+                skin.ValEdge.Left = valLeft;
+            }
+        }
+
+        [UiFact]
         public void SubPixelPage_TheFilterWidthChosenIsPushedToTheDevice()
         {
             string adb = TempFolder();
@@ -150,6 +172,16 @@ namespace Talvavan.RALDALIN.Tools.Tests
             Assert.Equal("SprConfig", config.Name.LocalName);
             Assert.Equal("200", config.Element("FilterWidth").Value);
             Assert.Contains("-> /vendor/etc/spr_cfg_Simulated_panel_0.xml", File.ReadAllText(Path.Combine(adb, "pushed.log")));
+        }
+
+        [Fact]
+        public void Shell_ACommandWritingMuchToItsErrorStreamStillGivesItsOutput()
+        {
+            // adb's cat of 3000 missing files writes some 150 KB of errors, more than a pipe holds.
+            string paths = string.Join(" ", Enumerable.Range(0, 3000).Select(i => "/missing/" + i));
+            var run = System.Threading.Tasks.Task.Run(() => Shell.Run("adb shell cat " + paths + " & echo done"));
+            Assert.True(run.Wait(30000));
+            Assert.Equal("done", run.Result.Trim());
         }
 
         [UiFact]

@@ -262,12 +262,66 @@ namespace Talvavan.RALDALIN.Tools.Tests
         }
 
         [UiFact]
+        public void ToneAdjustmentArrowKeysThenAModifierStillSendTheMovedCurveOnKeyUp()
+        {
+            Intent linear = new Intent("SET_CONTENT_GAMMA");
+            linear.SetData("gamma", "Linear");
+            linear.Run();
+            Control view = View("IGCToneAdjustmentControl");
+            Part<NumericUpDown>(view, "numericUpDownFreedrawPointsOnReset").Value = 0;
+            Part<Button>(view, "flatButtonResetFreedraw").PerformClick();
+            Chart chart = Part<Chart>(view, "chartIGCToneAdjustmentPlot");
+            // A click on the curve adds the point at 2048 and selects it; Up then raises it by 10
+            // a press, and Ctrl is pressed before the key is let go.
+            Drag(chart, 2048, 2048, 2048, 2048);
+            MethodInfo keyDown = typeof(Control).GetMethod("OnPreviewKeyDown", BindingFlags.Instance | BindingFlags.NonPublic);
+            for (int i = 0; i < 50; i++)
+                keyDown.Invoke(chart, new object[] { new PreviewKeyDownEventArgs(Keys.Up) });
+            keyDown.Invoke(chart, new object[] { new PreviewKeyDownEventArgs(Keys.ControlKey | Keys.Control) });
+            typeof(Control).GetMethod("OnKeyUp", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(chart, new object[] { new KeyEventArgs(Keys.Up | Keys.Control) });
+
+            Assert.InRange(DeviceTests.Panel().IgcG[128], 2530, 2570);
+        }
+
+        [UiFact]
         public void MultiZoneV1DragOnTheHueCurveAddsAPointAndSendsTheCurve()
         {
             Control view = View("MultiZonePAControl_V1");
             Drag(Part<Chart>(view, "chartHueFreedraw"), 75, 0, 75, 30);
 
             Assert.InRange(DeviceTests.Panel().SixZoneHue[80], 28, 31);
+        }
+
+        [UiFact]
+        public void MultiZoneV1SettingsSavedWithACommaDecimalCultureLoadTheFractionalPointBack()
+        {
+            Control view = View("MultiZonePAControl_V1");
+            Intent set = new Intent("PA_MULTIZONE_UPDATE_CONTROL_POINT_LIST_FROM_STRING");
+            set.SetData("attribute", "hue");
+            set.SetData("control_point_string", "-0.5,20");
+            set.SetData("clearExisting", true);
+            set.Run();
+            Intent reset = new Intent("SET_PA_MULTIZONE_DEFAULT_ADJUSTMENTS");
+            reset.SetData("attribute", "hue");
+            var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try
+            {
+                var settings = new XElement("settings");
+                ((Talvavan.RALDALIN.Tools.UI.IWorkflowView)view).SaveSetting(settings);
+                reset.Run();
+                Assert.Equal(0, DeviceTests.Panel().SixZoneHue[383]);
+                Assert.True(((Talvavan.RALDALIN.Tools.UI.IWorkflowView)view).LoadSetting(settings));
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            }
+
+            Intent lists = new Intent("GET_PA_MULTIZONE_CONTROL_POINT_LISTS");
+            lists.Run();
+            Assert.Contains((List<DataPoint>)lists.GetData("hue_control_points"), p => p.XValue == -0.5 && p.YValues[0] == 20);
+            reset.Run();
         }
 
         [UiFact]
