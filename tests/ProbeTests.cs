@@ -13,7 +13,7 @@ namespace Talvavan.RALDALIN.Tools.Tests
 
             Assert.True(vm.Connect("Simulator"));
             Assert.True(vm.IsSimProbe);
-            // The simulated reading is the tone's code values through the Adobe RGB (1998) matrix (Module1.ejc).
+            // The simulated reading is the tone's code values through the Adobe RGB (1998) matrix (Module1.InitProbeOutput).
             var xyz = ProbeService.Get().MeasureXYZ(255, 128, 0);
             Assert.Equal(170.8173, xyz.X, 4);
             Assert.Equal(156.1318, xyz.Y, 4);

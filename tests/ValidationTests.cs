@@ -76,7 +76,7 @@ namespace Talvavan.RALDALIN.Tools.Tests
                 // One notification at the start, then one per patch
                 Assert.Equal(5, notes);
                 Assert.Equal(4, vm.Measurements.Count);
-                // The simulator reads each code value through its RGB to XYZ matrix (Module1.ejc)
+                // The simulator reads each code value through its RGB to XYZ matrix (Module1.InitProbeOutput)
                 PatchMeasurement red = vm.Measurements[0];
                 Assert.Equal(147.0664, red.Measurement.X, 3);
                 Assert.Equal(75.8311, red.Measurement.Y, 3);

@@ -28,7 +28,7 @@ namespace LANROREX
         internal static TMStatus GenerateAndTranslateNewTonemapping(int[,] codedTMLUT, double targetDisplayMaxY, double targetDisplayMinY, HDRSystemParams hdrParams,
             IObserverOfCalibrationRun observer, string displayFolder, CalibMode calibMode, UserPickDataAppendAndContstraintOption dataOption, bool generateBackupXML, bool validateXML)
         {
-            return (Module1.eiu(codedTMLUT, targetDisplayMaxY, targetDisplayMinY, hdrParams, observer, displayFolder, calibMode, dataOption, generateBackupXML, validateXML) == DCCM.RESULT.SUCCESS)
+            return (Module1.WriteHDRConfigFile(codedTMLUT, targetDisplayMaxY, targetDisplayMinY, hdrParams, observer, displayFolder, calibMode, dataOption, generateBackupXML, validateXML) == DCCM.RESULT.SUCCESS)
                 ? TMStatus.SUCCESS : TMStatus.FAILURE;
         }
 
@@ -38,7 +38,7 @@ namespace LANROREX
         internal static DCCM.RESULT SetToneMappingDataForDisplayPipe(IApiMDP apiMDP, uint displayId, IObserverOfCalibrationRun observer, string displayFolder,
             CalibMode calibMode, UserPickDataAppendAndContstraintOption dataOption)
         {
-            return Module1.eiy(apiMDP, displayId, observer, displayFolder, calibMode, dataOption);
+            return Module1.SendHDRConfigToDisplay(apiMDP, displayId, observer, displayFolder, calibMode, dataOption);
         }
 
         /// <summary>

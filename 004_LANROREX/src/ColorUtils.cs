@@ -2876,7 +2876,7 @@ namespace LANROREX
                                     // The panel gamma maps to a UserPickGamma that must be one the
                                     // forward transfer supports. Otherwise every entry becomes -1
                                     // and the ushort cast wraps it.
-                                    UserPickGamma gammaType = Module1.ehu(panel_gamma);
+                                    UserPickGamma gammaType = Module1.ToUserPickGamma(panel_gamma);
 
                                     ColorData_RGB[] nativeGrayscale = new ColorData_RGB[maxLUTvalue + 1];
                                     for (int idGrayscale = 0; idGrayscale <= maxLUTvalue; ++idGrayscale)
@@ -3051,7 +3051,7 @@ namespace LANROREX
                         case UserPickCalibPanelGamma.GAMMA_24:
                         case UserPickCalibPanelGamma.GAMMA_26:
                             {
-                                UserPickGamma gammaType = Module1.ehu(panel_gamma);
+                                UserPickGamma gammaType = Module1.ToUserPickGamma(panel_gamma);
                                 normalCalRegion = ApplyInverseGammaCorrection(normalCalRegion, gammaType);
                                 break;
                             }
@@ -3064,7 +3064,7 @@ namespace LANROREX
                 }
                 else
                 {
-                    normalCalRegion = ApplyInverseGammaCorrection(normalCalRegion, Module1.ehu(UserPickCalibPanelGamma.CUSTOM), custom_panel_gamma);
+                    normalCalRegion = ApplyInverseGammaCorrection(normalCalRegion, Module1.ToUserPickGamma(UserPickCalibPanelGamma.CUSTOM), custom_panel_gamma);
                 }
 
                 // Target XYZ per LUT index keeps the chromaticity of the measured max and scales

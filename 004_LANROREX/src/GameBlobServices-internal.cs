@@ -317,8 +317,8 @@ namespace LANROREX
                 xmlWriter.WriteElementString("Value", Convert.ToString(memory_color_skin.GetAdjVal().regionMid));
                 // The two edges are collapsed into one edge-type number. Only the pair's type is
                 // stored, not each edge separately.
-                xmlWriter.WriteElementString("ValEdgeType", Convert.ToString((int)Module1.cir(memory_color_skin.GetAdjVal().trapezoidEdgeLeft, memory_color_skin.GetAdjVal().trapezoidEdgeRight)));
-                xmlWriter.WriteElementString("SatEdgeType", Convert.ToString((int)Module1.cir(memory_color_skin.GetAdjSat().trapezoidEdgeLeft, memory_color_skin.GetAdjSat().trapezoidEdgeRight)));
+                xmlWriter.WriteElementString("ValEdgeType", Convert.ToString((int)Module1.ToTrapezoidEdgeType(memory_color_skin.GetAdjVal().trapezoidEdgeLeft, memory_color_skin.GetAdjVal().trapezoidEdgeRight)));
+                xmlWriter.WriteElementString("SatEdgeType", Convert.ToString((int)Module1.ToTrapezoidEdgeType(memory_color_skin.GetAdjSat().trapezoidEdgeLeft, memory_color_skin.GetAdjSat().trapezoidEdgeRight)));
                 xmlWriter.WriteEndElement();
                 xmlWriter.WriteStartElement("range");
                 xmlWriter.WriteElementString("flags", Convert.ToString(memory_color_skin_range_flags));
@@ -355,8 +355,8 @@ namespace LANROREX
                 xmlWriter.WriteElementString("Hue", Convert.ToString(memory_color_sky.GetAdjHue().regionMid));
                 xmlWriter.WriteElementString("Saturation", Convert.ToString(memory_color_sky.GetAdjSat().regionMid));
                 xmlWriter.WriteElementString("Value", Convert.ToString(memory_color_sky.GetAdjVal().regionMid));
-                xmlWriter.WriteElementString("ValEdgeType", Convert.ToString((int)Module1.cir(memory_color_sky.GetAdjVal().trapezoidEdgeLeft, memory_color_sky.GetAdjVal().trapezoidEdgeRight)));
-                xmlWriter.WriteElementString("SatEdgeType", Convert.ToString((int)Module1.cir(memory_color_sky.GetAdjSat().trapezoidEdgeLeft, memory_color_sky.GetAdjSat().trapezoidEdgeRight)));
+                xmlWriter.WriteElementString("ValEdgeType", Convert.ToString((int)Module1.ToTrapezoidEdgeType(memory_color_sky.GetAdjVal().trapezoidEdgeLeft, memory_color_sky.GetAdjVal().trapezoidEdgeRight)));
+                xmlWriter.WriteElementString("SatEdgeType", Convert.ToString((int)Module1.ToTrapezoidEdgeType(memory_color_sky.GetAdjSat().trapezoidEdgeLeft, memory_color_sky.GetAdjSat().trapezoidEdgeRight)));
                 xmlWriter.WriteEndElement();
                 xmlWriter.WriteStartElement("range");
                 xmlWriter.WriteElementString("flags", Convert.ToString(memory_color_sky_range_flags));
@@ -392,8 +392,8 @@ namespace LANROREX
                 xmlWriter.WriteElementString("Hue", Convert.ToString(memory_color_foliage.GetAdjHue().regionMid));
                 xmlWriter.WriteElementString("Saturation", Convert.ToString(memory_color_foliage.GetAdjSat().regionMid));
                 xmlWriter.WriteElementString("Value", Convert.ToString(memory_color_foliage.GetAdjVal().regionMid));
-                xmlWriter.WriteElementString("ValEdgeType", Convert.ToString((int)Module1.cir(memory_color_foliage.GetAdjVal().trapezoidEdgeLeft, memory_color_foliage.GetAdjVal().trapezoidEdgeRight)));
-                xmlWriter.WriteElementString("SatEdgeType", Convert.ToString((int)Module1.cir(memory_color_foliage.GetAdjSat().trapezoidEdgeLeft, memory_color_foliage.GetAdjSat().trapezoidEdgeRight)));
+                xmlWriter.WriteElementString("ValEdgeType", Convert.ToString((int)Module1.ToTrapezoidEdgeType(memory_color_foliage.GetAdjVal().trapezoidEdgeLeft, memory_color_foliage.GetAdjVal().trapezoidEdgeRight)));
+                xmlWriter.WriteElementString("SatEdgeType", Convert.ToString((int)Module1.ToTrapezoidEdgeType(memory_color_foliage.GetAdjSat().trapezoidEdgeLeft, memory_color_foliage.GetAdjSat().trapezoidEdgeRight)));
                 xmlWriter.WriteEndElement();
                 xmlWriter.WriteStartElement("range");
                 xmlWriter.WriteElementString("flags", Convert.ToString(memory_color_foliage_range_flags));
@@ -431,8 +431,8 @@ namespace LANROREX
                 xmlWriter.WriteElementString("saturation", Convert.ToString(six_zone_thresholds.GetSatOffsetThreshold()));
                 xmlWriter.WriteElementString("value", Convert.ToString(six_zone_thresholds.GetValOffsetThreshold()));
                 xmlWriter.WriteEndElement();
-                xmlWriter.WriteElementString("value_edge_type", Convert.ToString((int)Module1.cir(six_zone_thresholds.GetValEdgeLeft(), six_zone_thresholds.GetValEdgeRight())));
-                xmlWriter.WriteElementString("saturation_edge_type", Convert.ToString((int)Module1.cir(six_zone_thresholds.GetSatEdgeLeft(), six_zone_thresholds.GetSatEdgeRight())));
+                xmlWriter.WriteElementString("value_edge_type", Convert.ToString((int)Module1.ToTrapezoidEdgeType(six_zone_thresholds.GetValEdgeLeft(), six_zone_thresholds.GetValEdgeRight())));
+                xmlWriter.WriteElementString("saturation_edge_type", Convert.ToString((int)Module1.ToTrapezoidEdgeType(six_zone_thresholds.GetSatEdgeLeft(), six_zone_thresholds.GetSatEdgeRight())));
                 xmlWriter.WriteEndElement(); // threshold
             }
 

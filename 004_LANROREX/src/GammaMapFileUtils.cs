@@ -6,7 +6,7 @@ namespace GammaMapFileUtils
 {
     /// <summary>
     /// Reads gamut-map files: one entry per line, six numbers (input R, G, B, then output R, G,
-    /// B), the layout Module1.eij reads and the gamut-map call traces write. The fine table comes
+    /// B), the layout Module1.ReadGamutMapLUTFromFile reads and the gamut-map call traces write. The fine table comes
     /// first, then an optional coarse table.
     /// </summary>
     public class GammaMapFileUtils

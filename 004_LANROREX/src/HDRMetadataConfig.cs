@@ -64,7 +64,7 @@ namespace LANROREX
                                                                 2054, 2178, 2302, 2426, 2550, 2675, 3203, 3697 }; //this is a static field
         /// <summary>
         /// Writes the settings as XML, then, unless skipEncryption is set, replaces the file with
-        /// the output of Module1.ehp. The result of Module1.ehp is returned; true is returned when
+        /// the output of Module1.SaveTextFile. The result of Module1.SaveTextFile is returned; true is returned when
         /// encryption is skipped.
         /// </summary>
         public bool writeHDRConfigToFile(string file, bool skipEncryption)
@@ -211,12 +211,12 @@ namespace LANROREX
                 StreamReader myStreamReader = File.OpenText(file);
                 string content = myStreamReader.ReadToEnd();
                 myStreamReader.Close();
-                // The content is held in memory before the delete, so ehp can write its output to
+                // The content is held in memory before the delete, so SaveTextFile can write its output to
                 // the same path.
                 File.Delete(file);
-                // The plain XML file has already been deleted at this point, so if ehp fails only
+                // The plain XML file has already been deleted at this point, so if SaveTextFile fails only
                 // its return value reports it and no readable copy is left on disk.
-                return Module1.ehp(content, file, true);
+                return Module1.SaveTextFile(content, file, true);
             }
         }
 

@@ -1,5 +1,5 @@
 /// <summary>
-/// The HDR property a payload carries (Module1.ejf writes it at offset 4).
+/// The HDR property a payload carries (Module1.InitHdrPropertyPayload writes it at offset 4).
 /// </summary>
 internal enum HdrProperty
 {

@@ -5,7 +5,7 @@ namespace LANROREX
 {
     /// <summary>
     /// Line-oriented access to the tool's text files (PCC matrix files and the like). Files are
-    /// written the way Module1.ehp writes every text file of the tool, encrypted, and read back
+    /// written the way Module1.SaveTextFile writes every text file of the tool, encrypted, and read back
     /// through FileUtils, which also accepts a plain file.
     /// </summary>
     public class LANROREXFileUtils2
@@ -43,7 +43,7 @@ namespace LANROREX
 
         public static bool WriteToLinesInFile(string text, string file, bool withMessages)
         {
-            return Module1.ehp(text, file, withMessages);
+            return Module1.SaveTextFile(text, file, withMessages);
         }
 
         /// <summary>

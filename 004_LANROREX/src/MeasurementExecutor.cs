@@ -26,7 +26,7 @@ namespace LANROREX
         /// probe accepts a reading (1). While watching for a repeated colour, a reading equal to the
         /// previous one counts as stale (the display has not changed yet) and is measured again.
         /// A probe that simulates measurements gets its reading computed from the tone: the tone's
-        /// code values, converted to XYZ by Module1.ejc.
+        /// code values, converted to XYZ by Module1.InitProbeOutput.
         /// </summary>
         public static unsafe int ExecuteDoMeasureXYZ(IMeasuringProbe probe, Tone_Info* pToneInfo, Probe_Output* pResult, int maxAttempts)
         {
@@ -40,7 +40,7 @@ namespace LANROREX
                 }
                 if (probe.DoesSimulateMeasurements() != 0 && pToneInfo != null)
                 {
-                    Module1.ejc(pResult, pToneInfo->colour.R, pToneInfo->colour.G, pToneInfo->colour.B);
+                    Module1.InitProbeOutput(pResult, pToneInfo->colour.R, pToneInfo->colour.G, pToneInfo->colour.B);
                 }
                 ColorData_XYZ measured = new ColorData_XYZ(pResult->XYZ.X, pResult->XYZ.Y, pResult->XYZ.Z);
                 ColorData_XYZ last = GetLastMeasuredXYZ();

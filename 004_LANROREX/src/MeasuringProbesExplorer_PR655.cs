@@ -41,7 +41,7 @@ namespace LANROREX
             // With no probe found, the user is warned but an empty list is still returned.
             if (list.Count == 0)
             {
-                Module1.ehk("Could not connect to PR-655/670/740\n\nEnsure that it is connected and in MANUAL MODE.\nIf it is in REMOTE MODE, try to connect again.\nIf it still fails, then power it OFF and then ON.\n");
+                Module1.ReportError("Could not connect to PR-655/670/740\n\nEnsure that it is connected and in MANUAL MODE.\nIf it is in REMOTE MODE, try to connect again.\nIf it still fails, then power it OFF and then ON.\n");
             }
 
             return list;

@@ -97,7 +97,7 @@ internal partial class Module1 {
             // the current white-point file as it is.
             string oledLut = LANROREX.Utils.GetTextFromFile(LANROREX.PathFileBldr.WhitePointLut_OLED(displayFolder), false);
             if (oledLut != null) {
-                ehp(oledLut, LANROREX.PathFileBldr.WhitePointLut(displayFolder), true);
+                SaveTextFile(oledLut, LANROREX.PathFileBldr.WhitePointLut(displayFolder), true);
             }
             return;
         case (QDCMTYPES.Correction)24:
@@ -131,7 +131,7 @@ internal partial class Module1 {
     /// offset 4 are set to 1, and X, Y and Z are written as doubles at offsets 8, 16 and 24.
     /// These offsets must match the native layout.
     /// </summary>
-    internal unsafe static QDCMTYPES.Probe_Output* ejc(QDCMTYPES.Probe_Output* a, ushort r, ushort g, ushort b)
+    internal unsafe static QDCMTYPES.Probe_Output* InitProbeOutput(QDCMTYPES.Probe_Output* a, ushort r, ushort g, ushort b)
     {
         *(sbyte*)a = 0;
         *(int*)((byte*)a + 4) = 1;

@@ -16,7 +16,7 @@ internal partial class Module1
 		refData* refDatum = refDataArray;
 		for (uint index = 0u; index < sizeRefDataArray; index++)
 		{
-			ebs(rgbDataArray[(int)index], refDatum);
+			ToRefDatum(rgbDataArray[(int)index], refDatum);
 			// Steps by 24 bytes, the size of three doubles per native entry, instead of relying on
 			// sizeof(refData).
 			refDatum = (refData*)((byte*)refDatum + 24);
@@ -28,7 +28,7 @@ internal partial class Module1
 	/// doubles: R at byte 0, G at byte 8 and B at byte 16. With R=0.5, G=0.25 and B=1.0, record
 	/// bytes 0-23 hold those values in that order.
 	/// </summary>
-	internal unsafe static void ebs(ColorData_RGB rgbDatum, refData* refDatum)
+	internal unsafe static void ToRefDatum(ColorData_RGB rgbDatum, refData* refDatum)
 	{
 		// Both the colour object and the record pointer are required, and the check runs before
 		// any write into refDatum.
@@ -659,7 +659,7 @@ internal partial class Module1
 
 	internal static unsafe void IntVectorDestroy(TNT.aaz* a)
 	{
-		eec((TNT.abb*)a);
+		IntRefVectorDestroy((TNT.abb*)a);
 	}
 
 	internal static double PowIntInt(int _Left, int _Right)
@@ -686,7 +686,7 @@ internal partial class Module1
 	{
 		if (a != A)
 		{
-			een((TNT.abc*)a, (TNT.abc*)A);
+			AssignDoubleRefVector((TNT.abc*)a, (TNT.abc*)A);
 			*(int*)((byte*)a + 8) = *(int*)((byte*)A + 8);
 			*(int*)((byte*)a + 12) = *(int*)((byte*)A + 12);
 		}
@@ -700,7 +700,7 @@ internal partial class Module1
 
 	internal static unsafe void VectorDestroy(TNT.aba* a)
 	{
-		eeh((TNT.abc*)a);
+		DoubleRefVectorDestroy((TNT.abc*)a);
 	}
 
 	internal static double PowIntDouble(int _Left, double _Right)
@@ -748,7 +748,7 @@ internal partial class Module1
 			// Requests that would overflow 32 bits, above 2^30−1 ints, ask for uint.MaxValue bytes
 			// instead of wrapping to a small size.
 			uint byteCount = (uint)n <= 1073741823u ? (uint)(n << 2) : uint.MaxValue;
-			*(int*)a = (int)eyj(byteCount);
+			*(int*)a = (int)AllocateMemory(byteCount);
 			// Creates a separate 4-byte reference count starting at 1 that shares ownership of the
 			// buffer; for n < 1 both words stay zero.
 			void* refCount = @new(4u);
@@ -772,11 +772,11 @@ internal partial class Module1
 			TNT.abd* targetRows = (TNT.abd*)((byte*)a + 16);
 			if (targetRows != sourceRows)
 			{
-				eev((TNT.abe*)targetRows, (TNT.abe*)sourceRows);
+				AssignRowRefVector((TNT.abe*)targetRows, (TNT.abe*)sourceRows);
 				*(int*)((byte*)targetRows + 8) = *(int*)((byte*)sourceRows + 8);
 				*(int*)((byte*)targetRows + 12) = *(int*)((byte*)sourceRows + 12);
 			}
-			een((TNT.abc*)a, (TNT.abc*)A);
+			AssignDoubleRefVector((TNT.abc*)a, (TNT.abc*)A);
 			*(int*)((byte*)a + 8) = *(int*)((byte*)A + 8);
 			*(int*)((byte*)a + 12) = *(int*)((byte*)A + 12);
 			*(int*)((byte*)a + 32) = *(int*)((byte*)A + 32);
@@ -800,7 +800,7 @@ internal partial class Module1
 	{
 		if (a != A)
 		{
-			een((TNT.abc*)a, (TNT.abc*)A);
+			AssignDoubleRefVector((TNT.abc*)a, (TNT.abc*)A);
 			*(int*)((byte*)a + 8) = *(int*)((byte*)A + 8);
 			*(int*)((byte*)a + 12) = *(int*)((byte*)A + 12);
 		}
@@ -815,7 +815,7 @@ internal partial class Module1
 		{
 			// Caps at 2^29−1 doubles for the same reason: n·8 must fit in 32 bits.
 			uint byteCount = (uint)n <= 536870911u ? (uint)(n << 3) : uint.MaxValue;
-			*(int*)a = (int)eyj(byteCount);
+			*(int*)a = (int)AllocateMemory(byteCount);
 			void* refCount = @new(4u);
 			*(int*)((byte*)a + 4) = (int)refCount;
 			*(int*)refCount = 1;
@@ -847,7 +847,7 @@ internal partial class Module1
 
 	internal static unsafe void RowVectorDestroy(TNT.abd* a)
 	{
-		ees((TNT.abe*)a);
+		RowRefVectorDestroy((TNT.abe*)a);
 	}
 
 	internal static unsafe void ReleaseIntRefVector(TNT.abb* a)
@@ -861,7 +861,7 @@ internal partial class Module1
 			uint data = (uint)(*(int*)a);
 			if (data != 0u)
 			{
-				eyi((void*)data);
+				FreeMemory((void*)data);
 			}
 			*(int*)a = 0;
 		}
@@ -884,7 +884,7 @@ internal partial class Module1
 			uint data = (uint)(*(int*)a);
 			if (data != 0u)
 			{
-				eyi((void*)data);
+				FreeMemory((void*)data);
 			}
 			*(int*)a = 0;
 		}

@@ -7,7 +7,7 @@ internal partial class Module1
 	{
 		if (target != source)
 		{
-			eev((TNT.abe*)target, (TNT.abe*)source);
+			AssignRowRefVector((TNT.abe*)target, (TNT.abe*)source);
 			((int*)target)[2] = ((int*)source)[2];
 			((int*)target)[3] = ((int*)source)[3];
 		}
@@ -35,7 +35,7 @@ internal partial class Module1
 			{
 				size = uint.MaxValue;
 			}
-			fields[0] = eyj(size);
+			fields[0] = AllocateMemory(size);
 			void* refCount = @new(4u);
 			fields[1] = refCount;
 			*(int*)refCount = 1;
@@ -60,7 +60,7 @@ internal partial class Module1
 	{
 		if (target != source)
 		{
-			eev((TNT.abe*)target, (TNT.abe*)source);
+			AssignRowRefVector((TNT.abe*)target, (TNT.abe*)source);
 			((int*)target)[2] = ((int*)source)[2];
 			((int*)target)[3] = ((int*)source)[3];
 		}
@@ -82,7 +82,7 @@ internal partial class Module1
 			void* data = fields[0];
 			if (data != null)
 			{
-				eyi(data);
+				FreeMemory(data);
 			}
 			fields[0] = null;
 		}
@@ -96,7 +96,7 @@ internal partial class Module1
 		int cyans = sixZonesUserInput[(int)sixZoneIndexes["Cyans"]];
 		int blues = sixZonesUserInput[(int)sixZoneIndexes["Blues"]];
 		int magentas = sixZonesUserInput[(int)sixZoneIndexes["Magentas"]];
-		eew(colorAttribute, reds, yellows, greens, cyans, blues, magentas, sixZonesLUT);
+		BuildSixZoneCurve(colorAttribute, reds, yellows, greens, cyans, blues, magentas, sixZonesLUT);
 	}
 
 	/// <summary>
@@ -366,7 +366,7 @@ internal partial class Module1
 
 	/// <summary>
 	/// An empty extension is kept as empty, so the path ends in "core." Any other extension is
-	/// replaced by the result of eue(), so only that extension is ever deleted.
+	/// replaced by the result of GetTextFileExtension(), so only that extension is ever deleted.
 	/// </summary>
 	internal static void DeleteFileIfExists(string folder, string fileNameCore, string fileNameExtension)
 	{
@@ -377,7 +377,7 @@ internal partial class Module1
 		}
 		else
 		{
-			extension = eue();
+			extension = GetTextFileExtension();
 		}
 		string fileName = fileNameCore + "." + extension;
 		string path = folder + "\\" + fileName;
@@ -409,7 +409,7 @@ internal partial class Module1
 	internal static string ConvertFile(string file, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool withMessages)
 	{
 		string result;
-		if (System.IO.Path.GetExtension(file) == "." + eue())
+		if (System.IO.Path.GetExtension(file) == "." + GetTextFileExtension())
 		{
 			result = LANROREX.FileUtils.GetStringFromFile(file, withMessages);
 		}
@@ -676,7 +676,7 @@ internal partial class Module1
 
 	internal static unsafe uint NextRandomDeviceValue(std.random_device* device)
 	{
-		return fak();
+		return ReadRandomDevice();
 	}
 
 	/// <summary>
@@ -742,9 +742,9 @@ internal partial class Module1
 		}
 		if (newCapacity > 1073741823u)
 		{
-			ctp();
+			ThrowVectorTooLong();
 		}
-		int* buffer = ctw((std.li*)vector, newCapacity);
+		int* buffer = AllocateIntBuffer((std.li*)vector, newCapacity);
 		fields[0] = buffer;
 		fields[1] = buffer;
 		fields[2] = buffer + newCapacity;

@@ -9,7 +9,7 @@ using LANROREX;
         /// Loads the HDR metadata XML for the chosen correction type and sends it to the single
         /// given display. A null device returns EMPTY_DATA_POINTER before any file is touched.
         /// </summary>
-        internal static DCCM.RESULT eiy(IApiMDP apiMDP, uint displayId, IObserverOfCalibrationRun observer, string strFolder, CalibMode calibMode, UserPickDataAppendAndContstraintOption dataOption)
+        internal static DCCM.RESULT SendHDRConfigToDisplay(IApiMDP apiMDP, uint displayId, IObserverOfCalibrationRun observer, string strFolder, CalibMode calibMode, UserPickDataAppendAndContstraintOption dataOption)
         {
             if (apiMDP == null)
             {
@@ -61,7 +61,7 @@ using LANROREX;
         /// Reads the game-mode blob XML from the folder and sends it to every display the device
         /// reports, with the enable flag taken from the file's settings.
         /// </summary>
-        internal static DCCM.RESULT eiz(IApiMDP apiMDP, IObserverOfCalibrationRun observer, string strFolder)
+        internal static DCCM.RESULT SendGameBlobFromFolder(IApiMDP apiMDP, IObserverOfCalibrationRun observer, string strFolder)
         {
             if (apiMDP == null)
             {
@@ -85,7 +85,7 @@ using LANROREX;
                 // Enable flags must be derived from the parsed settings before the flag is read in
                 // the next step.
                 gameBlobConfig.setEnableFlagsAccordingToSettings();
-                result = Module1.eja(apiMDP, observer, xmlStr, gameBlobConfig.is_GameBlob_enabled);
+                result = Module1.SendGameBlob(apiMDP, observer, xmlStr, gameBlobConfig.is_GameBlob_enabled);
             }
             else
             {
@@ -102,7 +102,7 @@ using LANROREX;
         /// Both the device and the XML are required. Either being null asserts and returns
         /// EMPTY_DATA_POINTER without sending anything.
         /// </summary>
-        internal static DCCM.RESULT eja(IApiMDP apiMDP, IObserverOfCalibrationRun observer, string xmlStr, [MarshalAs(UnmanagedType.U1)] bool enable)
+        internal static DCCM.RESULT SendGameBlob(IApiMDP apiMDP, IObserverOfCalibrationRun observer, string xmlStr, [MarshalAs(UnmanagedType.U1)] bool enable)
         {
             if (apiMDP != null && xmlStr != null)
             {
@@ -121,7 +121,7 @@ using LANROREX;
         /// <summary>
         /// Returns the pointer to the larger value. On a tie it returns the left pointer.
         /// </summary>
-        internal static unsafe uint* ejb(uint* _Left, uint* _Right)
+        internal static unsafe uint* MaxRef(uint* _Left, uint* _Right)
         {
             uint* result;
             if (*_Left >= *_Right)
@@ -140,7 +140,7 @@ using LANROREX;
         /// Copies the native XYZ buffer into managed measurements, runs the managed overload, then
         /// copies the results back. This lets the caller's buffer see any updates.
         /// </summary>
-        internal unsafe static DCCM.RESULT eje(DCCM.CalibrationConfigContext calibConfig, IMeasuringProbe probe, IMDPsContextPipe contextPipe, int sizeMeasurementData, XYZ_Measurement* xyzMeasurementData, IObserverOfCalibrationRun observer)
+        internal unsafe static DCCM.RESULT MeasurePattern(DCCM.CalibrationConfigContext calibConfig, IMeasuringProbe probe, IMDPsContextPipe contextPipe, int sizeMeasurementData, XYZ_Measurement* xyzMeasurementData, IObserverOfCalibrationRun observer)
         {
             ColorMeasurement_RGBXYZ[] measurements = new ColorMeasurement_RGBXYZ[sizeMeasurementData];
             for (int i = 0; i < measurements.Length; i++)
@@ -157,7 +157,7 @@ using LANROREX;
         /// Packs the payload length at offset 0, the property id at 4 and the 64-bit payload
         /// address at 8. This layout must match the native struct.
         /// </summary>
-        internal unsafe static HdrPropertyPayload* ejf(HdrPropertyPayload* a, HdrProperty propertyName, ulong payloadPtr, uint payloadLength)
+        internal unsafe static HdrPropertyPayload* InitHdrPropertyPayload(HdrPropertyPayload* a, HdrProperty propertyName, ulong payloadPtr, uint payloadLength)
         {
             *(int*)a = (int)payloadLength;
             *(int*)((byte*)a + 4) = (int)propertyName;
@@ -166,7 +166,7 @@ using LANROREX;
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
-        internal unsafe static bool ejg(sbyte* _Byte, _iobuf* _File)
+        internal unsafe static bool ReadFileByte(sbyte* _Byte, _iobuf* _File)
         {
             // fgetc returns -1 (EOF) on end of file or error. In that case the output byte is left
             // untouched.
@@ -185,7 +185,7 @@ using LANROREX;
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
-        internal unsafe static bool ejh(sbyte _Byte, _iobuf* _File)
+        internal unsafe static bool WriteFileByte(sbyte _Byte, _iobuf* _File)
         {
             int success;
             if (Module1.fputc(_Byte, _File) == -1)
@@ -200,7 +200,7 @@ using LANROREX;
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
-        internal unsafe static bool eji(sbyte* _Byte, _iobuf* _File)
+        internal unsafe static bool UngetFileByte(sbyte* _Byte, _iobuf* _File)
         {
             int success;
             // ungetc returns -1 when the byte cannot be pushed back.
@@ -221,7 +221,7 @@ using LANROREX;
         /// adjusted, then the result is converted into P3 RGB. Panel correction and gamma are
         /// applied unless the hardware PCC does that.
         /// </summary>
-        internal static GamutMapLUTEntry[] ejm(double[] gamutMapNodes, double[,] normToneMappingLUT, double[,] panelPCC, [MarshalAs(UnmanagedType.U1)] bool isPGCembedded, [MarshalAs(UnmanagedType.U1)] bool isHwPCCenabled, UserPickCalibPanelGamma panelGamma, HDRSystemParams hdrParams)
+        internal static GamutMapLUTEntry[] GenerateHDRGamutMapLUT(double[] gamutMapNodes, double[,] normToneMappingLUT, double[,] panelPCC, [MarshalAs(UnmanagedType.U1)] bool isPGCembedded, [MarshalAs(UnmanagedType.U1)] bool isHwPCCenabled, UserPickCalibPanelGamma panelGamma, HDRSystemParams hdrParams)
         {
             ColorData_RGB[] lutInput = ColorUtils.GenerateGamutMapLUTinputFromNodes(gamutMapNodes, 4096.0);
             ColorData_RGB[] linearRGB = ColorUtils.ApplyEOTFforHDR(lutInput, hdrParams);
@@ -261,7 +261,7 @@ using LANROREX;
                 // choice leaves the output linear.
                 if (isPGCembedded && (panelGamma == UserPickCalibPanelGamma.SDTV_REC601 || panelGamma == UserPickCalibPanelGamma.HDTV_REC709 || panelGamma == UserPickCalibPanelGamma.PC_INTERNET_SRGB))
                 {
-                    outputRGB = ColorUtils.ApplyGammaCorrection(panelRGB, Module1.ehu(panelGamma));
+                    outputRGB = ColorUtils.ApplyGammaCorrection(panelRGB, Module1.ToUserPickGamma(panelGamma));
                 }
                 else
                 {
@@ -279,7 +279,7 @@ using LANROREX;
         /// This is the same pipeline as the HDR variant, except input nodes are decoded with the
         /// 2.6 gamma and the source primaries are P3, not BT.2100.
         /// </summary>
-        internal static GamutMapLUTEntry[] ejn(double[] gamutMapNodes, double[,] normToneMappingLUT, double[,] panelPCC, [MarshalAs(UnmanagedType.U1)] bool isPGCembedded, [MarshalAs(UnmanagedType.U1)] bool isHwPCCenabled, UserPickCalibPanelGamma panelGamma)
+        internal static GamutMapLUTEntry[] GenerateDCIP3GamutMapLUT(double[] gamutMapNodes, double[,] normToneMappingLUT, double[,] panelPCC, [MarshalAs(UnmanagedType.U1)] bool isPGCembedded, [MarshalAs(UnmanagedType.U1)] bool isHwPCCenabled, UserPickCalibPanelGamma panelGamma)
         {
             ColorData_RGB[] lutInput = ColorUtils.GenerateGamutMapLUTinputFromNodes(gamutMapNodes, 4096.0);
             ColorData_RGB[] linearRGB = ColorUtils.ApplyInverseGammaCorrection(lutInput, QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_2P6);
@@ -304,7 +304,7 @@ using LANROREX;
                 panelRGB[0] = new ColorData_RGB(0.0, 0.0, 0.0);
                 if (isPGCembedded && (panelGamma == UserPickCalibPanelGamma.SDTV_REC601 || panelGamma == UserPickCalibPanelGamma.HDTV_REC709 || panelGamma == UserPickCalibPanelGamma.PC_INTERNET_SRGB))
                 {
-                    outputRGB = ColorUtils.ApplyGammaCorrection(panelRGB, Module1.ehu(panelGamma));
+                    outputRGB = ColorUtils.ApplyGammaCorrection(panelRGB, Module1.ToUserPickGamma(panelGamma));
                 }
                 else
                 {
@@ -323,7 +323,7 @@ using LANROREX;
         /// before the XYZ step. It always applies the panel PCC, with out-of-range values clipped
         /// rather than chopped.
         /// </summary>
-        internal static GamutMapLUTEntry[] ejo(double[] gamutMapNodes, double[,] normToneMappingLUT, double[,] panelPCC, [MarshalAs(UnmanagedType.U1)] bool isPGCembedded, UserPickCalibPanelGamma panelGamma)
+        internal static GamutMapLUTEntry[] GenerateDisplayP3GamutMapLUT(double[] gamutMapNodes, double[,] normToneMappingLUT, double[,] panelPCC, [MarshalAs(UnmanagedType.U1)] bool isPGCembedded, UserPickCalibPanelGamma panelGamma)
         {
             ColorData_RGB[] baseRGBarr = ColorUtils.GenerateGamutMapLUTinputFromNodes(gamutMapNodes, 4096.0);
             ColorData_RGB[] linearRGB = ColorUtils.ApplyInverseGammaCorrection(baseRGBarr, QDCMTYPES.UserPickGamma.USER_PICK_GAMMA_SMPTE_2084);
@@ -348,7 +348,7 @@ using LANROREX;
             ColorData_RGB[] outputRGB;
             if (isPGCembedded && (panelGamma == UserPickCalibPanelGamma.SDTV_REC601 || panelGamma == UserPickCalibPanelGamma.HDTV_REC709 || panelGamma == UserPickCalibPanelGamma.PC_INTERNET_SRGB))
             {
-                outputRGB = ColorUtils.ApplyGammaCorrection(panelRGB, Module1.ehu(panelGamma));
+                outputRGB = ColorUtils.ApplyGammaCorrection(panelRGB, Module1.ToUserPickGamma(panelGamma));
             }
             else
             {
@@ -367,7 +367,7 @@ using LANROREX;
         /// lifted towards the target minimum, then mapped back. All luminances are in cd/m² and are
         /// divided by 10000 first.
         /// </summary>
-        internal static double[] ejq(double[] codedInput, double masteringDisplayMaxY, double masteringDisplayMinY, double targetDisplayMaxY, double targetDisplayMinY)
+        internal static double[] ComputeToneCompressionCurve(double[] codedInput, double masteringDisplayMaxY, double masteringDisplayMinY, double targetDisplayMaxY, double targetDisplayMinY)
         {
             int count = codedInput.Length;
             double masteringMinNorm = masteringDisplayMinY / 10000.0;
@@ -425,7 +425,7 @@ using LANROREX;
         /// values are treated as 12-bit codes, then taken through the panel correction to XYZ,
         /// whose Y becomes the achieved luminance. It returns null when no PCC data can be loaded.
         /// </summary>
-        internal static double[,] ejr(DCCM.CalibrationConfigContext calibrationConfig, double[,] origToneMappingLUT, ColorData_RGB[] outputRGBforGrayNodesInGMLUT, double[] inputNodesForGamutMapLUT, double targetDisplayMaxLuminance, double targetDisplayMinLuminance, DCCM.HDRCalibrationSwVer hdrCalibSwVer)
+        internal static double[,] DeriveToneMappingLUTFromGamutMap(DCCM.CalibrationConfigContext calibrationConfig, double[,] origToneMappingLUT, ColorData_RGB[] outputRGBforGrayNodesInGMLUT, double[] inputNodesForGamutMapLUT, double targetDisplayMaxLuminance, double targetDisplayMinLuminance, DCCM.HDRCalibrationSwVer hdrCalibSwVer)
         {
             bool flag = true;
             int num = outputRGBforGrayNodesInGMLUT.Length;
@@ -439,7 +439,7 @@ using LANROREX;
                 {
                     for (int j = 0; j < bij; j++)
                     {
-                        matrix[i, j] = ColorUtils.ApplyInverseGammaCorrection(matrix[i, j], Module1.ehu(calibrationConfig.eCalibPanelGamma));
+                        matrix[i, j] = ColorUtils.ApplyInverseGammaCorrection(matrix[i, j], Module1.ToUserPickGamma(calibrationConfig.eCalibPanelGamma));
                     }
                 }
             }
@@ -459,7 +459,7 @@ using LANROREX;
             else
             {
                 QDCMTYPES.Correction correction = Module1.GetCorrection(calibrationConfig.eCalibMode, calibrationConfig.dataAppendAndConstraintOption);
-                double[,] pcc = Module1.eil(LANROREX.PathBldr.VirtualPCCFilePathFrom(calibrationConfig.strDisplayFolder, correction, DCCM.ConfigurationHelper.GetDefaultPolynomialOrderForVirtualPCC(hdrCalibSwVer)));
+                double[,] pcc = Module1.ReadPCCMatrixFromFile(LANROREX.PathBldr.VirtualPCCFilePathFrom(calibrationConfig.strDisplayFolder, correction, DCCM.ConfigurationHelper.GetDefaultPolynomialOrderForVirtualPCC(hdrCalibSwVer)));
                 if (pcc == null)
                 {
                     return null;
@@ -484,7 +484,7 @@ using LANROREX;
             // [min, max] target luminance.
             if (hdrCalibSwVer == DCCM.HDRCalibrationSwVer.VERSION_1)
             {
-                result = Module1.eju(origToneMappingLUT, grayEntries);
+                result = Module1.ResampleToneMappingLUT(origToneMappingLUT, grayEntries);
             }
             else
             {
@@ -507,7 +507,7 @@ using LANROREX;
         /// (input luminance, output luminance). It interpolates linearly in log10-log10 space. The
         /// LUT rows must be sorted by ascending input.
         /// </summary>
-        internal static double[] ejt(double[] gamutMapNodes, double[,] toneMappingLUT)
+        internal static double[] InterpolateToneMappedLuminance(double[] gamutMapNodes, double[,] toneMappingLUT)
         {
             // This is the double-precision machine epsilon. It keeps Log10 finite when a LUT entry
             // or node luminance is zero.
@@ -560,7 +560,7 @@ using LANROREX;
         /// either exactly or by log-log interpolation between neighbours. The gray entries must be
         /// in ascending order.
         /// </summary>
-        internal static double[,] eju(double[,] curTMLUT, double[,] gamutMapLUTgrayEntries)
+        internal static double[,] ResampleToneMappingLUT(double[,] curTMLUT, double[,] gamutMapLUTgrayEntries)
         {
             const double epsilon = 2.220446049250313E-16;
             int grayCount = gamutMapLUTgrayEntries.GetLength(0);

@@ -491,7 +491,7 @@ internal partial class Module1
 
         // A failed write is reported as an observer-points read/write error, even though the
         // measurements succeeded.
-        if (!ehp(res, resStreamnameLocal, false))
+        if (!SaveTextFile(res, resStreamnameLocal, false))
         {
             return RESULT.OBSERVER_POINTS_READ_WRITE_ERROR;
         }

@@ -26,28 +26,28 @@ internal unsafe partial class Module1
     /// <summary>
     /// The extension the tool's text files are stored under, without the dot ("encrypted").
     /// </summary>
-    internal static string eue()
+    internal static string GetTextFileExtension()
     {
         return LANROREX.FileNameBldr.StringFileTxtExtension().TrimStart('.');
     }
 
     /// <summary>
-    /// Writes a text file of the tool: encrypted, as folder\core.eue(); an empty extension keeps
-    /// the core as the whole name (see ehp).
+    /// Writes a text file of the tool: encrypted, as folder\core.GetTextFileExtension(); an empty extension keeps
+    /// the core as the whole name (see SaveTextFile).
     /// </summary>
-    internal static bool ehq(string text, string folder, string fileNameCore, string fileNameExtension, bool withMessages)
+    internal static bool WriteEncryptedTextFile(string text, string folder, string fileNameCore, string fileNameExtension, bool withMessages)
     {
-        string fileName = fileNameExtension == "" ? fileNameCore : fileNameCore + "." + eue();
-        return ehr(RijndaelEncryptorBytes(text), folder, fileName, withMessages);
+        string fileName = fileNameExtension == "" ? fileNameCore : fileNameCore + "." + GetTextFileExtension();
+        return WriteFileBytes(RijndaelEncryptorBytes(text), folder, fileName, withMessages);
     }
 
     /// <summary>
     /// Writes a plain text file folder\core.extension.
     /// </summary>
-    internal static bool ehn(string text, string folder, string fileNameCore, string fileNameExtension, bool withMessages)
+    internal static bool SavePlainTextFile(string text, string folder, string fileNameCore, string fileNameExtension, bool withMessages)
     {
         string fileName = fileNameExtension == "" ? fileNameCore : fileNameCore + "." + fileNameExtension;
-        return ehr(System.Text.Encoding.UTF8.GetBytes(text), folder, fileName, withMessages);
+        return WriteFileBytes(System.Text.Encoding.UTF8.GetBytes(text), folder, fileName, withMessages);
     }
 
     private static byte[] RijndaelEncryptorBytes(string text)
@@ -55,7 +55,7 @@ internal unsafe partial class Module1
         return LANROREX.RijndaelEncryptor.Instance().Encrypt(text);
     }
 
-    private static bool ehr(byte[] content, string folder, string fileName, bool withMessages)
+    private static bool WriteFileBytes(byte[] content, string folder, string fileName, bool withMessages)
     {
         try
         {
@@ -70,19 +70,19 @@ internal unsafe partial class Module1
         {
             if (withMessages)
             {
-                ehk("Could not save " + Path.Combine(folder, fileName) + "\n\n" + e.Message);
+                ReportError("Could not save " + Path.Combine(folder, fileName) + "\n\n" + e.Message);
             }
             return false;
         }
     }
 
     // C runtime allocation (malloc/free, operator new/delete).
-    internal static void* eyj(uint size)
+    internal static void* AllocateMemory(uint size)
     {
         return Marshal.AllocHGlobal(new IntPtr((long)size)).ToPointer();
     }
 
-    internal static void eyi(void* memory)
+    internal static void FreeMemory(void* memory)
     {
         if (memory != null)
         {
@@ -92,12 +92,12 @@ internal unsafe partial class Module1
 
     internal static void* @new(uint size)
     {
-        return eyj(size);
+        return AllocateMemory(size);
     }
 
     internal static void delete(void* memory, uint size)
     {
-        eyi(memory);
+        FreeMemory(memory);
     }
 
     // C runtime FILE access.
@@ -119,7 +119,7 @@ internal unsafe partial class Module1
             (*refCount)--;
             if (*refCount < 1)
             {
-                eyi(fields[0]);
+                FreeMemory(fields[0]);
                 delete(refCount, 4u);
             }
         }
@@ -142,15 +142,15 @@ internal unsafe partial class Module1
         target[1] = source[1];
     }
 
-    internal static void eec(TNT.abb* vector) { ReleaseRefVector((void**)vector); }
+    internal static void IntRefVectorDestroy(TNT.abb* vector) { ReleaseRefVector((void**)vector); }
 
-    internal static void eeh(TNT.abc* vector) { ReleaseRefVector((void**)vector); }
+    internal static void DoubleRefVectorDestroy(TNT.abc* vector) { ReleaseRefVector((void**)vector); }
 
-    internal static void ees(TNT.abe* vector) { ReleaseRefVector((void**)vector); }
+    internal static void RowRefVectorDestroy(TNT.abe* vector) { ReleaseRefVector((void**)vector); }
 
-    internal static void een(TNT.abc* target, TNT.abc* source) { AssignRefVector((void**)target, (void**)source); }
+    internal static void AssignDoubleRefVector(TNT.abc* target, TNT.abc* source) { AssignRefVector((void**)target, (void**)source); }
 
-    internal static void eev(TNT.abe* target, TNT.abe* source) { AssignRefVector((void**)target, (void**)source); }
+    internal static void AssignRowRefVector(TNT.abe* target, TNT.abe* source) { AssignRefVector((void**)target, (void**)source); }
 
     /// <summary>
     /// The linear RGB of each patch of a patch set. The white-point set is defined by its name
@@ -190,7 +190,7 @@ internal unsafe partial class Module1
     /// centre (red at 0, yellow at 1/6, ... magenta at 5/6 of the curve) and the entries between
     /// two centres are interpolated linearly, wrapping from magenta back to red.
     /// </summary>
-    internal static void eew(LANROREX.SIX_ZONE_ATTRIBUTE colorAttribute, int reds, int yellows, int greens, int cyans, int blues, int magentas, int[] sixZonesLUT)
+    internal static void BuildSixZoneCurve(LANROREX.SIX_ZONE_ATTRIBUTE colorAttribute, int reds, int yellows, int greens, int cyans, int blues, int magentas, int[] sixZonesLUT)
     {
         int[] zones = new int[] { reds, yellows, greens, cyans, blues, magentas };
         int size = sixZonesLUT.Length;
@@ -207,20 +207,20 @@ internal unsafe partial class Module1
     /// <summary>
     /// A vector asked to grow beyond what 32-bit sizes can hold.
     /// </summary>
-    internal static void ctp()
+    internal static void ThrowVectorTooLong()
     {
         throw new OutOfMemoryException("vector<T> too long");
     }
 
-    internal static int* ctw(std.li* vector, uint count)
+    internal static int* AllocateIntBuffer(std.li* vector, uint count)
     {
-        return (int*)eyj(count * 4u);
+        return (int*)AllocateMemory(count * 4u);
     }
 
     /// <summary>
     /// One value of the non-deterministic random device.
     /// </summary>
-    internal static uint fak()
+    internal static uint ReadRandomDevice()
     {
         byte[] bytes = new byte[4];
         using (RandomNumberGenerator generator = RandomNumberGenerator.Create())
@@ -234,7 +234,7 @@ internal unsafe partial class Module1
     /// Maps each left/right edge pair to a trapezoid type. Any pair not listed, including values
     /// outside the two edge kinds, asserts and then falls back to NORMAL.
     /// </summary>
-    internal static trapezoid_edge_type cir(QDCMTYPES.TRAPEZOID_EDGE left, QDCMTYPES.TRAPEZOID_EDGE right)
+    internal static trapezoid_edge_type ToTrapezoidEdgeType(QDCMTYPES.TRAPEZOID_EDGE left, QDCMTYPES.TRAPEZOID_EDGE right)
     {
 
         if (left == QDCMTYPES.TRAPEZOID_EDGE.STEP)

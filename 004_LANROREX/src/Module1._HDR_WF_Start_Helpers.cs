@@ -12,7 +12,7 @@ internal partial class Module1
     /// <summary>
     /// Swaps the two ints the pointers refer to; both must point to valid memory.
     /// </summary>
-    internal static unsafe void ehc(int* _Left, int* _Right)
+    internal static unsafe void SwapInts(int* _Left, int* _Right)
     {
         int num;
         *(int*)(&num) = *(int*)_Left;
@@ -27,7 +27,7 @@ internal partial class Module1
     /// Default memory-colour zones, sky, skin and greenery; each entry has a hue range followed by
     /// two further range settings, and both flags are off.
     /// </summary>
-    internal static Dictionary<string, PA_MEM_COL_ADJS> ehf()
+    internal static Dictionary<string, PA_MEM_COL_ADJS> CreateDefaultMemoryColorAdjustments()
     {
         PA_MEM_COL_ADJ pA_MEM_COL_ADJ;
         PA_MEM_COL_ADJ pA_MEM_COL_ADJ2;
@@ -71,7 +71,7 @@ internal partial class Module1
     /// Default six-zone settings. The red hue range 315 to 45 wraps through zero, and each of the
     /// six hue ranges spans 90 degrees.
     /// </summary>
-    internal static Dictionary<string, LANROREX.PA_SIX_ZONE_ADJS> ehi()
+    internal static Dictionary<string, LANROREX.PA_SIX_ZONE_ADJS> CreateDefaultSixZoneAdjustments()
     {
         LANROREX.PA_SIX_ZONE_ADJ pA_SIX_ZONE_ADJ0;
         LANROREX.PA_SIX_ZONE_ADJ pA_SIX_ZONE_ADJ;
@@ -126,7 +126,7 @@ internal partial class Module1
     /// Only this variant also adds the message to the shared error list; the other two only pass it
     /// on for display.
     /// </summary>
-    internal static void ehk(string message)
+    internal static void ReportError(string message)
     {
         LANROREX.ErrorList.Instance().Add(message);
         LANROREX.Utils.ShowMessage(message);
@@ -139,7 +139,7 @@ internal partial class Module1
     {
         LANROREX.Utils.ShowMessage(message);
     }
-    internal static bool ehn(string text, string pathFile, bool withMessages)
+    internal static bool SavePlainTextFile(string text, string pathFile, bool withMessages)
     {
         string extension;
         string fileNameCore;
@@ -154,9 +154,9 @@ internal partial class Module1
         {
             extension = extension.Substring(1);
         }
-        return ehn(text, folder, fileNameCore, extension, withMessages);
+        return SavePlainTextFile(text, folder, fileNameCore, extension, withMessages);
     }
-    internal static bool eho(List<string> texts, string pathFile, bool withMessages)
+    internal static bool SavePlainTextLines(List<string> texts, string pathFile, bool withMessages)
     {
         string text = string.Empty;
         foreach (string incremental in texts)
@@ -164,14 +164,14 @@ internal partial class Module1
             // Every entry, including the last, ends with a newline.
             text += incremental + "\n";
         }
-        return ehn(text, pathFile, withMessages);
+        return SavePlainTextFile(text, pathFile, withMessages);
     }
-    internal static bool ehp(string text, string folder, string fileNameCore, string fileNameExtension, bool withMessages)
+    internal static bool SaveTextFile(string text, string folder, string fileNameCore, string fileNameExtension, bool withMessages)
     {
-        bool flag = ehq(text, folder, fileNameCore, fileNameExtension, withMessages);
+        bool flag = WriteEncryptedTextFile(text, folder, fileNameCore, fileNameExtension, withMessages);
         return flag;
     }
-    internal static bool ehp(string text, string plainPathFile, bool withMessages)
+    internal static bool SaveTextFile(string text, string plainPathFile, bool withMessages)
     {
         string extension;
         string text2;
@@ -199,14 +199,14 @@ internal partial class Module1
             text2 += text3;
             extension = "";
         }
-        return ehq(text, folder, text2, extension, withMessages);
+        return WriteEncryptedTextFile(text, folder, text2, extension, withMessages);
     }
 
     /// <summary>
     /// Every value of the enum needs a case here; an unhandled value asserts and returns a
     /// placeholder label.
     /// </summary>
-    internal static string dbn(LANROREX.UserPickCalibPanelGamma userPickCalibPanelGamma)
+    internal static string CalibPanelGammaToString(LANROREX.UserPickCalibPanelGamma userPickCalibPanelGamma)
     {
         switch (userPickCalibPanelGamma)
         {
@@ -250,7 +250,7 @@ internal partial class Module1
     /// <summary>
     /// CUSTOM has no case here, so it asserts and falls back to the 2.30 gamma.
     /// </summary>
-    internal static UserPickGamma ehu(LANROREX.UserPickCalibPanelGamma userPickCalibPanelGamma)
+    internal static UserPickGamma ToUserPickGamma(LANROREX.UserPickCalibPanelGamma userPickCalibPanelGamma)
     {
         switch (userPickCalibPanelGamma)
         {
@@ -299,19 +299,19 @@ internal partial class Module1
         return UserPickGamma.USER_PICK_GAMMA_2P3;
     }
 
-    internal static unsafe DCCM.RESULT ehw(MemContext* pCtx)
+    internal static unsafe DCCM.RESULT ReleaseMemContext(MemContext* pCtx)
     {
         // The fixed byte offsets 40, 44 and 92 read pointer fields of the context as 32-bit
         // values, so they assume 32-bit pointers.
-        Module1.eyi(pCtx->unitySram);
-        Module1.eyi((void*)*(int*)((byte*)pCtx + 40));
-        Module1.eyi((void*)*(int*)((byte*)pCtx + 44));
-        Module1.eyi((void*)*(int*)((byte*)pCtx + 92));
+        Module1.FreeMemory(pCtx->unitySram);
+        Module1.FreeMemory((void*)*(int*)((byte*)pCtx + 40));
+        Module1.FreeMemory((void*)*(int*)((byte*)pCtx + 44));
+        Module1.FreeMemory((void*)*(int*)((byte*)pCtx + 92));
         DCCM.RESULT result = DCCM.RESULT.SUCCESS;
         return result;
     }
 
-    internal static DCCM.RESULT ehx(LANROREX.IMDPsContextPipe contextPipe, int backLightLevel)
+    internal static DCCM.RESULT ConfigurePipesForNativePanel(LANROREX.IMDPsContextPipe contextPipe, int backLightLevel)
     {
         // Adaptive backlight and existing corrections are turned off and unity tables are loaded,
         // so that measurements see the raw panel at a fixed backlight.
@@ -323,7 +323,7 @@ internal partial class Module1
         return result;
     }
 
-    internal static Queue<DCCM.GamutCalibrationContext> ehy(DCCM.CalibrationConfigContext calibrationConfig)
+    internal static Queue<DCCM.GamutCalibrationContext> BuildGamutCalibrationQueue(DCCM.CalibrationConfigContext calibrationConfig)
     {
         Queue<DCCM.GamutCalibrationContext> queue = new Queue<DCCM.GamutCalibrationContext>();
         LANROREX.CalibMode eCalibMode = calibrationConfig.eCalibMode;
@@ -395,7 +395,7 @@ internal partial class Module1
         return queue;
     }
 
-    internal unsafe static DCCM.RESULT ehz(LANROREX.IMDPsContextPipe contextPipe, DITHERCONFIG ditherConfig)
+    internal unsafe static DCCM.RESULT UploadGlobalDither(LANROREX.IMDPsContextPipe contextPipe, DITHERCONFIG ditherConfig)
     {
         bool flag = true;
         // Hardware with plain global dither takes the first upload form; luma-mode hardware takes
@@ -416,7 +416,7 @@ internal partial class Module1
 
 
 
-    internal unsafe static sbyte* eih(std.di* a)
+    internal unsafe static sbyte* GetStringData(std.di* a)
     {
         sbyte* pointer = (sbyte*)a;
         uint num = (uint)a->_Myres;
@@ -425,7 +425,7 @@ internal partial class Module1
         return (16u <= num) ? ((sbyte*)(*(int*)a)) : pointer;
     }
 
-    internal static LANROREX.GamutMapLUTEntry[] eij(string filenameGamutMapLUT, int numLUTentries)
+    internal static LANROREX.GamutMapLUTEntry[] ReadGamutMapLUTFromFile(string filenameGamutMapLUT, int numLUTentries)
     {
         char[] array = new char[]
     {
@@ -484,7 +484,7 @@ internal partial class Module1
         return result;
     }
 
-    internal static double[,] eil(string filenamePCCM)
+    internal static double[,] ReadPCCMatrixFromFile(string filenamePCCM)
     {
         char[] array = new char[]
     {
@@ -556,7 +556,7 @@ internal partial class Module1
         return result;
     }
 
-    internal static double[,] eim(string stringPCC)
+    internal static double[,] ParsePCCMatrix(string stringPCC)
     {
         char[] separator = new char[]
     {
@@ -630,9 +630,9 @@ internal partial class Module1
         return result;
     }
 
-    internal static DCCM.RESULT ein(double[,] pccMatrix, string pccFileName)
+    internal static DCCM.RESULT SavePCCMatrixToFile(double[,] pccMatrix, string pccFileName)
     {
-        string value = eio(pccMatrix);
+        string value = PCCMatrixToString(pccMatrix);
         // An empty string from the formatter means no rows were produced and is reported as
         // missing data, not as a save failure.
         bool flag = value == string.Empty;
@@ -643,7 +643,7 @@ internal partial class Module1
         }
         else
         {
-            bool flag2 = !ehp(value, pccFileName, false);
+            bool flag2 = !SaveTextFile(value, pccFileName, false);
             if (flag2)
             {
                 result = DCCM.RESULT.FILE_SAVE_FAILURE;
@@ -656,7 +656,7 @@ internal partial class Module1
         return result;
     }
 
-    internal static string eio(double[,] pccMatrix)
+    internal static string PCCMatrixToString(double[,] pccMatrix)
     {
         string text = string.Empty;
         int length = pccMatrix.GetLength(1);
@@ -674,7 +674,7 @@ internal partial class Module1
         return text;
     }
 
-    internal static DCCM.RESULT eiq(double[,] toneMappingLUT, string filenameToneMappingLUT)
+    internal static DCCM.RESULT SaveToneMappingLUTToFile(double[,] toneMappingLUT, string filenameToneMappingLUT)
     {
         string text = string.Empty;
         int length = toneMappingLUT.GetLength(0);
@@ -687,7 +687,7 @@ internal partial class Module1
             }
             text += "\r\n";
         }
-        bool flag = !ehp(text, filenameToneMappingLUT, false);
+        bool flag = !SaveTextFile(text, filenameToneMappingLUT, false);
         DCCM.RESULT result;
         if (flag)
         {
@@ -700,7 +700,7 @@ internal partial class Module1
         return result;
     }
 
-    internal static DCCM.RESULT eir(LANROREX.ColorErrorComputationResult colorErrorResult, LANROREX.ColorMeasurement_RGBXYZ[] measurementData, string filenameColorErrorInfo)
+    internal static DCCM.RESULT SaveColorErrorInfoToFile(LANROREX.ColorErrorComputationResult colorErrorResult, LANROREX.ColorMeasurement_RGBXYZ[] measurementData, string filenameColorErrorInfo)
     {
         // The measurement count must equal the computed result count, because both arrays are
         // indexed together in one loop.
@@ -745,7 +745,7 @@ internal partial class Module1
                     text += string.Format("{0,3:d}, {1,3:d}, {2,3:d}, {3,3:d}, {4,8:f4}, {5,8:f4}, {6,8:f4}, {7,7:f4}, {8,7:f4}, {9,7:f4}, {10,7:f4}, {11,6:f3}", array);
                     text += "\r\n";
                 }
-                bool flag3 = !ehp(text, filenameColorErrorInfo, false);
+                bool flag3 = !SaveTextFile(text, filenameColorErrorInfo, false);
                 if (flag3)
                 {
                     result = DCCM.RESULT.FILE_SAVE_FAILURE;
@@ -759,7 +759,7 @@ internal partial class Module1
         }
         return result;
     }
-    internal static DCCM.RESULT eiu(int[,] codedTMLUT, double targetDisplayMaxY, double targetDisplayMinY, LANROREX.HDRSystemParams hdrParams, LANROREX.IObserverOfCalibrationRun observer, string strDisplayFolder, LANROREX.CalibMode calibMode, LANROREX.UserPickDataAppendAndContstraintOption dataOption, bool generateBackupXML, bool validateXML)
+    internal static DCCM.RESULT WriteHDRConfigFile(int[,] codedTMLUT, double targetDisplayMaxY, double targetDisplayMinY, LANROREX.HDRSystemParams hdrParams, LANROREX.IObserverOfCalibrationRun observer, string strDisplayFolder, LANROREX.CalibMode calibMode, LANROREX.UserPickDataAppendAndContstraintOption dataOption, bool generateBackupXML, bool validateXML)
     {
         LANROREX.HDRMetadataConfig hDRMetadataConfig = new LANROREX.HDRMetadataConfig();
         int length = codedTMLUT.GetLength(0);
@@ -878,7 +878,7 @@ internal partial class Module1
     /// <param name="targetDisplayMaxY">The target display maximum Y.</param>
     /// <param name="targetDisplayMinY">The target display minimum Y.</param>
     /// <returns>The success status.</returns>
-    internal static DCCM.RESULT eiv(string filename, int[,] codedTMLUT, double targetDisplayMaxY, double targetDisplayMinY)
+    internal static DCCM.RESULT WriteHDRSimulationConfigFile(string filename, int[,] codedTMLUT, double targetDisplayMaxY, double targetDisplayMinY)
     {
         var hDRMetadataConfig = new LANROREX.HDRMetadataConfig();
         int rowCount = codedTMLUT.GetLength(0);

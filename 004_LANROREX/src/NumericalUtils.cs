@@ -16,7 +16,7 @@ namespace LANROREX
         public static int[] RandomShuffle(int[] values)
         {
             int[] shuffled = (int[])values.Clone();
-            Random random = new Random((int)Module1.fak());
+            Random random = new Random((int)Module1.ReadRandomDevice());
             for (int i = shuffled.Length - 1; i > 0; i--)
             {
                 int j = random.Next(i + 1);

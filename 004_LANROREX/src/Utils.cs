@@ -17,11 +17,11 @@ namespace LANROREX
         }
 
         /// <summary>
-        /// Saves the text the way Module1.ehp saves every text file of the tool (encrypted).
+        /// Saves the text the way Module1.SaveTextFile saves every text file of the tool (encrypted).
         /// </summary>
         public static bool SaveStringAsFile(string text, string pathFile, bool withMessages)
         {
-            return Module1.ehp(text, pathFile, withMessages);
+            return Module1.SaveTextFile(text, pathFile, withMessages);
         }
 
         /// <summary>

@@ -1,5 +1,5 @@
 /// <summary>
-/// The shape of a six-zone threshold trapezoid, from its left and right edges (Module1.cir).
+/// The shape of a six-zone threshold trapezoid, from its left and right edges (Module1.ToTrapezoidEdgeType).
 /// </summary>
 internal enum trapezoid_edge_type
 {

@@ -26,7 +26,7 @@ internal partial class Module1
 		var cyans = sixZonesUserInput[(int)sixZoneIndexes["Cyans"]];
 		var blues = sixZonesUserInput[(int)sixZoneIndexes["Blues"]];
 		var magentas = sixZonesUserInput[(int)sixZoneIndexes["Magentas"]];
-		za(colorAttribute, reds, yellows, greens, cyans, blues, magentas, sixZonesLUT);
+		BuildSixZoneCurve(colorAttribute, reds, yellows, greens, cyans, blues, magentas, sixZonesLUT);
 	}
 
 	internal static double LinearInterpolate(double x0, double y0, double x1, double y1, double x)
@@ -409,7 +409,7 @@ internal partial class Module1
 	/// 1/6, ... magenta at 5/6 of the LUT) and the entries between two centres are interpolated
 	/// linearly, wrapping from magenta back to red.
 	/// </summary>
-	internal static void za(SIX_ZONE_ATTRIBUTE colorAttribute, int reds, int yellows, int greens, int cyans, int blues, int magentas, int[] sixZonesLUT)
+	internal static void BuildSixZoneCurve(SIX_ZONE_ATTRIBUTE colorAttribute, int reds, int yellows, int greens, int cyans, int blues, int magentas, int[] sixZonesLUT)
 	{
 		var zones = new int[] { reds, yellows, greens, cyans, blues, magentas };
 		var size = sixZonesLUT.Length;
@@ -428,7 +428,7 @@ internal partial class Module1
 	/// degrees and takes the value interpolated between the two degree slots round it, wrapping
 	/// from 359 back to 0.
 	/// </summary>
-	internal static void zb(SIX_ZONE_ATTRIBUTE colorAttribute, double[] lut360, int[] lut384)
+	internal static void ResampleLUT360ToLUT384(SIX_ZONE_ATTRIBUTE colorAttribute, double[] lut360, int[] lut384)
 	{
 		var size = lut384.Length;
 		for (var k = 0; k < size; k++)

@@ -1088,7 +1088,7 @@ namespace QdcmService
           }
         }
       }
-      Module1.zb(ctx.colorAttribute, ctx.LUT360, ctx.LUT384);
+      Module1.ResampleLUT360ToLUT384(ctx.colorAttribute, ctx.LUT360, ctx.LUT384);
     }
 
     private void ApplyFreedrawProfile(MultiZoneFreedrawContext ctx)

@@ -72,7 +72,7 @@ namespace QdcmViews
         /// <summary>
         /// Clean up any resources being used.
         /// </summary>
-        private void et()
+        private void DisposeComponents()
         {
             if (null != components)
             {
@@ -2854,7 +2854,7 @@ namespace QdcmViews
                 {
                     // base.Dispose(true) runs in finally, so the control's own resources are
                     // released even if this call throws.
-                    this.et();
+                    this.DisposeComponents();
                 }
                 finally
                 {

@@ -41,7 +41,7 @@ namespace DCCM
             }
             else if (calibPanelGamma != UserPickCalibPanelGamma.NONE)
             {
-                contextPipe.UploadGCLUT(Module1.ehu(calibPanelGamma), ((object)ditherConfig != null) ? ditherConfig.redStrength : 8u);
+                contextPipe.UploadGCLUT(Module1.ToUserPickGamma(calibPanelGamma), ((object)ditherConfig != null) ? ditherConfig.redStrength : 8u);
             }
             if (pccm != null)
             {

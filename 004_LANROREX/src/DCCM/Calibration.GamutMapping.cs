@@ -130,7 +130,7 @@ namespace DCCM
                         calibrationConfig.customGamutRGBprimaries[c] = ColorUtils.ConvertXYZ2CIExy(new ColorData_XYZ(measured[c].X, measured[c].Y, measured[c].Z));
                     }
                 }
-                Queue<GamutCalibrationContext> targets = makeGamutMaps ? Module1.ehy(calibrationConfig) : null;
+                Queue<GamutCalibrationContext> targets = makeGamutMaps ? Module1.BuildGamutCalibrationQueue(calibrationConfig) : null;
                 target = (targets != null && targets.Count > 0) ? targets.Peek() : new GamutCalibrationContext(calibrationConfig.targetColorGamut, calibrationConfig.effectiveWP);
 
                 AppendGamutMappingHeader(header, calibrationConfig, probe, start);
@@ -290,7 +290,7 @@ namespace DCCM
                                entry.outputRGB.R + " " + entry.outputRGB.G + " " + entry.outputRGB.B);
             }
             Directory.CreateDirectory(folder + "\\" + PathFileBldr.CorrectionToString(correction));
-            if (!Module1.ehp(map.ToString(), PathBldr.GMFilePathFrom(folder, correction), false))
+            if (!Module1.SaveTextFile(map.ToString(), PathBldr.GMFilePathFrom(folder, correction), false))
             {
                 return RESULT.FILE_SAVE_FAILURE;
             }
@@ -345,7 +345,7 @@ namespace DCCM
                 case UserPickCalibPanelGamma.CUSTOM:
                     return ColorUtils.ApplyInverseGammaCorrection(code, UserPickGamma.USER_PICK_GAMMA_CUSTOM, calibrationConfig.customPanelGamma);
                 default:
-                    return ColorUtils.ApplyInverseGammaCorrection(code, Module1.ehu(calibrationConfig.eCalibPanelGamma));
+                    return ColorUtils.ApplyInverseGammaCorrection(code, Module1.ToUserPickGamma(calibrationConfig.eCalibPanelGamma));
             }
         }
 
@@ -393,7 +393,7 @@ namespace DCCM
         private static bool WriteGamutMappingPage(string file, string title, string lines)
         {
             string html = "<html><body><h1>" + title + "</h1>\n" + lines + "</body></html>\n";
-            return Module1.ehn(html, Path.GetDirectoryName(file), Path.GetFileNameWithoutExtension(file), "html", false);
+            return Module1.SavePlainTextFile(html, Path.GetDirectoryName(file), Path.GetFileNameWithoutExtension(file), "html", false);
         }
 
         /// <summary>

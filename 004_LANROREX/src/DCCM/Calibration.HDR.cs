@@ -85,7 +85,7 @@ namespace DCCM
                 string file = PathBldr.HDRConfigFilePathFrom(calibrationConfig.strDisplayFolder,
                                                              Module1.GetCorrection(calibrationConfig.eCalibMode, calibrationConfig.dataAppendAndConstraintOption));
                 Directory.CreateDirectory(file.Substring(0, file.LastIndexOf('\\')));
-                result = Module1.eiu(codes, pq.targetLuminanceMax, pq.targetLuminanceMin, new HDRSystemParams(UserPickGamma.USER_PICK_GAMMA_SMPTE_2084),
+                result = Module1.WriteHDRConfigFile(codes, pq.targetLuminanceMax, pq.targetLuminanceMin, new HDRSystemParams(UserPickGamma.USER_PICK_GAMMA_SMPTE_2084),
                                      @params.observer, calibrationConfig.strDisplayFolder, calibrationConfig.eCalibMode, calibrationConfig.dataAppendAndConstraintOption, false, false);
             }
             return EndHDRRun(calibrationConfig, @params.observer, logStream, result);
@@ -94,7 +94,7 @@ namespace DCCM
         /// <summary>
         /// The default tone map of the input luminances (nits, rising; the first and last are the
         /// mastering display's black and peak) onto a target display's range, through the tone
-        /// curve of the PQ signal (Module1.ejq).
+        /// curve of the PQ signal (Module1.ComputeToneCompressionCurve).
         /// </summary>
         internal static double[,]
         ComputeDefaultToneMap(double[] inputLuminances, double targetMax, double targetMin)
@@ -105,7 +105,7 @@ namespace DCCM
             {
                 codedInput[i] = ColorUtils.ApplyGammaCorrection(inputLuminances[i] / 10000.0, UserPickGamma.USER_PICK_GAMMA_SMPTE_2084);
             }
-            double[] output = Module1.ejq(codedInput, inputLuminances[count - 1], inputLuminances[0], targetMax, targetMin);
+            double[] output = Module1.ComputeToneCompressionCurve(codedInput, inputLuminances[count - 1], inputLuminances[0], targetMax, targetMin);
             double[,] linear = new double[count, 2];
             for (int i = 0; i < count; i++)
             {

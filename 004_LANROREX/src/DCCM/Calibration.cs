@@ -346,7 +346,7 @@ namespace DCCM
             html += "</body></html>\n";
             Directory.CreateDirectory(calibrationConfig.strDisplayFolder);
             string file = PathFileBldr.CalibrationHTML(calibrationConfig.strDisplayFolder, FileNameBldr.CalibrationHTML(calibrationConfig.userStrCalibMode.Replace(' ', '_') + ".html"));
-            return Module1.ehp(html, file, false);
+            return Module1.SaveTextFile(html, file, false);
         }
         #endregion
     }

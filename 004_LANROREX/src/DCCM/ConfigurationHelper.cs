@@ -45,7 +45,7 @@ namespace DCCM
         public static RESULT ConfigureHwPipesForHDRGamutMappingValidator(CalibrationConfigContext calibrationConfig, IMDPsContextPipe contextPipe,
                                                                         IObserverOfCalibrationRun observer, System.IO.StringWriter logStream)
         {
-            RESULT result = Module1.ehx(contextPipe, calibrationConfig.backlightLevel);
+            RESULT result = Module1.ConfigurePipesForNativePanel(contextPipe, calibrationConfig.backlightLevel);
             string status = "Pipes set for the native panel, backlight level " + calibrationConfig.backlightLevel;
             if (observer != null)
             {

@@ -287,17 +287,17 @@ namespace DCCM
         DeallocateCalibDataMem(double* pCalibDataR, double* pCalibDataG, double* pCalibDataB, double* pCalibDataXRef, double* pCalibDataYRef, double* pCalibDataZRef)
         {
             if (pCalibDataR != null)
-                eyi(pCalibDataR);
+                FreeMemory(pCalibDataR);
             if (pCalibDataG != null)
-                eyi(pCalibDataG);
+                FreeMemory(pCalibDataG);
             if (pCalibDataB != null)
-                eyi(pCalibDataB);
+                FreeMemory(pCalibDataB);
             if (pCalibDataXRef != null)
-                eyi(pCalibDataXRef);
+                FreeMemory(pCalibDataXRef);
             if (pCalibDataYRef != null)
-                eyi(pCalibDataYRef);
+                FreeMemory(pCalibDataYRef);
             if (pCalibDataZRef != null)
-                eyi(pCalibDataZRef);
+                FreeMemory(pCalibDataZRef);
         }
 
         internal static unsafe int
@@ -359,7 +359,7 @@ namespace DCCM
         {
             double* coeffs = rCoeffs->Y_coeffs;
 
-            var measuredY = (double*)eyj((uint)(RGB_ColourDepth * sizeof(double)));
+            var measuredY = (double*)AllocateMemory((uint)(RGB_ColourDepth * sizeof(double)));
             if (measuredY == null)
                 return 0;
 
@@ -391,7 +391,7 @@ namespace DCCM
             // buffer is released first. A negative peak is not rejected.
             if (maxY == 0.0)
             {
-                eyi(measuredY);
+                FreeMemory(measuredY);
                 return 0;
             }
 
@@ -405,7 +405,7 @@ namespace DCCM
                 pNormalizedY[i].Y     = measuredY[i];
             }
 
-            eyi(measuredY);
+            FreeMemory(measuredY);
             return 1;
         }
 
@@ -415,10 +415,10 @@ namespace DCCM
             var lutStart = 0;
             var rgbStart = 0;
 
-            var measuredY   = (double*)eyj((uint)(RGB_ColourDepth * sizeof(double)));
-            var inputLevels = (double*)eyj((uint)(RGB_ColourDepth * sizeof(double)));
-            var lutInput    = (double*)eyj((uint)(LUT_ColourDepth * sizeof(double)));
-            var lutOutput   = (double*)eyj((uint)(LUT_ColourDepth * sizeof(double)));
+            var measuredY   = (double*)AllocateMemory((uint)(RGB_ColourDepth * sizeof(double)));
+            var inputLevels = (double*)AllocateMemory((uint)(RGB_ColourDepth * sizeof(double)));
+            var lutInput    = (double*)AllocateMemory((uint)(LUT_ColourDepth * sizeof(double)));
+            var lutOutput   = (double*)AllocateMemory((uint)(LUT_ColourDepth * sizeof(double)));
 
             for (int i = 0; i < RGB_ColourDepth; i++)
             {
@@ -466,7 +466,7 @@ namespace DCCM
                 lutInput[a] = level;
 
                 // Searches for the first measured sample whose Y exceeds the target level. If none
-                // does, lutOutput[a] keeps whatever eyj returned, so the final entry is forced to
+                // does, lutOutput[a] keeps whatever AllocateMemory returned, so the final entry is forced to
                 // 1.0 below.
                 for (int g = rgbStart; g < RGB_ColourDepth; g++)
                 {
@@ -494,10 +494,10 @@ namespace DCCM
                 pLUT_Out[a].value = lutOutput[a];
             }
 
-            eyi(measuredY);
-            eyi(inputLevels);
-            eyi(lutInput);
-            eyi(lutOutput);
+            FreeMemory(measuredY);
+            FreeMemory(inputLevels);
+            FreeMemory(lutInput);
+            FreeMemory(lutOutput);
         }
         #endregion
         #region -- DISPLAY CHARACTERISTIC PARSING FUNCTIONS --
