@@ -120,7 +120,7 @@ namespace Talvavan.RALDALIN.Tools.Tests
             string prefix = QDCMVersion.GetCurrentVersion() + ".";
             string green = PathFileBldr.GammaPathFileFromCore(display + PathBldr.GammaSubfolderPath(Correction.HARDWARE_GM), "BT709UHD", ColorChannel.GREEN);
             Assert.Equal(display + "\\HARDWARE_GM\\" + prefix + "LUT_BT709UHD_G.txt", green);
-            Assert.Equal(green, FileProvider_eun_DisplayFolder_UsPanelGamma_ColorChannel_Correction.PanelGammaFileFrom(display, PanelGamma.BT709UHD, ColorChannel.GREEN, Correction.HARDWARE_GM));
+            Assert.Equal(green, FileProvider_PanelGammaFileFrom_DisplayFolder_UsPanelGamma_ColorChannel_Correction.PanelGammaFileFrom(display, PanelGamma.BT709UHD, ColorChannel.GREEN, Correction.HARDWARE_GM));
             Assert.Equal(display + "\\" + prefix + "LUT_x_R.txt", PathFileBldr.GammaPathFileFromCore(display, "x", ColorChannel.RED));
         }
 
@@ -162,9 +162,9 @@ namespace Talvavan.RALDALIN.Tools.Tests
             File.WriteAllText(PathFileBldr.MdpHwVerFileFrom(device), "MDP5.1.7");
             string values = string.Join("\n", new GCLUTs().GetGCLUTEntriesFor(UserPickGamma.USER_PICK_GAMMA_LINEAR, GC_ROUNDING.GC_ROUNDING_OFF));
             foreach (ColorChannel channel in new[] { ColorChannel.RED, ColorChannel.GREEN })
-                File.WriteAllText(FileProvider_eun_DisplayFolder_UsPanelGamma_ColorChannel_Correction.PanelGammaFileFrom(display, PanelGamma.BT709UHD, channel, rec709), values);
+                File.WriteAllText(FileProvider_PanelGammaFileFrom_DisplayFolder_UsPanelGamma_ColorChannel_Correction.PanelGammaFileFrom(display, PanelGamma.BT709UHD, channel, rec709), values);
             Assert.Null(FunctionProvider_GetGCLUTForCorrection.GetGCLUTForCorrection(rec709, GC_ROUNDING.GC_ROUNDING_OFF, display, UserPickGamma.USER_PICK_GAMMA_1P8, null, 257, 8));
-            File.WriteAllText(FileProvider_eun_DisplayFolder_UsPanelGamma_ColorChannel_Correction.PanelGammaFileFrom(display, PanelGamma.BT709UHD, ColorChannel.BLUE, rec709), values);
+            File.WriteAllText(FileProvider_PanelGammaFileFrom_DisplayFolder_UsPanelGamma_ColorChannel_Correction.PanelGammaFileFrom(display, PanelGamma.BT709UHD, ColorChannel.BLUE, rec709), values);
             RGBLUT gc = FunctionProvider_GetGCLUTForCorrection.GetGCLUTForCorrection(rec709, GC_ROUNDING.GC_ROUNDING_OFF, display, UserPickGamma.USER_PICK_GAMMA_1P8, null, 257, 8);
             Assert.Equal(700, gc.entriesB[700]);
 

@@ -26,12 +26,12 @@ public static QDCMTYPES.PanelGCDefaultItem GetPanelGCItemUserPickOrStringForCorr
 			// OSUrgbRaw first tries the OSUrgbR red-channel file and falls back to its own name
 			// only when that file is absent on disk.
 			if (correction == QDCMTYPES.Correction.OSUrgbRaw) {
-				filePath = FileProvider_eun_DisplayFolder_UsPanelGamma_ColorChannel_Correction.PanelGammaFileFrom(displayFolder, PanelGamma.cGamma25, QDCMTYPES.ColorChannel.RED, QDCMTYPES.Correction.OSUrgbR);
+				filePath = FileProvider_PanelGammaFileFrom_DisplayFolder_UsPanelGamma_ColorChannel_Correction.PanelGammaFileFrom(displayFolder, PanelGamma.cGamma25, QDCMTYPES.ColorChannel.RED, QDCMTYPES.Correction.OSUrgbR);
 				if (!File.Exists(filePath)) {
-					filePath = FileProvider_eun_DisplayFolder_UsPanelGamma_ColorChannel_Correction.PanelGammaFileFrom(displayFolder, PanelGamma.cGamma25, QDCMTYPES.ColorChannel.RED, QDCMTYPES.Correction.OSUrgbRaw);
+					filePath = FileProvider_PanelGammaFileFrom_DisplayFolder_UsPanelGamma_ColorChannel_Correction.PanelGammaFileFrom(displayFolder, PanelGamma.cGamma25, QDCMTYPES.ColorChannel.RED, QDCMTYPES.Correction.OSUrgbRaw);
 				}
 			} else {
-				filePath = FileProvider_eun_DisplayFolder_UsPanelGamma_ColorChannel_Correction.PanelGammaFileFrom(displayFolder, PanelGamma.cGamma25, QDCMTYPES.ColorChannel.RED, correction);
+				filePath = FileProvider_PanelGammaFileFrom_DisplayFolder_UsPanelGamma_ColorChannel_Correction.PanelGammaFileFrom(displayFolder, PanelGamma.cGamma25, QDCMTYPES.ColorChannel.RED, correction);
 			}
 			// The stem is the file name with the version prefix and red-gamma postfix removed, so
 			// it names the correction without channel or version.
@@ -120,7 +120,7 @@ public static QDCMTYPES.PanelGCDefaultItem GetPanelGCItemUserPickOrStringForCorr
 					break;
 			}
 			if (gnma.HasValue) {
-				string filePath = FileProvider_eun_DisplayFolder_UsPanelGamma_ColorChannel_Correction.PanelGammaFileFrom(displayFolder, gnma.Value, QDCMTYPES.ColorChannel.RED, correction);
+				string filePath = FileProvider_PanelGammaFileFrom_DisplayFolder_UsPanelGamma_ColorChannel_Correction.PanelGammaFileFrom(displayFolder, gnma.Value, QDCMTYPES.ColorChannel.RED, correction);
 				string fileName = Path.GetFileName(filePath);
 				fileName = fileName.Replace(FileNameBldr.StringVersionPrefix(), "");
 				opt2 = fileName.Replace(FileNameBldr.PostfixRedGamma(), "");

@@ -3,7 +3,7 @@ namespace LANROREX
     /// <summary>
     /// Static utility class
     /// </summary>
-    public class FileProvider_eun_DisplayFolder_UsPanelGamma_ColorChannel_Correction
+    public class FileProvider_PanelGammaFileFrom_DisplayFolder_UsPanelGamma_ColorChannel_Correction
     {
         /// <summary>
         /// The file of one channel of a reference panel gamma in the correction's gamma subfolder
