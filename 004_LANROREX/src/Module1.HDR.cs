@@ -4,7 +4,7 @@ using LANROREX;
 using QDCMTYPES;
 
 /// <summary>
-/// The HDR steps Module1.8.cs calls by these names: the tone mapping check's greys from the
+/// The HDR steps Module1.HdrPatterns.cs calls by these names: the tone mapping check's greys from the
 /// luminance ranges alone, and the client's blending of the HDR patterns.
 /// </summary>
 internal partial class Module1
