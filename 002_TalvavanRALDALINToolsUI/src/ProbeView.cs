@@ -212,9 +212,9 @@ namespace Talvavan.RALDALIN.Tools.UI
             // Checked selects aperture 0 for low light, unchecked aperture 2; nothing is sent
             // without a connected probe.
             if (chkConfigLumin.Checked == true)
-                probe.Config("Aperture Select", (int)0, true);
+                probe.Config("Aperture Select", 0, true);
             else
-                probe.Config("Aperture Select", (int)2, true);
+                probe.Config("Aperture Select", 2, true);
 
         }
         public override void SaveSetting(XElement xnode)

@@ -594,7 +594,7 @@ namespace Talvavan.RALDALIN.Tools.UI
 
             // Only the view of the selected step may toggle the buttons, and requests from other
             // views are dropped.
-            if (pview == (object)current.View)
+            if (pview == current.View)
             {
               SetNextButton(intent.Action == "ENABLE_NEXT");
             }
@@ -602,7 +602,7 @@ namespace Talvavan.RALDALIN.Tools.UI
 
           case "ENABLE_BACK":
           case "DISABLE_BACK":
-            if (pview == (object)current.View)
+            if (pview == current.View)
             {
               SetBackButton(intent.Action == "ENABLE_BACK");
             }

@@ -363,7 +363,7 @@ namespace Talvavan.RALDALIN.Tools.UI
             data[3] = new PointF(val, mTrackRect.Bottom + dy + 3);
             data[4] = new PointF(val - w, mTrackRect.Bottom + dy - 3);
 
-            mPointerRect.X = (int)(val - w);
+            mPointerRect.X = val - w;
             mPointerRect.Y = mTrackRect.Top - dy;
             mPointerRect.Width = 2 * w + 2;
             mPointerRect.Height = 2 * dy + mTrackRect.Height;

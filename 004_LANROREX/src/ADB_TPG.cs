@@ -39,7 +39,7 @@ namespace LANROREX
                 __displayId = (int)displayId;
 
                 // Any gamut other than sRGB maps to the P3 colour space.
-                int index = (int)(((Gamut)target_gamut == Gamut.SRGB) ? ColorSpace.COLOR_SPACE_SRGB : ColorSpace.COLOR_SPACE_P3);
+                int index = (int)((target_gamut == Gamut.SRGB) ? ColorSpace.COLOR_SPACE_SRGB : ColorSpace.COLOR_SPACE_P3);
 
                 SetColorSpace(index);
 

@@ -200,7 +200,7 @@ namespace LANROREX
                 if (0 < numOfEntries)
                     for (uint i = numOfEntries; 0 < i; i--)
                     {
-                        var entry = (WarmCoolLUTentry) watFull._LUTWritesSequence.Dequeue();
+                        var entry = watFull._LUTWritesSequence.Dequeue();
                         watString += Convert.ToString(entry.colorTemp, System.Globalization.CultureInfo.InvariantCulture) + ",\t";
                         watString += Convert.ToString(entry.red, System.Globalization.CultureInfo.InvariantCulture) + ",\t";
                         watString += Convert.ToString(entry.green, System.Globalization.CultureInfo.InvariantCulture) + ",\t";
@@ -324,14 +324,14 @@ namespace LANROREX
 		private IApiMDP
 		CreateMdpFor(MdpVersion mdpVersion, IApiDevice device)
 		{
-			bool created = (device == null) ? false : true;
+			bool created = (device != null);
 			DBG.Assert(created == true);
 			return null;
 		}
 		private IApiModePopulator
 		CreateModePopulatorFor(MdpVersion mdpVersion)
 		{
-			bool created = (this.__device == null) ? false : true;
+			bool created = (this.__device != null);
 			
 			DBG.Assert(created == true);
 			// API version 0.0.0 means no colour features, and then no populator is created.
@@ -349,7 +349,7 @@ namespace LANROREX
 			XmlWriter xowriter = XmlWriter.Create(folder + "\\" + PathIdentifierModeDescription());
 			xowriter.WriteStartElement("attributes");
 
-			xowriter.WriteElementString("correction", ((Correction)(descr.correction)).ToString());
+			xowriter.WriteElementString("correction", descr.correction.ToString());
 
 			if (descr.renderingIntent != null)
 				xowriter.WriteElementString("renderIntent", descr.renderingIntent);
@@ -427,7 +427,7 @@ namespace LANROREX
 					_attrs.renderingIntent = _descr.renderingIntent;
 				_attrs.isMerge = _descr.isMerge;
 				
-				switch ((QDCMTYPES.Correction)_descr.correction)
+				switch (_descr.correction)
 				{
 				case Correction.HW_AMOLED_3_2_0_HDR_ADD_ADD_AA:
 				case Correction.HW_AMOLED_3_2_0_HDR_ADD_ADD_CAM16:

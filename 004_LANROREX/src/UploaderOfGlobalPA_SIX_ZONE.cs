@@ -259,7 +259,7 @@ namespace LANROREX
 
                         else if (readyForSixZoneEnable == true)
                         {
-                            _enable = (Convert.ToUInt32(attribute, 10)) == 0 ? false : true;
+                            _enable = Convert.ToUInt32(attribute, 10) != 0;
                         }
 
                         else if (readyForSixZoneHue == true)

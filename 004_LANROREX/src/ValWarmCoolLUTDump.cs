@@ -155,11 +155,11 @@ namespace LANROREX {
             
             var valueType = _LUTWritesSequence.Dequeue();
 
-            arrayOfFloats[i++] = ((WarmCoolLUTentry)valueType).colorTemp;
+            arrayOfFloats[i++] = valueType.colorTemp;
 
-            arrayOfFloats[i++] = ((WarmCoolLUTentry)valueType).red;
-            arrayOfFloats[i++] = ((WarmCoolLUTentry)valueType).green;
-            arrayOfFloats[i++] = ((WarmCoolLUTentry)valueType).blue;
+            arrayOfFloats[i++] = valueType.red;
+            arrayOfFloats[i++] = valueType.green;
+            arrayOfFloats[i++] = valueType.blue;
          }
 
          return arrayOfFloats;

@@ -596,8 +596,7 @@ namespace QdcmService
             else if (setIntent.GetData("response") is String)
             {
                 String response = setIntent.GetData("response") as String;
-                String resp = (response == "") ? "No Response" : response;
-                intentResponse = resp;
+                intentResponse = (response == "") ? "No Response" : response;
             }
 
             setIntent.SetData("response", intentResponse);
@@ -618,8 +617,7 @@ namespace QdcmService
             else if (setIntent.GetData("response") is String)
             {
                 String response = setIntent.GetData("response") as String;
-                String resp = (response == "") ? "No Response" : response;
-                intentResponse = resp;
+                intentResponse = (response == "") ? "No Response" : response;
             }
 
             setIntent.SetData("response", intentResponse);
@@ -629,39 +627,39 @@ namespace QdcmService
         {
             PCCM pccm = null;
             pccm = new PCCM();
-            pccm.r.r = (Double)pccValues[0];
-            pccm.r.g = (Double)pccValues[1];
-            pccm.r.b = (Double)pccValues[2];
-            pccm.r.rg = (Double)pccValues[3];
-            pccm.r.gb = (Double)pccValues[4];
-            pccm.r.rb = (Double)pccValues[5];
-            pccm.r.rr = (Double)pccValues[6];
-            pccm.r.gg = (Double)pccValues[7];
-            pccm.r.bb = (Double)pccValues[8];
-            pccm.r.rgb = (Double)pccValues[9];
-            pccm.r.c = (Double)pccValues[10];
-            pccm.g.r = (Double)pccValues[11];
-            pccm.g.g = (Double)pccValues[12];
-            pccm.g.b = (Double)pccValues[13];
-            pccm.g.rg = (Double)pccValues[14];
-            pccm.g.gb = (Double)pccValues[15];
-            pccm.g.rb = (Double)pccValues[16];
-            pccm.g.rr = (Double)pccValues[17];
-            pccm.g.gg = (Double)pccValues[18];
-            pccm.g.bb = (Double)pccValues[19];
-            pccm.g.rgb = (Double)pccValues[20];
-            pccm.g.c = (Double)pccValues[21];
-            pccm.b.r = (Double)pccValues[22];
-            pccm.b.g = (Double)pccValues[23];
-            pccm.b.b = (Double)pccValues[24];
-            pccm.b.rg = (Double)pccValues[25];
-            pccm.b.gb = (Double)pccValues[26];
-            pccm.b.rb = (Double)pccValues[27];
-            pccm.b.rr = (Double)pccValues[28];
-            pccm.b.gg = (Double)pccValues[29];
-            pccm.b.bb = (Double)pccValues[30];
-            pccm.b.rgb = (Double)pccValues[31];
-            pccm.b.c = (Double)pccValues[32];
+            pccm.r.r = pccValues[0];
+            pccm.r.g = pccValues[1];
+            pccm.r.b = pccValues[2];
+            pccm.r.rg = pccValues[3];
+            pccm.r.gb = pccValues[4];
+            pccm.r.rb = pccValues[5];
+            pccm.r.rr = pccValues[6];
+            pccm.r.gg = pccValues[7];
+            pccm.r.bb = pccValues[8];
+            pccm.r.rgb = pccValues[9];
+            pccm.r.c = pccValues[10];
+            pccm.g.r = pccValues[11];
+            pccm.g.g = pccValues[12];
+            pccm.g.b = pccValues[13];
+            pccm.g.rg = pccValues[14];
+            pccm.g.gb = pccValues[15];
+            pccm.g.rb = pccValues[16];
+            pccm.g.rr = pccValues[17];
+            pccm.g.gg = pccValues[18];
+            pccm.g.bb = pccValues[19];
+            pccm.g.rgb = pccValues[20];
+            pccm.g.c = pccValues[21];
+            pccm.b.r = pccValues[22];
+            pccm.b.g = pccValues[23];
+            pccm.b.b = pccValues[24];
+            pccm.b.rg = pccValues[25];
+            pccm.b.gb = pccValues[26];
+            pccm.b.rb = pccValues[27];
+            pccm.b.rr = pccValues[28];
+            pccm.b.gg = pccValues[29];
+            pccm.b.bb = pccValues[30];
+            pccm.b.rgb = pccValues[31];
+            pccm.b.c = pccValues[32];
             return pccm;
         }
         /* Copy the PCC struct data to double array */

@@ -385,23 +385,20 @@ namespace QdcmService {
           newDataPoint = new DataPoint(controlPointXVal, controlPointYVal);
           newDataPoint.MarkerSize = 6;
           newDataPoint.MarkerStyle = MarkerStyle.Circle;
-          Color color = Color.Black;
-          newDataPoint.MarkerBorderColor = color;
+          newDataPoint.MarkerBorderColor = Color.Black;
           ctx.freedrawControlDataPoints.Add(newDataPoint);
         }
       }
       else {
         // fall back to initializing endpoints for linear series of data points in the chart
         DataPoint dataPoint = new DataPoint(0, 0);
-        Color color1 = Color.Black;
-        dataPoint.MarkerBorderColor = color1;
+        dataPoint.MarkerBorderColor = Color.Black;
         dataPoint.MarkerSize = 6;
         dataPoint.MarkerStyle = MarkerStyle.Circle;
         ctx.freedrawControlDataPoints.Add(dataPoint);
 
         DataPoint dataPoint1 = new DataPoint(FreedrawContext.FREEDRAW_X_MAX, FreedrawContext.FREEDRAW_Y_MAX);
-        Color color2 = Color.Black;
-        dataPoint1.MarkerBorderColor = color2;
+        dataPoint1.MarkerBorderColor = Color.Black;
         dataPoint1.MarkerSize = 6;
         dataPoint1.MarkerStyle = MarkerStyle.Circle;
         ctx.freedrawControlDataPoints.Add(dataPoint1);

@@ -108,7 +108,7 @@ namespace QdcmViews
             {
                 // components is only created if designer components need it, so it may still be
                 // null here.
-                if ((System.ComponentModel.Container)null != this.components)
+                if (null != this.components)
                 {
                     ((System.IDisposable)this.components).Dispose();
                 }
@@ -1356,7 +1356,7 @@ namespace QdcmViews
                     {
                         AchromaticWarningDialogForm infoForm = new AchromaticWarningDialogForm();
                         infoForm.ShowDialog();
-                        this.__frameCapShowAchromaticWarning = (infoForm.GetDontShowAgainChecked() ? false : true);
+                        this.__frameCapShowAchromaticWarning = !infoForm.GetDontShowAgainChecked();
                     }
                 }
             }

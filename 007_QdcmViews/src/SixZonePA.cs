@@ -859,7 +859,7 @@ namespace QdcmViews
             PopulateGUIControls();
 
             // Wait then toggle back
-            System.Threading.Thread.Sleep(((int)GetToggleInterval()));
+            System.Threading.Thread.Sleep(GetToggleInterval());
 
             // Set GUI default values
             SetZone(prevZoneText, prevZoneIndex); // Important - must call first to update internal layer mixer LUT
@@ -900,7 +900,7 @@ namespace QdcmViews
 			PopulateGUIControls();
 
             // Wait then toggle back
-            System.Threading.Thread.Sleep(((int)GetToggleInterval()));
+            System.Threading.Thread.Sleep(GetToggleInterval());
 
             // Set GUI default values            
             AdjustHue((int)toggleValues[3]);            
@@ -1203,7 +1203,7 @@ namespace QdcmViews
             PopulateGUIControls();
 
             //Set back
-            System.Threading.Thread.Sleep(((int)GetToggleInterval()));
+            System.Threading.Thread.Sleep(GetToggleInterval());
             // The default hue is shown first and the current one last, so the device ends on the
             // user's value.
             AdjustHue(currentHue);
@@ -1249,7 +1249,7 @@ namespace QdcmViews
             PopulateGUIControls();
 
             //Set back
-            System.Threading.Thread.Sleep(((int)GetToggleInterval()));
+            System.Threading.Thread.Sleep(GetToggleInterval());
             AdjustSaturation(currentSaturation);
             PopulateGUIControls();
         }
@@ -1298,7 +1298,7 @@ namespace QdcmViews
             PopulateGUIControls();
 
             //Set back
-            System.Threading.Thread.Sleep(((int)GetToggleInterval()));
+            System.Threading.Thread.Sleep(GetToggleInterval());
             AdjustBrightness(currentBrightness);
             PopulateGUIControls();
         }
