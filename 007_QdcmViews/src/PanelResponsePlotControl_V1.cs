@@ -1500,6 +1500,29 @@ namespace QdcmViews
         }
 
         /// <summary>
+        /// Reads a data row's R, G, B codes and X, Y, Z values; false when a field is not a number.
+        /// </summary>
+        private static bool TryParseRgbXyz(string[] tokens, out short red, out short green, out short blue, out double x, out double y, out double z)
+        {
+            red = green = blue = 0;
+            x = y = z = 0;
+            try
+            {
+                red = Convert.ToInt16(tokens[0]);
+                green = Convert.ToInt16(tokens[1]);
+                blue = Convert.ToInt16(tokens[2]);
+                x = Convert.ToDouble(tokens[3]);
+                y = Convert.ToDouble(tokens[4]);
+                z = Convert.ToDouble(tokens[5]);
+            }
+            catch (FormatException)
+            {
+                return false;
+            }
+            return true;
+        }
+
+        /// <summary>
         /// Reads the R, G, B, X, Y, Z rows of a tone response report into the red, green and blue
         /// ramp tables (a row belongs to a channel when the other two inputs are 0; black belongs
         /// to all three), then builds the tone response table: for each input level found in all
@@ -1548,21 +1571,9 @@ namespace QdcmViews
                 if (6 != tokens.Length)
                     return false;
 
-                short parsedIntRed, parsedIntGreen, parsedIntBlue;
-                double parsedDoubleX, parsedDoubleY, parsedDoubleZ;
-                try
-                {
-                    parsedIntRed = Convert.ToInt16(tokens[0]);
-                    parsedIntGreen = Convert.ToInt16(tokens[1]);
-                    parsedIntBlue = Convert.ToInt16(tokens[2]);
-                    parsedDoubleX = Convert.ToDouble(tokens[3]);
-                    parsedDoubleY = Convert.ToDouble(tokens[4]);
-                    parsedDoubleZ = Convert.ToDouble(tokens[5]);
-                }
-                catch (FormatException)
-                {
+                if (!TryParseRgbXyz(tokens, out short parsedIntRed, out short parsedIntGreen, out short parsedIntBlue,
+                        out double parsedDoubleX, out double parsedDoubleY, out double parsedDoubleZ))
                     return false;
-                }
 
                 if (0 == parsedIntGreen && 0 == parsedIntBlue)
                 {
@@ -1663,21 +1674,9 @@ namespace QdcmViews
                     if (6 != tokens.Length)
                         return false;
 
-                    short parsedIntRed, parsedIntGreen, parsedIntBlue;
-                    double parsedDoubleX, parsedDoubleY, parsedDoubleZ;
-                    try
-                    {
-                        parsedIntRed = Convert.ToInt16(tokens[0]);
-                        parsedIntGreen = Convert.ToInt16(tokens[1]);
-                        parsedIntBlue = Convert.ToInt16(tokens[2]);
-                        parsedDoubleX = Convert.ToDouble(tokens[3]);
-                        parsedDoubleY = Convert.ToDouble(tokens[4]);
-                        parsedDoubleZ = Convert.ToDouble(tokens[5]);
-                    }
-                    catch (FormatException)
-                    {
+                    if (!TryParseRgbXyz(tokens, out short parsedIntRed, out short parsedIntGreen, out short parsedIntBlue,
+                            out double parsedDoubleX, out double parsedDoubleY, out double parsedDoubleZ))
                         return false;
-                    }
 
                     double total = parsedDoubleX + parsedDoubleY + parsedDoubleZ;
                     double parsedDoubleXchromaticity;
@@ -1758,21 +1757,9 @@ namespace QdcmViews
                     if (6 != tokens.Length)
                         return false;
 
-                    short parsedRedInputValue, parsedGreenInputValue, parsedBlueInputValue;
-                    double parsedDoubleX, parsedDoubleY, parsedDoubleZ;
-                    try
-                    {
-                        parsedRedInputValue = Convert.ToInt16(tokens[0]);
-                        parsedGreenInputValue = Convert.ToInt16(tokens[1]);
-                        parsedBlueInputValue = Convert.ToInt16(tokens[2]);
-                        parsedDoubleX = Convert.ToDouble(tokens[3]);
-                        parsedDoubleY = Convert.ToDouble(tokens[4]);
-                        parsedDoubleZ = Convert.ToDouble(tokens[5]);
-                    }
-                    catch (FormatException)
-                    {
+                    if (!TryParseRgbXyz(tokens, out short parsedRedInputValue, out short parsedGreenInputValue, out short parsedBlueInputValue,
+                            out double parsedDoubleX, out double parsedDoubleY, out double parsedDoubleZ))
                         return false;
-                    }
 
                     double total = parsedDoubleX + parsedDoubleY + parsedDoubleZ;
                     double parsedDoubleXchromaticity;
@@ -2015,21 +2002,9 @@ namespace QdcmViews
                     if (6 != tokens.Length)
                         return false;
 
-                    short parsedRedInputValue, parsedGreenInputValue, parsedBlueInputValue;
-                    double parsedDoubleX, parsedDoubleY, parsedDoubleZ;
-                    try
-                    {
-                        parsedRedInputValue = Convert.ToInt16(tokens[0]);
-                        parsedGreenInputValue = Convert.ToInt16(tokens[1]);
-                        parsedBlueInputValue = Convert.ToInt16(tokens[2]);
-                        parsedDoubleX = Convert.ToDouble(tokens[3]);
-                        parsedDoubleY = Convert.ToDouble(tokens[4]);
-                        parsedDoubleZ = Convert.ToDouble(tokens[5]);
-                    }
-                    catch (FormatException)
-                    {
+                    if (!TryParseRgbXyz(tokens, out short parsedRedInputValue, out short parsedGreenInputValue, out short parsedBlueInputValue,
+                            out double parsedDoubleX, out double parsedDoubleY, out double parsedDoubleZ))
                         return false;
-                    }
 
                     // Only read grayscale lines (RGB are the same)
                     if (parsedRedInputValue == parsedGreenInputValue &&
