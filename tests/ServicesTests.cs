@@ -100,6 +100,10 @@ namespace Talvavan.RALDALIN.Tools.Tests
             int[] hue = DeviceTests.Panel().SixZoneHue;
             Assert.Equal(20, hue[64]);
             Assert.Equal(0, hue[0]);
+
+            // An unknown zone is refused and Yellows stays selected.
+            Run("SET_PA_SIX_ZONE_SELECTED_SIX_ZONE", "selected_zone_text", "Purples", "selected_zone_index", 6);
+            Assert.Equal(20, ((ValueType[])Run("GET_PA_SIX_ZONE_VALUES").GetData("zone_values"))[0]);
         }
 
         [UiFact]

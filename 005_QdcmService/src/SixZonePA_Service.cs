@@ -674,12 +674,15 @@ namespace QdcmService
             {
                 // A non-string text arrives as null through the as cast. The index must be a boxed
                 // int or the unboxing throws.
+                string lastZoneText = __sixZoneCurrentSelectionText;
+                int lastZoneIndex = __sixZoneCurrentSelectionIndex;
                 SetCurrentZone(intent.GetData("selected_zone_text") as string, (int)intent.GetData("selected_zone_index"));
 
                 // Casting to uint lets one comparison reject both negative indexes and those above
-                // 5; for example -1 becomes 4294967295.
-                if (__sixZoneCurrentSelectionText == null || (uint)__sixZoneCurrentSelectionIndex > 5)
+                // 5; for example -1 becomes 4294967295. An invalid zone gives the previous one back.
+                if (__sixZoneCurrentSelectionText == null || !__sixZoneArray.ContainsKey(__sixZoneCurrentSelectionText) || (uint)__sixZoneCurrentSelectionIndex > 5)
                 {
+                    SetCurrentZone(lastZoneText, lastZoneIndex);
                     response = "[Six Zone PA Service] RECV: Invalid Zone Selected";
                     intent.SetData(@"response", response);
                 }
