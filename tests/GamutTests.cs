@@ -105,6 +105,8 @@ namespace Talvavan.RALDALIN.Tools.Tests
             Assert.Equal(5, grays.Length);
             Assert.Equal(255, (short)grays[4]["Green"]);
             Assert.All(grays, r => Assert.Equal((short)r["Green"], (double)r["Y"], 3));
+            // The D65 reference lines lie at D65's white, x 0.3127, y 0.3290.
+            Assert.Equal(new[] { 0.3127, 0.3290 }, new[] { (double)grays[4]["D65 x"], (double)grays[4]["D65 y"] });
             Assert.Equal(5, ViewsTests.Part<Chart>(plot, "chartToneResponse").Series["Series1"].Points.Count);
         }
 

@@ -1694,8 +1694,8 @@ namespace QdcmViews
                         parsedDoubleXchromaticity = parsedDoubleX / (parsedDoubleX + parsedDoubleY + parsedDoubleZ);
                         parsedDoubleYchromaticity = parsedDoubleY / (parsedDoubleX + parsedDoubleY + parsedDoubleZ);
                     }
-                    double parsedDoubleD65XChromaticity = 0.3135;
-                    double parsedDoubleD65YChromaticity = 0.3237;
+                    double parsedDoubleD65XChromaticity = 0.3127;
+                    double parsedDoubleD65YChromaticity = 0.3290;
 
                     // Only the first ten columns are given. The gamma reference columns are left
                     // as DBNull by this reader.
@@ -1774,8 +1774,8 @@ namespace QdcmViews
                         parsedDoubleXchromaticity = parsedDoubleX / (parsedDoubleX + parsedDoubleY + parsedDoubleZ);
                         parsedDoubleYchromaticity = parsedDoubleY / (parsedDoubleX + parsedDoubleY + parsedDoubleZ);
                     }
-                    double parsedDoubleD65XChromaticity = 0.3135;
-                    double parsedDoubleD65YChromaticity = 0.3237;
+                    double parsedDoubleD65XChromaticity = 0.3127;
+                    double parsedDoubleD65YChromaticity = 0.3290;
 
                     tableGrayTracking.Rows.Add(parsedRedInputValue, parsedGreenInputValue, parsedBlueInputValue,
                         parsedDoubleX, parsedDoubleY, parsedDoubleZ,
@@ -2025,8 +2025,8 @@ namespace QdcmViews
                             parsedDoubleXchromaticity = parsedDoubleX / (parsedDoubleX + parsedDoubleY + parsedDoubleZ);
                             parsedDoubleYchromaticity = parsedDoubleY / (parsedDoubleX + parsedDoubleY + parsedDoubleZ);
                         }
-                        double parsedDoubleD65XChromaticity = 0.3135;
-                        double parsedDoubleD65YChromaticity = 0.3237;
+                        double parsedDoubleD65XChromaticity = 0.3127;
+                        double parsedDoubleD65YChromaticity = 0.3290;
 
                         tableGrayTracking.Rows.Add(parsedRedInputValue, parsedGreenInputValue, parsedBlueInputValue,
                             parsedDoubleX, parsedDoubleY, parsedDoubleZ,
