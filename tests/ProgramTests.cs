@@ -203,6 +203,17 @@ namespace Talvavan.RALDALIN.Tools.Tests
             });
             Assert.Equal(new[] { 1, 3, 42 }, loaded);
             Assert.Equal("WORKFLOW_TUNING", XDocument.Load(file).Root.Element("id").Value);
+
+            // Without its settings the probe page's load fails, and the pages still show again after it.
+            File.WriteAllText(file, "<workflow><id>WORKFLOW_WHITE_POINT</id></workflow>");
+            bool shown = OnUi(() =>
+            {
+                var load = new Intent("LOAD_WORKFLOW_SETTING");
+                load.SetData("filename", file);
+                load.Run();
+                return ViewsTests.Part<Control>(tab, "tabMain").Visible;
+            });
+            Assert.True(shown);
         }
     }
 }

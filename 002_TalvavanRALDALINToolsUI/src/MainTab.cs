@@ -427,85 +427,90 @@ namespace Talvavan.RALDALIN.Tools.UI
             wf.ClearItems();
 
             // The tab stays hidden while pages are rebuilt and the index moves, and is shown again
-            // only at the end.
+            // at the end, also when a page's load throws.
             this.tabMain.Visible = false;
 
-            this.LoadWorkflow(wf);
-
-            XElement setting = root.Element("settings");
-
-            PanelVM panel = PanelVM.Get();
-            panel.LoadSetting(setting);
-
-            CorrectionVM corr = CorrectionVM.Get();
-            corr.LoadSetting(setting);
-
-            Int32 errIndex = 0;
-            Int32 sel_index = 0;
-
-            bool done = true;
-
-            Int32 count = mCurrent.List.Count;
-
-            ReloadWorkflow(wf);
-
-            for (int i = 0; i < count; ++i)
+            try
             {
-                WorkflowItem item = mCurrent.List[i];
-                if (item.View is IWorkflowView)
+                this.LoadWorkflow(wf);
+
+                XElement setting = root.Element("settings");
+
+                PanelVM panel = PanelVM.Get();
+                panel.LoadSetting(setting);
+
+                CorrectionVM corr = CorrectionVM.Get();
+                corr.LoadSetting(setting);
+
+                Int32 errIndex = 0;
+                Int32 sel_index = 0;
+
+                bool done = true;
+
+                Int32 count = mCurrent.List.Count;
+
+                ReloadWorkflow(wf);
+
+                for (int i = 0; i < count; ++i)
                 {
-                    IWorkflowView view = item.View as IWorkflowView;
-                    done = view.LoadSetting(setting);
-                    if (!done)
+                    WorkflowItem item = mCurrent.List[i];
+                    if (item.View is IWorkflowView)
                     {
-                        if (errIndex == 0)
+                        IWorkflowView view = item.View as IWorkflowView;
+                        done = view.LoadSetting(setting);
+                        if (!done)
+                        {
+                            if (errIndex == 0)
+                            {
+                                errIndex = i;
+                            }
+                        }
+                        sel_index = i;
+                    }
+                    // Loading a view's settings may change the workflow's list, so the count is
+                    // re-read after each item, and the second pass uses the final count.
+                    count = mCurrent.List.Count;
+                }
+                for (int i = 0; i < count; ++i)
+                {
+                    WorkflowItem item = mCurrent.List[i];
+                    if (item.View is IWorkflowView)
+                    {
+                        IWorkflowView view = item.View as IWorkflowView;
+                        view.ApplySettings();
+                        // Any TuneOptionsView replaces the failure position, the last one found
+                        // winning, so that page is preferred if it lies at or before the saved page.
+                        if (view is TuneOptionsView)
                         {
                             errIndex = i;
                         }
                     }
-                    sel_index = i;
                 }
-                // Loading a view's settings may change the workflow's list, so the count is
-                // re-read after each item, and the second pass uses the final count.
-                count = mCurrent.List.Count;
-            }
-            for (int i = 0; i < count; ++i)
-            {
-                WorkflowItem item = mCurrent.List[i];
-                if (item.View is IWorkflowView)
+
+                // A saved "index" replaces the last page found in the loop. Without a "view" element
+                // that last page stays selected.
+                XElement view_ele = XmlFunc.Load(root, "view");
+                if (view_ele != null)
                 {
-                    IWorkflowView view = item.View as IWorkflowView;
-                    view.ApplySettings();
-                    // Any TuneOptionsView replaces the failure position, the last one found
-                    // winning, so that page is preferred if it lies at or before the saved page.
-                    if (view is TuneOptionsView)
-                    {
-                        errIndex = i;
-                    }
+                    sel_index = XmlFunc.LoadInt(view_ele, "index", 0);
+                }
+
+                // Index 0 doubles as "no failure recorded", so it falls back to sel_index. A failing
+                // page is chosen only if it lies at or before the saved page. Failure at 2 with saved
+                // index 4 shows page 2; with saved index 1 it shows page 1.
+                if (errIndex <= sel_index && errIndex > 0)
+                {
+                    Index = errIndex;
+                }
+                else
+                {
+                    Index = sel_index;
                 }
             }
-
-            // A saved "index" replaces the last page found in the loop. Without a "view" element
-            // that last page stays selected.
-            XElement view_ele = XmlFunc.Load(root, "view");
-            if (view_ele != null)
+            finally
             {
-                sel_index = XmlFunc.LoadInt(view_ele, "index", 0);
+                this.tabMain.Visible = true;
             }
-
-            // Index 0 doubles as "no failure recorded", so it falls back to sel_index. A failing
-            // page is chosen only if it lies at or before the saved page. Failure at 2 with saved
-            // index 4 shows page 2; with saved index 1 it shows page 1.
-            if (errIndex <= sel_index && errIndex > 0)
-            {
-                Index = errIndex;
-            }
-            else
-            {
-                Index = sel_index;
-            }
-
-            this.tabMain.Visible = true;
         }
 
         private void HandleBackClicked(Object sender, EventArgs e)
