@@ -106,6 +106,11 @@ namespace Talvavan.RALDALIN.Tools.Tests
             Assert.InRange(ColorUtils.GetCorrelatedColorTemperature(new core::LANROREX.ColorData_xy(0.4476, 0.4074)), 2800u, 2900u);
             Assert.Equal(2.0425, ColorUtils.ComputeDE00(new ColorData_Lab(50, 2.6772, -79.7751), new ColorData_Lab(50, 0, -82.7485), false), 4);
             Assert.Equal(0, ColorUtils.ComputeDE00(new ColorData_Lab(60, 10, 10), new ColorData_Lab(60, 10, 10), false), 6);
+
+            // A quarter of the area takes each primary halfway toward white.
+            CartesianPoint2D white = new CartesianPoint2D(0.25, 0.25), r = null, g = null, b = null;
+            ColorUtils.GetCustomGamutPrimaries(new CartesianPoint2D(0.75, 0.25), new CartesianPoint2D(0.25, 0.75), new CartesianPoint2D(0.125, 0.0625), white, 0.25, ref r, ref g, ref b);
+            Assert.Equal(new[] { 0.5, 0.5, 0.1875 }, new[] { r.x, g.y, b.x });
         }
 
         [Fact]

@@ -2291,14 +2291,14 @@ namespace LANROREX
         }
 
         /// <summary>
-        /// The output parameters are passed by value, so the assigned points never reach the
-        /// caller.
+        /// The custom vertices are passed by reference, and are left as they are for a ratio of 0
+        /// or one outside 0 to 1.
         /// </summary>
         public static void GetCustomGamutPrimaries(CartesianPoint2D srcGamutVertexR, CartesianPoint2D srcGamutVertexG,
                                                    CartesianPoint2D srcGamutVertexB, CartesianPoint2D srcGamutVertexW,
                                                    double targetAreaRatio,
-                                                   CartesianPoint2D customGamutVertexR, CartesianPoint2D customGamutVertexG,
-                                                   CartesianPoint2D customGamutVertexB)
+                                                   ref CartesianPoint2D customGamutVertexR, ref CartesianPoint2D customGamutVertexG,
+                                                   ref CartesianPoint2D customGamutVertexB)
         {
             if (targetAreaRatio <= 1 && targetAreaRatio >= 0)
             {
