@@ -324,6 +324,7 @@ namespace QdcmViews
             if (intent.Status == IntentStatus.Error)
             {
                 Console.WriteLine("Error");
+                this.EndControlSettingTransaction();
             }
             else
             {
