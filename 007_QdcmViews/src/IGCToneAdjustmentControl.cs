@@ -781,7 +781,10 @@ namespace QdcmViews
 
 			InitializeFreedrawPlot();
 
+			// Cleared inside a transaction so that losing the selection restores no entry.
+			StartControlSettingTransaction();
 			listBoxUndoList.Items.Clear();
+			EndControlSettingTransaction();
 			AddCurrentFreedrawStateToUndoList();
 
 			chartIGCToneAdjustmentPlot.MouseWheel -= new MouseEventHandler(chartIGCToneAdjustmentPlot_MouseWheel);
