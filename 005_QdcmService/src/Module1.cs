@@ -1734,7 +1734,7 @@ internal unsafe partial class Module1
 							var block = Marshal.ReAllocHGlobal(new IntPtr(begin), size);
 							end = (delegate*<void>*)((nint)block.ToPointer() - (nint)begin + (nint)end);
 							begin = (delegate*<void>*)block.ToPointer();
-							*__pexit_list_size += 4;
+							*__pexit_list_size += 2;
 						}
 					}
 
